@@ -1,0 +1,44 @@
+using CalveNor.TwoPlayers.Purchases;
+using CalveNor.TwoPlayers.Levels;
+using UnityEngine;
+using SKUnityToolkit.SerializableDictionary;
+using CalveNor.TwoPlayers.GooglePlay;
+using CalveNor.TwoPlayers.AppGallery;
+#if UNITY_IOS
+using Unity.Notifications.iOS;
+#endif
+
+namespace CalveNor.TwoPlayers.Notifications
+{
+    public class DummyLocalNotificationsService : ILocalNotificationsService
+    {
+        public void AskForPermission()
+        {
+
+        }
+
+        public void CreateNotification(NotificationDescriptor notificationDescriptor, string title, string text, int delaySeconds)
+        {
+
+        }
+
+        public void CancelNotification(int id)
+        {
+        }
+
+        public void ClearAllNotifications()
+        {
+
+        }
+
+        public void CancelAllNotifications()
+        {
+
+        }
+
+        public NotificationDescriptor GetNotificationDescriptorOnEnterGame()
+        {
+            return null;
+        }
+    }
+}

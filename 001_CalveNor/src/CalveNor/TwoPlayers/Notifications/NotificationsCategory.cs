@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace CalveNor.TwoPlayers.Notifications
+{
+	/// <summary>
+	/// Retention is the only category.
+	/// </summary>
+	internal enum NotificationsCategory
+	{
+		Retention
+	}
+}

@@ -1,0 +1,599 @@
+using System;
+using System.Collections.Generic;
+using Il2CppDummyDll;
+using UnityEngine;
+
+/// <summary>
+/// Claw hand drawn with a LineRenderer between paw and finger. It can be bound to a player touch
+/// (toccoAssociato) or to a CPU touch (toccoCPUAssociato), which are two different types.
+/// </summary>
+[Token(Token = "0x200025E")]
+public class RampinoRubasoldi : MonoBehaviour
+{
+	// Fields
+	[Token(Token = "0x40012DD")]
+[FieldOffset(Offset = "0xC")]
+public LineRenderer linea;
+	[Token(Token = "0x40012DE")]
+[FieldOffset(Offset = "0x10")]
+public Transform zampa;
+	[Token(Token = "0x40012DF")]
+[FieldOffset(Offset = "0x14")]
+public Transform dito;
+	[Token(Token = "0x40012E0")]
+[FieldOffset(Offset = "0x18")]
+public SpriteRenderer zampaSpriteRenderer;
+	[Token(Token = "0x40012E1")]
+[FieldOffset(Offset = "0x1C")]
+public SpriteRenderer ditoSpriteRenderer;
+	[Token(Token = "0x40012E2")]
+[FieldOffset(Offset = "0x20")]
+public Tocco toccoAssociato;
+	[Token(Token = "0x40012E3")]
+[FieldOffset(Offset = "0x24")]
+public Trascinabile.ToccoCPU toccoCPUAssociato;
+	/// <summary>
+	/// The red and blue tints are private, so only this class's own methods can change them.
+	/// </summary>
+	[Token(Token = "0x40012E4")]
+[FieldOffset(Offset = "0x28")]
+private Color coloreRosso;
+	[Token(Token = "0x40012E5")]
+[FieldOffset(Offset = "0x38")]
+private Color coloreBlu;
+	// Methods
+	[Token(Token = "0x6000E10")]
+	[Address(RVA = "0xA5B450", Offset = "0xA5B450", VA = "0xA5B450")]
+	public void Start()
+	{
+	}
+	[Token(Token = "0x6000E11")]
+	[Address(RVA = "0xA5B4EC", Offset = "0xA5B4EC", VA = "0xA5B4EC")]
+	public void AssegnaTocco(Tocco toccoAssociato)
+	{
+	}
+	/// <summary>
+	/// This overload takes a CPU touch. Trascinabile.ToccoCPU is a plain class, not a Tocco, so it
+	/// needs its own overload.
+	/// </summary>
+	[Token(Token = "0x6000E12")]
+	[Address(RVA = "0xA5B690", Offset = "0xA5B690", VA = "0xA5B690")]
+	public void AssegnaTocco(Trascinabile.ToccoCPU toccoAssociato)
+	{
+	}
+	[Token(Token = "0x6000E13")]
+	[Address(RVA = "0xA5B798", Offset = "0xA5B798", VA = "0xA5B798")]
+	public void OnDisable()
+	{
+	}
+	[Token(Token = "0x6000E14")]
+	[Address(RVA = "0xA5B7A4", Offset = "0xA5B7A4", VA = "0xA5B7A4")]
+	private void Update()
+	{
+	}
+	[Token(Token = "0x6000E15")]
+	[Address(RVA = "0xA5B5F4", Offset = "0xA5B5F4", VA = "0xA5B5F4")]
+	public void Colora()
+	{
+	}
+	[Token(Token = "0x6000E16")]
+	[Address(RVA = "0xA5B94C", Offset = "0xA5B94C", VA = "0xA5B94C")]
+	private void Pittura(Color colore)
+	{
+	}
+	/// <summary>
+	/// The finger position comes first and the paw position second. Swapping the arguments swaps
+	/// the two ends of the claw.
+	/// </summary>
+	[Token(Token = "0x6000E17")]
+	[Address(RVA = "0xA5BA1C", Offset = "0xA5BA1C", VA = "0xA5BA1C")]
+	public void SetPosizioni(Vector3 posizioneDito, Vector3 posizioneZampa)
+	{
+	}
+}
+/// <summary>
+/// The table tracks the touches currently present. It also pairs each touch with a GameObject
+/// through CoppiaToccoOggetto.
+/// </summary>
+[Token(Token = "0x200025F")]
+public class TavoloRubasoldi : MonoBehaviour
+{
+	// Fields
+	[Token(Token = "0x40012E6")]
+[FieldOffset(Offset = "0xC")]
+public List<Tocco> listaTocchiPresenti;
+	/// <summary>
+	/// Each entry links one Tocco to one object. This list is separate from listaTocchiPresenti, so
+	/// adding or removing a touch may need to keep both in step.
+	/// </summary>
+	[Token(Token = "0x40012E7")]
+[FieldOffset(Offset = "0x10")]
+public List<TavoloRubasoldi.CoppiaToccoOggetto> listaTocchi;
+	// Methods
+	[Token(Token = "0x6000E19")]
+	[Address(RVA = "0x73840C", Offset = "0x73840C", VA = "0x73840C")]
+	public void AggiungiTocco(Tocco tocco)
+	{
+	}
+	[Token(Token = "0x6000E1A")]
+	[Address(RVA = "0x73847C", Offset = "0x73847C", VA = "0x73847C")]
+	public void Update()
+	{
+	}
+	[Token(Token = "0x6000E1B")]
+	[Address(RVA = "0x738480", Offset = "0x738480", VA = "0x738480")]
+	public void RimuoviTocco(Tocco tocco)
+	{
+	}
+	// Nested Types
+	[Token(Token = "0x2000260")]
+	public class CoppiaToccoOggetto
+	{
+		// Fields
+		[Token(Token = "0x40012E8")]
+	[FieldOffset(Offset = "0x8")]
+	public Tocco tocco;
+		[Token(Token = "0x40012E9")]
+	[FieldOffset(Offset = "0xC")]
+	public GameObject oggetto;
+	}
+}
+/// <summary>
+/// A draggable object on the table. When isBanconota is set, it is a banknote that can be replaced
+/// by prefabBanconotaStrappata, with suonoStrappo as the tear sound.
+/// </summary>
+[Token(Token = "0x2000261")]
+public class Trascinabile : MonoBehaviour
+{
+	// Fields
+	[Token(Token = "0x40012EA")]
+[FieldOffset(Offset = "0xC")]
+public float velocita;
+	[Token(Token = "0x40012EB")]
+[FieldOffset(Offset = "0x10")]
+public bool preso;
+	[Token(Token = "0x40012EC")]
+[FieldOffset(Offset = "0x11")]
+public bool isBanconota;
+	[Token(Token = "0x40012ED")]
+[FieldOffset(Offset = "0x14")]
+public GameObject prefabBanconotaStrappata;
+	/// <summary>
+	/// Player touches and CPU touches are held in separate lists because ToccoCPU does not derive
+	/// from Tocco.
+	/// </summary>
+	[Token(Token = "0x40012EE")]
+[FieldOffset(Offset = "0x18")]
+public List<Tocco> listaTocchiSuOggetto;
+	[Token(Token = "0x40012EF")]
+[FieldOffset(Offset = "0x1C")]
+public List<Trascinabile.ToccoCPU> listaTocchiCPU;
+	[Token(Token = "0x40012F0")]
+[FieldOffset(Offset = "0x20")]
+public ControllerRubasoldi controllerLivello;
+	[Token(Token = "0x40012F1")]
+[FieldOffset(Offset = "0x24")]
+public SpriteRenderer spriteRenderer;
+	[Token(Token = "0x40012F2")]
+[FieldOffset(Offset = "0x28")]
+public Transform mesh;
+	[Token(Token = "0x40012F3")]
+[FieldOffset(Offset = "0x2C")]
+public Collider2D colliderOggetto;
+	[Token(Token = "0x40012F4")]
+[FieldOffset(Offset = "0x30")]
+public AudioClip suonoStrappo;
+	/// <summary>
+	/// Movement direction and starting speed are kept as fields so that the inertia tween can keep
+	/// using them after the touch ends.
+	/// </summary>
+	[Token(Token = "0x40012F5")]
+[FieldOffset(Offset = "0x34")]
+private Vector3 direzione;
+	[Token(Token = "0x40012F6")]
+[FieldOffset(Offset = "0x40")]
+private Tween tweenInerzia;
+	[Token(Token = "0x40012F7")]
+[FieldOffset(Offset = "0x44")]
+private float velocitaIniziale;
+	/// <summary>
+	/// Public flag, so other components can read or set whether the object is in the safe.
+	/// </summary>
+	[Token(Token = "0x40012F8")]
+[FieldOffset(Offset = "0x48")]
+public bool inCassaforte;
+	// Methods
+	[Token(Token = "0x6000E1E")]
+	[Address(RVA = "0x743C4C", Offset = "0x743C4C", VA = "0x743C4C")]
+	public void Start()
+	{
+	}
+	[Token(Token = "0x6000E1F")]
+	[Address(RVA = "0x743E8C", Offset = "0x743E8C", VA = "0x743E8C")]
+	public void OnPress(Tocco tocco)
+	{
+	}
+	[Token(Token = "0x6000E20")]
+	[Address(RVA = "0x743F44", Offset = "0x743F44", VA = "0x743F44")]
+	public void OnPressCPU()
+	{
+	}
+	[Token(Token = "0x6000E21")]
+	[Address(RVA = "0x7440E4", Offset = "0x7440E4", VA = "0x7440E4")]
+	public void Update()
+	{
+	}
+	[Token(Token = "0x6000E22")]
+	[Address(RVA = "0x745034", Offset = "0x745034", VA = "0x745034")]
+	private void StrappaBanconota()
+	{
+	}
+	[Token(Token = "0x6000E23")]
+	[Address(RVA = "0x745304", Offset = "0x745304", VA = "0x745304")]
+	public void TogliRampiniSuDiMe()
+	{
+	}
+	[Token(Token = "0x6000E24")]
+	[Address(RVA = "0x7459B4", Offset = "0x7459B4", VA = "0x7459B4")]
+	private void OnTriggerEnter2D(Collider2D colliderToccato)
+	{
+	}
+	[Token(Token = "0x6000E25")]
+	[Address(RVA = "0x745668", Offset = "0x745668", VA = "0x745668")]
+	public void PulisciTocchi()
+	{
+	}
+	[Token(Token = "0x6000E26")]
+	[Address(RVA = "0x744E1C", Offset = "0x744E1C", VA = "0x744E1C")]
+	private Tocco TrovaToccoPiuANord()
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E27")]
+	[Address(RVA = "0x744F28", Offset = "0x744F28", VA = "0x744F28")]
+	private Tocco TrovaToccoPiuASud()
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E28")]
+	[Address(RVA = "0x745A3C", Offset = "0x745A3C", VA = "0x745A3C")]
+	public void OnRelease(Tocco tocco)
+	{
+	}
+	// Nested Types
+	[Token(Token = "0x2000262")]
+	public class ToccoCPU
+	{
+		// Fields
+		[Token(Token = "0x40012F9")]
+	[FieldOffset(Offset = "0x8")]
+	public Vector3 posizioneIniziale;
+		[Token(Token = "0x40012FA")]
+	[FieldOffset(Offset = "0x14")]
+	public Vector3 posizione;
+	}
+}
+namespace Dama
+{
+	/// <summary>
+	/// A board square, addressed by integer coordinates. pezzoSopra holds the piece standing on it.
+	/// </summary>
+	[Token(Token = "0x2000263")]
+[Serializable]
+public class Casella
+{
+	// Fields
+	[Token(Token = "0x40012FB")]
+[FieldOffset(Offset = "0x8")]
+public Vector2Int coordinate;
+	[Token(Token = "0x40012FC")]
+[FieldOffset(Offset = "0x10")]
+public PezzoDama pezzoSopra;
+	// Methods
+	[Token(Token = "0x6000E2D")]
+	[Address(RVA = "0x4FC2D4", Offset = "0x4FC2D4", VA = "0x4FC2D4")]
+	public bool IsLibera()
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E2E")]
+	[Address(RVA = "0x4FC354", Offset = "0x4FC354", VA = "0x4FC354")]
+	public bool IsOccupata()
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E2F")]
+	[Address(RVA = "0x4FC3D0", Offset = "0x4FC3D0", VA = "0x4FC3D0")]
+	public bool IsRossa()
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E30")]
+	[Address(RVA = "0x4FC47C", Offset = "0x4FC47C", VA = "0x4FC47C")]
+	public bool IsBlu()
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E31")]
+	[Address(RVA = "0x4FC528", Offset = "0x4FC528", VA = "0x4FC528")]
+	public Vector3 GetPosition()
+	{
+		return default(Vector3);
+	}
+	[Token(Token = "0x6000E32")]
+	[Address(RVA = "0x4FC558", Offset = "0x4FC558", VA = "0x4FC558")]
+	public void Svuota()
+	{
+	}
+}
+/// <summary>
+/// Two-player checkers controller. It keeps the turn, the game state, the board grid, the
+/// highlighted squares, and pools for highlight markers and pieces.
+/// </summary>
+[Token(Token = "0x2000265")]
+public class ControllerDama : ControllerLivello
+{
+	// Fields
+	[Token(Token = "0x4001302")]
+[FieldOffset(Offset = "0x58")]
+public Giocatore turno;
+	[Token(Token = "0x4001303")]
+[FieldOffset(Offset = "0x5C")]
+public StatoDelGioco statoDelGioco;
+	/// <summary>
+	/// A 2D grid of squares. Coordinates are tested with IsCoordinataFuoriDallaScacchiera before
+	/// indexing.
+	/// </summary>
+	[Token(Token = "0x4001304")]
+[FieldOffset(Offset = "0x60")]
+public Casella[,] scacchiera;
+	[Token(Token = "0x4001305")]
+[FieldOffset(Offset = "0x64")]
+public List<Casella> listaCaselleEvidenziate;
+	[Token(Token = "0x4001306")]
+[FieldOffset(Offset = "0x68")]
+public PoolSystem poolEvidenziatori;
+	[Token(Token = "0x4001307")]
+[FieldOffset(Offset = "0x6C")]
+public PoolSystem poolPezzi;
+	[Token(Token = "0x4001308")]
+[FieldOffset(Offset = "0x70")]
+[AttributeAttribute(Name = "ReadOnly", RVA = "0x272B10", Offset = "0x272B10")]
+public int numeroPezziRossi;
+	[Token(Token = "0x4001309")]
+[FieldOffset(Offset = "0x74")]
+[AttributeAttribute(Name = "ReadOnly", RVA = "0x272B20", Offset = "0x272B20")]
+public int numeroPezziBlu;
+	[Token(Token = "0x400130A")]
+[FieldOffset(Offset = "0x78")]
+[AttributeAttribute(Name = "ReadOnly", RVA = "0x272B30", Offset = "0x272B30")]
+public PezzoDama pezzoSelezionato;
+	[Token(Token = "0x400130B")]
+[FieldOffset(Offset = "0x7C")]
+[AttributeAttribute(Name = "ReadOnly", RVA = "0x272B40", Offset = "0x272B40")]
+public int numeroTurno;
+	[Token(Token = "0x400130C")]
+[FieldOffset(Offset = "0x80")]
+[AttributeAttribute(Name = "HeaderAttribute", RVA = "0x272B50", Offset = "0x272B50")]
+public AudioClip suonoMangiato;
+	/// <summary>
+	/// An array rather than a single clip, so a move can play one of several sounds.
+	/// </summary>
+	[Token(Token = "0x400130D")]
+[FieldOffset(Offset = "0x84")]
+public AudioClip[] suonoMosso;
+	[Token(Token = "0x400130E")]
+[FieldOffset(Offset = "0x88")]
+public AudioClip suonoSelezionato;
+	[Token(Token = "0x400130F")]
+[FieldOffset(Offset = "0x8C")]
+public AudioClip suonoPromosso;
+	[Token(Token = "0x4001310")]
+[FieldOffset(Offset = "0x90")]
+public Camera telecamera;
+	[Token(Token = "0x4001311")]
+[FieldOffset(Offset = "0x94")]
+private Bottone bottoneEsci;
+	/// <summary>
+	/// Private per-turn flag recording that a capture happened.
+	/// </summary>
+	[Token(Token = "0x4001312")]
+[FieldOffset(Offset = "0x98")]
+private bool haMangiato;
+	/// <summary>
+	/// Pieces that are allowed to move this turn. ControllaSePezzoEligible checks a piece against
+	/// this list.
+	/// </summary>
+	[Token(Token = "0x4001313")]
+[FieldOffset(Offset = "0x9C")]
+private List<PezzoDama> listaPezziEligible;
+	// Methods
+	[Token(Token = "0x6000E33")]
+	[Address(RVA = "0x59C318", Offset = "0x59C318", VA = "0x59C318", Slot = "4")]
+	public override void Start()
+	{
+	}
+	[Token(Token = "0x6000E34")]
+	[Address(RVA = "0x59C660", Offset = "0x59C660", VA = "0x59C660", Slot = "5")]
+	public override void Inizializza()
+	{
+	}
+	[Token(Token = "0x6000E35")]
+	[Address(RVA = "0x59C664", Offset = "0x59C664", VA = "0x59C664")]
+	public void GeneraPezzi()
+	{
+	}
+	[Token(Token = "0x6000E36")]
+	[Address(RVA = "0x59CFF4", Offset = "0x59CFF4", VA = "0x59CFF4")]
+	private void GeneraPezzo(Casella casella, Giocatore giocatore)
+	{
+	}
+	[Token(Token = "0x6000E37")]
+	[Address(RVA = "0x59D590", Offset = "0x59D590", VA = "0x59D590")]
+	public Casella TrovaCasella(Vector2Int coordinate)
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E38")]
+	[Address(RVA = "0x59D618", Offset = "0x59D618", VA = "0x59D618")]
+	public bool IsCoordinataFuoriDallaScacchiera(Vector2Int coordinata)
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E39")]
+	[Address(RVA = "0x59D638", Offset = "0x59D638", VA = "0x59D638")]
+	public void IniziaTurno()
+	{
+	}
+	[Token(Token = "0x6000E3A")]
+	[Address(RVA = "0x59E3A4", Offset = "0x59E3A4", VA = "0x59E3A4")]
+	private void SegnaPedinaComeObbligatoria(PezzoDama pezzo)
+	{
+	}
+	[Token(Token = "0x6000E3B")]
+	[Address(RVA = "0x59E3CC", Offset = "0x59E3CC", VA = "0x59E3CC")]
+	private void RimuoviSegnaliniObbligatori()
+	{
+	}
+	[Token(Token = "0x6000E3C")]
+	[Address(RVA = "0x59E684", Offset = "0x59E684", VA = "0x59E684")]
+	public void FineTurno()
+	{
+	}
+	[Token(Token = "0x6000E3D")]
+	[Address(RVA = "0x59D388", Offset = "0x59D388", VA = "0x59D388")]
+	public void CambiaTurno()
+	{
+	}
+	[Token(Token = "0x6000E3E")]
+	[Address(RVA = "0x59D104", Offset = "0x59D104", VA = "0x59D104")]
+	private List<PezzoDama> PrendiPezziGiocatore(Giocatore giocatore)
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E3F")]
+	[Address(RVA = "0x59E480", Offset = "0x59E480", VA = "0x59E480")]
+	private List<PezzoDama> PrendiTuttiPezzi()
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E40")]
+	[Address(RVA = "0x59E908", Offset = "0x59E908", VA = "0x59E908")]
+	public void OnTap(Tocco tocco)
+	{
+	}
+	[Token(Token = "0x6000E41")]
+	[Address(RVA = "0x59EAA0", Offset = "0x59EAA0", VA = "0x59EAA0")]
+	private bool SelezionaPezzo(PezzoDama pezzoToccato)
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	/// <summary>
+	/// For a jump, the square in between is the midpoint of the two squares. For example, (2,2) and
+	/// (4,4) give (3,3).
+	/// </summary>
+	[Token(Token = "0x6000E42")]
+	[Address(RVA = "0x59F0F4", Offset = "0x59F0F4", VA = "0x59F0F4")]
+	private Casella CasellaInMezzo(Casella casella1, Casella casella2)
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E43")]
+	[Address(RVA = "0x59EB58", Offset = "0x59EB58", VA = "0x59EB58")]
+	private void MuoviPezzo(PezzoDama pezzoDaMuovere, Casella casellaDestinazione)
+	{
+	}
+	[Token(Token = "0x6000E44")]
+	[Address(RVA = "0x59F3A8", Offset = "0x59F3A8", VA = "0x59F3A8")]
+	private void UccidiPezzo(PezzoDama pezzo)
+	{
+	}
+	[Token(Token = "0x6000E45")]
+	[Address(RVA = "0x59F48C", Offset = "0x59F48C", VA = "0x59F48C")]
+	private void PromuoviPezzo(PezzoDama pezzo)
+	{
+	}
+	[Token(Token = "0x6000E46")]
+	[Address(RVA = "0x59F4E4", Offset = "0x59F4E4", VA = "0x59F4E4")]
+	private void CambiaStato(StatoDelGioco stato)
+	{
+	}
+	[Token(Token = "0x6000E47")]
+	[Address(RVA = "0x59EFD4", Offset = "0x59EFD4", VA = "0x59EFD4")]
+	public void EvidenziaCaselle(List<Casella> listaCaselleDaEvidenziare)
+	{
+	}
+	[Token(Token = "0x6000E48")]
+	[Address(RVA = "0x59E8E0", Offset = "0x59E8E0", VA = "0x59E8E0")]
+	public void RimuoviCaselleEvidenziate()
+	{
+	}
+	[Token(Token = "0x6000E49")]
+	[Address(RVA = "0x59EF64", Offset = "0x59EF64", VA = "0x59EF64")]
+	public bool ControllaSePezzoEligible(PezzoDama pezzo)
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E4A")]
+	[Address(RVA = "0x59DB80", Offset = "0x59DB80", VA = "0x59DB80")]
+	private List<Casella> PrendiCaselleInCuiPuoMuoversi(PezzoDama pezzo)
+	{
+		return null;
+	}
+	/// <summary>
+	/// Steps from a square by the given offset. For example, (3,3) with offset (1,1) reaches (4,4).
+	/// The method returns a Casella, so a step past the board edge cannot map to a real square.
+	/// </summary>
+	[Token(Token = "0x6000E4B")]
+	[Address(RVA = "0x59F4EC", Offset = "0x59F4EC", VA = "0x59F4EC")]
+	private Casella Diagonale(Casella casella, Vector2Int offset)
+	{
+		return null;
+	}
+	/// <summary>
+	/// Takes coordinates rather than a Casella, so it can be asked about positions outside the
+	/// grid.
+	/// </summary>
+	[Token(Token = "0x6000E4C")]
+	[Address(RVA = "0x59F598", Offset = "0x59F598", VA = "0x59F598")]
+	private bool ControllaSeCasellaEsiste(Vector2Int coordinate)
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E4D")]
+	[Address(RVA = "0x59F61C", Offset = "0x59F61C", VA = "0x59F61C")]
+	private bool ControllaSePezzoPuoMangiare(PezzoDama pezzo)
+	{
+		bool risultato;
+		risultato = default(bool);
+		return risultato;
+	}
+	[Token(Token = "0x6000E4E")]
+	[Address(RVA = "0x59F1EC", Offset = "0x59F1EC", VA = "0x59F1EC")]
+	public Casella PrendiCasella(PezzoDama pezzo)
+	{
+		return null;
+	}
+	[Token(Token = "0x6000E4F")]
+	[Address(RVA = "0x59F628", Offset = "0x59F628", VA = "0x59F628")]
+	public ControllerDama()
+	{
+	}
+}
+}

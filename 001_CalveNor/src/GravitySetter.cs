@@ -1,0 +1,14 @@
+using TMPro;
+using UnityEngine;
+
+public class GravitySetter : MonoBehaviour
+{
+    public Dimensioni dimensioni;
+    public Vector3 vettoreGravita;
+
+    void Start() { }
+
+    public void ImpostaGravita() {
+        if (dimensioni == Dimensioni.bidimensionale) Physics2D.gravity = vettoreGravita; else Physics.gravity = vettoreGravita;
+    }
+}

@@ -1,0 +1,198 @@
+using UnityEngine;
+
+public class Canestro : MonoBehaviour
+{
+    public ControllerBasket controllerBasket; // 0xc
+    public Transform mesh; // 0x10
+    public AudioClip suonoBordo; // 0x14
+    public Giocatore giocatore; // 0x18
+    public Transform entrataPalla; // 0x1c
+    public Transform rete; // 0x20
+    public Transform uscitaPalla; // 0x24
+    private float timerPallaInRete; // 0x28
+
+    /// <summary>
+    /// Takes a Collision so a physics collision callback can pass its data straight through.
+    /// </summary>
+    public void ToccaBordo(Collision collisione) { }
+
+    private void Update() { }
+
+    public void PallaInRete() { }
+}
+
+public class ControllerBasket : ControllerLivello
+{
+    [ReadOnly] [Header("Di chi è attualmente il possesso della palla")]
+    public PossessoPalla possessoPalla; // 0x58
+    [ReadOnly]
+    public bool pallaInMano; // 0x5c
+    [ReadOnly]
+    public LancioPalla lancioPalla; // 0x60
+    [ReadOnly]
+    public PossessoPalla aChiDevoDareLaPalla; // 0x64
+    [Header("Altezza minima dell'alzo per cominciare a prendere la palla")]
+    public float altezzaMassimaPalla; // 0x68
+    public float offsetOmbra; // 0x6c
+    public float potenzaLancioAlto; // 0x70
+    public float velocitaRotazionePalla; // 0x74
+    /// <summary>
+    /// One pair per CPU difficulty. PrendiVelocitaConCuiPrendeLaPallaCPU reduces them to a single
+    /// float, so each pair is a range or pair of values, not a direction.
+    /// </summary>
+    public Vector2 velocitaConCuiPrendeLaPallaCPUEasy; // 0x78
+    public Vector2 velocitaConCuiPrendeLaPallaCPUMedium; // 0x80
+    public Vector2 velocitaConCuiPrendeLaPallaCPUHard; // 0x88
+    [Header("Intensita' con cui viene sparata la palla quando entra nel canestro")]
+    public float velocitaPallaInRete; // 0x90
+    public Color coloreRosso; // 0x94
+    public Color coloreBlu; // 0xa4
+    public Color coloreNeutro; // 0xb4
+    [Header("Controllers:")]
+    public CPU_Basket computer; // 0xc4
+    public GameObject triggerRosso; // 0xc8
+    public GameObject triggerBlu; // 0xcc
+    public Draggable draggablePalla; // 0xd0
+    public Rigidbody pallaRigid; // 0xd4
+    public Transform pallaTrans; // 0xd8
+    public Transform pallaMesh; // 0xdc
+    public SpriteRenderer aureaPalla; // 0xe0
+    public Transform ombraPalla; // 0xe4
+    public Transform centro; // 0xe8
+    public TrailRenderer trailPalla; // 0xec
+    public AudioClip[] suoniPallaPresa; // 0xf0
+    public AudioClip[] suoniPallaInRete; // 0xf4
+    public AudioClip suonoOvazione; // 0xf8
+    /// <summary>
+    /// Despite its name, this field is typed ApplicaForzaCostante.
+    /// </summary>
+    public ApplicaForzaCostante scriptGravitaDoppia; // 0xfc
+    public Touchable touchablePalla; // 0x100
+    private Vector3 offsetOmbraIniziale; // 0x104
+    /// <summary>
+    /// Serialized bools shown as inspector buttons. They hold no game state.
+    /// </summary>
+    [SerializeField]
+    [ButtonInspector]
+    private bool inspector_bottone_24; // 0x110
+    [SerializeField]
+    [ButtonInspector]
+    private bool inspector_bottone_22; // 0x111
+
+    public float PrendiVelocitaConCuiPrendeLaPallaCPU() { return 0f; }
+
+    public override void Start() { }
+
+    public override void Inizializza() { }
+
+    public void SetPossessoPalla(PossessoPalla possessoPalla) { }
+
+    private void Update() { }
+
+    public bool PallaInCampoNord() { return false; }
+
+    public bool PallaInCampoSud() { return false; }
+
+    private void LateUpdate() { }
+
+    private void PosizionaOmbra() { }
+
+    public void LanciaPalla() { }
+
+    public void PallaPresa() { }
+
+    /// <summary>
+    /// Takes the scoring Canestro, so the controller knows which hoop was hit.
+    /// </summary>
+    public void PallaInRete(Canestro canestro) { }
+
+    public void DopoLaRete() { }
+
+    public void Resetta() { }
+
+    public void AttivaPalla() { }
+
+    public void DisattivaPalla() { }
+
+    public void SetPallaActive(bool attiva) { }
+
+    public void PallaToccaPerTerra() { }
+
+    public ControllerBasket() { }
+
+    /// <summary>
+    /// Records which side threw the ball in flight. NonLanciata is 0, the default when nothing has
+    /// been thrown.
+    /// </summary>
+    public enum LancioPalla
+    {
+        NonLanciata = 0,
+        PallaLanciataDalRosso = 1,
+        PallaLanciataDalBlu = 2
+    }
+
+    /// <summary>
+    /// Nessuno is 0, so a fresh or reset possession field reads as nobody holding the ball. The
+    /// same enum also types aChiDevoDareLaPalla.
+    /// </summary>
+    public enum PossessoPalla
+    {
+        Nessuno = 0,
+        Rosso = 1,
+        Blu = 2
+    }
+}
+
+public class CPU_Spada : MonoBehaviour
+{
+    public ControllerSpade controllerSpade; // 0xc
+    public ToccoVirtuale toccoVirtuale; // 0x10
+    public Transform posizioneStartSpada; // 0x14
+    public Transform posizioneDiMezzo; // 0x18
+    public Transform posizioneSinistra; // 0x1c
+    public Transform posizioneDestra; // 0x20
+    public Transform bersaglioA; // 0x24
+    public Transform bersaglioB; // 0x28
+    public bool spadaInMano; // 0x2c
+    private bool isPrendendoSpada; // 0x2d
+    /// <summary>
+    /// Private state flags, kept apart from the public spadaInMano.
+    /// </summary>
+    private bool isLanciandoSpada; // 0x2e
+    private float timerSpadaPresa; // 0x30
+    public float sogliaPrimaDiLanciare; // 0x34
+    public float velocitaLerp; // 0x38
+
+    public void Inizializza() { }
+
+    private void Update() { }
+
+    public void PrendiSpada() { }
+
+    public void PortaSpadaAlCentro() { }
+
+    public void LasciaSpada() { }
+
+    public void LanciaSpada() { }
+
+    /// <summary>
+    /// Returns a 3D direction towards the given target, which is bersaglioA or bersaglioB in this
+    /// class.
+    /// </summary>
+    private Vector3 DirezioneBersaglio(Transform bersaglio) { return Vector3.zero; }
+
+    public void MuoviDestra() { }
+
+    public void MuoviSinistra() { }
+}
+
+public class ColliderMeshSpada : MonoBehaviour
+{
+    public Spada spada; // 0xc
+
+    /// <summary>
+    /// Unity calls this only for 2D physics, so this object needs a Collider2D, with at least one
+    /// side set as a trigger.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D colliderColpito) { }
+}

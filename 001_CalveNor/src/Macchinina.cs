@@ -1,0 +1,240 @@
+using UnityEngine;
+
+public class Macchinina : MonoBehaviour
+{
+	public Rigidbody2D myRigid;
+
+	public Transform myTransform;
+
+	public Joystick joystick;
+
+	public bool CPU;
+
+	public Giocatore giocatore;
+
+	public float accelerazione;
+
+	public float velocitaMassima;
+
+	public float potenzaSterzo;
+
+	public float sogliaEmissioneScia;
+
+	public float modificatoreVolumeMotore;
+
+	public float lerpVolumeMotore;
+
+	[ReadOnly]
+	public bool sterrato;
+
+	[ReadOnly]
+	public int ultimoCheckPointToccato;
+
+	[ReadOnly]
+	public int ultimoWaypointToccato;
+
+	public int waypointDaRaggiungere;
+
+	public ControllerMacchinine controllerMacchinine;
+
+	public TrailRenderer sciaDx;
+
+	public TrailRenderer sciaSx;
+
+	public AudioSource motore;
+
+	public AudioSource motoreSterrato;
+
+	private float oldAngolo;
+
+	private float deltaTime;
+
+	private float velocitaMassimaIniziale;
+
+	/// <summary>
+	/// Must run before any later change to velocitaMassima, which it records. Only the human car is
+	/// given a target waypoint here.
+	/// </summary>
+	public void Inizializza()
+	{
+		this.velocitaMassimaIniziale = this.velocitaMassima;
+		if (!this.CPU)
+		{
+			this.waypointDaRaggiungere = 1;
+		}
+	}
+
+	private void Update()
+	{
+		this.deltaTime = Time.deltaTime;
+	}
+
+	private void SetScia(bool valore)
+	{
+		this.sciaDx.emitting = valore;
+		this.sciaSx.emitting = valore;
+	}
+
+	private void FixedUpdate()
+	{
+		float angoloZ = this.myTransform.eulerAngles.z;
+		// Steering depends on which quadrant the heading falls in: facing down (135 to 225
+		// degrees) reverses the sign and uses sideways speed.
+		if (angoloZ <= 45f && angoloZ >= 315f - angoloZ)
+		{
+			// MoveRotation sets an absolute angle. With potenzaSterzo 1 and x speed 1.8, the angle
+			// is -1*1.8*10/180*100 = -10 degrees.
+			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.x) * 10f / 180f * 100f);
+		}
+		else if (angoloZ >= 315f && angoloZ <= 315f - angoloZ)
+		{
+			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.x) * 10f / 180f * 100f);
+		}
+		else if (angoloZ >= 135f && angoloZ <= 225f)
+		{
+			this.myRigid.MoveRotation(potenzaSterzo * Mathf.Abs(myRigid.velocity.x) * 10f / 180f * 100f);
+		}
+		else
+		{
+			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.y) * 10f / 180f * 100f);
+		}
+		if (angoloZ >= 135f && angoloZ <= 225f)
+		{
+			// Thrust is added only while the speed is under velocitaMassima. Above it, the speed
+			// is replaced by accelerazione*deltaTime clamped to the limit.
+			if (this.myRigid.velocity.y >= -this.velocitaMassima && this.myRigid.velocity.y < this.velocitaMassima)
+			{
+				// The force is scaled by engine volume and joystick input, so at zero volume the
+				// car gets no thrust.
+				this.myRigid.AddForce(-this.myTransform.up * this.accelerazione * this.motore.volume * this.joystick.axis.valoreVerticaleFisico * this.deltaTime, ForceMode2D.Impulse);
+			}
+			else if (this.myRigid.velocity.y > this.velocitaMassima)
+			{
+				this.myRigid.velocity = new Vector2(this.myRigid.velocity.x, Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima));
+			}
+			if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
+			{
+				this.myRigid.AddForce(this.myTransform.right * this.accelerazione * this.motore.volume * this.joystick.axis.valoreOrizzontaleFisico * this.deltaTime, ForceMode2D.Impulse);
+			}
+			else if (this.myRigid.velocity.x > this.velocitaMassima)
+			{
+				this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
+			}
+		}
+		else if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
+		{
+			this.myRigid.AddForce(this.myTransform.up * this.accelerazione * this.motore.volume * this.joystick.axis.valoreVerticaleFisico * this.deltaTime, ForceMode2D.Impulse);
+		}
+		else if (this.myRigid.velocity.x > this.velocitaMassima)
+		{
+			this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
+		}
+		float num;
+		// num is the heading's distance from 0 degrees; for example, 350 degrees gives 10.
+		if (angoloZ < 45f)
+		{
+			num = angoloZ;
+		}
+		else
+		{
+			num = 360f - angoloZ;
+		}
+		// The target engine volume rises with tilt and joystick strength. The dirt-track sound
+		// fades as the engine sound grows.
+		this.motore.volume = Mathf.Lerp(this.motore.volume, (num / this.modificatoreVolumeMotore + 20f) * (this.joystick.axis.mod * 5f) / 100f, this.lerpVolumeMotore);
+		this.motoreSterrato.volume = Mathf.Lerp(this.motoreSterrato.volume, (1f - this.motore.volume) * 0.25f, this.lerpVolumeMotore);
+	}
+
+	/// <summary>
+	/// AI steering turns the car toward the target waypoint. 57.29578 converts radians to degrees,
+	/// and the -90 aligns the car's up axis with that direction.
+	/// </summary>
+	public void Guida()
+	{
+		this.myTransform.rotation = Quaternion.Lerp(this.myTransform.rotation, Quaternion.Euler(this.myTransform.eulerAngles.x, this.myTransform.eulerAngles.y, Mathf.Atan2(this.myTransform.position.y - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.y, this.myTransform.position.x - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.x) * 57.29578f - 90f), 5f * this.deltaTime);
+		if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
+		{
+			this.myRigid.AddForce(this.myTransform.up * this.accelerazione * this.motore.volume * this.deltaTime, ForceMode2D.Impulse);
+		}
+		else if (this.myRigid.velocity.x > this.velocitaMassima)
+		{
+			this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
+		}
+		// The target of 1.25 is above the normal 0-1 audio range.
+		this.motore.volume = Mathf.Lerp(this.motore.volume, 1.25f, 0.1f);
+	}
+
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		if (collider.GetComponent<Vittoria>() != null)
+		{
+			collider.GetComponent<Vittoria>().LapCompletato(this.giocatore);
+		}
+		if (collider.GetComponent<Controlli>() != null && this.joystick.giocatore == this.giocatore)
+		{
+			if (this.joystick.GetComponent<Macchinina>() == this)
+			{
+				if (this.giocatore == Giocatore.A && collider.GetComponent<Controlli>() == this.controllerMacchinine.controlliA)
+				{
+					this.controllerMacchinine.controlliA.controlliAttivi = true;
+				}
+				else if (this.giocatore == Giocatore.B && collider.GetComponent<Controlli>() == this.controllerMacchinine.controlliB)
+				{
+					this.controllerMacchinine.controlliB.controlliAttivi = true;
+				}
+			}
+			else if (this.giocatore == Giocatore.A && collider.GetComponent<Controlli>() == this.controllerMacchinine.controlliA)
+			{
+				this.controllerMacchinine.controlliA.controlliAttivi = false;
+			}
+			else if (this.giocatore == Giocatore.B && collider.GetComponent<Controlli>() == this.controllerMacchinine.controlliB)
+			{
+				this.controllerMacchinine.controlliB.controlliAttivi = false;
+			}
+			if (this.giocatore == Giocatore.A && this.controllerMacchinine.controlliA.controlliAttivi)
+			{
+				this.controllerMacchinine.controlliA.transform.eulerAngles = new Vector3(90f, this.myTransform.eulerAngles.z, 0f);
+			}
+			if (this.giocatore == Giocatore.B && this.controllerMacchinine.controlliB.controlliAttivi)
+			{
+				this.controllerMacchinine.controlliB.transform.eulerAngles = new Vector3(90f, this.myTransform.eulerAngles.z, 0f);
+			}
+		}
+		// Checkpoints count only in order; skipping one means the rest are ignored.
+		if (collider.GetComponent<CheckPoint>() != null && collider.GetComponent<CheckPoint>().numeroCheckPoint == this.ultimoCheckPointToccato + 1)
+		{
+			this.ultimoCheckPointToccato = collider.GetComponent<CheckPoint>().numeroCheckPoint;
+		}
+		if (collider.GetComponent<WaypointMacchinina>() != null && collider.GetComponent<WaypointMacchinina>().numeroWaypoint == this.ultimoWaypointToccato + 1)
+		{
+			this.ultimoWaypointToccato = collider.GetComponent<WaypointMacchinina>().numeroWaypoint;
+			// After the last waypoint the target wraps to 1, which counts as one completed lap.
+			if (this.waypointDaRaggiungere < this.controllerMacchinine.listaWaypoint.Length - 1)
+			{
+				this.waypointDaRaggiungere = this.ultimoWaypointToccato + 1;
+				return;
+			}
+			this.waypointDaRaggiungere = 1;
+			this.controllerMacchinine.GiroCompletato(this.giocatore);
+		}
+	}
+
+	private void OnTriggerExit2D(Collider2D collider)
+	{
+		if (collider.GetComponent<Vittoria>() != null)
+		{
+			collider.GetComponent<Vittoria>().UscitaTerreno(this.giocatore);
+		}
+	}
+
+	/// <summary>
+	/// Puts the car back on its last waypoint, facing zero degrees, at rest.
+	/// </summary>
+	public void Blocca()
+	{
+		this.myRigid.MovePosition(new Vector2(this.controllerMacchinine.listaWaypoint[this.ultimoWaypointToccato].transform.position.x, this.controllerMacchinine.listaWaypoint[this.ultimoWaypointToccato].transform.position.y));
+		this.myRigid.velocity = Vector3.zero;
+		this.myRigid.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+		this.controllerMacchinine.canvaGo.SetActive(false);
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Direction a rotation helper spins.
+/// </summary>
+public enum SensoRotazione
+{
+	Orario,
+
+	Antiorario
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Which menu screen is active.
+/// </summary>
+public enum TipoMenu
+{
+	ScrollView,
+
+	GiocoSelezionato,
+
+	SelettoreDifficolta,
+
+	Opzioni,
+
+	Suggerimento
+}

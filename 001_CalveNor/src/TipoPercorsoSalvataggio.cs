@@ -1,0 +1,11 @@
+/// <summary>
+/// Chooses how the save file location is resolved.
+/// </summary>
+public enum TipoPercorsoSalvataggio
+{
+	Automatico,
+
+	Portable,
+
+	Manuale
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Order index of this waypoint along the car track.
+/// </summary>
+public class WaypointMacchinina : MonoBehaviour
+{
+	public int numeroWaypoint;
+}
