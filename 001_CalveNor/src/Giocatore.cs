@@ -5,5 +5,30 @@ public enum Giocatore
 {
 	ROSSO,
 
-	BLU
+	BLU,
+
+	// The other names the games give to the red player and to the blue one.
+	Rosso = ROSSO,
+	rosso = ROSSO,
+	Uno = ROSSO,
+	A = ROSSO,
+	Giocatore1 = ROSSO,
+	Arancia = ROSSO,
+	GIOCATORE_ARANCIONE = ROSSO,
+	Talpa = ROSSO,
+	Blu = BLU,
+	blu = BLU,
+	Due = BLU,
+	B = BLU,
+	Giocatore2 = BLU,
+	GIOCATORE_BLU = BLU,
+	Gatto = BLU,
+
+	// Sides that are neither player alone.
+	Nessuno,
+	Entrambi,
+	CPU,
+	Player,
+	C,
+	Crescia
 }

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Singleton<T> : MonoBehaviour where T : Component
 {
-	private static T instance;
+	public static T instance { get; private set; }
 
     /// <summary>
-    /// Read-only from outside; no setter is declared.
+    /// Read-only from outside; Awake sets it.
     /// </summary>
-    public static bool IsCreato { get; }
+    public static bool IsCreato { get; private set; }
 
     public static T Instance
     {
@@ -17,7 +17,12 @@ public class Singleton<T> : MonoBehaviour where T : Component
         }
     }
 
+    public static T Istanza => instance;
+    public static T istanza => instance;
+
 	public virtual void Awake()
 	{
+		instance = this as T;
+		IsCreato = true;
 	}
 }

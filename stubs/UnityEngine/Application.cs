@@ -1,0 +1,31 @@
+// Stand-in for UnityEngine.Application: an Android player; persistentDataPath is read from the setting UNITY_PERSISTENT_DATA_PATH.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static int targetFrameRate { get; set; } = -1;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static string persistentDataPath
+            => Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
+               ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CalveNor");
+
+        /// <summary>Records the address; Engine.OpenedUrls holds what was asked to open.</summary>
+        public static void OpenURL(string url) => Engine.OpenedUrls.Add(url);
+
+        public static void Quit() => Engine.Quit();
+    }
+
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public enum SystemLanguage { English = 10, Italian = 21, Portuguese = 28, Romanian = 29, Russian = 30, Spanish = 34 }
+}

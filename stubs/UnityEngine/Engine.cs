@@ -1,0 +1,340 @@
+// Stand-in for the Unity player loop: the one public entry that runs frames (Engine.Step / Engine.Run) for the start and the tests.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        internal static readonly List<GameObject> gameObjects = new List<GameObject>();
+        internal static readonly List<ScriptableObject> scriptableObjects = new List<ScriptableObject>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<(Object target, float at)> pendingDestroy = new List<(Object, float)>();
+        static readonly List<Invocation> invocations = new List<Invocation>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static float fixedAccumulator;
+
+        /// <summary>What Application.OpenURL was asked to open, in order.</summary>
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        /// <summary>Every line the program logged since the last Reset, with its kind.</summary>
+        public static readonly List<(LogType type, string line)> LogLines = new List<(LogType, string)>();
+
+        /// <summary>True once the program has called Application.Quit.</summary>
+        public static bool QuitRequested { get; private set; }
+
+        /// <summary>Called by Reset, so that statics kept by other stand-ins (scenes, physics, input) start again too.</summary>
+        public static event Action Resetting;
+
+        sealed class Invocation
+        {
+            public MonoBehaviour owner;
+            public string method;
+            public float at, repeat;
+        }
+
+        /// <summary>Runs one frame of <paramref name="deltaTime"/> seconds: fixed steps, Start, Update, coroutines, LateUpdate, end of frame.</summary>
+        public static void Step(float deltaTime = 1f / 60f)
+        {
+            Time.Advance(deltaTime);
+            Input.NextFrame();
+            foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start", null); }
+            fixedAccumulator += deltaTime * Time.timeScale;
+            while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
+            {
+                fixedAccumulator -= Time.fixedDeltaTime;
+                Time.inFixedStep = true;
+                foreach (MonoBehaviour b in Live()) Call(b, "FixedUpdate", null);
+                FixedStep?.Invoke(Time.fixedDeltaTime);
+                RunCoroutines(c => c.waitingFor is WaitForFixedUpdate);
+                Time.inFixedStep = false;
+            }
+            foreach (MonoBehaviour b in Live()) Call(b, "Update", null);
+            RunInvocations();
+            RunCoroutines(c => !(c.waitingFor is WaitForEndOfFrame || c.waitingFor is WaitForFixedUpdate));
+            foreach (MonoBehaviour b in Live()) Call(b, "LateUpdate", null);
+            RunCoroutines(c => c.waitingFor is WaitForEndOfFrame);
+            foreach (var pending in pendingDestroy.ToArray())
+                if (pending.at <= Time.time) { pendingDestroy.Remove(pending); DestroyNow(pending.target); }
+        }
+
+        /// <summary>Runs frames of <paramref name="deltaTime"/> until <paramref name="seconds"/> of game time have passed.</summary>
+        public static void Run(float seconds, float deltaTime = 1f / 60f)
+        {
+            for (float t = 0; t < seconds - 1e-6f; t += deltaTime) Step(deltaTime);
+        }
+
+        /// <summary>A physics stand-in hooks its step here; it runs after each FixedUpdate.</summary>
+        public static event Action<float> FixedStep;
+
+        /// <summary>Destroys every object and starts time again, as a new launch of the program would.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in gameObjects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
+            foreach (ScriptableObject so in scriptableObjects.ToArray()) DestroyNow(so);
+            gameObjects.Clear();
+            behaviours.Clear();
+            coroutines.Clear();
+            pendingDestroy.Clear();
+            invocations.Clear();
+            fixedAccumulator = 0;
+            OpenedUrls.Clear();
+            LogLines.Clear();
+            QuitRequested = false;
+            Time.Reset();
+            Resetting?.Invoke();
+        }
+
+        internal static void Logged(LogType type, string line) => LogLines.Add((type, line));
+
+        internal static void Quit()
+        {
+            foreach (MonoBehaviour b in Live()) Call(b, "OnApplicationQuit", null);
+            PlayerPrefs.Save();
+            QuitRequested = true;
+        }
+
+        static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy).ToList();
+
+        internal static MethodInfo FindMethod(Type type, string name, int parameters)
+        {
+            if (methods.TryGetValue((type, name, parameters), out MethodInfo found)) return found;
+            for (Type t = type; t != null && found == null; t = t.BaseType)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters && !m.IsAbstract);
+            return methods[(type, name, parameters)] = found;
+        }
+
+        /// <summary>Calls a message on a script; a message that returns an enumerator runs as a coroutine, as Start may.</summary>
+        internal static bool Call(Object target, string name, object value)
+        {
+            MethodInfo method = FindMethod(target.GetType(), name, value == null ? 0 : 1)
+                                ?? (value != null ? FindMethod(target.GetType(), name, 0) : null);
+            if (method == null) return false;
+            object result;
+            try
+            {
+                result = method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { value });
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+                return true;
+            }
+            if (result is IEnumerator routine && target is MonoBehaviour behaviour) behaviour.StartCoroutine(routine);
+            return true;
+        }
+
+        internal static void Added(Component component)
+        {
+            if (component is MonoBehaviour behaviour)
+            {
+                behaviours.Add(behaviour);
+                if (component.gameObject.activeInHierarchy) Wake(behaviour);
+            }
+        }
+
+        static void Wake(MonoBehaviour b)
+        {
+            if (!b.awoken)
+            {
+                b.awoken = true;
+                Call(b, "Awake", null);
+            }
+            if (b.enabled && !b.onEnableCalled && !b.destroyed && b.gameObject.activeInHierarchy)
+            {
+                b.onEnableCalled = true;
+                Call(b, "OnEnable", null);
+            }
+        }
+
+        static void Sleep(MonoBehaviour b)
+        {
+            if (!b.onEnableCalled) return;
+            b.onEnableCalled = false;
+            Call(b, "OnDisable", null);
+        }
+
+        internal static void EnabledChanged(MonoBehaviour b)
+        {
+            if (!b.gameObject.activeInHierarchy) return;
+            if (b.enabled) Wake(b);
+            else Sleep(b);
+        }
+
+        internal static void Activate(GameObject root) => ActivationChanged(root, true);
+
+        internal static void ActivationChanged(GameObject root, bool nowActive)
+        {
+            var tree = root.GetComponentsInChildren<MonoBehaviour>(true)
+                .Where(b => b.gameObject.activeInHierarchy == nowActive).ToList();
+            foreach (MonoBehaviour b in tree)
+            {
+                if (nowActive) Wake(b);
+                else
+                {
+                    Sleep(b);
+                    StopCoroutines(b, c => true);
+                }
+            }
+        }
+
+        internal static void Destroy(Object target, float delay)
+        {
+            if (target is null) return;
+            pendingDestroy.Add((target, Time.time + delay));
+        }
+
+        internal static void DestroyNow(Object target)
+        {
+            if (!target) return;
+            if (target is GameObject go)
+            {
+                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+                foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+                go.transform.parentTransform?.children.Remove(go.transform);
+                go.destroyed = true;
+                gameObjects.Remove(go);
+            }
+            else if (target is Transform t) DestroyNow(t.gameObject);
+            else if (target is Component c)
+            {
+                DestroyComponent(c);
+                c.gameObject.components.Remove(c);
+            }
+            else
+            {
+                if (target is ScriptableObject so)
+                {
+                    Call(so, "OnDisable", null);
+                    Call(so, "OnDestroy", null);
+                    scriptableObjects.Remove(so);
+                }
+                target.destroyed = true;
+            }
+        }
+
+        static void DestroyComponent(Component c)
+        {
+            if (c is MonoBehaviour b)
+            {
+                if (b.gameObject.activeInHierarchy) Sleep(b);
+                StopCoroutines(b, x => true);
+                invocations.RemoveAll(i => i.owner == b);
+                if (b.awoken) Call(b, "OnDestroy", null);
+                behaviours.Remove(b);
+            }
+            c.destroyed = true;
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            var c = new Coroutine { owner = owner, routine = routine, methodName = MethodNameOf(routine) };
+            c.stack.Push(routine);
+            coroutines.Add(c);
+            Advance(c);
+            return c;
+        }
+
+        static string MethodNameOf(IEnumerator routine)
+        {
+            string typeName = routine?.GetType().Name ?? "";
+            int end = typeName.IndexOf('>');
+            return typeName.StartsWith("<") && end > 0 ? typeName.Substring(1, end - 1) : typeName;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        {
+            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && which(c)).ToList())
+            {
+                c.done = true;
+                coroutines.Remove(c);
+            }
+        }
+
+        static bool Ready(Coroutine c)
+        {
+            switch (c.waitingFor)
+            {
+                case WaitForSeconds _: return Time.time >= c.resumeAt;
+                case Coroutine other: return other.done;
+                case AsyncOperation op: return op.isDone;
+                default: return true;
+            }
+        }
+
+        static void RunCoroutines(Func<Coroutine, bool> phase)
+        {
+            foreach (Coroutine c in coroutines.ToList())
+                if (!c.done && c.owner && phase(c) && Ready(c)) Advance(c);
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        /// <summary>Steps a coroutine until it yields something to wait for, entering nested enumerators as it goes.</summary>
+        static void Advance(Coroutine c)
+        {
+            c.waitingFor = null;
+            while (!c.done && c.stack.Count > 0)
+            {
+                IEnumerator top = c.stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    more = false;
+                    c.stack.Clear();
+                }
+                if (c.done) return;
+                if (!more)
+                {
+                    if (c.stack.Count > 0) c.stack.Pop();
+                    continue;
+                }
+                object yielded = top.Current;
+                if (top is CustomYieldInstruction) return;
+                if (yielded is IEnumerator nested)
+                {
+                    c.stack.Push(nested);
+                    continue;
+                }
+                if (yielded is WaitForSeconds wait) c.resumeAt = Time.time + wait.seconds;
+                if (yielded is Coroutine other && other.done) continue;
+                if (yielded is AsyncOperation op && op.isDone) continue;
+                c.waitingFor = yielded;
+                return;
+            }
+            if (c.stack.Count == 0)
+            {
+                c.done = true;
+                coroutines.Remove(c);
+            }
+        }
+
+        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+            => invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+            => invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+
+        internal static bool IsInvoking(MonoBehaviour owner, string method) => invocations.Any(i => i.owner == owner && i.method == method);
+
+        static void RunInvocations()
+        {
+            foreach (Invocation i in invocations.ToList())
+            {
+                if (i.at > Time.time || !i.owner || !i.owner.gameObject.activeInHierarchy || !invocations.Contains(i)) continue;
+                if (i.repeat > 0) i.at += i.repeat;
+                else invocations.Remove(i);
+                Call(i.owner, i.method, null);
+            }
+        }
+    }
+}

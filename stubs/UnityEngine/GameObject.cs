@@ -1,0 +1,128 @@
+// Stand-in for UnityEngine.GameObject: an object in the scene with its components, its active state and its tag.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal List<Component> components = new List<Component>();
+        internal bool active = true;
+        internal bool dontDestroyOnLoad;
+
+        public Transform transform { get; internal set; }
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = new Transform();
+            transform.go = this;
+            components.Add(transform);
+            Engine.gameObjects.Add(this);
+        }
+
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (Type type in components) AddComponent(type);
+        }
+
+        public GameObject gameObject => this;
+        public bool activeSelf => active;
+        public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            bool was = activeInHierarchy;
+            active = value;
+            if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
+        }
+
+        public bool CompareTag(string tag) => this.tag == tag;
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType)
+        {
+            var component = (Component)Activator.CreateInstance(componentType, true);
+            component.go = this;
+            components.Add(component);
+            Engine.Added(component);
+            return component;
+        }
+
+        public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+
+        public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
+
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var found = new List<T>();
+            Collect(this, includeInactive, found);
+            return found.ToArray();
+        }
+
+        static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        {
+            if (!includeInactive && !go.activeInHierarchy) return;
+            found.AddRange(go.GetComponents<T>());
+            foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, found);
+        }
+
+        public T GetComponentInParent<T>(bool includeInactive = false) => GetComponentsInParent<T>(includeInactive).FirstOrDefault();
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var found = new List<T>();
+            for (Transform t = transform; t != null; t = t.parent)
+                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents<T>());
+            return found.ToArray();
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool received = false;
+            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
+                received |= Engine.Call(behaviour, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>())
+                Engine.Call(behaviour, methodName, value);
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains('/'))
+            {
+                string[] path = name.TrimStart('/').Split('/', 2);
+                GameObject root = Engine.gameObjects.FirstOrDefault(g => g.activeInHierarchy && g.transform.parent == null && g.name == path[0]);
+                Transform found = root == null ? null : root.transform.Find(path[1]);
+                return found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
+            }
+            return Engine.gameObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        }
+
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.gameObjects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}

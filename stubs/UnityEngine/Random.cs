@@ -1,0 +1,30 @@
+// Stand-in for UnityEngine.Random: the engine's random numbers, reseedable with InitState.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static System.Random generator = new System.Random();
+
+        public static void InitState(int seed) => generator = new System.Random(seed);
+
+        public static float value => (float)generator.NextDouble();
+
+        /// <summary>A float between min and max, both included.</summary>
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
+
+        /// <summary>An int from min up to max, max excluded; min when max is not above it.</summary>
+        public static int Range(int minInclusive, int maxExclusive)
+            => maxExclusive > minInclusive ? generator.Next(minInclusive, maxExclusive) : minInclusive;
+
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                Vector3 p;
+                do p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                while (p.sqrMagnitude > 1);
+                return p;
+            }
+        }
+    }
+}
