@@ -36,7 +36,6 @@ namespace UnityEngine
         }
 
         public int length => keyList.Count;
-        public Keyframe this[int index] => keyList[index];
         public WrapMode preWrapMode { get; set; }
         public WrapMode postWrapMode { get; set; }
 
@@ -48,8 +47,6 @@ namespace UnityEngine
             keyList.Insert(index, key);
             return index;
         }
-
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {

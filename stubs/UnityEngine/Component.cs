@@ -40,7 +40,5 @@ namespace UnityEngine
                 if (this is MonoBehaviour behaviour) Engine.EnabledChanged(behaviour);
             }
         }
-
-        public bool isActiveAndEnabled => enabledSelf && !destroyed && go.activeInHierarchy;
     }
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float at, repeat;
+            public float at;
         }
 
         /// <summary>Runs one frame of <paramref name="deltaTime"/> seconds: fixed steps, Start, Update, coroutines, LateUpdate, end of frame.</summary>
@@ -318,21 +318,15 @@ namespace UnityEngine
             }
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-            => invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-            => invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invocations.Any(i => i.owner == owner && i.method == method);
+        internal static void Invoke(MonoBehaviour owner, string method, float time)
+            => invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
 
         static void RunInvocations()
         {
             foreach (Invocation i in invocations.ToList())
             {
-                if (i.at > Time.time || !i.owner || !i.owner.gameObject.activeInHierarchy || !invocations.Contains(i)) continue;
-                if (i.repeat > 0) i.at += i.repeat;
-                else invocations.Remove(i);
+                if (i.at > Time.time || !i.owner || !i.owner.gameObject.activeInHierarchy) continue;
+                invocations.Remove(i);
                 Call(i.owner, i.method, null);
             }
         }

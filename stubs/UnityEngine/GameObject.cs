@@ -31,7 +31,6 @@ namespace UnityEngine
             foreach (Type type in components) AddComponent(type);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -99,12 +98,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>())
-                Engine.Call(behaviour, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             if (name.Contains('/'))
@@ -116,10 +109,6 @@ namespace UnityEngine
             }
             return Engine.gameObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.gameObjects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }

@@ -24,14 +24,10 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static Touch[] touches => (Touch[])frameTouches.Clone();
         public static int touchCount => frameTouches.Length;
-        public static Touch GetTouch(int index) => frameTouches[index];
 
-        public static bool GetMouseButton(int button) => buttonsNow.Contains(button);
         public static bool GetMouseButtonDown(int button) => buttonsNow.Contains(button) && !buttonsBefore.Contains(button);
         public static bool GetMouseButtonUp(int button) => !buttonsNow.Contains(button) && buttonsBefore.Contains(button);
-        public static bool GetKey(KeyCode key) => keysNow.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keysNow.Contains(key) && !keysBefore.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !keysNow.Contains(key) && keysBefore.Contains(key);
 
         /// <summary>Puts a finger on the screen, or moves it there; from the next frame it is a touch.</summary>
         public static void SetFinger(int fingerId, Vector2 position) => fingers[fingerId] = position;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour: a script whose messages the loop calls, with its coroutines and Invoke timers.
+// Stand-in for UnityEngine.MonoBehaviour: a script whose messages the loop calls, with its coroutines and Invoke.
 using System.Collections;
 using System.Reflection;
 
@@ -37,17 +37,7 @@ namespace UnityEngine
 
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
-        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
-
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
+        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
     }
 
     public class YieldInstruction { }

@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.Random: the engine's random numbers, reseedable with InitState.
+// Stand-in for UnityEngine.Random: the engine's random numbers.
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) => generator = new System.Random(seed);
+        static readonly System.Random generator = new System.Random();
 
         public static float value => (float)generator.NextDouble();
 

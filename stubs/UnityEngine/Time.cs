@@ -13,20 +13,17 @@ namespace UnityEngine
         public static float unscaledDeltaTime => frameDelta;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static int frameCount { get; private set; }
 
         internal static void Advance(float delta)
         {
             frameDelta = delta;
             time += delta * timeScale;
             unscaledTime += delta;
-            frameCount++;
         }
 
         internal static void Reset()
         {
             time = unscaledTime = frameDelta = 0;
-            frameCount = 0;
             timeScale = 1;
             fixedDeltaTime = 0.02f;
         }
