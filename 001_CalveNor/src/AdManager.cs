@@ -126,6 +126,20 @@ public class AdManager : Singleton<AdManager>
     /// <summary>
     /// Checks whether an ad can be shown now.
     /// </summary>
+    /// <summary>
+    /// Loads the video banner of the given placement.
+    /// </summary>
+    public void CaricaVideoBanner(int indice)
+    {
+    }
+
+    /// <summary>
+    /// Takes down the ad on screen.
+    /// </summary>
+    public void DestroyAd()
+    {
+    }
+
     public bool CheckAd()
     {
         bool a;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -138,6 +139,15 @@ public class AudioManager : Singleton<AudioManager>
     public void Play(AudioClip suono)
     {
         Play(suono, 1, 0, 1);
+    }
+
+    /// <summary>
+    /// Plays the clip at the volume given when the dispatcher runs it.
+    /// </summary>
+    public IEnumerator RiproduciSuonoDiretto(AudioClip suono, float volume)
+    {
+        Play(suono, 1, 0, volume);
+        yield break;
     }
 
     public void PlayWithRandomPitch(AudioClip suono)

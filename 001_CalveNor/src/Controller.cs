@@ -128,7 +128,7 @@ public partial class Controller : Singleton<Controller>
 				removeAds = removeAdsPurchaseStatus;
 				// Subscription purchases can expire, so the stored expiration date overrides the
 				// purchase flag; with no date stored the flag stays as read.
-				if (removeAdsSku == CalveNor.IAP.IAPManager.IAP_SKU_INAPP_OLD_SUB)
+				if (removeAdsSku == IAPManager.IAP_SKU_INAPP_OLD_SUB)
 				{
 						//controlla il tempo di scadenza e se è scaduto allora diventa false removeAds
 						var expirationDate = PlayerPrefsUtills.GetRemoveAdsSubscriptionExpirationDate();
@@ -142,7 +142,7 @@ public partial class Controller : Singleton<Controller>
 								}
 						}
 				}
-				else if (removeAdsSku == CalveNor.IAP.IAPManager.IAP_SKU_INAPP_NEW_SUB)
+				else if (removeAdsSku == IAPManager.IAP_SKU_INAPP_NEW_SUB)
 				{
 						var expirationDate = PlayerPrefsUtills.GetRemoveAdsSubscriptionExpirationDate();
 						if (!string.IsNullOrEmpty(expirationDate))
@@ -153,7 +153,7 @@ public partial class Controller : Singleton<Controller>
 								if (DateTime.Parse(expirationDate) < DateTime.Now)
 								{
 										PlayerPrefs.DeleteKey(AppTransparencyPopupPreWhooshPresenter.PREF_CUSTOM_PERS_PRODUCT_ONT_TIME_BUY);
-										PlayerPrefs.SetInt(AppTransparencyPopupPreWhooshPresenter.PREF_CUSTOM_PERS_PURCHASED_SKU, CalveNor.IAP.IAPManager.IAP_SKU_INAPP_OLD_SUB);
+										PlayerPrefs.SetInt(AppTransparencyPopupPreWhooshPresenter.PREF_CUSTOM_PERS_PURCHASED_SKU, IAPManager.IAP_SKU_INAPP_OLD_SUB);
 										removeAds = false;
 								}
 						}
@@ -625,16 +625,35 @@ public partial class Controller : Singleton<Controller>
 				this.suonoVittoria.Play();
 		}
 		
+		/// <summary>
+		/// Shows an interstitial when ads are on and secondiPerMostrarePubblicita have passed since
+		/// the last one, then offers to remove them.
+		/// </summary>
 		private void ShowAd()
 		{
+				if (removeAds || !shouldShowAd || timerAd < secondiPerMostrarePubblicita)
+				{
+						return;
+				}
+				timerAd = 0;
+				MediationManager.Instance.ShowInterstitialAd();
+				ShowBuyNoAds();
 		}
 
 		private void ShowBuyNoAds()
 		{
+				if (!removeAds)
+				{
+						topBar.ShowBuyNoAds();
+				}
 		}
 
+		/// <summary>
+		/// The score band shows the new totals.
+		/// </summary>
 		public void AssegnaPuntoVittoria(Giocatore giocatore)
 		{
+				fasciaPunteggi.Punto(giocatore);
 		}
 
 		public void Turno(Giocatore giocatore)
@@ -693,12 +712,12 @@ public partial class Controller : Singleton<Controller>
 
 		public void TestAttivaCoolDown()
 		{
-				cooldown.Attiva();
+				cooldown.Play();
 		}
 
 		public void AttivaCoolDown(Action metodoDaChiamareDopoCooldown = default(Action))
 		{
-				cooldown.ChiudiCooldownEParte(metodoDaChiamareDopoCooldown);
+				cooldown.Play(metodoDaChiamareDopoCooldown);
 		}
 
 		public void ResettaScenaAttiva()
@@ -708,6 +727,7 @@ public partial class Controller : Singleton<Controller>
 
 		private void Update()
 		{
+				timerAd += Time.deltaTime;
 		}
 
 		public void MostraMoreGames()

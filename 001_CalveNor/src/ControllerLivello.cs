@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Serialization;
+using Random = UnityEngine.Random;
 
 /// <summary>
 /// Serializable so the three per-difficulty values can be edited in the inspector inside whichever
@@ -14,7 +15,7 @@ public class ValoreDifficolta
     [SerializeField] float valoreMedium;
     [SerializeField] float valoreHard;
 
-    public float PrendiValore(Difficolta difficolta) => 0;
+    public float PrendiValore(Difficolta difficolta) => difficolta == Difficolta.Easy ? valoreEasy : difficolta == Difficolta.Hard ? valoreHard : valoreMedium;
 }
 
 public class ControllerLivello : MonoBehaviour
@@ -60,29 +61,69 @@ public class ControllerLivello : MonoBehaviour
     #region NomiGlobali
     public Vector2 PrendiIntervalloDifficolta()
     {
-        return new Vector2();
+        return impostazioneDifficolta == Difficolta.Easy ? intervalloDifficoltaEasy : impostazioneDifficolta == Difficolta.Hard ? intervalloDifficoltaHard : intervalloDifficoltaMedium;
     }
 
+    /// <summary>
+    /// Elastico moves the difficulty across its interval with the score difference: the red player
+    /// ahead by differenzaDiPunteggioPerEstremiDifficolta puts it at the top, behind by as much at
+    /// the bottom, level in the middle. Casuale draws it within the interval; Nessuno leaves it.
+    /// </summary>
     public void CalcolaDifficolta(TipoCalcoloDifficolta tipoCalcoloDifficolta = TipoCalcoloDifficolta.Elastico)
     {
+        Vector2 intervallo = PrendiIntervalloDifficolta();
+        if (tipoCalcoloDifficolta == TipoCalcoloDifficolta.Elastico)
+        {
+            float estremo = differenzaDiPunteggioPerEstremiDifficolta;
+            ImpostaDifficolta(Mathf.Lerp(intervallo.x, intervallo.y, Mathf.InverseLerp(-estremo, estremo, punteggioRosso - punteggioBlu)));
+        }
+        else if (tipoCalcoloDifficolta == TipoCalcoloDifficolta.Casuale)
+        {
+            ImpostaDifficolta(Random.Range(intervallo.x, intervallo.y));
+        }
     }
 
+    /// <summary>
+    /// The inverse is the same point mirrored in the interval, for what gets easier as the
+    /// difficulty grows.
+    /// </summary>
     public void ImpostaDifficolta(float valore)
     {
+        Vector2 intervallo = PrendiIntervalloDifficolta();
+        difficoltaCalcolata = valore;
+        difficoltaCalcolataInversa = intervallo.x + intervallo.y - valore;
     }
 
+    /// <summary>
+    /// The game takes the mode and the difficulty chosen on the menu, then sets itself up.
+    /// </summary>
     public virtual void Start()
     {
+        controller = Controller.Instance;
+        CPU = controller.CPU;
+        impostazioneDifficolta = controller.impostazioneDifficolta;
+        SetControlliCPU();
+        CalcolaDifficolta();
+        Inizializza();
+        inizializzato = true;
+        canTap = true;
     }
     public virtual void Inizializza()
     {
     }
     public void SetControlliCPU()
     {
+        SetControlliCPU(CPU);
     }
 
+    /// <summary>
+    /// The CPU's controls are on only while the CPU plays.
+    /// </summary>
     public void SetControlliCPU(bool valore)
     {
+        CPU = valore;
+        if (controlliGiocatoreCPU != null)
+            controlliGiocatoreCPU.SetActive(valore);
     }
 
     /// <summary>
@@ -91,7 +132,7 @@ public class ControllerLivello : MonoBehaviour
     /// </summary>
     public bool AumentaPunteggioGiocatore(Giocatore giocatore, int puntiDaAggiungere = 1, bool chiamaCallbackVittoriaAutomatica = true, Action<Giocatore> callbackVittoria = null, float tempoAttesaVittoria = 0, TipoCalcoloDifficolta tipoCalcoloDifficolta = TipoCalcoloDifficolta.Elastico)
     {
-        return false;
+        return CambiaPunteggio(giocatore, puntiDaAggiungere, chiamaCallbackVittoriaAutomatica, callbackVittoria, tempoAttesaVittoria, tipoCalcoloDifficolta, false);
     }
 
     /// <summary>
@@ -100,11 +141,46 @@ public class ControllerLivello : MonoBehaviour
     /// </summary>
     public bool DiminuisciPunteggioGiocatore(Giocatore giocatore, int puntiDaTogliere = 1, bool chiamaCallbackVittoriaAutomatica = false, Action<Giocatore> callbackVittoria = null, float tempoAttesaVittoria = 0, TipoCalcoloDifficolta tipoCalcoloDifficolta = TipoCalcoloDifficolta.Elastico, bool invertiCondizioneVittoria = false)
     {
-        return false;
+        return CambiaPunteggio(giocatore, -puntiDaTogliere, chiamaCallbackVittoriaAutomatica, callbackVittoria, tempoAttesaVittoria, tipoCalcoloDifficolta, invertiCondizioneVittoria);
     }
 
+    /// <summary>
+    /// Changes the player's score and tells Controller, then follows the difficulty. The player
+    /// wins on reaching punteggioPerVincere (on falling to it, with the condition inverted): the
+    /// call returns true, and calls the callback given, or Vittoria, when asked to.
+    /// </summary>
+    private bool CambiaPunteggio(Giocatore giocatore, int punti, bool chiamaCallbackVittoriaAutomatica, Action<Giocatore> callbackVittoria, float tempoAttesaVittoria, TipoCalcoloDifficolta tipoCalcoloDifficolta, bool invertiCondizioneVittoria)
+    {
+        if (giocatore == Giocatore.ROSSO)
+            punteggioRosso += punti;
+        else
+            punteggioBlu += punti;
+        controller.Punto(giocatore, punti);
+        CalcolaDifficolta(tipoCalcoloDifficolta);
+
+        int punteggio = GetPunteggioGiocatore(giocatore);
+        if (vinto || (invertiCondizioneVittoria ? punteggio > punteggioPerVincere : punteggio < punteggioPerVincere))
+            return false;
+        if (chiamaCallbackVittoriaAutomatica)
+        {
+            if (callbackVittoria != null)
+                callbackVittoria(giocatore);
+            else
+                Vittoria(giocatore, tempoAttesaVittoria);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The game ends at once; Controller records the winner after the wait.
+    /// </summary>
     public virtual void Vittoria(Giocatore giocatore, float tempoAttesa = 0)
     {
+        if (vinto)
+            return;
+        vinto = true;
+        canTap = false;
+        StartCoroutine(VittoriaCoroutine(giocatore, tempoAttesa));
     }
 
     /// <summary>
@@ -113,16 +189,21 @@ public class ControllerLivello : MonoBehaviour
     /// </summary>
     IEnumerator VittoriaCoroutine(Giocatore giocatore, float tempoAttesa)
     {
-        yield break;
+        yield return new WaitForSeconds(tempoAttesa);
+        controller.Vittoria(giocatore);
     }
 
-    public int GetPunteggioGiocatore(Giocatore giocatore) => 0;
+    public int GetPunteggioGiocatore(Giocatore giocatore) => giocatore == Giocatore.ROSSO ? punteggioRosso : punteggioBlu;
+
+    /// <summary>
+    /// Nessuno when the scores are level.
+    /// </summary>
     public Giocatore GetGiocatoreConPunteggioMaggiore()
     {
-        return default(Giocatore);
+        return punteggioRosso > punteggioBlu ? Giocatore.ROSSO : punteggioBlu > punteggioRosso ? Giocatore.BLU : Giocatore.Nessuno;
     }
 
-    public int GetDifferenzaPunteggi() => 0;
+    public int GetDifferenzaPunteggi() => Mathf.Abs(punteggioRosso - punteggioBlu);
     #endregion
     #endregion
 }

@@ -1,6 +1,8 @@
 using System.Collections;
+using System.Collections.Generic;
 using CalveNor.TwoPlayers.Menus;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// One shared instance through the Singleton base, so menu state is kept in a single place.
@@ -31,8 +33,41 @@ public class ControllerMenu : Singleton<ControllerMenu>
     public GameObject toastUscita;
 
 
-    private MenuStart menuStart;
+    public MenuStart menuStart;
     private MenuWebView menuWebView;
+
+    /// <summary>
+    /// Every screen of the menu; each adds itself.
+    /// </summary>
+    public List<MenuInterfaccia> menu = new List<MenuInterfaccia>();
+
+    /// <summary>
+    /// The game the screens show, and what they reach through it.
+    /// </summary>
+    [ReadOnly] public Gioco giocoCorrente;
+    public AdManager scriptAdsInGioco => AdManager.Instance;
+    public Controller scriptModalitàGioco => Controller.Instance;
+    public ControllerMenu scriptUIManagerGlobale => this;
+
+    public MenuInterfaccia PrendiInterfaccia(TipoMenu tipo) => menu.Find(m => m.tipoMenu == tipo);
+
+    /// <summary>
+    /// Puts the menu back as it is at launch: no screen open, out of any game, taking input.
+    /// </summary>
+    public void Carica()
+    {
+        menuAperto = null;
+        isInGioco = false;
+        interazioneAttiva = true;
+    }
+
+    /// <summary>
+    /// Starts the game being played again, by loading its scene anew.
+    /// </summary>
+    public void ResetScenaAttiva()
+    {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+    }
 
 
     #region Funzioni

@@ -73,6 +73,15 @@ public class CrossPromotion : MonoBehaviour
 
 
 
+	/// <summary>
+	/// Called at launch: shows the game whose turn it is when the app has been opened enough times.
+	/// </summary>
+	public void LoadJson()
+	{
+		if (listaGiochi != null && listaGiochi.Length > 0)
+			MostraAppCrossPromotion(PlayerPrefs.GetInt("accensioni", 0));
+	}
+
 	public void BottoneNonMiInteressaPremuto() {
 		interfaccia.SetActive(false);
 

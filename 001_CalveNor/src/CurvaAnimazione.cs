@@ -6,6 +6,14 @@ using UnityEngine;
 /// </summary>
 public static class CurvaAnimazione
 {
+    /// <summary>
+    /// The time of the curve's last key: how long one cycle of it lasts.
+    /// </summary>
+    public static float KeyframeCycle(this AnimationCurve curva)
+    {
+        return curva.keys[curva.keys.Length - 1].time;
+    }
+
     #region Funzionalità
     public static AnimationCurve Lineare()
     {

@@ -18,11 +18,17 @@ public class EnableIfAttribute : PropertyAttribute
 	public object valore = true;
 	public object controllo;
 	public StatoCondizione stato;
+	public EnableIfConditions? condizioneFissa;
 	public int rientro;
 	public int spazio;
 
 	public EnableIfAttribute()
 	{
+	}
+
+	public EnableIfAttribute(EnableIfConditions condizioneFissa)
+	{
+		this.condizioneFissa = condizioneFissa;
 	}
 
 	public EnableIfAttribute(string condizione)

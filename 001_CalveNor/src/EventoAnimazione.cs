@@ -15,4 +15,13 @@ public class EventoAnimazione
 	public float percentualeProgresso;
 
 	public UnityEvent evento;
+
+	/// <summary>
+	/// Fires the event once the progress given reaches its own.
+	/// </summary>
+	public void EsegueEvento(float progresso)
+	{
+		if (progresso >= percentualeProgresso)
+			evento?.Invoke();
+	}
 }

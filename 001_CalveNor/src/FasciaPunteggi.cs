@@ -8,6 +8,31 @@ public class FasciaPunteggi : MonoBehaviour
     public TMP_Text scrittaPuntiBlu;
     public GameObject immagineGiocatoreRosso;
     public GameObject immagineGiocatoreBlu;
+    public GameObject pallini;
+    public GameObject tastoUscita;
+
+    public void AttivaFascia() => gameObject.SetActive(true);
+
+    public void DisattivaFascia() => gameObject.SetActive(false);
+
+    public void AttivaPallini() => pallini.SetActive(true);
+
+    public void DisattivaPallini() => pallini.SetActive(false);
+
+    /// <summary>
+    /// The exit button in place of the dots.
+    /// </summary>
+    public void AttivaTastoUscita()
+    {
+        tastoUscita.SetActive(true);
+        pallini.SetActive(false);
+    }
+
+    public void AttivaTastoUscitaPallini()
+    {
+        tastoUscita.SetActive(true);
+        pallini.SetActive(true);
+    }
 
     /// <summary>
     /// The giocatore argument is not used; both scores are rewritten on every point.

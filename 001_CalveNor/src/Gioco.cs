@@ -8,7 +8,7 @@ using TMPro;
 public class Gioco : ScriptableObject
 {
 	[Header("Identificativo del gioco")]
-	public string id;
+	public int id;
 
 	public StringaTradotta nome;
 
@@ -23,4 +23,16 @@ public class Gioco : ScriptableObject
 	public string tutorialVideoUrl;
 
 	public Texture tutorialVideoPreview;
+
+	public Sprite immagineBanner;
+
+	public Sprite immagineMaschera;
+
+	/// <summary>The translation key of the game's name.</summary>
+	public string stringaGioco;
+
+	/// <summary>Seconds the game's button takes to load it.</summary>
+	public float tempoCaricamentoBottone = 0.36f;
+
+	public float prendiButtonLoadTime() => tempoCaricamentoBottone;
 }

@@ -45,6 +45,11 @@ public class GiocoMoreGames : ScriptableObject
 
     public GraphicsDeviceType[] apiEscluse;
 
+    /// <summary>The names the cards and the cross promotion read.</summary>
+    public string nomeCompleto => titoloGioco;
+    public string nomeFile => urlVideoClip;
+    public string link => Application.platform == RuntimePlatform.IPhonePlayer ? linkIOS : linkAndroid;
+
     [SerializeField, ButtonInspector("Inspector Bottone 41")]
     private bool inspector_bottone_41;
 

@@ -19,11 +19,24 @@ public class MenuGiocoSelezionato : MenuInterfaccia
 	public GameObject scrollViewDaDisattivare;
 	public GameObject pulsanteTutorial;
 
+	/// <summary>
+	/// The panel with the chosen game's details, hidden while a game loads.
+	/// </summary>
+	public GameObject specificheScene;
+
 	public MenuSelettoreDifficolta menuSelettoreDifficolta;
     public MenuTutorialVideo menuTutorialVideo;
 
     [ReadOnly]
     public SystemLanguage lingua;
+
+	/// <summary>
+	/// Once a game starts, the scroll view that CaricaMenu turned off is back.
+	/// </summary>
+	public void ResetSpaghetti()
+	{
+		scrollViewDaDisattivare.SetActive(true);
+	}
 
 	private void Start()
 	{

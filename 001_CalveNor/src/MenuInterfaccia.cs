@@ -21,6 +21,11 @@ public class MenuInterfaccia : MonoBehaviour
     bool inspector_spaceAttribute_14;
 
     private ControllerMenu controllerMenu;
+
+    /// <summary>
+    /// What the screens reach of the game: its menus, its ads, its mode.
+    /// </summary>
+    protected ControllerMenu gioco => PrendiControllerMenu();
     private void Reset()
     {
         canvasGroup = this.GetComponent<CanvasGroup>();

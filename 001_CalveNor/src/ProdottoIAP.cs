@@ -5,9 +5,9 @@ using UnityEngine.Purchasing;
 [Serializable]
 public class ProdottoIAP
 {
-	public string id;
+	public string idProdotto;
 
-	public ProductType tipoProdotto;
+	public ProductType tipo;
 
 	/// <summary>
 	/// The tooltip text does not describe this field, which is named for the price.

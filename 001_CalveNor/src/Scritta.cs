@@ -12,6 +12,13 @@ public class Scritta
 		return this.gameObject != null;
 	}
 
+	/// <summary>The message the text shows.</summary>
+	public string messaggioDaMostrare
+	{
+		get => text;
+		set => text = value;
+	}
+
 	public string text
 	{
 		get

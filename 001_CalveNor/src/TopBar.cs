@@ -10,6 +10,11 @@ public class TopBar : MonoBehaviour
 
 	private Transform thankYouChild;
 
+	/// <summary>
+	/// Set when a game closes, so that the bar collects the resources the game left behind.
+	/// </summary>
+	public bool shouldForceCollect;
+
 	public void Awake()
 	{
 		this.logoChild = base.transform.GetChild(0);

@@ -10,7 +10,7 @@ public class Traduzione
 	public SystemLanguage lingua;
 
 	[TextArea(10, 25)]
-	public string testo;
+	public string stringaTradotta;
 
 	public int resize;
 }

@@ -81,6 +81,51 @@ public class Traduzione_UI : MonoBehaviour
 
     private Scritta scritta;
 
+    /// <summary>
+    /// The key of the text, as the menus set it.
+    /// </summary>
+    public string chiave;
+
+    /// <summary>
+    /// A translated string given at run time, in place of assetTraduzione.
+    /// </summary>
+    public StringaTradotta stringaTradottaInput;
+
+    /// <summary>
+    /// Writes into the object's text the translation for the language: from the string given at
+    /// run time or the asset when one is set, else from the list.
+    /// </summary>
+    public void Traduci()
+    {
+        if (scritta == null)
+        {
+            scritta = new Scritta { gameObject = gameObject, componenti = new Scritta.Componenti() };
+            scritta.AggiornaComponenti();
+        }
+
+        StringaTradotta stringa = stringaTradottaInput != null ? stringaTradottaInput : (usaStringaGlobale ? assetTraduzione : null);
+        if (stringa != null)
+        {
+            scritta.text = stringa.GetStringaTradotta();
+            return;
+        }
+
+        Traduzione scelta = null;
+        SystemLanguage linguaCorrente = debug ? lingua : Application.systemLanguage;
+        foreach (Traduzione traduzione in listaTraduzioni.listaElementi)
+        {
+            if (traduzione.lingua == linguaCorrente)
+            {
+                scelta = traduzione;
+                break;
+            }
+            if (traduzione.lingua == SystemLanguage.English)
+                scelta = traduzione;
+        }
+        if (scelta != null)
+            scritta.text = scelta.stringaTradotta;
+    }
+
 
 
     /// <summary>

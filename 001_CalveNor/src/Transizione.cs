@@ -131,6 +131,35 @@ public class Transizione : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Shows a menu with the enter animation.
+	/// </summary>
+	public void IniziaEntra(GameObject menu, Action callback = null)
+	{
+		menu.SetActive(true);
+		Appari(callback);
+	}
+
+	/// <summary>
+	/// Hides a menu with the exit animation; the menu is turned off at its end.
+	/// </summary>
+	public void IniziaEsci(MenuInterfaccia menu, Action callback = null)
+	{
+		Scompari(false, () =>
+		{
+			menu.gameObject.SetActive(false);
+			callback?.Invoke();
+		});
+	}
+
+	/// <summary>
+	/// Passes from one menu to another: the first exits, then the second enters.
+	/// </summary>
+	public void IniziaCambiaMenu(MenuInterfaccia daChiudere, MenuInterfaccia daAprire, float durataUscita, float ritardoUscita, float durataEntrata, float ritardoEntrata)
+	{
+		IniziaEsci(daChiudere, () => IniziaEntra(daAprire.gameObject));
+	}
+
 	public void BottoneAppari()
 	{
 	}

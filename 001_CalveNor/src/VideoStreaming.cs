@@ -38,6 +38,9 @@ public class VideoStreaming : MonoBehaviour
 
     private Coroutine coroutinePlay;
 
+    /// <summary>The video to stream.</summary>
+    public string videoNecessario { get => videoPlayer.url; set => videoPlayer.url = value; }
+
     private NetworkManager networkManager;
 
     [SerializeField][ReadOnly]private bool isInizializzando=false;

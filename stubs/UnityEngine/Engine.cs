@@ -60,6 +60,7 @@ namespace UnityEngine
             RunCoroutines(c => c.waitingFor is WaitForEndOfFrame);
             foreach (var pending in pendingDestroy.ToArray())
                 if (pending.at <= Time.time) { pendingDestroy.Remove(pending); DestroyNow(pending.target); }
+            SceneManagement.SceneManager.LoadPending();
         }
 
         /// <summary>Runs frames of <paramref name="deltaTime"/> until <paramref name="seconds"/> of game time have passed.</summary>

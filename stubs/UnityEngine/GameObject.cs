@@ -31,6 +31,7 @@ namespace UnityEngine
             foreach (Type type in components) AddComponent(type);
         }
 
+        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -49,6 +50,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             var component = (Component)Activator.CreateInstance(componentType, true);
+            if (component is MonoBehaviour) JsonUtility.FillDefaults(component);
             component.go = this;
             components.Add(component);
             Engine.Added(component);

@@ -44,8 +44,30 @@ namespace UnityEngine
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)) return true;
             if (type.IsArray) return Serializable(type.GetElementType());
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(type.GetGenericArguments()[0]);
-            return !type.IsGenericType && !type.IsAbstract && !type.IsInterface && !typeof(Delegate).IsAssignableFrom(type)
-                   && type.IsDefined(typeof(SerializableAttribute), false);
+            return !type.IsAbstract && !type.IsInterface && !typeof(Delegate).IsAssignableFrom(type)
+                   && type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System");
+        }
+
+        /// <summary>
+        /// Gives the serialized fields that are null the values Unity's serializer gives them: an empty string,
+        /// an empty array or list, a new instance of a serializable class (and so on inside it).
+        /// </summary>
+        internal static void FillDefaults(object obj, int depth = 0)
+        {
+            if (depth > 7) return;
+            foreach (FieldInfo field in Fields(obj.GetType()))
+            {
+                Type type = field.FieldType;
+                if (field.GetValue(obj) != null || typeof(Object).IsAssignableFrom(type)) continue;
+                if (type == typeof(string)) field.SetValue(obj, "");
+                else if (type.IsArray) field.SetValue(obj, Array.CreateInstance(type.GetElementType(), 0));
+                else if (type.IsClass && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                {
+                    object value = Activator.CreateInstance(type, true);
+                    field.SetValue(obj, value);
+                    if (!(value is IList)) FillDefaults(value, depth + 1);
+                }
+            }
         }
 
         static void WriteObject(Utf8JsonWriter writer, object obj)

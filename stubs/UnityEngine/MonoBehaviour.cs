@@ -38,6 +38,8 @@ namespace UnityEngine
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+
+        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }

@@ -10,6 +10,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var asset = (ScriptableObject)Activator.CreateInstance(type, true);
+            JsonUtility.FillDefaults(asset);
             Engine.scriptableObjects.Add(asset);
             Engine.Call(asset, "Awake", null);
             Engine.Call(asset, "OnEnable", null);

@@ -1,0 +1,9 @@
+/// <summary>
+/// How serious a line of the log is.
+/// </summary>
+public enum GravitaLogs
+{
+	Bassa,
+	Media,
+	Alta
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Something the player unlocks.
+/// </summary>
+public class UnlockOggetto
+{
+	public enum Tipo
+	{
+		VsCPU,
+		VsHuman
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for SKAppRater: the store's rating prompt, which is not shown here.
+namespace SKAppRater
+{
+    public class Rater : UnityEngine.Object
+    {
+        public void TryShow() { }
+    }
+}

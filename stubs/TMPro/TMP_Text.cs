@@ -1,0 +1,14 @@
+// Stand-in for TextMesh Pro: text elements; nothing is drawn, the text, its colour and size are kept.
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_Text : MaskableGraphic
+    {
+        public string text { get; set; }
+        public float fontSize { get; set; }
+    }
+
+    public class TextMeshProUGUI : TMP_Text { }
+    public class TextMeshPro : TMP_Text { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.Networking: web requests.
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequest { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.WWWForm: the fields of a form to post.
+namespace UnityEngine
+{
+    public class WWWForm { }
+}
