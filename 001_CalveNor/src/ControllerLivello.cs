@@ -145,9 +145,10 @@ public class ControllerLivello : MonoBehaviour
     }
 
     /// <summary>
-    /// Changes the player's score and tells Controller, then follows the difficulty. The player
-    /// wins on reaching punteggioPerVincere (on falling to it, with the condition inverted): the
-    /// call returns true, and calls the callback given, or Vittoria, when asked to.
+    /// Changes the player's score and tells Controller, then follows the difficulty. The score
+    /// reaches punteggioPerVincere by rising to it, or by falling to it when it goes down: then the
+    /// call returns true, and the player wins (the other one, with the condition inverted) through
+    /// the callback given, or Vittoria, when asked to.
     /// </summary>
     private bool CambiaPunteggio(Giocatore giocatore, int punti, bool chiamaCallbackVittoriaAutomatica, Action<Giocatore> callbackVittoria, float tempoAttesaVittoria, TipoCalcoloDifficolta tipoCalcoloDifficolta, bool invertiCondizioneVittoria)
     {
@@ -159,14 +160,15 @@ public class ControllerLivello : MonoBehaviour
         CalcolaDifficolta(tipoCalcoloDifficolta);
 
         int punteggio = GetPunteggioGiocatore(giocatore);
-        if (vinto || (invertiCondizioneVittoria ? punteggio > punteggioPerVincere : punteggio < punteggioPerVincere))
+        if (vinto || (punti >= 0 ? punteggio < punteggioPerVincere : punteggio > punteggioPerVincere))
             return false;
+        Giocatore vincitore = !invertiCondizioneVittoria ? giocatore : giocatore == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
         if (chiamaCallbackVittoriaAutomatica)
         {
             if (callbackVittoria != null)
-                callbackVittoria(giocatore);
+                callbackVittoria(vincitore);
             else
-                Vittoria(giocatore, tempoAttesaVittoria);
+                Vittoria(vincitore, tempoAttesaVittoria);
         }
         return true;
     }

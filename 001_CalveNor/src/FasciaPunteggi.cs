@@ -11,7 +11,14 @@ public class FasciaPunteggi : MonoBehaviour
     public GameObject pallini;
     public GameObject tastoUscita;
 
-    public void AttivaFascia() => gameObject.SetActive(true);
+    /// <summary>
+    /// Shows the band with the totals.
+    /// </summary>
+    public void AttivaFascia()
+    {
+        gameObject.SetActive(true);
+        Punto(Giocatore.ROSSO);
+    }
 
     public void DisattivaFascia() => gameObject.SetActive(false);
 

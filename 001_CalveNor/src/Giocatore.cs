@@ -5,9 +5,7 @@ public enum Giocatore
 {
 	ROSSO,
 
-	BLU,
-
-	// The other names the games give to the red player and to the blue one.
+	// The other names the games give to the red player; they follow it so that it prints as ROSSO.
 	Rosso = ROSSO,
 	rosso = ROSSO,
 	Uno = ROSSO,
@@ -16,6 +14,10 @@ public enum Giocatore
 	Arancia = ROSSO,
 	GIOCATORE_ARANCIONE = ROSSO,
 	Talpa = ROSSO,
+
+	BLU,
+
+	// The other names of the blue player, after it for the same reason.
 	Blu = BLU,
 	blu = BLU,
 	Due = BLU,

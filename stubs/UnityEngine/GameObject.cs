@@ -49,12 +49,30 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            if (typeof(Transform).IsAssignableFrom(componentType)) return transform.GetType() == componentType ? transform : ReplaceTransform(componentType);
             var component = (Component)Activator.CreateInstance(componentType, true);
             if (component is MonoBehaviour) JsonUtility.FillDefaults(component);
             component.go = this;
             components.Add(component);
             Engine.Added(component);
             return component;
+        }
+
+        /// <summary>A RectTransform takes the place of the object's Transform, as in Unity.</summary>
+        Transform ReplaceTransform(Type transformType)
+        {
+            Transform old = transform, replacement = (Transform)Activator.CreateInstance(transformType, true);
+            replacement.go = this;
+            replacement.localPosition = old.localPosition;
+            replacement.localRotation = old.localRotation;
+            replacement.localScale = old.localScale;
+            replacement.parentTransform = old.parentTransform;
+            replacement.children = old.children;
+            foreach (Transform child in replacement.children) child.parentTransform = replacement;
+            if (old.parentTransform != null) old.parentTransform.children[old.parentTransform.children.IndexOf(old)] = replacement;
+            components[components.IndexOf(old)] = replacement;
+            transform = replacement;
+            return replacement;
         }
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();

@@ -14,6 +14,7 @@ namespace Com.CalveNor.TwoPlayers.Services
 		public void ShowInterstitialAd()
 		{
 			InterstitialsShown++;
+			PS.Logs.Log.Info("Interstitial ad {0}", InterstitialsShown);
 			if (AdManager.Instance != null)
 				AdManager.Instance.ShowAd();
 		}
