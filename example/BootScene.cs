@@ -1,14 +1,24 @@
+using System.Reflection;
+using CalveNor.TwoPlayers.Menus;
+using CalveNor.TwoPlayers.Tools.SetHacker;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Video;
 
 /// <summary>
-/// The boot scene, as the engine would load it: the Controller with the menu and the UI objects its
-/// fields point at, all under one root that Controller keeps across scenes. The root is built
-/// inactive and then turned on, so every Awake sees its fields set, as after loading a scene.
+/// The boot scene, as the engine would load it: the Controller with the menu, its screens and the
+/// UI objects their fields point at, all under one root that Controller keeps across scenes, and
+/// the games the menu lists. The root is built inactive and then turned on, so every Awake sees
+/// its fields set, as after loading a scene.
 /// </summary>
 public static class BootScene
 {
+	/// <summary>The games the menu lists, by id, with the names of their keys.</summary>
+	public static readonly string[] NomiGiochi = { "Jack", "Tic-Tac-Toe", "Dart", "Foosball", "BeerPong", "Pac-Man", "Shooter", "SpaghettiEastwood", "FreeKick" };
+
+	public static Gioco[] Giochi { get; private set; }
+
 	public static Controller Crea()
 	{
 		var radice = new GameObject("Controller");
@@ -16,6 +26,7 @@ public static class BootScene
 		Controller controller = radice.AddComponent<Controller>();
 		controller.coloreRosso = Color.red;
 		controller.coloreBlu = Color.blue;
+		Giochi = CreaGiochi();
 
 		GameObject ui = Figlio(radice, "UI");
 		controller.UI = ui;
@@ -27,19 +38,15 @@ public static class BootScene
 		controller.turnoGiocatoreRossoBlocco = Figlio(ui, "TurnoRossoBlocco");
 		controller.turnoGiocatoreBlu = Figlio(ui, "TurnoBlu");
 		controller.turnoGiocatoreBluBlocco = Figlio(ui, "TurnoBluBlocco");
-		controller.vittoriaRossa = Figlio(ui, "VittoriaRossa");
-		controller.vittoriaRossa.SetActive(false);
-		controller.vittoriaBlu = Figlio(ui, "VittoriaBlu");
-		controller.vittoriaBlu.SetActive(false);
+		controller.vittoriaRossa = Figlio(ui, "VittoriaRossa", false);
+		controller.vittoriaBlu = Figlio(ui, "VittoriaBlu", false);
 		controller.mascheraScrollView = Figlio<RectMask2D>(ui, "Maschera");
 		controller.suonoVittoria = Figlio<AudioSource>(radice, "SuonoVittoria");
 		controller.suonoVittoria.clip = AudioClip.Create("vittoria", 88200, 1, 44100, false);
-		controller.loader = Figlio(ui, "Loader");
-		controller.loader.SetActive(false);
+		controller.loader = Figlio(ui, "Loader", false);
 		controller.pulsanteRimuoviAd = Figlio(ui, "RimuoviAd");
 		controller.pulsanteGrazieDellAcquisto = Figlio(ui, "GrazieDellAcquisto");
-		controller.toastUscita = Figlio(ui, "ToastUscita");
-		controller.toastUscita.SetActive(false);
+		controller.toastUscita = Figlio(ui, "ToastUscita", false);
 
 		Cooldown cooldown = Figlio<Cooldown>(ui, "Cooldown");
 		cooldown.durataSecondo = 1;
@@ -63,18 +70,8 @@ public static class BootScene
 		controller.menu = Figlio(ui, "Menu");
 		controller.menuScrollView = Figlio(controller.menu, "ScrollView");
 		controller.scrollViewLogo = Figlio(controller.menuScrollView, "Loghi");
-		foreach (Controller.Gioco gioco in System.Enum.GetValues(typeof(Controller.Gioco)))
-			Figlio<BottoneSelezioneGiocoAnimazioneNuovaScena>(controller.scrollViewLogo, gioco.ToString());
-		controller.menuOpzioni = Figlio(controller.menu, "MenuOpzioni");
-		controller.menuOpzioni.SetActive(false);
-		controller.menuSuggerimento = Figlio(controller.menu, "MenuSuggerimento");
-		controller.menuSuggerimento.SetActive(false);
-		controller.menuGiocoSelezionato = Figlio(controller.menu, "MenuGiocoSelezionato");
-		controller.menuGiocoSelezionato.SetActive(false);
-		MenuGiocoSelezionato giocoSelezionato = controller.menuGiocoSelezionato.AddComponent<MenuGiocoSelezionato>();
-		giocoSelezionato.scrollViewDaDisattivare = controller.menuScrollView;
-		giocoSelezionato.specificheScene = Figlio(controller.menuGiocoSelezionato, "SpecificheScene");
-		controller.scriptMenuGiocoSelezionato = giocoSelezionato;
+		foreach (Gioco gioco in Giochi)
+			Figlio<BottoneSelezioneGiocoAnimazioneNuovaScena>(controller.scrollViewLogo, gioco.name);
 
 		TopBar topBar = Figlio<TopBar>(ui, "TopBar");
 		Figlio(topBar.gameObject, "Logo");
@@ -83,21 +80,163 @@ public static class BootScene
 		controller.topBar = topBar;
 
 		CrossPromotion crossPromotion = Figlio<CrossPromotion>(ui, "CrossPromotion");
-		crossPromotion.interfaccia = Figlio(crossPromotion.gameObject, "Interfaccia");
-		crossPromotion.interfaccia.SetActive(false);
+		crossPromotion.interfaccia = Figlio(crossPromotion.gameObject, "Interfaccia", false);
 		controller.crossPromotion = crossPromotion;
 
-		controller.controllerMenu = Figlio<ControllerMenu>(radice, "ControllerMenu");
+		ControllerMenu controllerMenu = Figlio<ControllerMenu>(radice, "ControllerMenu");
+		controller.controllerMenu = controllerMenu;
+		CreaSchermate(controller, controllerMenu);
+
 		Figlio<VirtualBox>(radice, "VirtualBox");
+		Figlio<AdManager>(radice, "AdManager");
 
 		radice.SetActive(true);
 		return controller;
 	}
 
-	public static GameObject Figlio(GameObject padre, string nome)
+	static Gioco[] CreaGiochi()
+	{
+		var giochi = new Gioco[NomiGiochi.Length];
+		for (int id = 0; id < giochi.Length; id++)
+		{
+			Gioco gioco = ScriptableObject.CreateInstance<Gioco>();
+			gioco.name = NomiGiochi[id];
+			gioco.id = id;
+			gioco.stringaGioco = "Gioco_" + NomiGiochi[id] + "Titolo";
+			gioco.nome = Tradotta(NomiGiochi[id], (SystemLanguage.English, NomiGiochi[id]));
+			giochi[id] = gioco;
+		}
+		return giochi;
+	}
+
+	/// <summary>The menu's screens, each off until it is opened, with a fade in and out.</summary>
+	static void CreaSchermate(Controller controller, ControllerMenu controllerMenu)
+	{
+		GameObject radice = controller.menu;
+		controllerMenu.intercettatore = Figlio(controllerMenu.gameObject, "Intercettatore", false);
+		controllerMenu.canvasScrollView = controller.menuScrollView.AddComponent<Canvas>();
+		controllerMenu.toastUscita = controller.toastUscita;
+
+		MenuTutorialVideo tutorial = Schermata<MenuTutorialVideo>(radice, "MenuTutorialVideo", TipoMenu.GiocoSelezionato);
+		tutorial.immagineBanner = Figlio<Image>(tutorial.gameObject, "Banner");
+		tutorial.immagineBannerMirror = Figlio<Image>(tutorial.gameObject, "BannerMirror");
+		tutorial.immagineMaschera = Figlio<Image>(tutorial.gameObject, "Maschera");
+		tutorial.backgroundImage = Figlio<RawImage>(tutorial.gameObject, "Sfondo");
+		tutorial.gameName = Testo(tutorial.gameObject, "NomeGioco");
+		tutorial.videoStreaming = Figlio<VideoStreaming>(tutorial.gameObject, "Video");
+		tutorial.videoStreaming.videoPlayer = Figlio<VideoPlayer>(tutorial.videoStreaming.gameObject, "Player");
+		tutorial.videoStreaming.rawImage = Figlio<RawImage>(tutorial.videoStreaming.gameObject, "Immagine");
+		tutorial.videoStreaming.thumbnailRawImage = Figlio<RawImage>(tutorial.videoStreaming.gameObject, "Anteprima");
+		controllerMenu.menuTutorialVideo = tutorial;
+
+		MenuSelettoreDifficolta selettore = Schermata<MenuSelettoreDifficolta>(radice, "MenuSelettoreDifficolta", TipoMenu.SelettoreDifficolta);
+		selettore.velocitaLerp = 10;
+		selettore.coloreEasy = Color.green;
+		selettore.coloreNormal = Color.yellow;
+		selettore.coloreHard = Color.red;
+		selettore.curvaCambioDiColore = AnimationCurve.Linear(0, 1, 1, 1);
+		selettore.slider = Figlio<Slider>(selettore.gameObject, "Slider");
+		selettore.animazioneViso = Figlio<Animation>(selettore.gameObject, "Viso");
+		selettore.scritta_Easy = Figlio<TextMeshProUGUI>(selettore.gameObject, "Easy");
+		selettore.scritta_Normale = Figlio<TextMeshProUGUI>(selettore.gameObject, "Normale");
+		selettore.scritta_Hard = Figlio<TextMeshProUGUI>(selettore.gameObject, "Hard");
+		selettore.rotazioneRullo = Figlio(selettore.gameObject, "Rullo").transform;
+		selettore.rotazioneRulloEasy = Figlio(selettore.gameObject, "RulloEasy").transform;
+		selettore.rotazioneRulloHard = Figlio(selettore.gameObject, "RulloHard").transform;
+		selettore.immaginiDaColorare = new[] { Figlio<Image>(selettore.gameObject, "Cornice") };
+		Figlio<Image>(selettore.gameObject, "Play").gameObject.AddComponent<Colora>();
+		Figlio<TextMeshProUGUI>(selettore.transform.Find("Play").gameObject, "Scritta");
+		controllerMenu.menuSelettoreDifficolta = selettore;
+
+		MenuGiocoSelezionato giocoSelezionato = Schermata<MenuGiocoSelezionato>(controller.menu, "MenuGiocoSelezionato", TipoMenu.GiocoSelezionato);
+		giocoSelezionato.immagineBanner = Figlio<Image>(giocoSelezionato.gameObject, "Banner");
+		giocoSelezionato.immagineBannerMirror = Figlio<Image>(giocoSelezionato.gameObject, "BannerMirror");
+		giocoSelezionato.immagineMaschera = Figlio<Image>(giocoSelezionato.gameObject, "Maschera");
+		giocoSelezionato.scrittaTitolo = Testo(giocoSelezionato.gameObject, "Titolo");
+		giocoSelezionato.scrittaDescrizione = Testo(giocoSelezionato.gameObject, "Descrizione");
+		giocoSelezionato.scrollViewDaDisattivare = controller.menuScrollView;
+		giocoSelezionato.pulsanteTutorial = Figlio(giocoSelezionato.gameObject, "Tutorial");
+		giocoSelezionato.specificheScene = Figlio(giocoSelezionato.gameObject, "SpecificheScene");
+		giocoSelezionato.menuSelettoreDifficolta = selettore;
+		giocoSelezionato.menuTutorialVideo = tutorial;
+		controller.menuGiocoSelezionato = giocoSelezionato.gameObject;
+		controller.scriptMenuGiocoSelezionato = giocoSelezionato;
+		controllerMenu.menuGiocoSelezionato = giocoSelezionato;
+		selettore.menuGiocoSelezionato = giocoSelezionato;
+
+		MenuOpzioni opzioni = Schermata<MenuOpzioni>(controller.menu, "MenuOpzioni", TipoMenu.Opzioni);
+		opzioni.sliderVolume = Figlio<Slider>(opzioni.gameObject, "Volume");
+		opzioni.sliderRisoluzione = Figlio<Slider>(opzioni.gameObject, "Risoluzione");
+		opzioni.sliderFPSmassimi = Figlio<Slider>(opzioni.gameObject, "FPS");
+		controller.menuOpzioni = opzioni.gameObject;
+		controllerMenu.menuOpzioni = opzioni;
+
+		MenuSuggestion suggerimenti = Schermata<MenuSuggestion>(controller.menu, "MenuSuggerimento", TipoMenu.Suggerimento);
+		suggerimenti.inputField = Figlio<TMP_InputField>(suggerimenti.gameObject, "Testo");
+		suggerimenti.bottoneInvia = Figlio<Bottone>(suggerimenti.gameObject, "Invia");
+		suggerimenti.ringraziamento = Figlio(suggerimenti.gameObject, "Grazie", false);
+		controller.menuSuggerimento = suggerimenti.gameObject;
+		controllerMenu.menuSuggerimenti = suggerimenti;
+
+		controllerMenu.menuStart = Schermata<MenuStart>(radice, "MenuStart", TipoMenu.Start);
+		controllerMenu.menuStart.canUseBackButton = false;
+
+		MenuWebView webView = Schermata<MenuWebView>(radice, "MenuWebView", TipoMenu.ScrollView);
+		Imposta(webView, "titleText", Testo(webView.gameObject, "Titolo").GetComponent<TMP_Text>());
+		Imposta(webView, "contentRectTransform", Figlio(webView.gameObject, "Contenuto").GetComponent<RectTransform>());
+		GameObject pagina = Figlio(webView.gameObject, "Pagina", false);
+		pagina.AddComponent<Hint>();
+		Imposta(webView, "webViewGameObject", pagina);
+		webView.privacyPolicyL10n = Tradotta("PrivacyPolicy", (SystemLanguage.English, "Privacy policy"), (SystemLanguage.Italian, "Informativa sulla privacy"));
+		webView.termsL10n = Tradotta("Terms", (SystemLanguage.English, "Terms of use"), (SystemLanguage.Italian, "Termini di utilizzo"));
+
+		controllerMenu.menu.AddRange(new MenuInterfaccia[] { tutorial, selettore, giocoSelezionato, opzioni, suggerimenti, controllerMenu.menuStart, webView });
+	}
+
+	static T Schermata<T>(GameObject padre, string nome, TipoMenu tipo) where T : MenuInterfaccia
+	{
+		GameObject oggetto = Figlio(padre, nome, false);
+		var transizione = oggetto.AddComponent<Transizione>();
+		transizione.ENTRATA = transizione.USCITA = true;
+		foreach (Transizione.AnimazioneCompleta animazione in new[] { transizione.animazioneEntrata, transizione.animazioneUscita })
+		{
+			animazione.OPACITA = true;
+			animazione.opacita.opacita = 0;
+			animazione.opacita.parametri.durata = 0.25f;
+		}
+		T schermata = oggetto.AddComponent<T>();
+		schermata.tipoMenu = tipo;
+		schermata.canUseBackButton = true;
+		schermata.transizione = transizione;
+		schermata.canvasGroup = oggetto.AddComponent<CanvasGroup>();
+		return schermata;
+	}
+
+	static Traduzione_UI Testo(GameObject padre, string nome)
+	{
+		Traduzione_UI traduzione = Figlio<TextMeshProUGUI>(padre, nome).gameObject.AddComponent<Traduzione_UI>();
+		traduzione.usaStringaGlobale = true;
+		return traduzione;
+	}
+
+	static StringaTradotta Tradotta(string nome, params (SystemLanguage lingua, string testo)[] traduzioni)
+	{
+		StringaTradotta stringa = ScriptableObject.CreateInstance<StringaTradotta>();
+		stringa.name = nome;
+		stringa.listaTraduzioni = System.Array.ConvertAll(traduzioni, t => new Traduzione { lingua = t.lingua, stringaTradotta = t.testo });
+		return stringa;
+	}
+
+	static void Imposta(object oggetto, string campo, object valore)
+	{
+		oggetto.GetType().GetField(campo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(oggetto, valore);
+	}
+
+	public static GameObject Figlio(GameObject padre, string nome, bool attivo = true)
 	{
 		var figlio = new GameObject(nome, typeof(RectTransform));
 		figlio.transform.SetParent(padre.transform, false);
+		figlio.SetActive(attivo);
 		return figlio;
 	}
 

@@ -13,12 +13,21 @@ using UnityEngine.SceneManagement;
 ///   win:red|win:blue  that side wins the game
 ///   close             end the game and go back to the menu
 ///   quit              leave the program
+/// and on the menu's screens:
+///   open:options|suggestions|tutorial|privacy|terms|start   open that screen
+///   back              the phone's back button
+///   pick:N            the button of game N on the menu: its detail screen
+///   vs:cpu|vs:player  the detail screen's VS buttons
+///   slider:X          the difficulty slider moved to X (0 to 1)
+///   play              the difficulty screen's Play
+///   accept|reject     the start screen's Play and reject buttons
 /// </summary>
 public static class Program
 {
 	public static void Main(string[] args)
 	{
 		Controller controller = BootScene.Crea();
+		ControllerMenu menu = controller.controllerMenu;
 		Engine.Run(1);
 		Stato(controller, "launch");
 
@@ -39,6 +48,26 @@ public static class Program
 				case "win": controller.Vittoria(parti[1] == "red" ? Giocatore.ROSSO : Giocatore.BLU); break;
 				case "close": controller.ChiudiScena(); break;
 				case "quit": controller.Esci(); break;
+				case "open": Apri(menu, parti[1]); break;
+				case "back":
+					Input.SetKey(KeyCode.Escape, true);
+					Engine.Step();
+					Input.SetKey(KeyCode.Escape, false);
+					break;
+				case "pick":
+					var dettaglio = (MenuGiocoSelezionato)menu.menuGiocoSelezionato;
+					dettaglio.CaricaMenu(BootScene.Giochi[int.Parse(parti[1])]);
+					menu.ImpostaMenuAperto(dettaglio);
+					dettaglio.Entra();
+					break;
+				case "vs":
+					if (parti[1] == "cpu") ((MenuGiocoSelezionato)menu.menuGiocoSelezionato).PremiPulsanteVSCPU();
+					else ((MenuGiocoSelezionato)menu.menuGiocoSelezionato).PremiPulsanteVSHuman();
+					break;
+				case "slider": ((MenuSelettoreDifficolta)menu.menuSelettoreDifficolta).slider.value = float.Parse(parti[1], System.Globalization.CultureInfo.InvariantCulture); break;
+				case "play": ((MenuSelettoreDifficolta)menu.menuSelettoreDifficolta).PremiPlay(); break;
+				case "accept": menu.menuStart.PlayPressed(); break;
+				case "reject": menu.menuStart.PlayRejectPressed(); break;
 				default: Console.Error.WriteLine("unknown input: " + arg); Environment.Exit(2); break;
 			}
 			Engine.Run(1.5f);
@@ -47,11 +76,26 @@ public static class Program
 		}
 	}
 
+	static void Apri(ControllerMenu menu, string schermata)
+	{
+		switch (schermata)
+		{
+			case "options": menu.ApriMenuOpzioni(); break;
+			case "suggestions": menu.ApriMenuSuggerimenti(); break;
+			case "tutorial": menu.OpenMenuTutorialVideo(); break;
+			case "privacy": menu.OpenMenuWebViewPrivacyPolicy(); break;
+			case "terms": menu.OpenMenuWebViewTerms(); break;
+			case "start": menu.StartCoroutine(menu.OpenAndWaitForMenuStartCo()); break;
+			default: Console.Error.WriteLine("unknown screen: " + schermata); Environment.Exit(2); break;
+		}
+	}
+
 	static void Stato(Controller controller, string dopo)
 	{
+		string schermate = string.Join(",", controller.controllerMenu.menu.Where(m => m.gameObject.activeInHierarchy).Select(m => m.name));
 		Console.WriteLine($"== after {dopo}: launches {PlayerPrefs.GetInt("accensioni")}, red {controller.vittorieRosse}, blue {controller.vittorieBlu}, " +
 			$"scene {SceneManager.GetActiveScene().name}, menu {(controller.menu.activeSelf ? "open" : "closed")}, " +
 			$"loader {(controller.loader.activeSelf ? "shown" : "hidden")}, CPU {controller.CPU} ({controller.impostazioneDifficolta}), " +
-			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}");
+			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}, screens [{schermate}]");
 	}
 }

@@ -66,16 +66,21 @@ public class AdManager : Singleton<AdManager>
         }
     }
 
+    /// <summary>
+    /// The user's choice about ads targeted on them, kept across launches; off until given.
+    /// </summary>
     public bool targetedAds
     {
         get
         {
-            bool a;
-            a = default(bool);
-            return a;
+            if (_targetedAds == null)
+                _targetedAds = PlayerPrefs.GetInt(PREF_TARGETED_ADS, 0) == 1;
+            return _targetedAds.Value;
         }
         set
         {
+            _targetedAds = value;
+            PlayerPrefs.SetInt(PREF_TARGETED_ADS, value ? 1 : 0);
         }
     }
 
@@ -100,6 +105,7 @@ public class AdManager : Singleton<AdManager>
     /* Predefined methods */
     public override void Awake()
     {
+        base.Awake();
     }
 
     public IEnumerator InitializeCo()

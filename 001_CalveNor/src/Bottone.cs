@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -84,41 +85,56 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     private bool isApplicationQuitting;
 
+    /// <summary>
+    /// The animation running on each element, so a new one takes its place.
+    /// </summary>
+    private readonly Dictionary<Elemento, Coroutine> animazioniInCorso = new Dictionary<Elemento, Coroutine>();
+
     public bool IsAttivo()
     {
-        return false;
+        return attivo;
     }
 
     private bool HasTouchable()
     {
-        return false;
+        return touchable != null;
     }
 
     public bool IsInteractable()
     {
-        return false;
+        return interactable;
     }
 
     private bool HasLongPress()
     {
-        return false;
+        return sogliaLongPress > 0;
     }
 
     public bool HasDragged()
     {
-        return false;
+        return hasDragged;
     }
 
     public void RimuoviTouchable()
     {
+        if (HasTouchable())
+            Destroy(touchable);
+        touchable = null;
     }
 
     public void SetTouchable(Touchable touchable)
     {
+        this.touchable = touchable;
     }
 
+    /// <summary>
+    /// Takes the object's Touchable, adding one when there is none.
+    /// </summary>
     public void ImpostaTouchable()
     {
+        touchable = GetComponent<Touchable>();
+        if (touchable == null)
+            touchable = gameObject.AddComponent<Touchable>();
     }
 
     /// <summary>
@@ -126,18 +142,26 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     private void Awake()
     {
+        scrollRect = GetComponentInParent<ScrollRect>(true);
+        isInsideScrollRect = scrollRect != null;
+        SalvaValoriIniziali();
     }
 
     private void Start()
     {
+        Anima(attivo ? TipoAnimazione.Attiva : TipoAnimazione.Disattiva, true);
     }
 
     private void AggiungiElemento()
     {
+        AggiungiElementoRuntime(new Elemento { gameObject = gameObject });
     }
 
     public void AggiungiElementoRuntime(Elemento elemento)
     {
+        elemento.AggiornaGraphicElemento();
+        elemento.PrendiValoriIniziali(attivo);
+        elementi.Add(elemento);
     }
 
     /// <summary>
@@ -146,74 +170,123 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     public void OnPointerDown(PointerEventData pointer)
     {
+        OnPointerDown();
     }
 
     public void OnPointerUp(PointerEventData pointer)
     {
+        OnPointerUp();
     }
 
     public void OnBeginDrag(PointerEventData pointer)
     {
+        OnBeginDrag();
     }
 
     public void OnDrag(PointerEventData pointer)
     {
+        OnDrag();
     }
 
     public void OnEndDrag(PointerEventData pointer)
     {
+        OnEndDrag();
     }
 
     public void OnPointerExit(PointerEventData pointer)
     {
+        OnPointerExit();
     }
 
     public void OnPointerDown(Tocco tocco)
     {
+        OnPointerDown();
     }
 
     public void OnPointerUp(Tocco tocco)
     {
+        OnPointerUp();
     }
 
     public void OnBeginDrag(Tocco tocco)
     {
+        OnBeginDrag();
     }
 
     public void OnDrag(Tocco tocco)
     {
+        OnDrag();
     }
 
     public void OnEndDrag(Tocco tocco)
     {
+        OnEndDrag();
     }
 
     public void OnPointerExit(Tocco tocco)
     {
+        OnPointerExit();
     }
 
     public void OnPointerDown()
     {
+        if (!attivo)
+            return;
+        premuto = true;
+        timerPremuto = 0;
+        hasLongPressed = hasExit = hasDragged = hasCanceled = false;
+        OnPress();
     }
 
+    /// <summary>
+    /// A release that was not long pressed, dragged, cancelled or taken off the button is a tap.
+    /// </summary>
     public void OnPointerUp()
     {
+        if (!attivo || !premuto)
+            return;
+        premuto = false;
+        if (!hasLongPressed && !hasDragged && !hasCanceled && !hasExit)
+            OnTap();
+        OnRelease();
     }
 
+    /// <summary>
+    /// Dragging inside a scroll view scrolls it, so the press is cancelled.
+    /// </summary>
     public void OnBeginDrag()
     {
+        if (!attivo)
+            return;
+        hasDragged = true;
+        callback.onBeginDrag.Invoke();
+        if (isInsideScrollRect && premuto)
+            OnCancel();
     }
 
     public void OnDrag()
     {
+        if (attivo)
+            callback.onDrag.Invoke();
     }
 
     public void OnEndDrag()
     {
+        if (attivo)
+            callback.onEndDrag.Invoke();
     }
 
+    /// <summary>
+    /// A button that does not follow the finger cancels its press when the finger leaves it.
+    /// </summary>
     public void OnPointerExit()
     {
+        if (!attivo || !premuto)
+            return;
+        hasExit = true;
+        callback.onExit.Invoke();
+        if (!interactable)
+            OnCancel();
     }
 
     /// <summary>
@@ -221,38 +294,73 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     private void Update()
     {
+        if (!premuto || !attivo)
+            return;
+        timerPremuto += Time.unscaledDeltaTime;
+        OnKeep();
+        if (HasLongPress() && !hasLongPressed && timerPremuto >= sogliaLongPress)
+        {
+            hasLongPressed = true;
+            OnLongPress();
+        }
     }
 
     private void OnPress()
     {
+        DebugPrint("Press " + name);
+        Anima(TipoAnimazione.Premi);
+        Suona(Suono.TipoSuono.OnPress);
+        callback.onPress.Invoke();
     }
 
     private void OnTap()
     {
+        DebugPrint("Tap " + name);
+        Suona(Suono.TipoSuono.OnTap);
+        callback.onTap.Invoke();
     }
 
     private void OnLongPress()
     {
+        DebugPrint("Long press " + name);
+        Suona(Suono.TipoSuono.OnLongPress);
+        callback.onLongPress.Invoke();
     }
 
     private void OnKeep()
     {
+        callback.onKeep.Invoke();
     }
 
     private void OnCancel()
     {
+        DebugPrint("Cancel " + name);
+        hasCanceled = true;
+        premuto = false;
+        Anima(TipoAnimazione.Cancella);
+        Suona(Suono.TipoSuono.OnCancel);
     }
 
     private void OnRelease()
     {
+        DebugPrint("Release " + name);
+        Anima(TipoAnimazione.Rilascia);
+        callback.onRelease.Invoke();
     }
 
     private void Suona(Suono.TipoSuono tipoSuono)
     {
+        if (!SUONO)
+            return;
+        ParametriSuono parametri = suono.PrendiParametriInBaseAlTipoSuono(tipoSuono);
+        if (parametri != null && parametri.suono != null && AudioManager.Instance != null)
+            AudioManager.Instance.Play(parametri.suono, parametri.pitch, parametri.randomPitch, parametri.volume);
     }
 
     public void DebugPrint(System.Object mess)
     {
+        if (debug)
+            Debug.Log(mess);
     }
 
     /// <summary>
@@ -261,10 +369,16 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     private void Reset()
     {
+        attivo = true;
+        interactable = true;
+        sogliaLongPress = 0.5f;
+        elementi = new List<Elemento>();
+        AggiungiElemento();
     }
 
     private void OnApplicationQuit()
     {
+        isApplicationQuitting = true;
     }
 
     /// <summary>
@@ -273,10 +387,46 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     private void OnDisable()
     {
+        if (isApplicationQuitting)
+            return;
+        premuto = false;
+        animazioniInCorso.Clear();
+        Anima(attivo ? TipoAnimazione.Rilascia : TipoAnimazione.Disattiva, true);
     }
 
+    /// <summary>
+    /// Each element moves its animated properties to the values of that kind of animation, over
+    /// the animation's parameters, or at once.
+    /// </summary>
     private void Anima(TipoAnimazione tipoAnimazione, bool istantaneo = false)
     {
+        foreach (Elemento elemento in elementi)
+        {
+            if (elemento.gameObject == null)
+                continue;
+            if (animazioniInCorso.TryGetValue(elemento, out Coroutine inCorso) && inCorso != null)
+                StopCoroutine(inCorso);
+            animazioniInCorso.Remove(elemento);
+            if (istantaneo || !gameObject.activeInHierarchy)
+            {
+                elemento.PrendiPartenza();
+                elemento.Applica(tipoAnimazione, float.MaxValue);
+            }
+            else
+                animazioniInCorso[elemento] = StartCoroutine(AnimaElemento(elemento, tipoAnimazione));
+        }
+    }
+
+    private IEnumerator AnimaElemento(Elemento elemento, TipoAnimazione tipoAnimazione)
+    {
+        elemento.PrendiPartenza();
+        float tempo = 0;
+        while (!elemento.Applica(tipoAnimazione, tempo))
+        {
+            yield return null;
+            tempo += Time.unscaledDeltaTime;
+        }
+        animazioniInCorso.Remove(elemento);
     }
 
     /// <summary>
@@ -285,10 +435,15 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     public void Attiva(bool animazioneIstantantea = false)
     {
+        attivo = true;
+        Anima(TipoAnimazione.Attiva, animazioneIstantantea);
+        Suona(Suono.TipoSuono.OnActivate);
+        callback.onAttiva.Invoke();
     }
 
     public void Attiva()
     {
+        Attiva(false);
     }
 
     /// <summary>
@@ -297,30 +452,59 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
     /// </summary>
     public void Disattiva(bool animazioneIstantantea = false)
     {
+        attivo = false;
+        premuto = false;
+        Anima(TipoAnimazione.Disattiva, animazioneIstantantea);
+        Suona(Suono.TipoSuono.OnDeactivate);
+        callback.onDisattiva.Invoke();
     }
 
     public void Disattiva()
     {
+        Disattiva(false);
+    }
+
+    /// <summary>
+    /// True turns the button off, false on.
+    /// </summary>
+    public void SettaDisattivo(bool disattivo)
+    {
+        if (disattivo)
+            Disattiva();
+        else
+            Attiva();
     }
 
     public void AttivaInterazione()
     {
+        interactable = true;
     }
 
     public void DisattivaInterazione()
     {
+        interactable = false;
     }
 
     private void ValoreAttivoCambiatoInspector()
     {
+        if (attivo)
+            Attiva(true);
+        else
+            Disattiva(true);
     }
 
     private void SalvaValoriIniziali()
     {
+        foreach (Elemento elemento in elementi)
+        {
+            elemento.AggiornaGraphicElemento();
+            elemento.PrendiValoriIniziali(attivo);
+        }
     }
 
     private void ImpostaValoriIniziali()
     {
+        Anima(TipoAnimazione.Rilascia, true);
     }
 
     /// <summary>
@@ -379,18 +563,23 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
         [SerializeField]
         private bool inspector_spaceAttribute_103;
 
+        private Vector3 scalaPartenza, posizionePartenza, rotazionePartenza;
+        private Color colorePartenza;
+
         private bool ComponenteGraficoMancante()
         {
-            return false;
+            return graphic == null;
         }
 
         private bool ComponenteGameObjectMancante()
         {
-            return false;
+            return gameObject == null;
         }
 
         public void AggiornaGraphicElemento()
         {
+            graphic = gameObject != null ? gameObject.GetComponent<Graphic>() : null;
+            nome = gameObject != null ? gameObject.name : "";
         }
 
         /// <summary>
@@ -398,6 +587,48 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
         /// </summary>
         public void PrendiValoriIniziali(bool isAttivo = false)
         {
+            if (ComponenteGameObjectMancante())
+                return;
+            Transform trasformazione = gameObject.transform;
+            if (SCALA)
+                scala.valoreIniziale = trasformazione.localScale;
+            if (MOVIMENTO)
+                movimento.valoreIniziale = trasformazione.localPosition;
+            if (ROTAZIONE)
+                rotazione.valoreIniziale = trasformazione.localEulerAngles;
+            if (COLORE && !ComponenteGraficoMancante())
+                colore.valoreIniziale = graphic.color;
+        }
+
+        /// <summary>
+        /// Where an animation starts from: the values the element has now.
+        /// </summary>
+        public void PrendiPartenza()
+        {
+            Transform trasformazione = gameObject.transform;
+            scalaPartenza = trasformazione.localScale;
+            posizionePartenza = trasformazione.localPosition;
+            rotazionePartenza = trasformazione.localEulerAngles;
+            colorePartenza = ComponenteGraficoMancante() ? Color.white : graphic.color;
+        }
+
+        /// <summary>
+        /// Sets the animated properties at the given time of the animation, from where it started
+        /// to the values of its kind; says whether all of them have arrived.
+        /// </summary>
+        public bool Applica(TipoAnimazione tipo, float tempo)
+        {
+            Transform trasformazione = gameObject.transform;
+            bool finito = true;
+            if (SCALA)
+                trasformazione.localScale = Vector3.LerpUnclamped(scalaPartenza, scala.Valore(tipo), scala.Progresso(tipo, tempo, ref finito));
+            if (MOVIMENTO)
+                trasformazione.localPosition = Vector3.LerpUnclamped(posizionePartenza, movimento.Valore(tipo), movimento.Progresso(tipo, tempo, ref finito));
+            if (ROTAZIONE)
+                trasformazione.localEulerAngles = Vector3.LerpUnclamped(rotazionePartenza, rotazione.Valore(tipo), rotazione.Progresso(tipo, tempo, ref finito));
+            if (COLORE && !ComponenteGraficoMancante())
+                graphic.color = Color.LerpUnclamped(colorePartenza, colore.Valore(tipo), colore.Progresso(tipo, tempo, ref finito));
+            return finito;
         }
 
         /// <summary>
@@ -435,32 +666,32 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
 
             private bool IsPlaying()
             {
-                return false;
+                return Application.isPlaying;
             }
 
             private bool IsEditingPress()
             {
-                return false;
+                return animazioneDaModificare == TipoAnimazione.Premi;
             }
 
             private bool IsEditingRelease()
             {
-                return false;
+                return animazioneDaModificare == TipoAnimazione.Rilascia;
             }
 
             private bool IsEditingCancel()
             {
-                return false;
+                return animazioneDaModificare == TipoAnimazione.Cancella;
             }
 
             private bool IsEditingActivate()
             {
-                return false;
+                return animazioneDaModificare == TipoAnimazione.Attiva;
             }
 
             private bool IsEditingDeactivate()
             {
-                return false;
+                return animazioneDaModificare == TipoAnimazione.Disattiva;
             }
 
             /// <summary>
@@ -469,7 +700,26 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
             /// </summary>
             public ParametriAnimazione PrendiParametriInBaseAlTipoAnimazione(TipoAnimazione tipoAnimazione)
             {
-                return default(ParametriAnimazione);
+                switch (tipoAnimazione)
+                {
+                    case TipoAnimazione.Premi: return onPress;
+                    case TipoAnimazione.Rilascia: return onRelease;
+                    case TipoAnimazione.Cancella: return onCancel;
+                    case TipoAnimazione.Attiva: return onActivate;
+                    default: return onDeactivate;
+                }
+            }
+
+            /// <summary>
+            /// The progress of this property at the given time, noting in finito when it has not
+            /// arrived yet.
+            /// </summary>
+            public float Progresso(TipoAnimazione tipoAnimazione, float tempo, ref bool finito)
+            {
+                ParametriAnimazione parametri = PrendiParametriInBaseAlTipoAnimazione(tipoAnimazione);
+                if (tempo < parametri.DurataComplessiva())
+                    finito = false;
+                return parametri.Progresso(tempo);
             }
         }
 
@@ -499,6 +749,14 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
             [EnableIf]
             [HeaderStackable]
             private bool inspector_header_225;
+
+            /// <summary>
+            /// Pressed, disabled, or else back at the start.
+            /// </summary>
+            public Vector3 Valore(TipoAnimazione tipo)
+            {
+                return tipo == TipoAnimazione.Premi ? valorePremuto : tipo == TipoAnimazione.Disattiva ? valoreDisattivato : valoreIniziale;
+            }
         }
 
         [Serializable]
@@ -527,6 +785,14 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
             [Colorato]
             [EnableIf]
             private bool inspector_header_225;
+
+            /// <summary>
+            /// Pressed, disabled, or else back at the start.
+            /// </summary>
+            public Vector3 Valore(TipoAnimazione tipo)
+            {
+                return tipo == TipoAnimazione.Premi ? valorePremuto : tipo == TipoAnimazione.Disattiva ? valoreDisattivato : valoreIniziale;
+            }
         }
 
         [Serializable]
@@ -553,6 +819,14 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
             [Colorato]
             [EnableIf]
             private bool inspector_header_225;
+
+            /// <summary>
+            /// Pressed, disabled, or else back at the start.
+            /// </summary>
+            public Vector3 Valore(TipoAnimazione tipo)
+            {
+                return tipo == TipoAnimazione.Premi ? valorePremuto : tipo == TipoAnimazione.Disattiva ? valoreDisattivato : valoreIniziale;
+            }
         }
 
         [Serializable]
@@ -579,6 +853,14 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
             [SerializeField]
             [HeaderStackable]
             private bool inspector_header_225;
+
+            /// <summary>
+            /// Pressed, disabled, or else back at the start.
+            /// </summary>
+            public Color Valore(TipoAnimazione tipo)
+            {
+                return tipo == TipoAnimazione.Premi ? valorePremuto : tipo == TipoAnimazione.Disattiva ? valoreDisattivato : valoreIniziale;
+            }
         }
     }
 
@@ -622,32 +904,32 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
 
         private bool IsEditingPress()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnPress;
         }
 
         private bool IsEditingTap()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnTap;
         }
 
         private bool IsEditingPressLongPress()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnLongPress;
         }
 
         private bool IsEditingCancel()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnCancel;
         }
 
         private bool IsEditingActivate()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnActivate;
         }
 
         private bool IsEditingDeactivate()
         {
-            return false;
+            return tipoSuonoSelezionato == TipoSuono.OnDeactivate;
         }
 
         /// <summary>
@@ -655,7 +937,15 @@ public class Bottone : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
         /// </summary>
         public ParametriSuono PrendiParametriInBaseAlTipoSuono(TipoSuono tipoSuono)
         {
-            return default(ParametriSuono);
+            switch (tipoSuono)
+            {
+                case TipoSuono.OnPress: return onPress;
+                case TipoSuono.OnTap: return onTap;
+                case TipoSuono.OnLongPress: return onLongPress;
+                case TipoSuono.OnCancel: return onCancel;
+                case TipoSuono.OnActivate: return onActivate;
+                default: return onDeactivate;
+            }
         }
     }
 

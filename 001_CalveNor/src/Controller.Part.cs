@@ -54,11 +54,15 @@ public partial class Controller
 		}
 
 		/// <summary>
-		/// Starts the chosen game in the mode chosen on the menu: against the CPU at the difficulty
-		/// chosen, or two players.
+		/// Starts the game chosen on the menu, which becomes the last one played, in the mode
+		/// chosen: against the CPU at the difficulty chosen, unless it is locked, or two players.
 		/// </summary>
 		public void Entra(SystemLanguage lingua)
 		{
+				if (GlobalData.instance.giocatori == 1 && GlobalData.instance.IsDifficoltaBloccata(impostazioneDifficolta))
+						return;
+				if (controllerMenu.giocoCorrente != null)
+						PlayerPrefs.SetInt("ultimogioco", controllerMenu.giocoCorrente.id);
 				if (GlobalData.instance.giocatori == 1)
 						GiocoPlayerVSCPU(impostazioneDifficolta);
 				else

@@ -72,36 +72,89 @@ public class ControllerMenu : Singleton<ControllerMenu>
 
     #region Funzioni
     #region NomiGlobali
+    /// <summary>
+    /// Seconds the exit toast stays on screen, as an Android short toast.
+    /// </summary>
+    private const float durataToastUscita = 2f;
+
     public override void Awake()
     {
+        base.Awake();
+        menuWebView = (MenuWebView)menu.Find(m => m is MenuWebView);
+        interazioneAttiva = true;
     }
 
+    /// <summary>
+    /// The back button closes the screen that is open, when it allows it; on the menu it shows
+    /// the exit toast, and pressed again while the toast shows it quits.
+    /// </summary>
     private void Update()
     {
+        if (!Input.GetKeyDown(KeyCode.Escape) || !interazioneAttiva || isInGioco)
+            return;
+        MenuInterfaccia aperto = menuAperto != null && menuAperto.gameObject.activeInHierarchy ? menuAperto : menu.Find(m => m.gameObject.activeInHierarchy);
+        if (aperto != null)
+        {
+            if (aperto.canUseBackButton)
+            {
+                ImpostaMenuAperto(null);
+                aperto.Chiudi();
+            }
+        }
+        else if (IsToastUscitaAttivo())
+        {
+            Application.Quit();
+        }
+        else
+        {
+            CompariToastUscita();
+        }
     }
 
+    /// <summary>
+    /// Only one screen is open at a time: the one open before leaves.
+    /// </summary>
     public void ImpostaMenuAperto(MenuInterfaccia menu)
     {
+        if (menuAperto != null && menu != null && menuAperto != menu && menuAperto.gameObject.activeInHierarchy)
+            menuAperto.Esci();
+        menuAperto = menu;
+        tipoMenuAperto = menu != null ? menu.tipoMenu : TipoMenu.ScrollView;
+    }
+
+    private void Apri(MenuInterfaccia menu)
+    {
+        ImpostaMenuAperto(menu);
+        menu.Entra();
     }
 
     public void ApriMenuSuggerimenti()
     {
+        Apri(menuSuggerimenti);
     }
 
     public void ApriMenuOpzioni()
     {
+        Apri(menuOpzioni);
     }
 
     public void OpenMenuTutorialVideo()
     {
+        Apri(menuTutorialVideo);
     }
 
     public void OpenMenuWebViewPrivacyPolicy()
     {
+        Apri(menuWebView);
+        menuWebView.InitializePrivacyPolicy();
+        menuWebView.ShowWebView();
     }
 
     public void OpenMenuWebViewTerms()
     {
+        Apri(menuWebView);
+        menuWebView.InitializeTerms();
+        menuWebView.ShowWebView();
     }
 
     /// <summary>
@@ -110,27 +163,52 @@ public class ControllerMenu : Singleton<ControllerMenu>
     /// </summary>
     public IEnumerator OpenAndWaitForMenuStartCo()
     {
-        yield break;
+        Apri(menuStart);
+        yield return new WaitWhile(() => menuStart.gameObject.activeInHierarchy);
+        if (menuAperto == menuStart)
+            ImpostaMenuAperto(null);
     }
 
+    /// <summary>
+    /// Jindoblu barks his thanks.
+    /// </summary>
     public void PulsanteJindobluTiRingrazia()
     {
+        if (AudioManager.Instance != null)
+            AudioManager.Instance.Play(suonoAbbaio);
     }
 
+    /// <summary>
+    /// While the menu takes no input, the interceptor covers it.
+    /// </summary>
     public void SetInterazioneAttiva(bool valore)
     {
+        interazioneAttiva = valore;
+        intercettatore.SetActive(!valore);
     }
 
     public void SetSfondoAttivo(bool valore)
     {
+        canvasScrollView.enabled = valore;
     }
+
     public void CompariToastUscita()
     {
+        isToastExitAttivo = true;
+        toastUscita.SetActive(true);
+        StartCoroutine(NascondiToastUscita());
+    }
+
+    private IEnumerator NascondiToastUscita()
+    {
+        yield return new WaitForSecondsRealtime(durataToastUscita);
+        isToastExitAttivo = false;
+        toastUscita.SetActive(false);
     }
 
     private bool IsToastUscitaAttivo()
     {
-        return false;
+        return isToastExitAttivo;
     }
     #endregion
     #endregion

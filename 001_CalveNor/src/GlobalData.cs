@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// What the menus share about the game being chosen: the game, the players, the difficulty.
 /// </summary>
@@ -21,8 +23,15 @@ public class GlobalData
 	/// <summary>The level of a difficulty, as the unlocks count it.</summary>
 	public int DifficoltaPerVideoAds(Difficolta difficolta) => (int)difficolta;
 
-	/// <summary>Every difficulty of every game is open.</summary>
-	public int prendiDifficoltaMassima(StringaTradotta gioco) => (int)Difficolta.Hard;
+	/// <summary>
+	/// The highest level open for the game, kept in PlayerPrefs under the game's name; every
+	/// level is open unless a lower one is kept.
+	/// </summary>
+	public int prendiDifficoltaMassima(StringaTradotta gioco) => PlayerPrefs.GetInt(ChiaveDifficoltaMassima(gioco), (int)Difficolta.Hard);
+
+	public static string ChiaveDifficoltaMassima(StringaTradotta gioco) => "difficoltaMassima" + (gioco != null ? gioco.name : "");
+
+	public bool IsDifficoltaBloccata(Difficolta difficolta) => DifficoltaPerVideoAds(difficolta) > prendiDifficoltaMassima(gioco);
 
 	/// <summary>Both ways of playing are open.</summary>
 	public bool ControllaUnlockTipo(UnlockOggetto.Tipo tipo) => true;

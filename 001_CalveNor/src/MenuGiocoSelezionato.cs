@@ -56,6 +56,7 @@ public class MenuGiocoSelezionato : MenuInterfaccia
         lingua = traduzioneDelegate.prendiLingua();
 
         GlobalData.instance.gioco = gioco.nome;
+        this.gioco.giocoCorrente = gioco;
 
 		immagineBanner.sprite = gioco.immagineBanner;
 		// The mirror image always shows the same banner sprite as the main one.
@@ -314,6 +315,20 @@ public class MenuGiocoSelezionato : MenuInterfaccia
         menuTutorialVideo.Initialize(gioco);
 	}
   
+
+    /// <summary>
+    /// Shows the screen when it is not shown; on it, after a VS button, one player goes on to the
+    /// difficulty screen and two start the game.
+    /// </summary>
+    public override void Entra(System.Action callback = default)
+    {
+        if (!gameObject.activeInHierarchy)
+            base.Entra(callback);
+        else if (GlobalData.instance.giocatori == 1)
+            Chiudi();
+        else
+            gioco.scriptModalitàGioco.Entra(lingua);
+    }
 
     public void PremiPulsanteVSCPU()
     {

@@ -51,9 +51,21 @@ public class MenuSelettoreDifficolta : MenuInterfaccia
 
     private Difficolta difficoltaSelezionata;
 
+    /// <summary>
+    /// The slider reports its moves here, and the selector starts where it stands.
+    /// </summary>
     private void Start()
     {
-        
+        slider.onValueChanged.AddListener(OnSliderChanged);
+        valoreVoluto = valoreAttuale = slider.value;
+    }
+
+    /// <summary>
+    /// The slider's thirds, from the left: Easy, Normal, Hard.
+    /// </summary>
+    private static Difficolta DifficoltaDelValore(float valore)
+    {
+        return valore < 1f / 3 ? Difficolta.Easy : valore < 2f / 3 ? Difficolta.Normal : Difficolta.Hard;
     }
 
     private void OnEnable()
@@ -95,6 +107,8 @@ public class MenuSelettoreDifficolta : MenuInterfaccia
 			else
 				valoreAttuale = slider.value;
 		}
+
+        difficoltaSelezionata = DifficoltaDelValore(sliderPremuto ? slider.value : valoreVoluto);
 
         // False when the selected difficulty's ad level is above the game's highest unlocked
         // difficulty.

@@ -24,12 +24,17 @@ public class MenuStart : MenuInterfaccia
             gioco.scriptAdsInGioco.CaricaVideoBanner(0);
     }
 
+    /// <summary>
+    /// Play accepts targeted ads; the other button refuses them. Either closes the screen.
+    /// </summary>
     public void PlayPressed()
     {
+        Close(true);
     }
 
     public void PlayRejectPressed()
     {
+        Close(false);
     }
 
     private void Close(bool targetedAds)
@@ -42,6 +47,8 @@ public class MenuStart : MenuInterfaccia
     /// </summary>
     private IEnumerator CloseCo(bool targetedAds)
     {
+        gioco.scriptAdsInGioco.targetedAds = targetedAds;
+        Chiudi();
         while (true)
         {
             yield return null;

@@ -11,5 +11,7 @@ public enum TipoMenu
 
 	Opzioni,
 
-	Suggerimento
+	Suggerimento,
+
+	Start
 }

@@ -102,42 +102,69 @@ public class Transizione : MonoBehaviour
 
 	private bool isApplicationQuitting;
 
+	private Coroutine animazioneInCorso;
+
 	private bool IsPlaying()
 	{
-		return default(bool);
+		return isAppearing || isDisappearing;
 	}
 
 	private void Inizializza()
 	{
+		if (inizializzato)
+			return;
+		PrendiReference();
+		PrendiValoriIniziali();
+		inizializzato = true;
 	}
 
 	private void Awake()
 	{
+		Inizializza();
 	}
 
 	private void Start()
 	{
+		if (ENTRATA && onStart)
+			Appari();
 	}
 
 	private void OnEnable()
 	{
+		if (ENTRATA && onEnable && inizializzato)
+			Appari();
 	}
 
 	private void PrendiReference()
 	{
-	}
-
-	private void PrendiValoriIniziali()
-	{
+		myGameObject = gameObject;
+		myTransform = transform;
+		isUI = myTransform is RectTransform;
+		elementoGrafico = new ElementoGrafico { gameObject = gameObject, componenti = new ElementoGrafico.Componenti() };
+		elementoGrafico.AggiornaComponenti();
 	}
 
 	/// <summary>
-	/// Shows a menu with the enter animation.
+	/// The object's rest state, which the entry reaches and the exit leaves; a static object takes
+	/// it once, the others each time they animate.
+	/// </summary>
+	private void PrendiValoriIniziali()
+	{
+		scalaIniziale = myTransform.localScale;
+		posizioneIniziale = myTransform.position;
+		posizioneLocaleIniziale = myTransform.localPosition;
+		rotazioneIniziale = myTransform.localEulerAngles;
+		opacitaIniziale = elementoGrafico.componenti.AlmenoUnComponenteOttenuto() ? GetOpacity(animazioneEntrata.opacita) : 1;
+	}
+
+	/// <summary>
+	/// Shows a menu with the enter animation: its own transition when it has one, else this one.
 	/// </summary>
 	public void IniziaEntra(GameObject menu, Action callback = null)
 	{
 		menu.SetActive(true);
-		Appari(callback);
+		Transizione transizione = menu.GetComponent<Transizione>();
+		(transizione != null ? transizione : this).Appari(callback);
 	}
 
 	/// <summary>
@@ -145,7 +172,8 @@ public class Transizione : MonoBehaviour
 	/// </summary>
 	public void IniziaEsci(MenuInterfaccia menu, Action callback = null)
 	{
-		Scompari(false, () =>
+		Transizione transizione = menu.transizione != null ? menu.transizione : this;
+		transizione.Scompari(false, () =>
 		{
 			menu.gameObject.SetActive(false);
 			callback?.Invoke();
@@ -153,23 +181,64 @@ public class Transizione : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Passes from one menu to another: the first exits, then the second enters.
+	/// Passes from one menu to another: the first starts its exit after ritardoUscita and takes
+	/// durataUscita, the second starts its entry after ritardoEntrata and takes durataEntrata, both
+	/// counted from the call.
 	/// </summary>
 	public void IniziaCambiaMenu(MenuInterfaccia daChiudere, MenuInterfaccia daAprire, float durataUscita, float ritardoUscita, float durataEntrata, float ritardoEntrata)
 	{
-		IniziaEsci(daChiudere, () => IniziaEntra(daAprire.gameObject));
+		StartCoroutine(CambiaMenu(daChiudere, daAprire, durataUscita, ritardoUscita, durataEntrata, ritardoEntrata));
+	}
+
+	/// <summary>
+	/// The menu that leaves is turned off once its exit is over and the other has started to enter.
+	/// </summary>
+	private System.Collections.IEnumerator CambiaMenu(MenuInterfaccia daChiudere, MenuInterfaccia daAprire, float durataUscita, float ritardoUscita, float durataEntrata, float ritardoEntrata)
+	{
+		float inizio = Tempo();
+		bool uscitaIniziata = false, uscitaFinita = false, entrataIniziata = false;
+		while (!uscitaIniziata || !entrataIniziata)
+		{
+			float trascorso = Tempo() - inizio;
+			if (!uscitaIniziata && trascorso >= ritardoUscita)
+			{
+				uscitaIniziata = true;
+				Transizione uscita = daChiudere.transizione != null ? daChiudere.transizione : this;
+				uscita.Esegui(false, uscita.animazioneUscita, durataUscita, () =>
+				{
+					uscitaFinita = true;
+					if (entrataIniziata)
+						daChiudere.gameObject.SetActive(false);
+				});
+			}
+			if (!entrataIniziata && trascorso >= ritardoEntrata)
+			{
+				entrataIniziata = true;
+				daAprire.gameObject.SetActive(true);
+				Transizione entrata = daAprire.transizione != null ? daAprire.transizione : daAprire.GetComponent<Transizione>();
+				if (entrata != null)
+					entrata.Esegui(true, entrata.animazioneEntrata, durataEntrata, null);
+				if (uscitaFinita)
+					daChiudere.gameObject.SetActive(false);
+			}
+			if (!uscitaIniziata || !entrataIniziata)
+				yield return null;
+		}
 	}
 
 	public void BottoneAppari()
 	{
+		Appari();
 	}
 
 	public void BottoneScompari()
 	{
+		Scompari();
 	}
 
 	public void Appari()
 	{
+		Appari(null);
 	}
 
 	/// <summary>
@@ -178,14 +247,17 @@ public class Transizione : MonoBehaviour
 	/// </summary>
 	public void Appari([Optional] Action callbackAppariRuntime)
 	{
+		Esegui(true, animazioneEntrata, -1, callbackAppariRuntime);
 	}
 
 	public void Scompari(bool disattiva)
 	{
+		Scompari(disattiva, null);
 	}
 
 	public void Scompari(Action callbackScompariRuntime)
 	{
+		Scompari(true, callbackScompariRuntime);
 	}
 
 	/// <summary>
@@ -194,44 +266,182 @@ public class Transizione : MonoBehaviour
 	/// </summary>
 	public void Scompari([Optional][DefaultParameterValue(true)] bool disattiva, [Optional] Action callbackScompariRuntime)
 	{
+		Esegui(false, animazioneUscita, -1, () => ScomparsaFinita(disattiva, callbackScompariRuntime));
+	}
+
+	/// <summary>
+	/// Plays an entry or an exit, taking durata seconds in all when durata is given, else the
+	/// animation's own time; a running one is cancelled first.
+	/// </summary>
+	private void Esegui(bool entrata, AnimazioneCompleta animazione, float durata, Action fine)
+	{
+		Inizializza();
+		if (!myGameObject.activeInHierarchy)
+		{
+			if (!entrata)
+			{
+				fine?.Invoke();
+				return;
+			}
+			myGameObject.SetActive(true);
+		}
+		if (!statico && !IsPlaying())
+			PrendiValoriIniziali();
+		CancellaAnimazione();
+		isAppearing = entrata;
+		isDisappearing = !entrata;
+		animazioneInCorso = StartCoroutine(Anima(entrata, animazione, durata, fine));
+	}
+
+	private System.Collections.IEnumerator Anima(bool entrata, AnimazioneCompleta animazione, float durata, Action fine)
+	{
+		float totale = animazione.TempoAnimazioneTotale();
+		float fattore = durata >= 0 && totale > 0 ? totale / durata : 1;
+		if (animazione.OPACITA)
+			animazione.opacita.SetHasMaterial(elementoGrafico.componenti.renderer != null);
+		animazione.eventoAnimazioneIniziata?.Invoke();
+		if (animazione.SUONO && animazione.suono.suono != null && animazione.suono.suono.Length > 0 && AudioManager.Instance != null)
+			AudioManager.Instance.Play(animazione.suono.suono, animazione.suono.pitch, animazione.suono.randomPitch, animazione.suono.volume);
+
+		float inizio = Tempo();
+		while (true)
+		{
+			float tempo = (Tempo() - inizio) * fattore;
+			ApplicaAnimazione(entrata, animazione, tempo);
+			if (tempo >= totale)
+				break;
+			yield return null;
+		}
+
+		animazioneInCorso = null;
+		isAppearing = isDisappearing = false;
+		animazione.eventoAnimazioneFinita?.Invoke();
+		if (entrata)
+			CallbackApparsa(fine);
+		else
+			fine?.Invoke();
+	}
+
+	/// <summary>
+	/// Sets each animated property at the given time: the entry goes from the animation's values to
+	/// the rest state, the exit from the rest state to them.
+	/// </summary>
+	private void ApplicaAnimazione(bool entrata, AnimazioneCompleta animazione, float tempo)
+	{
+		if (animazione.SCALA)
+		{
+			float k = Passo(entrata, animazione.scala.parametri, tempo);
+			myTransform.localScale = Vector3.LerpUnclamped(scalaIniziale, animazione.scala.scala, k);
+		}
+		if (animazione.MOVIMENTO)
+		{
+			AnimazioneMovimento movimento = animazione.movimento;
+			float k = Passo(entrata, movimento.parametri, tempo);
+			if (movimento.tipoMovimento == AnimazioneMovimento.TipoMovimento.Posizione && movimento.posizioneMovimento != null)
+				myTransform.position = Vector3.LerpUnclamped(posizioneIniziale, movimento.posizioneMovimento.position, k);
+			else if (movimento.coordinateLocali)
+				myTransform.localPosition = Vector3.LerpUnclamped(posizioneLocaleIniziale, posizioneLocaleIniziale + movimento.vettoreMovimento, k);
+			else
+				myTransform.position = Vector3.LerpUnclamped(posizioneIniziale, posizioneIniziale + movimento.vettoreMovimento, k);
+		}
+		if (animazione.ROTAZIONE)
+		{
+			float k = Passo(entrata, animazione.rotazione.parametri, tempo);
+			myTransform.localEulerAngles = Vector3.LerpUnclamped(rotazioneIniziale, rotazioneIniziale + animazione.rotazione.rotazione, k);
+		}
+		if (animazione.OPACITA)
+		{
+			float k = Passo(entrata, animazione.opacita.parametri, tempo);
+			SetOpacity(Mathf.LerpUnclamped(opacitaIniziale, animazione.opacita.opacita, k), animazione.opacita);
+		}
+	}
+
+	/// <summary>
+	/// How far from the rest state a property is: the exit moves away from it, the entry back.
+	/// </summary>
+	private static float Passo(bool entrata, ParametriAnimazione parametri, float tempo)
+	{
+		float progresso = parametri.Progresso(tempo);
+		return entrata ? 1 - progresso : progresso;
+	}
+
+	private float Tempo()
+	{
+		return timeIndipendent ? Time.unscaledTime : Time.time;
 	}
 
 	private void ScomparsaFinita(bool disattiva, [Optional] Action callbackScompariRuntime)
 	{
+		if (disattiva || disattivaAllUscita)
+			Disattiva();
+		CallbackScomparsa(callbackScompariRuntime);
 	}
 
 	private void CallbackApparsa([Optional] Action callbackAppariRuntime)
 	{
+		callbackAppariRuntime?.Invoke();
 	}
 
 	private void CallbackScomparsa([Optional] Action callbackScompariRuntime)
 	{
+		callbackScompariRuntime?.Invoke();
 	}
 
+	/// <summary>
+	/// Stops the animation that is running, if any, and says whether there was one.
+	/// </summary>
 	private bool CancellaAnimazione()
 	{
-		return default(bool);
+		if (animazioneInCorso == null)
+			return false;
+		StopCoroutine(animazioneInCorso);
+		animazioneInCorso = null;
+		isAppearing = isDisappearing = false;
+		return true;
 	}
 
 	private void Disattiva()
 	{
+		myGameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// A CanvasGroup fades through its alpha, any other graphic through its colour.
+	/// </summary>
 	private void SetOpacity(float opacita, AnimazioneOpacita animazioneOpacita)
 	{
+		if (elementoGrafico.componenti.canvasGroup != null)
+			elementoGrafico.componenti.canvasGroup.alpha = opacita;
+		else if (elementoGrafico.componenti.AlmenoUnComponenteOttenuto())
+			elementoGrafico.SetAlpha(opacita, !animazioneOpacita.HasMaterial(), animazioneOpacita.nomeProprietaColore);
 	}
 
 	private float GetOpacity(AnimazioneOpacita animazioneOpacita)
 	{
-		return default(float);
+		if (elementoGrafico.componenti.canvasGroup != null)
+			return elementoGrafico.componenti.canvasGroup.alpha;
+		return elementoGrafico.GetAlpha(animazioneOpacita.nomeProprietaColore);
 	}
 
 	private void OnApplicationQuit()
 	{
+		isApplicationQuitting = true;
 	}
 
+	/// <summary>
+	/// An object turned off, by its exit or during an animation, goes back to rest for the next
+	/// time it shows.
+	/// </summary>
 	private void OnDisable()
 	{
+		if (isApplicationQuitting || !inizializzato)
+			return;
+		CancellaAnimazione();
+		myTransform.localScale = scalaIniziale;
+		myTransform.localPosition = posizioneLocaleIniziale;
+		myTransform.localEulerAngles = rotazioneIniziale;
+		if (animazioneUscita.OPACITA || animazioneEntrata.OPACITA)
+			SetOpacity(opacitaIniziale, animazioneUscita.OPACITA ? animazioneUscita.opacita : animazioneEntrata.opacita);
 	}
 
 	private void OnValidate()
@@ -307,7 +517,16 @@ public class Transizione : MonoBehaviour
 		/// </summary>
 		public float TempoAnimazioneTotale()
 		{
-			return default(float);
+			float totale = 0;
+			if (SCALA)
+				totale = Mathf.Max(totale, scala.parametri.DurataComplessiva());
+			if (MOVIMENTO)
+				totale = Mathf.Max(totale, movimento.parametri.DurataComplessiva());
+			if (ROTAZIONE)
+				totale = Mathf.Max(totale, rotazione.parametri.DurataComplessiva());
+			if (OPACITA)
+				totale = Mathf.Max(totale, opacita.parametri.DurataComplessiva());
+			return totale;
 		}
 	}
 
@@ -346,12 +565,12 @@ public class Transizione : MonoBehaviour
 
 		private bool IsMovimentoVettore()
 		{
-			return default(bool);
+			return tipoMovimento == TipoMovimento.Vettore;
 		}
 
 		private bool IsMovimentoPosizione()
 		{
-			return default(bool);
+			return tipoMovimento == TipoMovimento.Posizione;
 		}
 	}
 
@@ -370,11 +589,12 @@ public class Transizione : MonoBehaviour
 
 		public void SetHasMaterial(bool val)
 		{
+			hasMaterial = val;
 		}
 
 		public bool HasMaterial()
 		{
-			return default(bool);
+			return hasMaterial;
 		}
 	}
 

@@ -12,3 +12,12 @@ namespace TMPro
     public class TextMeshProUGUI : TMP_Text { }
     public class TextMeshPro : TMP_Text { }
 }
+
+namespace TMPro
+{
+    /// <summary>A text field the user types into.</summary>
+    public class TMP_InputField : UnityEngine.UI.Selectable
+    {
+        public string text { get; set; } = "";
+    }
+}

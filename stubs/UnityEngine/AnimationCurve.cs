@@ -27,6 +27,8 @@ namespace UnityEngine
     {
         List<Keyframe> keyList = new List<Keyframe>();
 
+        public AnimationCurve() { }
+
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         public Keyframe[] keys

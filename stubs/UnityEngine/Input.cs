@@ -79,5 +79,5 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 }

@@ -2,7 +2,12 @@
 namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
-    public class EventSystem : UIBehaviour { }
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current => FindObjectOfType<EventSystem>();
+        public GameObject currentSelectedGameObject { get; private set; }
+        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
+    }
     public class BaseEventData { }
     public class PointerEventData : BaseEventData { }
     public interface IEventSystemHandler { }

@@ -6,7 +6,13 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public virtual void SetMaterialDirty() { }
+        public virtual void SetVerticesDirty() { }
+        protected virtual void OnPopulateMesh(VertexHelper vh) { }
     }
+
+    /// <summary>The vertices a graphic draws; nothing is drawn here.</summary>
+    public class VertexHelper { }
 
     public class MaskableGraphic : Graphic { }
 
@@ -30,7 +36,24 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float value { get; set; }
+        float current;
+
+        public class SliderEvent : Events.UnityEvent<float> { }
+
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
+
+        /// <summary>Setting a new value reports it to onValueChanged, as dragging the handle does.</summary>
+        public float value
+        {
+            get => current;
+            set
+            {
+                float clamped = Mathf.Clamp01(value);
+                if (clamped == current) return;
+                current = clamped;
+                onValueChanged.Invoke(current);
+            }
+        }
     }
 
     public class ScrollRect : UIBehaviour { }
