@@ -88,10 +88,46 @@ public static class BootScene
 		CreaSchermate(controller, controllerMenu);
 
 		Figlio<VirtualBox>(radice, "VirtualBox");
-		Figlio<AdManager>(radice, "AdManager");
+		CreaServizi(controller, radice, ui);
 
 		radice.SetActive(true);
 		return controller;
+	}
+
+	/// <summary>The product that removes the ads, as the store knows it.</summary>
+	public const string IdRimuoviAds = "remove_ads";
+
+	/// <summary>Ads, purchases, notifications and the app's start.</summary>
+	static void CreaServizi(Controller controller, GameObject radice, GameObject ui)
+	{
+		AdManager ads = Figlio<AdManager>(radice, "AdManager");
+		ads.gameIdAndroid = ads.gameIdApple = "stand-in";
+		ads.noAdsPopup = Figlio(ui, "NoAdsPopup", false);
+		ads.noAdsPopupButton = Figlio(ads.noAdsPopup, "Compra");
+		ads.noAdsPopupThankYou = Figlio(ads.noAdsPopup, "Grazie");
+
+		IAPManager acquisti = Figlio<IAPManager>(radice, "IAPManager");
+		var rimuoviAds = new ProdottoIAP { idProdotto = IdRimuoviAds, tipo = UnityEngine.Purchasing.ProductType.NonConsumable, callbackSuccesso = new UnityEngine.Events.UnityEvent() };
+		rimuoviAds.callbackSuccesso.AddListener(ads.RimuoviAds);
+		acquisti.listaProdotti = new[] { rimuoviAds };
+
+		Bottone pulsante = controller.pulsanteRimuoviAd.AddComponent<Bottone>();
+		pulsante.Attiva(true);
+		pulsante.callback.onTap.AddRuntimeListener(() => IAPManager.Instance.Acquista(IdRimuoviAds));
+		PrezzoLocalizzato prezzo = Figlio<PrezzoLocalizzato>(controller.pulsanteRimuoviAd, "Prezzo");
+		prezzo.idProdotto = IdRimuoviAds;
+		var etichetta = new Scritta { gameObject = prezzo.gameObject, componenti = new Scritta.Componenti() };
+		prezzo.gameObject.AddComponent<TextMeshProUGUI>();
+		etichetta.AggiornaComponenti();
+		Imposta(prezzo, "scritta", etichetta);
+
+		var notifiche = Figlio<CalveNor.TwoPlayers.Notifications.NotificationsView>(radice, "NotificationsView");
+		notifiche.notifications = new[]
+		{
+			Tradotta("Notifica1", (SystemLanguage.English, "Your friend is waiting for a rematch!"), (SystemLanguage.Italian, "Il tuo amico aspetta la rivincita!")),
+			Tradotta("Notifica2", (SystemLanguage.English, "New challenges are waiting for you two."), (SystemLanguage.Italian, "Nuove sfide vi aspettano."))
+		};
+		Figlio<CalveNor.TwoPlayers.Singleton.AppController>(radice, "AppController");
 	}
 
 	static Gioco[] CreaGiochi()
@@ -168,6 +204,16 @@ public static class BootScene
 		opzioni.sliderVolume = Figlio<Slider>(opzioni.gameObject, "Volume");
 		opzioni.sliderRisoluzione = Figlio<Slider>(opzioni.gameObject, "Risoluzione");
 		opzioni.sliderFPSmassimi = Figlio<Slider>(opzioni.gameObject, "FPS");
+		GameObject targeted = Figlio(opzioni.gameObject, "TargetedAds");
+		TargetedAdsButton bottoneTargeted = targeted.AddComponent<TargetedAdsButton>();
+		Imposta(bottoneTargeted, "onChild", Figlio(targeted, "On").transform);
+		Imposta(bottoneTargeted, "offChild", Figlio(targeted, "Off").transform);
+		Imposta(bottoneTargeted, "onCheckIconChild", Figlio(targeted, "Spunta").transform);
+		Imposta(bottoneTargeted, "onBackgroundImage", Figlio<Image>(targeted, "Sfondo"));
+		Imposta(bottoneTargeted, "onCheckIconImage", Figlio<Image>(targeted, "IconaSpunta"));
+		Imposta(bottoneTargeted, "backgroundColors", new[] { Color.green, Color.grey });
+		Imposta(bottoneTargeted, "checkIconColors", new[] { Color.white, Color.black });
+		Imposta(bottoneTargeted, "localPositions", new[] { new Vector3(20, 0), new Vector3(-20, 0) });
 		controller.menuOpzioni = opzioni.gameObject;
 		controllerMenu.menuOpzioni = opzioni;
 

@@ -21,11 +21,13 @@ using UnityEngine.SceneManagement;
 ///   slider:X          the difficulty slider moved to X (0 to 1)
 ///   play              the difficulty screen's Play
 ///   accept|reject     the start screen's Play and reject buttons
+/// and: buy (the remove-ads button), pause and resume (the app leaves and comes back).
 /// </summary>
 public static class Program
 {
 	public static void Main(string[] args)
 	{
+		UnityEngine.Purchasing.StandInStore.Prices[BootScene.IdRimuoviAds] = "0,99 €";
 		Controller controller = BootScene.Crea();
 		ControllerMenu menu = controller.controllerMenu;
 		Engine.Run(1);
@@ -68,6 +70,13 @@ public static class Program
 				case "play": ((MenuSelettoreDifficolta)menu.menuSelettoreDifficolta).PremiPlay(); break;
 				case "accept": menu.menuStart.PlayPressed(); break;
 				case "reject": menu.menuStart.PlayRejectPressed(); break;
+				case "buy":
+					Bottone pulsante = controller.pulsanteRimuoviAd.GetComponent<Bottone>();
+					pulsante.OnPointerDown();
+					pulsante.OnPointerUp();
+					break;
+				case "pause": Engine.ApplicationPause(true); break;
+				case "resume": Engine.ApplicationPause(false); break;
 				default: Console.Error.WriteLine("unknown input: " + arg); Environment.Exit(2); break;
 			}
 			Engine.Run(1.5f);
@@ -96,6 +105,7 @@ public static class Program
 		Console.WriteLine($"== after {dopo}: launches {PlayerPrefs.GetInt("accensioni")}, red {controller.vittorieRosse}, blue {controller.vittorieBlu}, " +
 			$"scene {SceneManager.GetActiveScene().name}, menu {(controller.menu.activeSelf ? "open" : "closed")}, " +
 			$"loader {(controller.loader.activeSelf ? "shown" : "hidden")}, CPU {controller.CPU} ({controller.impostazioneDifficolta}), " +
-			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}, screens [{schermate}]");
+			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}, screens [{schermate}], " +
+			$"remove-ads price {controller.pulsanteRimuoviAd.GetComponentInChildren<TMPro.TMP_Text>().text}");
 	}
 }

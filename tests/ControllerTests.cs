@@ -10,7 +10,7 @@ public class ControllerTests : EngineTest
     Controller Avvia()
     {
         Controller controller = BootScene.Crea();
-        Engine.Run(1);
+        Engine.Run(2);
         return controller;
     }
 
@@ -117,7 +117,7 @@ public class ControllerTests : EngineTest
     {
         Controller controller = Avvia();
         AppOpenCountDeadline scadenza = UserPrefsManager.Instance.Data.AppOpenCountUntilInterstitialAd;
-        int mostrati = MediationManager.Instance.InterstitialsShown;
+
         int chiamate = 0;
         controller.callbackScenaChiusa.AddListener(() => chiamate++);
 
@@ -131,12 +131,14 @@ public class ControllerTests : EngineTest
         Assert.True(controller.menu.activeSelf);
         Assert.False(controller.loader.activeSelf);
         Assert.Equal(1, chiamate);
-        Assert.Equal(mostrati, MediationManager.Instance.InterstitialsShown);
+        Assert.Equal(0, AdManager.Instance.adMostrati);
 
         PlayerPrefs.SetInt("accensioni", scadenza.Deadline);
         controller.ChiudiScena();
         Engine.Step();
-        Assert.Equal(mostrati + 1, MediationManager.Instance.InterstitialsShown);
         Assert.False(scadenza.HasDeadlineArrived());
+        Assert.True(MediationManager.Instance.IsShowingInterstitialAd);
+        Engine.Run(1.5f);
+        Assert.Equal(1, AdManager.Instance.adMostrati);
     }
 }

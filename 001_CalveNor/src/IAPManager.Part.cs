@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -8,6 +10,13 @@ public partial class IAPManager
 	/// </summary>
 	public const int IAP_SKU_INAPP_OLD_SUB = 1;
 	public const int IAP_SKU_INAPP_NEW_SUB = 2;
+
+	public bool initializationComplete => IsInitialized();
+
+	/// <summary>
+	/// The store's products that can be bought.
+	/// </summary>
+	public IEnumerable<Product> prodottiConProdottoValido => controllerStore == null ? Enumerable.Empty<Product>() : controllerStore.products.all.Where(p => p.availableToPurchase);
 
 	/// <summary>
 	/// A purchase went through: the product's own callback runs, then the one given to Acquista.

@@ -68,7 +68,7 @@ public class PrezzoLocalizzato : MonoBehaviour
     {
         while (!priceInitialized)
         {
-            if (UnityIAPManager.instance != null && UnityIAPManager.instance.initializationComplete)
+            if (IAPManager.instance != null && IAPManager.instance.initializationComplete)
             {
                 priceInitialized = true;
                 PrendiPrezzo();
@@ -81,7 +81,7 @@ public class PrezzoLocalizzato : MonoBehaviour
     {
         // If no product matches idProdotto, the text stays unchanged and the callback is not
         // fired, yet priceInitialized is already true.
-        Product prodotto = UnityIAPManager.instance.prodottiConProdottoValido.FuzzyMatch(idProdotto);
+        Product prodotto = IAPManager.instance.prodottiConProdottoValido.FuzzyMatch(idProdotto);
 
         if (prodotto != null)
         {

@@ -12,6 +12,12 @@ public class Scritta
 		return this.gameObject != null;
 	}
 
+	public string Testo
+	{
+		get => text;
+		set => text = value;
+	}
+
 	/// <summary>The message the text shows.</summary>
 	public string messaggioDaMostrare
 	{

@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static float fixedAccumulator;
+        static readonly System.Collections.Concurrent.ConcurrentQueue<Action> mainThreadQueue = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 
         /// <summary>What Application.OpenURL was asked to open, in order.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
@@ -42,6 +43,7 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             Input.NextFrame();
+            while (mainThreadQueue.TryDequeue(out Action action)) action();
             foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start", null); }
             fixedAccumulator += deltaTime * Time.timeScale;
             while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
@@ -63,6 +65,9 @@ namespace UnityEngine
             SceneManagement.SceneManager.LoadPending();
         }
 
+        /// <summary>Queues work from another thread (an outside package's callback) for the start of the next frame.</summary>
+        public static void RunOnMainThread(Action action) => mainThreadQueue.Enqueue(action);
+
         /// <summary>Runs frames of <paramref name="deltaTime"/> until <paramref name="seconds"/> of game time have passed.</summary>
         public static void Run(float seconds, float deltaTime = 1f / 60f)
         {
@@ -82,12 +87,19 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroy.Clear();
             invocations.Clear();
+            while (mainThreadQueue.TryDequeue(out _)) { }
             fixedAccumulator = 0;
             OpenedUrls.Clear();
             LogLines.Clear();
             QuitRequested = false;
             Time.Reset();
             Resetting?.Invoke();
+        }
+
+        /// <summary>The app goes to the background (true) or comes back (false): every script gets OnApplicationPause.</summary>
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (MonoBehaviour b in Live()) Call(b, "OnApplicationPause", paused);
         }
 
         internal static void Logged(LogType type, string line) => LogLines.Add((type, line));

@@ -1,6 +1,6 @@
 // Stand-in for Unity's purchasing package (UnityEngine.Purchasing): a store that initialises with the products the
-// builder was given, gives the prices set in StandInStore.Prices, and answers every purchase request unpaid.
-// Only StandInStore.ReportPurchase, a test's own call, makes it report a product bought.
+// builder was given, gives the prices set in StandInStore.Prices, and answers every purchase request unpaid at the next
+// frame. Only StandInStore.ReportPurchase, a test's own call, makes it report a product bought.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,8 +42,9 @@ namespace UnityEngine.Purchasing
 
     public class ProductCollection
     {
-        internal readonly List<Product> all = new List<Product>();
-        public Product WithID(string id) => all.FirstOrDefault(p => p.definition.id == id);
+        internal readonly List<Product> list = new List<Product>();
+        public Product[] all => list.ToArray();
+        public Product WithID(string id) => list.FirstOrDefault(p => p.definition.id == id);
     }
 
     public class PurchaseEventArgs
@@ -109,10 +110,17 @@ namespace UnityEngine.Purchasing
             public IStoreListener listener;
             public ProductCollection products { get; } = new ProductCollection();
 
+            public readonly List<Product> pending = new List<Product>();
+
+            /// <summary>The request waits for the frame's end; then, unless a test reported it paid, the store answers unpaid.</summary>
             public void InitiatePurchase(Product product)
             {
                 PurchaseRequests.Add(product.definition.id);
-                listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                pending.Add(product);
+                Engine.RunOnMainThread(() =>
+                {
+                    if (pending.Remove(product)) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                });
             }
 
             public T GetExtension<T>() where T : IStoreExtension => default;
@@ -132,14 +140,15 @@ namespace UnityEngine.Purchasing
         {
             store = new Store { listener = listener };
             foreach (ProductDefinition definition in builder.products)
-                store.products.all.Add(new Product(definition, Prices.TryGetValue(definition.id, out string price) ? price : ""));
+                store.products.list.Add(new Product(definition, Prices.TryGetValue(definition.id, out string price) ? price : ""));
             listener.OnInitialized(store, store);
         }
 
-        /// <summary>Makes the store report the product bought, as a paid purchase would.</summary>
+        /// <summary>Makes the store report the product bought, as a paid purchase would: the request waiting for it is paid.</summary>
         public static void ReportPurchase(string productId)
         {
             Product product = store?.products.WithID(productId) ?? throw new InvalidOperationException("The store has no product " + productId);
+            store.pending.Remove(product);
             store.listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
     }

@@ -1,9 +1,5 @@
-using CalveNor.TwoPlayers.Purchases;
-using CalveNor.TwoPlayers.Levels;
 using UnityEngine;
 using SKUnityToolkit.SerializableDictionary;
-using CalveNor.TwoPlayers.GooglePlay;
-using CalveNor.TwoPlayers.AppGallery;
 #if UNITY_IOS
 using Unity.Notifications.iOS;
 #endif

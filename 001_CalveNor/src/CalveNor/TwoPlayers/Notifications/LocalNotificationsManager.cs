@@ -1,13 +1,11 @@
-using CalveNor.TwoPlayers.Purchases;
-using CalveNor.TwoPlayers.Levels;
 using UnityEngine;
 using SKUnityToolkit.SerializableDictionary;
 
 namespace CalveNor.TwoPlayers.Notifications
 {
     /// <summary>
-    /// Forwards every call to the selected service. localNotificationsService and _instance are
-    /// never assigned in this file, so calls throw unless they are set elsewhere.
+    /// Forwards every call to the selected service: the device's on Android, the dummy elsewhere.
+    /// The instance is created when first asked for.
     /// </summary>
     public class LocalNotificationsManager : ILocalNotificationsService
     {
@@ -17,8 +15,17 @@ namespace CalveNor.TwoPlayers.Notifications
         {
             get
             {
+                if (_instance == null)
+                    _instance = new LocalNotificationsManager();
                 return _instance;
             }
+        }
+
+        LocalNotificationsManager()
+        {
+            localNotificationsService = Application.platform == RuntimePlatform.Android
+                ? new AndroidLocalNotificationsService()
+                : new DummyLocalNotificationsService();
         }
 
         ILocalNotificationsService localNotificationsService;

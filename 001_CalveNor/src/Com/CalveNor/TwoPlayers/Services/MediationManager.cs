@@ -1,20 +1,17 @@
 namespace Com.CalveNor.TwoPlayers.Services
 {
 	/// <summary>
-	/// Shows the interstitial ads, through AdManager, and counts them.
+	/// Shows the interstitial ads, through AdManager.
 	/// </summary>
 	public class MediationManager
 	{
 		public static MediationManager Instance { get; } = new MediationManager();
 
-		public int InterstitialsShown { get; private set; }
-
-		public bool IsShowingInterstitialAd { get; private set; }
+		public bool IsShowingInterstitialAd => AdManager.Instance != null && AdManager.Instance.IsShowingAd;
 
 		public void ShowInterstitialAd()
 		{
-			InterstitialsShown++;
-			PS.Logs.Log.Info("Interstitial ad {0}", InterstitialsShown);
+			PS.Logs.Log.Info("Interstitial ad requested");
 			if (AdManager.Instance != null)
 				AdManager.Instance.ShowAd();
 		}
