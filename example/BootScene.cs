@@ -128,6 +128,10 @@ public static class BootScene
 			Tradotta("Notifica2", (SystemLanguage.English, "New challenges are waiting for you two."), (SystemLanguage.Italian, "Nuove sfide vi aspettano."))
 		};
 		Figlio<CalveNor.TwoPlayers.Singleton.AppController>(radice, "AppController");
+		MusicManager musica = Figlio<MusicManager>(radice, "MusicManager");
+		musica.audioSource = musica.GetComponent<AudioSource>();
+		musica.audioSource.loop = true;
+		Figlio<AudioManager>(radice, "AudioManager").numeroCanali = 4;
 	}
 
 	static Gioco[] CreaGiochi()
@@ -200,10 +204,21 @@ public static class BootScene
 		controllerMenu.menuGiocoSelezionato = giocoSelezionato;
 		selettore.menuGiocoSelezionato = giocoSelezionato;
 
+		OpzioniManager gestoreOpzioni = Figlio<OpzioniManager>(controllerMenu.gameObject, "OpzioniManager");
+		Imposta(gestoreOpzioni, "impostazioniRenderPipeline", ScriptableObject.CreateInstance<UnityEngine.Rendering.Universal.UniversalRenderPipelineAsset>());
+		gestoreOpzioni.opzioniGrafiche.fpsMassimi = 60;
+		gestoreOpzioni.opzioniGrafiche.renderScale = 1;
 		MenuOpzioni opzioni = Schermata<MenuOpzioni>(controller.menu, "MenuOpzioni", TipoMenu.Opzioni);
 		opzioni.sliderVolume = Figlio<Slider>(opzioni.gameObject, "Volume");
+		opzioni.sliderVolume.onValueChanged.AddListener(gestoreOpzioni.SetVolumeGlobale);
 		opzioni.sliderRisoluzione = Figlio<Slider>(opzioni.gameObject, "Risoluzione");
+		opzioni.sliderRisoluzione.minValue = 0.5f;
+		opzioni.sliderRisoluzione.maxValue = 2;
+		opzioni.sliderRisoluzione.onValueChanged.AddListener(gestoreOpzioni.SetRenderScale);
 		opzioni.sliderFPSmassimi = Figlio<Slider>(opzioni.gameObject, "FPS");
+		opzioni.sliderFPSmassimi.minValue = 15;
+		opzioni.sliderFPSmassimi.maxValue = 120;
+		opzioni.sliderFPSmassimi.onValueChanged.AddListener(gestoreOpzioni.SetFpsMassimi);
 		GameObject targeted = Figlio(opzioni.gameObject, "TargetedAds");
 		TargetedAdsButton bottoneTargeted = targeted.AddComponent<TargetedAdsButton>();
 		Imposta(bottoneTargeted, "onChild", Figlio(targeted, "On").transform);

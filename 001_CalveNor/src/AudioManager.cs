@@ -19,6 +19,88 @@ public class AudioManager : Singleton<AudioManager>
 
     AudioSource[] canali;
 
+    /// <summary>
+    /// The clips looping by tag, each on its own source.
+    /// </summary>
+    readonly Dictionary<string, AudioSource> loop = new Dictionary<string, AudioSource>();
+
+    /// <summary>
+    /// The name some games reach the sounds by.
+    /// </summary>
+    public static AudioManager main => Instance;
+
+    public static void Riproduci(AudioClip clip)
+    {
+        Instance.Play(clip);
+    }
+
+    /// <summary>
+    /// Plays a clip once from a point of the scene, on an object of its own that goes when the
+    /// clip ends.
+    /// </summary>
+    public static AudioSource SpawnSound(AudioClip clip, Vector3 posizione, float pitch = 1)
+    {
+        var oggetto = new GameObject("Suono_" + clip.name);
+        oggetto.transform.position = posizione;
+        AudioSource sorgente = oggetto.AddComponent<AudioSource>();
+        sorgente.clip = clip;
+        sorgente.pitch = pitch;
+        sorgente.Play();
+        Destroy(oggetto, clip.length / Mathf.Abs(pitch == 0 ? 1 : pitch));
+        return sorgente;
+    }
+
+    public static void PlayOneShotAndDestroy(AudioClip clip, Vector3 posizione)
+    {
+        SpawnSound(clip, posizione);
+    }
+
+    /// <summary>
+    /// Sets the sound for a new scene: every channel and loop falls silent.
+    /// </summary>
+    public void Ambienta()
+    {
+        foreach (AudioSource canale in canali)
+            canale.Stop();
+        foreach (AudioSource sorgente in loop.Values)
+            sorgente.Stop();
+    }
+
+    public void PlayEffect(AudioClip clip, float volume)
+    {
+        Play(clip, 1, 0, volume);
+    }
+
+    public void PlayEffectSound(AudioClip clip)
+    {
+        Play(clip);
+    }
+
+    /// <summary>
+    /// Loops the clip under a tag on a source of its own; the same clip and tag restarts it.
+    /// </summary>
+    public AudioSource Loop(AudioClip clip, string tag, float volume)
+    {
+        string chiave = tag + "/" + clip.name;
+        if (!loop.TryGetValue(chiave, out AudioSource sorgente) || sorgente == null)
+        {
+            var oggetto = new GameObject("Loop_" + chiave);
+            oggetto.transform.parent = transform;
+            loop[chiave] = sorgente = oggetto.AddComponent<AudioSource>();
+        }
+        sorgente.clip = clip;
+        sorgente.loop = true;
+        sorgente.volume = volume;
+        sorgente.Play();
+        return sorgente;
+    }
+
+    public void Fermati(AudioClip clip, string tag)
+    {
+        if (loop.TryGetValue(tag + "/" + clip.name, out AudioSource sorgente) && sorgente != null)
+            sorgente.Stop();
+    }
+
     public override void Awake()
     {
         base.Awake();

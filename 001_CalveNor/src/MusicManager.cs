@@ -105,13 +105,10 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                             coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(0, durataFadeOut,
                                 () =>
                                 {
-                                    // After the fade to zero ends, the stored maximum is applied
-                                    // again so that the next Play does not start silent. Because
-                                    // it is stored divided by 100, feeding it back through
-                                    // ImpostaVolumeMassimo divides it again.
-                                    ImpostaVolumeMassimo(volumeMassimo);
+                                    // The fade to zero keeps the stored maximum, so the next
+                                    // Play does not start silent.
                                     coroutineVolume = null;
-                                }));
+                                }, false));
 
                             // The clip is stopped and unloaded only after the fade has had its
                             // full duration. If a volume coroutine was already running, this wait
@@ -179,9 +176,8 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                 coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(0, durataFadeOut,
                     () =>
                     {
-                        ImpostaVolumeMassimo(volumeMassimo);
                         coroutineVolume = null;
-                    }));
+                    }, false));
             }
 
             // Waits until the fade really reaches zero before the extra wait. If the volume never
@@ -265,6 +261,7 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                 audioSource.clip = (AudioClip)richiestaCaricamentoRisorsa.asset;
                 if (audioSource.clip != null)
                 {
+                    audioSource.volume = durataFadeIn != 0f ? 0 : volumeMassimo;
                     audioSource.Play();
                     SetIsPlaying(true);
                     SetIsPaused(false);
@@ -273,10 +270,9 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                     {
                         if (coroutineVolume == null)
                         {
-                            coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo, durataFadeIn,
+                            coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo * 100, durataFadeIn,
                                  () =>
                                  {
-                                     ImpostaVolumeMassimo(volumeMassimo);
                                      coroutineVolume = null;
                                      // The busy flag is cleared only when the fade-in finishes,
                                      // not when the wait above ends.
@@ -316,6 +312,7 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
         audioSource.clip = (AudioClip)richiestaCaricamentoRisorsa.asset;
         if (audioSource.clip != null)
         {
+            audioSource.volume = durataFadeIn != 0f ? 0 : volumeMassimo;
             audioSource.Play();
             SetIsPlaying(true);
             SetIsPaused(false);
@@ -324,10 +321,9 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
             {
                 if (coroutineVolume == null)
                 {
-                    coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo, durataFadeIn,
+                    coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo * 100, durataFadeIn,
                         () =>
                         {
-                            ImpostaVolumeMassimo(volumeMassimo);
                             coroutineVolume = null;
                         }));
                 }
@@ -422,7 +418,7 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                         coroutineVolume = null;
                         coroutineMultimedia = null;
                         isAzioneInCorso = false;
-                    }));
+                    }, false));
 
                 // Waits for the fade to finish before the extra delay and the callback.
                 while (audioSource.volume != 0)
@@ -466,7 +462,7 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                 // Playback restarts before the fade-in so that the volume rise can be heard. Play
                 // on a paused AudioSource continues from where it stopped.
                 audioSource.Play();
-                coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo, durataFade,
+                coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volumeMassimo * 100, durataFade,
                     () =>
                     {
                         SetIsPaused(false);
@@ -477,8 +473,7 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                         isAzioneInCorso = false;
                     }));
 
-                // Exact float comparison against volumeMassimo. Because the fade ends by writing
-                // the raw 0–100 argument, the two can differ and keep this loop waiting.
+                // The fade ends by writing volumeMassimo exactly.
                 while (audioSource.volume != volumeMassimo)
                     yield return 0f;
                 yield return new WaitForUnscaledSeconds(durataFade != 0 ? durataFade : 0.1f);
@@ -523,8 +518,12 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
                                                  bool chiamaGarbageCollector = false,
                                                  System.Action callbackCompletata = null)
     {
-        // Only waits for the combined fade time; the track itself is not changed here.
-        yield return new WaitForUnscaledSeconds(durataFadeOut + durataFadeIn);
+        // The playing track fades out and stops, then, once its fade has ended, the new one fades
+        // in.
+        yield return StopCoroutine(durataFadeOut, chiamaGarbageCollector);
+        yield return new WaitUntil(() => coroutineVolume == null);
+        yield return PlayCoroutine(nomeTraccia, durataFadeIn);
+        callbackCompletata?.Invoke();
     }
     #endregion Cambia traccia
     #endregion Controlli Transport
@@ -546,9 +545,14 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
             Utils.StopCoroutine(ref coroutineVolume, this);
 	    coroutineVolume = StartCoroutine(ImpostaVolumeMassimoCoroutine(volume, durataTransizione, callbackCompletata));
     }
+    /// <summary>
+    /// Fades the source from its volume to the one given (0–100), which becomes the maximum unless
+    /// salvaMassimo is false, as for a fade out that keeps it.
+    /// </summary>
     private IEnumerator ImpostaVolumeMassimoCoroutine(float volume,
                                                       float durataTransizione = 0f,
-                                                      System.Action callbackCompletata = null)
+                                                      System.Action callbackCompletata = null,
+                                                      bool salvaMassimo = true)
     {
         // The incoming volume is on a 0–100 scale and is stored in volumeMassimo divided by 100,
         // so 80 becomes 0.8. Only the lower bound is clamped, so 150 is stored as 1.5.
@@ -558,13 +562,14 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
         {
             float elapsedTime = 0;
             float volumeOttenuto = 0;
+            float volumeIniziale = audioSource.volume;
 
             while (elapsedTime < durataTransizione)
             {
-                // The fade runs from volumeMassimo to the scaled target, e.g. 0.8 towards 0 over 2
-                // seconds gives 0.4 at one second in. The fade advances by Time.deltaTime while
-                // each step waits in unscaled time, so the two clocks can differ.
-                volumeOttenuto = Mathf.Lerp(volumeMassimo, valoreBoxato, (elapsedTime / durataTransizione));
+                // The fade runs from the source's volume to the scaled target, e.g. 0.8 towards 0
+                // over 2 seconds gives 0.4 at one second in. The fade advances by Time.deltaTime
+                // while each step waits in unscaled time, so the two clocks can differ.
+                volumeOttenuto = Mathf.Lerp(volumeIniziale, valoreBoxato, (elapsedTime / durataTransizione));
                 audioSource.volume = volumeOttenuto;
 
                 elapsedTime += Time.deltaTime;
@@ -575,12 +580,11 @@ public class MusicManager : SingletonIstanziabile<MusicManager>
             }
         }
 
-        // The new maximum is committed only after the fade loop, so every step of the Lerp above
-        // starts from the previous maximum.
-        volumeMassimo = valoreBoxato;
-        // Once the fade ends, the AudioSource volume is set to the raw 0–100 argument, not to the
-        // scaled valoreBoxato. Zero gives the same value on both scales.
-        audioSource.volume = volume;
+        // The new maximum is committed only after the fade loop.
+        if (salvaMassimo)
+            volumeMassimo = valoreBoxato;
+        // Once the fade ends, the AudioSource volume is the scaled maximum.
+        audioSource.volume = valoreBoxato;
         coroutineVolume = null;
         callbackCompletata?.Invoke();
     }

@@ -42,12 +42,14 @@ public class OpzioniManager : Singleton<OpzioniManager>
     {
         opzioniGrafiche.renderScale = renderScale;
         impostazioniRenderPipeline.renderScale = renderScale;
+        SalvaOpzione("renderScale", renderScale);
     }
 
     public void SetFpsMassimi(int fpsMassimi)
     {
         opzioniGrafiche.fpsMassimi = fpsMassimi;
         Application.targetFrameRate = fpsMassimi;
+        SalvaOpzione("fpsMassimi", fpsMassimi);
     }
     /// <summary>
     /// Float overload for UI sliders; the value is truncated, so 59.9 becomes 59.
@@ -58,6 +60,7 @@ public class OpzioniManager : Singleton<OpzioniManager>
     {
         opzioniAudio.volume = volume;
         AudioListener.volume = volume;
+        SalvaOpzione("volume", volume);
     }
 
     public void SetVolumeMusica(float volume)
@@ -65,12 +68,24 @@ public class OpzioniManager : Singleton<OpzioniManager>
         opzioniAudio.volumeMusica = volume;
         // This sets the global listener volume, same as SetVolumeGlobale.
         AudioListener.volume = volume;
+        SalvaOpzione("volumeMusica", volume);
     }
 
     public void SetVolumeSFX(float volume)
     {
         opzioniAudio.volumeSFX = volume;
         AudioListener.volume = volume;
+        SalvaOpzione("volumeSFX", volume);
+    }
+
+    /// <summary>
+    /// A value set from the panel takes the place of the one saved, so the next launch has it.
+    /// </summary>
+    private void SalvaOpzione(string chiave, object valore)
+    {
+        SaveArray opzioni = PlayerPrefsES.HasKey("Opzioni") ? (SaveArray)PlayerPrefsES.GetObject("Opzioni", new SaveArray()) : new SaveArray();
+        opzioni.Add(chiave, valore);
+        PlayerPrefsES.SetObject("Opzioni", opzioni);
     }
     #endregion
 

@@ -66,9 +66,8 @@ public static class SaveManager
 		string json = valoreCriptato ? Scrambler.Scramble(JsonUtility.ToJson(valore), Scrambler.AlphaNumeric(10), 'q') :
 		JsonUtility.ToJson(valore);
 
-		// FileMode.Create overwrites any existing file. The name is chiave itself, not combined
-		// with percorso.
-		using(FileStream fs = new FileStream((nomeFileCriptato ? Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')) : chiave), FileMode.Create, FileAccess.Write, FileShare.None))
+		// FileMode.Create overwrites any existing file, in the save folder.
+		using(FileStream fs = new FileStream(Path.Combine(percorso, nomeFileCriptato ? Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')) : chiave), FileMode.Create, FileAccess.Write, FileShare.None))
 		{
 			using(StreamWriter writer = new StreamWriter(fs))
 				writer.Write(json);
@@ -87,7 +86,7 @@ public static class SaveManager
 		string json;
 		// Throws if the file is missing. The name and scrambling flags must match the ones used
 		// when saving.
-		using(FileStream fs = new FileStream((nomeFileCriptato ? Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')) : chiave), FileMode.Open, FileAccess.Read))
+		using(FileStream fs = new FileStream(Path.Combine(percorso, nomeFileCriptato ? Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')) : chiave), FileMode.Open, FileAccess.Read))
 		{
 			using(StreamReader reader = new StreamReader(fs))
 				json = reader.ReadToEnd();
@@ -107,7 +106,7 @@ public static class SaveManager
 		try
 		{
 			string nomeChiaveEncriptato = criptato ? Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q') : null;
-			return File.Exists(criptato ? Scrambler.Decrypt(nomeChiaveEncriptato) : chiave);
+			return File.Exists(Path.Combine(percorso, criptato ? Scrambler.Decrypt(nomeChiaveEncriptato) : chiave));
 		}
 		catch (Exception e)
 		{
@@ -124,13 +123,13 @@ public static class SaveManager
 		{
 			// Tries the plain name first and the scrambled-name form only if that is absent.
 			// Exceptions become false.
-			bool esisteNONCriptato = File.Exists(chiave);
-			bool esisteCriptato = esisteNONCriptato == false && File.Exists(Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')));
+			bool esisteNONCriptato = File.Exists(Path.Combine(percorso, chiave));
+			bool esisteCriptato = esisteNONCriptato == false && File.Exists(Path.Combine(percorso, Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q'))));
 
 			if(esisteNONCriptato)
-				File.Delete(chiave);
+				File.Delete(Path.Combine(percorso, chiave));
 			else if(esisteCriptato)
-				File.Delete(Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q')));
+				File.Delete(Path.Combine(percorso, Scrambler.Decrypt(Scrambler.Scramble(chiave, Scrambler.AlphaNumeric(10), 'q'))));
 			else
 				return false;
 

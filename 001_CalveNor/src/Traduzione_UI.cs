@@ -92,11 +92,30 @@ public class Traduzione_UI : MonoBehaviour
     public StringaTradotta stringaTradottaInput;
 
     /// <summary>
+    /// The language of the text shown; a change of language translates it again.
+    /// </summary>
+    private SystemLanguage? linguaTradotta;
+
+    private SystemLanguage LinguaCorrente => debug ? lingua : Application.systemLanguage;
+
+    private void Start()
+    {
+        Traduci();
+    }
+
+    private void Update()
+    {
+        if (linguaTradotta != LinguaCorrente)
+            Traduci();
+    }
+
+    /// <summary>
     /// Writes into the object's text the translation for the language: from the string given at
     /// run time or the asset when one is set, else from the list.
     /// </summary>
     public void Traduci()
     {
+        linguaTradotta = LinguaCorrente;
         if (scritta == null)
         {
             scritta = new Scritta { gameObject = gameObject, componenti = new Scritta.Componenti() };
@@ -111,10 +130,9 @@ public class Traduzione_UI : MonoBehaviour
         }
 
         Traduzione scelta = null;
-        SystemLanguage linguaCorrente = debug ? lingua : Application.systemLanguage;
         foreach (Traduzione traduzione in listaTraduzioni.listaElementi)
         {
-            if (traduzione.lingua == linguaCorrente)
+            if (traduzione.lingua == linguaTradotta)
             {
                 scelta = traduzione;
                 break;

@@ -6,6 +6,13 @@ namespace UnityEngine
 {
     public static class Application
     {
+        static Application() => Engine.Resetting += () =>
+        {
+            targetFrameRate = -1;
+            systemLanguage = SystemLanguage.English;
+            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        };
+
         public static bool isPlaying => true;
         public static bool isEditor => false;
         public static RuntimePlatform platform => RuntimePlatform.Android;
@@ -13,9 +20,10 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
+        /// <summary>The folder the player keeps its data in; it always exists, as on a device.</summary>
         public static string persistentDataPath
-            => Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
-               ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CalveNor");
+            => Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
+               ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CalveNor")).FullName;
 
         /// <summary>Records the address; Engine.OpenedUrls holds what was asked to open.</summary>
         public static void OpenURL(string url) => Engine.OpenedUrls.Add(url);

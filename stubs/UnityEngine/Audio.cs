@@ -12,22 +12,56 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        bool playing;
-        float startedAt;
+        bool playing, paused;
+        float startedAt, pausedAt;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
         public bool loop { get; set; }
 
-        public bool isPlaying => playing && clip != null && (loop || Time.time - startedAt < clip.length / Mathf.Abs(pitch == 0 ? 1 : pitch));
+        public bool isPlaying => playing && !paused && clip != null && (loop || time < clip.length);
 
+        /// <summary>Seconds into the clip.</summary>
+        public float time => clip == null || !playing ? 0 : ((paused ? pausedAt : Time.time) - startedAt) * Mathf.Abs(pitch == 0 ? 1 : pitch) % (loop && clip.length > 0 ? clip.length : float.MaxValue);
+
+        /// <summary>Plays the clip from its start; a paused source goes on from where it stopped.</summary>
         public void Play()
         {
+            if (paused)
+            {
+                UnPause();
+                return;
+            }
             playing = true;
             startedAt = Time.time;
         }
 
-        public void Stop() => playing = false;
+        public void Stop() => playing = paused = false;
+
+        /// <summary>Plays a clip once over what the source plays; it is not heard here either.</summary>
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+
+        public void Pause()
+        {
+            if (!playing || paused) return;
+            paused = true;
+            pausedAt = Time.time;
+        }
+
+        public void UnPause()
+        {
+            if (!paused) return;
+            startedAt += Time.time - pausedAt;
+            paused = false;
+        }
+    }
+
+    /// <summary>The listener: its volume is the master volume of everything heard.</summary>
+    public static class AudioListener
+    {
+        static AudioListener() => Engine.Resetting += () => volume = 1;
+
+        public static float volume { get; set; } = 1;
     }
 }

@@ -50,6 +50,9 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType)) return transform.GetType() == componentType ? transform : ReplaceTransform(componentType);
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type type in new[] { required.m_Type0, required.m_Type1 })
+                    if (type != null && GetComponent(type) == null) AddComponent(type);
             var component = (Component)Activator.CreateInstance(componentType, true);
             if (component is MonoBehaviour) JsonUtility.FillDefaults(component);
             component.go = this;

@@ -34,6 +34,11 @@ namespace UnityEngine
         public int fontSize { get; set; }
     }
 
+    public static class QualitySettings
+    {
+        public static int vSyncCount { get; set; } = 1;
+    }
+
     /// <summary>The device the player runs on; the stand-in's phone has 4 GB and Vulkan.</summary>
     public static class SystemInfo
     {

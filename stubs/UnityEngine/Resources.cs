@@ -1,13 +1,39 @@
-// Stand-in for UnityEngine.Resources: the assets shipped with the player; there is no art here.
+// Stand-in for UnityEngine.Resources: the assets shipped with the player. There is no art here: an asset asked for
+// by name is a blank placeholder of that name (an audio clip of one second).
 namespace UnityEngine
 {
     public static class Resources
     {
+        public static T Load<T>(string path) where T : Object => (T)Placeholder(typeof(T), path);
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            var request = new ResourceRequest { asset = Placeholder(typeof(T), path) };
+            request.Finish();
+            return request;
+        }
+
+        static Object Placeholder(System.Type type, string path)
+        {
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            if (type == typeof(AudioClip)) return AudioClip.Create(name, 44100, 1, 44100, false);
+            var asset = (Object)System.Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
         public static AsyncOperation UnloadUnusedAssets()
         {
             var done = new AsyncOperation();
             done.Finish();
             return done;
         }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
     }
 }

@@ -42,13 +42,16 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged { get; } = new SliderEvent();
 
-        /// <summary>Setting a new value reports it to onValueChanged, as dragging the handle does.</summary>
+        public float minValue { get; set; }
+        public float maxValue { get; set; } = 1;
+
+        /// <summary>Setting a new value, within the slider's range, reports it to onValueChanged, as dragging the handle does.</summary>
         public float value
         {
             get => current;
             set
             {
-                float clamped = Mathf.Clamp01(value);
+                float clamped = Mathf.Clamp(value, minValue, maxValue);
                 if (clamped == current) return;
                 current = clamped;
                 onValueChanged.Invoke(current);
