@@ -81,7 +81,24 @@ public static class BootScene
 
 		CrossPromotion crossPromotion = Figlio<CrossPromotion>(ui, "CrossPromotion");
 		crossPromotion.interfaccia = Figlio(crossPromotion.gameObject, "Interfaccia", false);
+		crossPromotion.accensioniNecessarie = 2;
+		crossPromotion.listaGiochi = new[] { GiocoDaPromuovere("GiocoA"), GiocoDaPromuovere("GiocoB") };
+		crossPromotion.video = Figlio<VideoStreaming>(crossPromotion.interfaccia, "Video");
+		crossPromotion.video.videoPlayer = crossPromotion.video.gameObject.AddComponent<VideoPlayer>();
+		crossPromotion.scrittaNomeGioco = new Scritta { gameObject = Figlio<TextMeshProUGUI>(crossPromotion.interfaccia, "Nome").gameObject, componenti = new Scritta.Componenti() };
+		crossPromotion.scrittaNomeGioco.AggiornaComponenti();
 		controller.crossPromotion = crossPromotion;
+
+		ValutaApp valuta = Figlio<ValutaApp>(ui, "ValutaApp");
+		valuta.linkPlayStoreAndroid = valuta.linkAppStoreIOS = "com.example.duegiocatori";
+		valuta.accensioniNecessarie = 5;
+		valuta.giorniNecessari = 3;
+		valuta.parametriMail = new ValutaApp.ParametriMail { mail = "support@example.com", oggetto = "Feedback", messaggio = "Hi, I would like to say:" };
+		valuta.finestraValutazione = Figlio(valuta.gameObject, "Finestra", false);
+
+		DownloadCounter contatore = Figlio<DownloadCounter>(ui, "DownloadCounter");
+		contatore.urlFilePHP = System.Environment.GetEnvironmentVariable("DOWNLOAD_COUNTER_URL") ?? "";
+		contatore.delay = 1;
 
 		ControllerMenu controllerMenu = Figlio<ControllerMenu>(radice, "ControllerMenu");
 		controller.controllerMenu = controllerMenu;
@@ -132,6 +149,18 @@ public static class BootScene
 		musica.audioSource = musica.GetComponent<AudioSource>();
 		musica.audioSource.loop = true;
 		Figlio<AudioManager>(radice, "AudioManager").numeroCanali = 4;
+	}
+
+	/// <summary>A game the cross promotion and the more-games cards show, with its store pages.</summary>
+	public static GiocoMoreGames GiocoDaPromuovere(string nome)
+	{
+		GiocoMoreGames gioco = ScriptableObject.CreateInstance<GiocoMoreGames>();
+		gioco.name = gioco.titoloGioco = nome;
+		gioco.bundleId = "com.example." + nome.ToLowerInvariant();
+		gioco.linkAndroid = "market://details?id=" + gioco.bundleId;
+		gioco.linkIOS = "https://apps.example/" + gioco.bundleId;
+		gioco.urlVideoClip = "https://video.example/" + nome + ".mp4";
+		return gioco;
 	}
 
 	static Gioco[] CreaGiochi()

@@ -18,7 +18,7 @@ public abstract class EngineTest : IDisposable
         Engine.Reset();
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Engine.Reset();
         if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);

@@ -9,5 +9,7 @@ public class DisattivaSePlatform : MonoBehaviour
 
 	private void Start() 
 	{
+		if (Application.platform == disattivaSe)
+			gameObject.SetActive(false);
 	}
 }

@@ -36,31 +36,81 @@ public class MoreGames : MonoBehaviour
     private bool isDistruggendo;
     private bool isComparendo;
 
+    /// <summary>
+    /// One card for each game the device can run, gapTraSchede apart, in a scroll view as tall as
+    /// they are; then the screen appears.
+    /// </summary>
     public void Start()
     {
+        coordinatePrefab = prefabScheda.GetComponent<RectTransform>();
+        var schede = new List<SchedaMoreGames>();
+        foreach (GiocoMoreGames gioco in listaGiochi)
+        {
+            if (!gioco.ControllaSeRequisitiOK())
+                continue;
+            GameObject scheda = Instantiate(prefabScheda, containerSchede);
+            scheda.SetActive(true);
+            scheda.transform.localPosition = coordinatePrefab.localPosition + new Vector3(0, gapTraSchede * schede.Count, 0);
+            SchedaMoreGames script = scheda.GetComponent<SchedaMoreGames>();
+            script.Inizializza(gioco);
+            schede.Add(script);
+        }
+        listaSchede = schede.ToArray();
+        contenutoScrollRect.sizeDelta = new Vector2(contenutoScrollRect.sizeDelta.x, Mathf.Abs(gapTraSchede) * listaSchede.Length);
+        isComparendo = true;
+        transizione.Appari(Comparso);
     }
 
     public void Comparso()
     {
+        isComparendo = false;
     }
 
+    /// <summary>
+    /// The videos of the cards between the two limits play; the others wait.
+    /// </summary>
     private void Update()
     {
-
+        if (listaSchede == null || isDistruggendo)
+            return;
+        foreach (SchedaMoreGames scheda in listaSchede)
+        {
+            float y = scheda.transform.position.y;
+            if (y <= limiteVideoAlto.position.y && y >= limiteVideoBasso.position.y)
+                scheda.Riprendi();
+            else
+                scheda.Pausa();
+        }
     }
 
+    /// <summary>
+    /// The screen leaves and is destroyed.
+    /// </summary>
     public void ChiudiMoreGames()
     {
-
+        if (isDistruggendo)
+            return;
+        isDistruggendo = true;
+        foreach (SchedaMoreGames scheda in listaSchede)
+            scheda.Pausa();
+        transizione.Scompari(() => Destroy(gameObject));
     }
 
+    /// <summary>
+    /// The screen from its prefab in Resources, unless it is open already.
+    /// </summary>
     public static GameObject Istanzia()
     {
-        return null;
+        MoreGames aperto = FindObjectOfType<MoreGames>();
+        if (aperto != null)
+            return aperto.gameObject;
+        GameObject schermata = Instantiate(Resources.Load<GameObject>("MoreGames"));
+        schermata.SetActive(true);
+        return schermata;
     }
 
     public static bool IsAttivo()
     {
-        return false;   
+        return FindObjectOfType<MoreGames>() != null;
     }
 }

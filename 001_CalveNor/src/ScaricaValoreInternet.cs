@@ -25,10 +25,7 @@ public class ScaricaValoreInternet : MonoBehaviour
 
     private NetworkManager networkManager;
 
-    /// <summary>
-    /// Unity does not call OnStart as a message, so onStart has no effect from here.
-    /// </summary>
-    void OnStart()
+    void Start()
     {
         if (onStart)
             ScaricaValore();

@@ -20,19 +20,48 @@ public class SchedaMoreGames : MonoBehaviour
     [HideInInspector] public bool wasPlaying;
 
 
+    private GiocoMoreGames gioco;
+
+    /// <summary>
+    /// The card shows the game's title and preview, and its button opens the game's store page.
+    /// </summary>
     public void Inizializza(GiocoMoreGames gioco)
     {
+        this.gioco = gioco;
+        scrittaTitolo.text = gioco.nomeCompleto;
+        rawImage.texture = gioco.thumbnail;
+        scriptLinkUrl.diversificaUrl = true;
+        scriptLinkUrl.urlAndroid = gioco.linkAndroid;
+        scriptLinkUrl.urlIOS = gioco.linkIOS;
+        InizializzaVideo();
     }
 
+    /// <summary>
+    /// The video comes from the game's clip, or from its address when it has none.
+    /// </summary>
     public void InizializzaVideo()
     {
+        if (gioco.videoClip != null)
+            videoPlayer.clip = gioco.videoClip;
+        else if (videoStreaming != null)
+            videoStreaming.videoNecessario = gioco.urlVideoClip;
     }
 
     public void Riprendi()
     {
+        if (isPlaying)
+            return;
+        videoPlayer.Play();
+        isPlaying = true;
+        wasPlaying = false;
     }
 
     public void Pausa()
     {
+        if (!isPlaying)
+            return;
+        videoPlayer.Pause();
+        isPlaying = false;
+        wasPlaying = true;
     }
 }

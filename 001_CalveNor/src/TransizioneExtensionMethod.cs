@@ -63,4 +63,11 @@ public static class TransizioneExtensionMethod
 	}
 	#endregion
 
+	/// <summary>
+	/// Whether the group's alpha is the value given, give or take a hundredth.
+	/// </summary>
+	public static bool EstPlusOrMinus(this CanvasGroup canvasGroup, float valore)
+	{
+		return Mathf.Abs(canvasGroup.alpha - valore) < 0.01f;
+	}
 }

@@ -32,6 +32,10 @@ public class ValutaApp : Singleton<ValutaApp>
 	int accensioni;
 	long dataPrimoAccesso;
 	bool promptMostratoInQuestaSessione;
+	/// <summary>
+	/// The prompt waiting to be shown, if any.
+	/// </summary>
+	LTDescr promptInAttesa;
 
 	internal bool shouldShow =>
 			accensioni >= accensioniNecessarie &&
@@ -106,7 +110,7 @@ public class ValutaApp : Singleton<ValutaApp>
 	public void ValutaDopo()
 	{
 		AmmazzaBozze();
-		LeanTween.delayedCall(0.5f, MostraPrompt);
+		promptInAttesa = LeanTween.delayedCall(0.5f, MostraPrompt);
 	}
 
 	public void SpedisciMail()
@@ -129,6 +133,17 @@ public class ValutaApp : Singleton<ValutaApp>
 		}
 	}
 	#endregion
+	/// <summary>
+	/// The prompt that was waiting is dropped, and the window closes.
+	/// </summary>
+	void AmmazzaBozze()
+	{
+		if (promptInAttesa != null)
+			LeanTween.cancel(promptInAttesa.id);
+		promptInAttesa = null;
+		finestraValutazione.SetActive(false);
+	}
+
 	void MostraPrompt()
 	{
 		finestraValutazione.SetActive(true);

@@ -17,6 +17,12 @@ namespace UnityEngine
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
             if (type == typeof(AudioClip)) return AudioClip.Create(name, 44100, 1, 44100, false);
+            if (type == typeof(GameObject))
+            {
+                var prefab = new GameObject(name);
+                prefab.SetActive(false);
+                return prefab;
+            }
             var asset = (Object)System.Activator.CreateInstance(type, true);
             asset.name = name;
             return asset;
