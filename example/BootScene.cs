@@ -107,6 +107,11 @@ public static class BootScene
 		Figlio<VirtualBox>(radice, "VirtualBox");
 		CreaServizi(controller, radice, ui);
 
+		// The touches: the UI's pointers and the pieces' touches, through the scene's own camera.
+		Figlio<UnityEngine.EventSystems.EventSystem>(radice, "EventSystem");
+		Figlio<GestoreTocchi>(radice, "GestoreTocchi");
+		new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.transform.position = new Vector3(0, 0, -10);
+
 		radice.SetActive(true);
 		return controller;
 	}

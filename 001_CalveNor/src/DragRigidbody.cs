@@ -59,9 +59,21 @@ public class DragRigidbody : MonoBehaviour
             PrendiOggetto(tocco);
     }
 
+    /// <summary>
+    /// Carries the body held by the touch to the touch's point, at the depth it had when taken.
+    /// </summary>
     public void OnKeep(Tocco tocco)
     {
+        OggettoPreso oggettoPreso = listaOggettiPresi?.Find(x => x.toccoAssociato == tocco);
+        if (oggettoPreso == null)
+            return;
 
+        float profondita = Vector3.Dot(oggettoPreso.posizioneIniziale, telecamera.transform.forward);
+        Vector3 puntoTocco = telecamera.ScreenToWorldPoint(new Vector3(tocco.posizioneCorrente.x, tocco.posizioneCorrente.y, profondita));
+        if (oggettoPreso.is3D)
+            oggettoPreso.rigidbodyAssociato.velocity = (puntoTocco - oggettoPreso.rigidbodyAssociato.position) / Time.fixedDeltaTime;
+        else
+            oggettoPreso.rigidbody2DAssociato.velocity = ((Vector2)puntoTocco - oggettoPreso.rigidbody2DAssociato.position) / Time.fixedDeltaTime;
     }
 
     public void OnRelease(Tocco tocco)

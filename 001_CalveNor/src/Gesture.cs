@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// This is a plain serializable class, not a MonoBehaviour, so Unity never calls its Start or
-/// Update itself.
+/// Two touches on one object, as a pinch, a pan and a rotation. This is a plain serializable
+/// class, not a MonoBehaviour, so Unity never calls its Start or Update itself: the touch manager
+/// drives it.
 /// </summary>
 [Serializable]
 public class Gesture
@@ -61,72 +62,163 @@ public class Gesture
 
 	public bool hasRotated;
 
+	private bool iniziata;
+
+	/// <summary>The Touchable of the object the gesture is made on.</summary>
 	public Touchable GetTouchable()
 	{
-		return null;
+		if (manager == null && gameObject != null)
+			manager = gameObject.GetComponent<Touchable>();
+		return manager;
 	}
 
+	/// <summary>Takes where the two touches start: their middle, their distance and their angle.</summary>
 	private void Start()
 	{
+		iniziata = true;
+		tempoInizioGesture = Time.time;
+		posizioneMediaInizialeScreen = posizioneMediaScreen = (tocco_1.posizione + tocco_2.posizione) / 2f;
+		posizioneMediaInizialeWorld = posizioneMediaWorld = (tocco_1.posizioneInWorld + tocco_2.posizioneInWorld) / 2f;
+		distanzaTocchiInizialeScreen = distanzaTocchiScreen = Vector2.Distance(tocco_1.posizione, tocco_2.posizione);
+		distanzaTocchiInizialeWorld = distanzaTocchiWorld = Vector3.Distance(tocco_1.posizioneInWorld, tocco_2.posizioneInWorld);
+		rotazioneIniziale = rotazione = GetRotation();
+		OnGestureBegin();
 	}
 
 	/// <summary>
-	/// Update is public so that the owning component can drive it each frame.
+	/// Follows the two touches: a change of their distance is a pinch, of their angle a rotation,
+	/// of their middle a pan; each begins the first time it happens.
 	/// </summary>
 	public void Update()
 	{
+		if (!iniziata)
+			Start();
+		tempoGesture = Time.time - tempoInizioGesture;
+
+		Vector3 media = (tocco_1.posizione + tocco_2.posizione) / 2f;
+		deltaPosizioneScreen = media - posizioneMediaScreen;
+		posizioneMediaScreen = media;
+		Vector3 mediaWorld = (tocco_1.posizioneInWorld + tocco_2.posizioneInWorld) / 2f;
+		deltaPosizioneWorld = mediaWorld - posizioneMediaWorld;
+		posizioneMediaWorld = mediaWorld;
+
+		float distanza = Vector2.Distance(tocco_1.posizione, tocco_2.posizione);
+		bool distanzaCambiata = !Mathf.Approximately(distanza, distanzaTocchiScreen);
+		deltaDistanzaTocchiScreen = distanza - distanzaTocchiScreen;
+		distanzaTocchiScreen = distanza;
+		float distanzaWorld = Vector3.Distance(tocco_1.posizioneInWorld, tocco_2.posizioneInWorld);
+		deltaDistanzaTocchiWorld = distanzaWorld - distanzaTocchiWorld;
+		distanzaTocchiWorld = distanzaWorld;
+
+		float angolo = GetRotation();
+		bool angoloCambiato = !Mathf.Approximately(angolo, rotazione);
+		deltaRotazione = Mathf.DeltaAngle(rotazione, angolo);
+		rotazione = angolo;
+
+		if (distanzaCambiata)
+		{
+			if (!hasPinched)
+			{
+				hasPinched = true;
+				OnPinchBegin();
+			}
+			OnPinchChanged();
+		}
+		if (angoloCambiato)
+		{
+			if (!hasRotated)
+			{
+				hasRotated = true;
+				OnRotateBegin();
+			}
+			OnRotateChanged();
+		}
+		if (deltaPosizioneScreen != Vector3.zero)
+		{
+			if (!hasPanned)
+			{
+				hasPanned = true;
+				OnPanBegin();
+			}
+			OnPanChanged();
+		}
+		OnGestureKeep();
 	}
 
+	/// <summary>The angle, in degrees, of the line from the first touch to the second.</summary>
 	private float GetRotation()
 	{
-		return default(float);
+		Vector2 linea = tocco_2.posizione - tocco_1.posizione;
+		return Mathf.Atan2(linea.y, linea.x) * Mathf.Rad2Deg;
 	}
 
+	/// <summary>Ends the gesture, when one of its touches is lifted.</summary>
 	public void Distruggi()
 	{
+		tempoFineGesture = Time.time;
+		OnGestureEnd();
 	}
 
 	public void Cancella()
 	{
+		tempoFineGesture = Time.time;
+		OnGestureCancel();
+	}
+
+	/// <summary>Each phase is handed to the object as a message of its name, with the gesture.</summary>
+	private void Invia(string messaggio)
+	{
+		if (GetTouchable() != null)
+			manager.SendMessage(messaggio, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	private void OnGestureBegin()
 	{
+		Invia(nameof(OnGestureBegin));
 	}
 
 	private void OnPinchBegin()
 	{
+		Invia(nameof(OnPinchBegin));
 	}
 
 	private void OnPinchChanged()
 	{
+		Invia(nameof(OnPinchChanged));
 	}
 
 	private void OnPanBegin()
 	{
+		Invia(nameof(OnPanBegin));
 	}
 
 	private void OnPanChanged()
 	{
+		Invia(nameof(OnPanChanged));
 	}
 
 	private void OnRotateBegin()
 	{
+		Invia(nameof(OnRotateBegin));
 	}
 
 	private void OnRotateChanged()
 	{
+		Invia(nameof(OnRotateChanged));
 	}
 
 	private void OnGestureKeep()
 	{
+		Invia(nameof(OnGestureKeep));
 	}
 
 	private void OnGestureEnd()
 	{
+		Invia(nameof(OnGestureEnd));
 	}
 
 	private void OnGestureCancel()
 	{
+		Invia(nameof(OnGestureCancel));
 	}
 }

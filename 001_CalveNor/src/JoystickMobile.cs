@@ -347,10 +347,10 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
   public void SetDirezioneRaw(Vector2 direzioneRaw)                               => PosizionaManopolaPointer(direzioneRaw);
 
   public void Appari()                            { tempoPressione = .5f; /* Usato qua per evitare che si muova all'apparizione */ Appari(null); }
-  public void Appari(System.Action callbackAppari = null)             { isVisibile = true; }
+  public void Appari(System.Action callbackAppari = null)             { isVisibile = true; graficaJoystick.SetActive(true); callbackAppari?.Invoke(); }
 
   public void Scompari()                          { Scompari(null); }
-  public void Scompari(System.Action callbackScompari = null)         { isVisibile = false; }
+  public void Scompari(System.Action callbackScompari = null)         { isVisibile = false; graficaJoystick.SetActive(false); callbackScompari?.Invoke(); }
   
   public void DisattivaInterazione()              { interactable = false; }
   public void AttivaInterazione()                 { interactable = true; }

@@ -70,7 +70,7 @@ public class LookAt : MonoBehaviour
 	}
 
 	private void Reset() {
-		asseLocalUp = new Asse( Asse.DirezioneAsse.Y );
+		asseLocalUp = Asse.Y;
 
 		soloOnStart = false;
 		invertiAsse = false;

@@ -4,10 +4,11 @@ using UnityEngine;
 using UnityEngine.Serialization;
 
 /// <summary>
-/// Unity calls Start, Update and OnDrawGizmos by name, so renaming them silently stops them from
-/// running.
+/// A touch made by the code (the CPU) or by a key instead of a finger: it presses, keeps, taps and
+/// releases the Touchables under its position, handing itself to them as the touch. Unity calls
+/// Start, Update and OnDrawGizmos by name, so renaming them silently stops them from running.
 /// </summary>
-public class ToccoVirtuale : MonoBehaviour
+public class ToccoVirtuale : Tocco
 {
 	/// <summary>
 	/// These private inspector fields are serialized only because of SerializeField, so their
@@ -66,42 +67,107 @@ public class ToccoVirtuale : MonoBehaviour
 
 	private void Start()
 	{
+		telecameraCorrente = Camera.main;
+		gestoreTocchi = FindObjectOfType<GestoreTocchi>();
+		finger = new Finger { fingerId = GetInstanceID() };
+		SetPosizione(transform.position);
+		if (!specificaTouchable)
+			PrendiTouchables();
 	}
 
+	/// <summary>The Touchable under its position, as a finger there would find it.</summary>
 	public void PrendiTouchables()
 	{
+		Touchable trovato = GestoreTocchi.TouchableSotto(this);
+		listaTouchable.lista = trovato != null ? new[] { trovato } : new Touchable[0];
 	}
 
+	/// <summary>Moves the touch to a point of the world; a pressed touch drags what it holds.</summary>
 	public void SetPosizione(Vector3 posizione)
 	{
+		transform.position = posizione;
+		if (telecameraCorrente != null)
+			Aggiorna(telecameraCorrente.WorldToScreenPoint(posizione), telecameraCorrente);
+		posizioneInWorld = posizione;
+		if (haPremuto && deltaPosition != Vector2.zero)
+			Consegna(t => t.Trascina(this));
 	}
 
+	/// <summary>
+	/// Its key presses and releases it; a tap is released the frame after it pressed; a pressed
+	/// touch is kept every frame.
+	/// </summary>
 	private void Update()
 	{
+		if (isTapping)
+		{
+			isTapping = false;
+			Release();
+			Consegna(t => t.Tap(this));
+		}
+		if (tastoAssociato != KeyCode.None && Input.GetKeyDown(tastoAssociato))
+			Press();
+		if (tastoAssociato != KeyCode.None && Input.GetKeyUp(tastoAssociato))
+			Release();
+		if (haPremuto)
+			Consegna(t => t.Tieni(this));
 	}
 
 	public void Press()
 	{
+		if (haPremuto)
+			return;
+		if (cercaTouchablesAdOgniTocco)
+			PrendiTouchables();
+		haPremuto = true;
+		posizioneIniziale = posizione;
+		tempoInizio = Time.time;
+		Consegna(t => t.Premi(this));
 	}
 
 	public void Release()
 	{
+		if (!haPremuto)
+			return;
+		haPremuto = false;
+		Consegna(t => t.Rilascia(this));
 	}
 
 	public void Cancel()
 	{
+		if (!haPremuto)
+			return;
+		haPremuto = false;
+		Consegna(t => t.Cancella(this));
 	}
 
 	public void Tap()
 	{
+		Press();
+		isTapping = true;
 	}
 
 	public void DoubleTap()
 	{
+		Tap();
+		Invoke(nameof(Tap), 0.1f);
+	}
+
+	private void Consegna(Action<Touchable> fase)
+	{
+		if (listaTouchable.lista == null)
+			return;
+		foreach (Touchable touchable in listaTouchable.lista)
+			if (touchable != null)
+				fase(touchable);
 	}
 
 	private void OnDrawGizmos()
 	{
+		if (!debug)
+			return;
+		Gizmos.color = haPremuto ? Color.red : Color.white;
+		Gizmos.DrawWireSphere(transform.position, 0.2f);
 	}
 
 	/// <summary>
@@ -117,6 +183,7 @@ public class ToccoVirtuale : MonoBehaviour
 
 		public void AggiungiTouchable()
 		{
+			Array.Resize(ref lista, (lista?.Length ?? 0) + 1);
 		}
 	}
 }

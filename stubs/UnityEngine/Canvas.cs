@@ -1,7 +1,13 @@
 // Stand-in for UnityEngine.Canvas and CanvasGroup: the UI's root and a group's alpha and interaction.
 namespace UnityEngine
 {
-    public class Canvas : Behaviour { }
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+        public Camera worldCamera { get; set; }
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class CanvasGroup : Behaviour
     {

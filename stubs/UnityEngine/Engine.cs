@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(Object target, float at)> pendingDestroy = new List<(Object, float)>();
         static readonly List<Invocation> invocations = new List<Invocation>();
-        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
         static float fixedAccumulator;
         static readonly System.Collections.Concurrent.ConcurrentQueue<Action> mainThreadQueue = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 
@@ -45,6 +45,8 @@ namespace UnityEngine
             Input.NextFrame();
             while (mainThreadQueue.TryDequeue(out Action action)) action();
             foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start", null); }
+            Physics.Start();
+            Physics2D.Start();
             fixedAccumulator += deltaTime * Time.timeScale;
             while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
             {
@@ -113,20 +115,23 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy).ToList();
 
-        internal static MethodInfo FindMethod(Type type, string name, int parameters)
+        /// <summary>The method of that name taking no parameter (argument null) or one that accepts the argument's type.</summary>
+        internal static MethodInfo FindMethod(Type type, string name, Type argument)
         {
-            if (methods.TryGetValue((type, name, parameters), out MethodInfo found)) return found;
+            if (methods.TryGetValue((type, name, argument), out MethodInfo found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters && !m.IsAbstract);
-            return methods[(type, name, parameters)] = found;
+                    .FirstOrDefault(m => m.Name == name && !m.IsAbstract && (argument == null
+                        ? m.GetParameters().Length == 0
+                        : m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsAssignableFrom(argument)));
+            return methods[(type, name, argument)] = found;
         }
 
         /// <summary>Calls a message on a script; a message that returns an enumerator runs as a coroutine, as Start may.</summary>
         internal static bool Call(Object target, string name, object value)
         {
-            MethodInfo method = FindMethod(target.GetType(), name, value == null ? 0 : 1)
-                                ?? (value != null ? FindMethod(target.GetType(), name, 0) : null);
+            MethodInfo method = FindMethod(target.GetType(), name, value?.GetType())
+                                ?? (value != null ? FindMethod(target.GetType(), name, null) : null);
             if (method == null) return false;
             object result;
             try

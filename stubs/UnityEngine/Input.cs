@@ -28,6 +28,8 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => buttonsNow.Contains(button) && !buttonsBefore.Contains(button);
         public static bool GetMouseButtonUp(int button) => !buttonsNow.Contains(button) && buttonsBefore.Contains(button);
         public static bool GetKeyDown(KeyCode key) => keysNow.Contains(key) && !keysBefore.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => !keysNow.Contains(key) && keysBefore.Contains(key);
+        public static bool GetKey(KeyCode key) => keysNow.Contains(key);
 
         /// <summary>Puts a finger on the screen, or moves it there; from the next frame it is a touch.</summary>
         public static void SetFinger(int fingerId, Vector2 position) => fingers[fingerId] = position;
@@ -79,5 +81,5 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 }

@@ -28,6 +28,15 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => LerpUnclamped(a, b, Clamp01(t));
+
+        /// <summary>The shortest turn from one angle to another, in degrees, between -180 and 180.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (target - current) % 360;
+            if (delta > 180) delta -= 360;
+            if (delta <= -180) delta += 360;
+            return delta;
+        }
         public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
         public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0;
         public static float MoveTowards(float current, float target, float maxDelta)

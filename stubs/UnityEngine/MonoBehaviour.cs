@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            MethodInfo method = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
+            MethodInfo method = Engine.FindMethod(GetType(), methodName, value?.GetType());
             return StartCoroutine((IEnumerator)method.Invoke(this, value == null ? null : new[] { value }));
         }
 

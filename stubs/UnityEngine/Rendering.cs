@@ -25,6 +25,7 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Color color { get; set; } = Color.white;
+        public Sprite sprite { get; set; }
     }
 
     public class TextMesh : Component

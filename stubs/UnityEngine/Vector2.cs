@@ -43,6 +43,9 @@ namespace UnityEngine
             return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
         }
 
+        public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y));
+        public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
+
         public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
             => vector.sqrMagnitude > maxLength * maxLength ? vector.normalized * maxLength : vector;
 

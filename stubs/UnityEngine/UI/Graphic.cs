@@ -19,6 +19,12 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
+        public float pixelsPerUnitMultiplier { get; set; } = 1;
+    }
+
+    public class Outline : UIBehaviour
+    {
+        public Color effectColor { get; set; } = Color.black;
     }
 
     public class RawImage : MaskableGraphic

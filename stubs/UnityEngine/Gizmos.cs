@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.Gizmos: the editor's scene drawing; nothing is drawn here.
+namespace UnityEngine
+{
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+    }
+}
