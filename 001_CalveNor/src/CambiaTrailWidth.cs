@@ -4,10 +4,15 @@ public class CambiaTrailWidth : MonoBehaviour
 {
 	private void Start()
 	{
+		larghezzaIniziale = trail.widthMultiplier;
 	}
 
+	/// <summary>
+	/// Sets the trail's width between its starting one (0) and larghezzaFinale (1).
+	/// </summary>
 	public void CambiaWidth(float width)
 	{
+		trail.widthMultiplier = Mathf.LerpUnclamped(larghezzaIniziale, larghezzaFinale, width);
 	}
 
 	public TrailRenderer trail;

@@ -1,5 +1,6 @@
 /// <summary>
-/// Selects how an impact pushes objects, along a direction or outward from a point.
+/// Selects how an impact pushes objects, along a direction or outward from a point, and whose the
+/// impact's effect is (VFXManager: Normale in its own colour, Avversario in red).
 /// </summary>
 public enum TipoImpatto
 {
@@ -7,5 +8,9 @@ public enum TipoImpatto
 
 	Radiale,
 
-	RadialePiccolo
+	RadialePiccolo,
+
+	Normale,
+
+	Avversario
 }

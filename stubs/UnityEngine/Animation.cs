@@ -7,7 +7,22 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
+        /// <summary>The default clip; one of a second where none is set, as the placeholders here are.</summary>
+        public AnimationClip clip { get; set; } = new AnimationClip();
+
+        /// <summary>Plays the named state from its start.</summary>
+        public bool Play(string animation)
+        {
+            this[animation].normalizedTime = 0;
+            return true;
+        }
+
         public AnimationState this[string name] => states.TryGetValue(name ?? "", out AnimationState s) ? s : states[name ?? ""] = new AnimationState();
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; } = 1;
     }
 
     public class AnimationState

@@ -20,6 +20,16 @@ namespace UnityEngine
 
         public Material[] materials { get => materialList; set => materialList = value; }
         public Material[] sharedMaterials { get => materialList; set => materialList = value; }
+        public bool enabled { get; set; } = true;
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+
+    /// <summary>A trail behind a moving object; its width is kept, nothing is drawn.</summary>
+    public class TrailRenderer : Renderer
+    {
+        public float widthMultiplier { get; set; } = 1;
     }
 
     public class SpriteRenderer : Renderer
