@@ -69,4 +69,12 @@ public class EventoWrapped<T>: EventoWrapped
     {
         evento.Invoke(parametro);
     }
+
+    /// <summary>
+    /// Invoke under the name its callers use; a wrapper made in code has no event yet.
+    /// </summary>
+    public void ExecuteEvent(T parametro)
+    {
+        evento?.Invoke(parametro);
+    }
 }

@@ -9,7 +9,7 @@ public partial class Pendolo : MonoBehaviour
 
 	[SerializeField]
 	[Space]
-	private Pendolo.Asse asseRotazione;
+	private Asse asseRotazione;
 
 	public float angolo;
 
@@ -30,7 +30,7 @@ public partial class Pendolo : MonoBehaviour
 	private bool inspector_bottone_PlayOneShot;
 
 	[Space]
-	public Pendolo.EventoAnimazione[] eventiAnimazione;
+	public EventoAnimazione[] eventiAnimazione;
 
 	[SerializeField]
 	private bool inspector_bottone_54;
@@ -61,9 +61,9 @@ public partial class Pendolo : MonoBehaviour
 	/// </summary>
 	private void AggiungiEvento()
 	{
-		Pendolo.EventoAnimazione[] array = this.eventiAnimazione;
-		List<Pendolo.EventoAnimazione> list = new List<Pendolo.EventoAnimazione>(array);
-		Pendolo.EventoAnimazione item = default(Pendolo.EventoAnimazione);
+		EventoAnimazione[] array = this.eventiAnimazione;
+		List<EventoAnimazione> list = new List<EventoAnimazione>(array);
+		EventoAnimazione item = default(EventoAnimazione);
 		list.Add(item);
 		this.eventiAnimazione = list.ToArray();
 	}
@@ -93,7 +93,7 @@ public partial class Pendolo : MonoBehaviour
 				this.currentKeyframe += (float)(num2 - 1) * num;
 				this.tempo = this.currentKeyframe;
 				this.valoreParametro = this.curva.Evaluate(this.tempo);
-				this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.ToVector3() * this.angolo), this.valoreParametro);
+				this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.Vector * this.angolo), this.valoreParametro);
 			}
 			else
 			{
@@ -139,10 +139,10 @@ public partial class Pendolo : MonoBehaviour
 				{
 					this.valoreParametro = 0f;
 				}
-				this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.ToVector3() * this.angolo), this.valoreParametro);
+				this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.Vector * this.angolo), this.valoreParametro);
 				if (this.eventiAnimazione != null)
 				{
-					foreach (Pendolo.EventoAnimazione eventoAnimazione in this.eventiAnimazione)
+					foreach (EventoAnimazione eventoAnimazione in this.eventiAnimazione)
 					{
 						// An event fires only on the frame progress enters (min, max]; with
 						// negative velocity the window is [min, max). A window never entered never
@@ -208,7 +208,7 @@ public partial class Pendolo : MonoBehaviour
 			{
 				this.valoreParametro = this.curva.Evaluate(this.tempo - this.currentKeyframe);
 			}
-			this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.ToVector3() * this.angolo), this.valoreParametro);
+			this.trans.localRotation = Quaternion.Lerp(Quaternion.Euler(this.angoliIniziali), Quaternion.Euler(this.angoliIniziali + this.asseRotazione.Vector * this.angolo), this.valoreParametro);
 		}
 	}
 
@@ -250,7 +250,7 @@ public partial class Pendolo : MonoBehaviour
 
 	private void Reset()
 	{
-		this.asseRotazione = Pendolo.Asse.x;
+		this.asseRotazione = Asse.x;
 		this.angolo = 15f;
 		this.velocita = 0.25f;
 		this.timeIndipendent = true;

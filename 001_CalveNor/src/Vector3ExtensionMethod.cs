@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public static class Vector3ExtensionMethod
+{
+	/// <summary>
+	/// With "TO2" the XZ ground of a 3D scene becomes the XY plane of a 2D one: (x, y, z) gives
+	/// (x, z, 0). Other conversions leave the vector as it is.
+	/// </summary>
+	public static Vector3 RimappaXZ(this Vector3 vettore, string conversione)
+	{
+		return conversione == "TO2" ? new Vector3(vettore.x, vettore.z, 0) : vettore;
+	}
+}
