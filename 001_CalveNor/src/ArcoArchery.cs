@@ -74,7 +74,7 @@ public partial class ArcoArchery : MonoBehaviour
     bool isCaricato;
     bool isDitoDown;
     bool isSpawnandoFreccia;
-    Tween tweenRitornoCorda;
+    DG.Tweening.Tween tweenRitornoCorda;
     float timerCooldownCPU;
     bool isRiempendoFaretra = false;
     [SerializeField]

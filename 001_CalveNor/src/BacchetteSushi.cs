@@ -34,7 +34,7 @@ public partial class BacchetteSushi : MonoBehaviour
 
     private Collider2D[] sushiPreso;
     private bool isPizzicando;
-    private Tween tweenDanno;
+    private DG.Tweening.Tween tweenDanno;
 
     public void Start()
     {

@@ -212,7 +212,7 @@ public class ControllerTris : ControllerLivello
     /// </summary>
     [Token(Token = "0x40011E3")]
     [FieldOffset(Offset = "0x88")]
-    private Tween tweenColore;
+    private PrimeTween.Tween tweenColore;
 
     [Token(Token = "0x40011DE")]
     [FieldOffset(Offset = "0x74")]
@@ -532,11 +532,11 @@ public class Sumoka : MonoBehaviour
     /// </summary>
     [Token(Token = "0x4001215")]
     [FieldOffset(Offset = "0x50")]
-    private Tween tweenBraccioDestro;
+    private PrimeTween.Tween tweenBraccioDestro;
 
     [Token(Token = "0x4001216")]
     [FieldOffset(Offset = "0x54")]
-    private Tween tweenBraccioSinistro;
+    private PrimeTween.Tween tweenBraccioSinistro;
 
     [Token(Token = "0x400120D")]
     [FieldOffset(Offset = "0x30")]

@@ -21,10 +21,10 @@ public class Mare : MonoBehaviour
     /// Muove il mare nella direzione appropriata
     /// </summary>
     void Sali() {
-        Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, velocitaMare);
+        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, velocitaMare);
         // The return leg takes 100 divided by the speed in seconds; at 16.6 that is about 6
         // seconds, while the first leg takes 16.6 seconds.
-        Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, 100f / velocitaMare);
+        DG.Tweening.Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, 100f / velocitaMare);
         // Loops forever; every call adds another endless sequence on the same value.
         DOTween.Sequence().Append(t1).Append(t2).SetLoops(-1);
     }
@@ -33,8 +33,8 @@ public class Mare : MonoBehaviour
     /// Muove il mare nella direzione appropriata
     /// </summary>
     void Scendi() {
-        Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, velocitaMare);
-        Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, 100f / velocitaMare);
+        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, velocitaMare);
+        DG.Tweening.Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, 100f / velocitaMare);
         DOTween.Sequence().Append(t1).Append(t2).SetLoops(-1);
     }
 

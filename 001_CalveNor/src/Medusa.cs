@@ -50,7 +50,7 @@ public class Medusa : MonoBehaviour
     /// Serve per stabile la direzione del pesce.
     /// </summary>
     Direzione direzione = Direzione.Sinistra;
-    Tween tweenMovimento;
+    DG.Tweening.Tween tweenMovimento;
 
     /// <summary>
     /// Disegna i tentacoli a seconda del timer random scelto

@@ -17,7 +17,7 @@ public class Punch : MonoBehaviour
     private bool inspector_bottone_16;
 
     private float scalaIniziale;
-    private Tween tweenPunch;
+    private DG.Tweening.Tween tweenPunch;
 
     // --------------------------------------------------
 

@@ -22,6 +22,14 @@ public class LTDescr
 
     public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
     public LTDescr setEase(AnimationCurve curve) { this.curve = curve; return this; }
+    public LTDescr setEase(LeanTweenType easeType)
+    {
+        const float s = 1.70158f * 1.525f;
+        ease = easeType == LeanTweenType.easeInOutBack
+            ? t => t < 0.5f ? 4 * t * t * ((s + 1) * 2 * t - s) / 2 : ((2 * t - 2) * (2 * t - 2) * ((s + 1) * (2 * t - 2) + s) + 2) / 2
+            : t => t;
+        return this;
+    }
     public LTDescr setEaseOutQuad() { ease = t => -t * (t - 2); return this; }
     public LTDescr setLoopPingPong() { pingPong = true; return this; }
 
