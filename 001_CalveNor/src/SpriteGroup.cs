@@ -12,18 +12,21 @@ public class OneShotShake
 {
     public void Update()
     {
+        timerLifeTime += Time.deltaTime;
+        terminato = timerLifeTime >= tempo;
+        intensitaCorrente = terminato ? 0f : intensita * curva.Evaluate(timerLifeTime / tempo);
     }
     public float GetIntensitaCorrente()
     {
-        return 0f;
+        return intensitaCorrente;
     }
     public float GetLifeTime()
     {
-        return 0f;
+        return timerLifeTime;
     }
     public bool IsTerminato()
     {
-        return false;
+        return terminato;
     }
     public float intensita;
     public float tempo;
@@ -50,42 +53,108 @@ public class Shaker : MonoBehaviour
     }
     private bool IsRicercaManuale()
     {
-        return false;
+        return metodoRicercaVolumi == TipoRicercaVolumi.Manuale;
     }
     private bool IsRicercaContinua()
     {
-        return false;
+        return metodoRicercaVolumi == TipoRicercaVolumi.Continua;
     }
     private bool IsRicercaObserver()
     {
-        return false;
+        return metodoRicercaVolumi == TipoRicercaVolumi.Observer;
     }
     private void Awake()
     {
+        rectTransform = GetComponent<RectTransform>();
+        isUI = rectTransform != null;
+        posizioneLocalIniziale = isUI ? (Vector3)rectTransform.anchoredPosition : transform.localPosition;
+        if (usaVolumi && IsRicercaObserver())
+        {
+            EventiObserver.AddListener((int)EventiObserver.TipoEventi.ShakerVolume_RegisterCoda, volume => RegistraVolume((VolumeShaker)volume));
+            EventiObserver.AddListener((int)EventiObserver.TipoEventi.ShakerVolume_UnregisterCoda, volume => UnregistraVolume((VolumeShaker)volume));
+        }
     }
     private void OnEnable()
     {
+        if (usaVolumi && cercaVolumiOnEnable)
+        {
+            CercaVolumi();
+        }
     }
+    /// <summary>
+    /// The intensity is the constant one, or the first active volume touched, plus every one-shot
+    /// running; while attivo the position moves towards a random point scaled by it, and it goes
+    /// back to where it started once the intensity is zero or the shaker is switched off.
+    /// </summary>
     private void LateUpdate()
     {
+        if (usaVolumi && IsRicercaContinua() && (timerAggiornamentoRicercaVolumi += Time.deltaTime) >= frequenzaAggiornamentoRicercaVolumi)
+        {
+            timerAggiornamentoRicercaVolumi = 0f;
+            CercaVolumi();
+        }
+        intensita = usaCostante ? intensitaCostante : 0f;
+        if (usaVolumi)
+        {
+            VolumeShaker volume = listaVolumi.Find(v => v.attivo && Vector3.Distance(v.transform.position, transform.position) <= v.raggio);
+            if (volume != null)
+            {
+                intensita = volume.intensitaAlCentro * volume.curvaFalloff.Evaluate(1f - Vector3.Distance(volume.transform.position, transform.position) / volume.raggio);
+            }
+        }
+        foreach (OneShotShake oneShot in listaOneShot.ToArray())
+        {
+            oneShot.Update();
+            if (oneShot.IsTerminato()) RimuoviOneShot(oneShot);
+            else intensita += oneShot.GetIntensitaCorrente();
+        }
+        if (attivo)
+        {
+            timer += Time.deltaTime;
+            if (timer >= tempoMovimento)
+            {
+                timer = 0f;
+                GeneraPosizioneRandom();
+            }
+            parametro = tempoMovimento > 0f ? curvaMovimento.Evaluate(timer / tempoMovimento) : 1f;
+        }
+        else if (!wasAttivo)
+        {
+            return;
+        }
+        wasAttivo = attivo;
+        Vector3 posizione = posizioneLocalIniziale + (attivo ? Vector3.Lerp(posizioneRandomPrecedente, posizioneRandom, parametro) * intensita : Vector3.zero);
+        if (isUI) rectTransform.anchoredPosition = posizione;
+        else transform.localPosition = posizione;
     }
     public void Attiva()
     {
+        attivo = true;
     }
     public void Disattiva()
     {
+        attivo = false;
     }
     private void GeneraPosizioneRandom()
     {
+        posizioneRandomPrecedente = posizioneRandom;
+        posizioneRandom = Vector3.Scale(UnityEngine.Random.insideUnitSphere, modificatoreIntensita);
     }
+    /// <summary>
+    /// Takes the volumes in the scene that this shaker touches, active ones or, with
+    /// prendiAncheVolumiInattivi, any.
+    /// </summary>
     public void CercaVolumi()
     {
+        listaVolumi = new System.Collections.Generic.List<VolumeShaker>(FindObjectsOfType<VolumeShaker>()).FindAll(v => (v.attivo || prendiAncheVolumiInattivi) && Vector3.Distance(v.transform.position, transform.position) <= v.raggio);
     }
     public void RegistraVolume(VolumeShaker volume)
     {
+        if (!listaVolumi.Contains(volume)) listaVolumi.Add(volume);
     }
     public void UnregistraVolume(VolumeShaker volume)
     {
+        listaVolumi.Remove(volume);
     }
     private void OneShotInspector()
     {
@@ -96,6 +165,7 @@ public class Shaker : MonoBehaviour
     /// </summary>
     public void OneShot(OneShotShake oneShot)
     {
+        OneShot(oneShot.intensita, oneShot.tempo, oneShot.curva);
     }
     /// <summary>
     /// Null is the only default allowed for an AnimationCurve parameter, so null stands for "no
@@ -103,12 +173,15 @@ public class Shaker : MonoBehaviour
     /// </summary>
     public void OneShot(float intensita = 0.5f, float tempo = 0.15f, AnimationCurve curva = null)
     {
+        AggiungiOneShot(new OneShotShake { intensita = intensita, tempo = tempo, curva = curva ?? AnimationCurve.Linear(0f, 1f, 1f, 0f) });
     }
     private void AggiungiOneShot(OneShotShake oneShot)
     {
+        listaOneShot.Add(oneShot);
     }
     private void RimuoviOneShot(OneShotShake oneShot)
     {
+        listaOneShot.Remove(oneShot);
     }
     private void OnValidate()
     {
@@ -225,18 +298,25 @@ public class SpriteGroup : MonoBehaviour
 {
     public void PrendiChildren()
     {
+        listaSpriteRenderer = GetComponentsInChildren<SpriteRenderer>(true);
     }
     public void ImpostaValoriIniziali()
     {
+        coloriIniziali = Array.ConvertAll(listaSpriteRenderer, spriteRenderer => spriteRenderer.color);
     }
     public void ReimpostaValoriIniziali()
     {
+        for (int i = 0; i < listaSpriteRenderer.Length; i++) listaSpriteRenderer[i].color = coloriIniziali[i];
     }
     public void SetAlfa(float alfa)
     {
+        this.alfa = alfa;
+        foreach (SpriteRenderer spriteRenderer in listaSpriteRenderer) spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, alfa);
     }
     public void SetColore(Color colore)
     {
+        this.colore = colore;
+        foreach (SpriteRenderer spriteRenderer in listaSpriteRenderer) spriteRenderer.color = colore;
     }
     private void SetAlfaEditor()
     {
