@@ -10,4 +10,12 @@ public static class Vector3ExtensionMethod
 	{
 		return conversione == "TO2" ? new Vector3(vettore.x, vettore.z, 0) : vettore;
 	}
+
+	/// <summary>
+	/// The largest of the three components, never below the minimum given.
+	/// </summary>
+	public static float MaxFiltrato(this Vector3 vettore, float minimo)
+	{
+		return Mathf.Max(Mathf.Max(vettore.x, vettore.y), Mathf.Max(vettore.z, minimo));
+	}
 }
