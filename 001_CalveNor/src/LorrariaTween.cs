@@ -118,7 +118,7 @@ public class LorrariaTween : SingletonIstanziabile<LorrariaTween>
 
 		public override void Awake()
 			{
-				listaTween = new List<Tween>();
+				base.Awake(); listaTween = new List<Tween>();
 				deltaTime = Time.deltaTime; //Chiamata insensata perché Time.deltaTime non è valida durante l'inizializzazione di un MonoBehaviour, però è solo per far vedere che deltaTime serve per le varie proprietà
 				unscaledDeltaTime = Time.unscaledDeltaTime; //Chiamata insensata perché Time.unscaledDeltaTime non è valida durante l'inizializzazione di un MonoBehaviour
 				CreaCurveAnimazioneCache();
@@ -438,9 +438,8 @@ public class LorrariaTween : SingletonIstanziabile<LorrariaTween>
 			{
 				Tween tween;
 
-				// Uses the four-argument constructor, with 0 before tempo, in the same way as
-				// DelayedCall. The current volume is captured at build time as the start value.
-				tween = new Tween (audioSource.gameObject , null , 0 , tempo);
+				// The current volume is captured at build time as the start value.
+				tween = new Tween (audioSource.gameObject , null , tempo);
 				tween.Nome ("Audio tween su '"+audioSource.name+"'");
 				tween.metodoInvocaParametro0 = () => tween.modalitàUpdate = Tween.ModalitàUpdate.Metodo_Valore;
 				tween.metodoInvocaParametro1 = (value) => audioSource.volume = value;

@@ -50,6 +50,19 @@ namespace UnityEngine
             return index;
         }
 
+        /// <summary>Adds a key with smooth tangents (the slope between its neighbours); its neighbours are smoothed again too.</summary>
+        public int AddKey(float time, float value)
+        {
+            int index = AddKey(new Keyframe(time, value));
+            for (int i = Math.Max(0, index - 1); index >= 0 && i <= Math.Min(keyList.Count - 1, index + 1); i++)
+            {
+                Keyframe before = keyList[Math.Max(0, i - 1)], after = keyList[Math.Min(keyList.Count - 1, i + 1)];
+                float tangent = after.time > before.time ? (after.value - before.value) / (after.time - before.time) : 0;
+                keyList[i] = new Keyframe(keyList[i].time, keyList[i].value, tangent, tangent);
+            }
+            return index;
+        }
+
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             float tangent = timeEnd == timeStart ? 0 : (valueEnd - valueStart) / (timeEnd - timeStart);

@@ -20,6 +20,7 @@ namespace UnityEngine
 
         public Material[] materials { get => materialList; set => materialList = value; }
         public Material[] sharedMaterials { get => materialList; set => materialList = value; }
+        public Material material { get => materialList.Length > 0 ? materialList[0] : null; set => materialList = new[] { value }; }
         public bool enabled { get; set; } = true;
     }
 

@@ -11,6 +11,7 @@ namespace UnityEngine
         public static float realtimeSinceStartup => unscaledTime;
         public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta * timeScale;
         public static float unscaledDeltaTime => frameDelta;
+        public static bool inFixedTimeStep => inFixedStep;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
 
