@@ -87,4 +87,96 @@ public class TweenTests : EngineTest
         Assert.False(cancellatoFinito);
         Assert.False(LorrariaTween.IsTweening(pezzo));
     }
+
+    static Transform Punto(float x, float y) => new GameObject("Punto") { transform = { position = new Vector3(x, y, 0) } }.transform;
+
+    /// <summary>Presses a script's inspector button: calls the method its ButtonInspector names.</summary>
+    static void PremiBottone(MonoBehaviour script)
+    {
+        foreach (var campo in script.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            foreach (ButtonInspectorAttribute bottone in campo.GetCustomAttributes(typeof(ButtonInspectorAttribute), false))
+                script.GetType().GetMethod(bottone.funzione, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(script, null);
+    }
+
+    [Fact]
+    public void ABezierCurveIsDrawnIntoItsLineAndARopeWaves()
+    {
+        var curva = new GameObject("Curva");
+        BezierRenderer bezier = curva.AddComponent<BezierRenderer>();
+        bezier.lineRenderer = curva.AddComponent<LineRenderer>();
+        bezier.onUpdate = true;
+        bezier.risoluzioneLinea = 5;
+        bezier.curva = new CurvaBezier { usaTransform = true };
+        Transform fine = Punto(4, 0);
+        bezier.curva.AssegnaTransform(Punto(0, 0), Punto(0, 3), Punto(4, 3), fine);
+        Engine.Step();
+        Assert.Equal(5, bezier.lineRenderer.positionCount);
+        Assert.Equal(Vector3.zero, bezier.lineRenderer.GetPosition(0));
+        Assert.Equal(new Vector3(2, 2.25f, 0), bezier.lineRenderer.GetPosition(2));
+        fine.position = new Vector3(8, 0, 0);
+        Engine.Step();
+        Assert.Equal(new Vector3(8, 0, 0), bezier.lineRenderer.GetPosition(4));
+
+        Corda corda = new GameObject("Corda").AddComponent<Corda>();
+        corda.lineRenderer = corda.gameObject.AddComponent<LineRenderer>();
+        corda.puntoIniziale = Punto(0, 0);
+        corda.puntoFinale = Punto(10, 0);
+        corda.direzioneCordaTransform = Punto(0, 0);
+        corda.curvaAmpiezza = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.25f, 1), new Keyframe(0.5f, 1), new Keyframe(0.75f, 1), new Keyframe(1, 1));
+        PremiBottone(corda);
+        Assert.Equal(10, corda.lineRenderer.positionCount);
+        for (int i = 1; i < 4; i++)
+            Assert.True(corda.lineRenderer.GetPosition(i).y * corda.lineRenderer.GetPosition(i + 1).y < 0);
+    }
+
+    [Fact]
+    public void CopiesAndLineShadowsFollowTheirTargetFrameByFrame()
+    {
+        var bersaglio = new GameObject("Bersaglio");
+        LineRenderer linea = bersaglio.AddComponent<LineRenderer>();
+        linea.widthMultiplier = 0.3f;
+        CopiaAttributi copia = new GameObject("Copia").AddComponent<CopiaAttributi>();
+        copia.target = bersaglio.transform;
+        copia.posizione = true;
+        copia.offsetPosizione = new Vector3(0, 1, 0);
+        copia.lerpaScala = true;
+        copia.velocitaLerpScala = 6;
+        var ombra = new GameObject("Ombra");
+        LineRenderer lineaOmbra = ombra.AddComponent<LineRenderer>();
+        lineaOmbra.positionCount = 3;
+        ombra.AddComponent<OmbraLineRenderer>().target = linea;
+        ombra.GetComponent<OmbraLineRenderer>().offset = new Vector3(0.5f, -0.5f, 0);
+        Engine.Step();
+
+        bersaglio.transform.position = new Vector3(2, 3, 0);
+        bersaglio.transform.localScale = new Vector3(2, 2, 2);
+        Engine.Step();
+        Assert.Equal(new Vector3(2, 4, 0), copia.transform.position);
+        Assert.Equal(1.1f, copia.transform.localScale.x, 3);
+        Assert.Equal(new Vector3(2.5f, 2.5f, 0), ombra.transform.position);
+        Assert.Equal(ombra.transform.position, lineaOmbra.GetPosition(0));
+        Assert.Equal(ombra.transform.position, lineaOmbra.GetPosition(2));
+        Assert.Equal(0.3f, lineaOmbra.widthMultiplier);
+    }
+
+    [Fact]
+    public void AGraphicElementSetsColourAndAlphaAcrossItsParts()
+    {
+        SpriteRenderer sprite = new GameObject("Sprite").AddComponent<SpriteRenderer>();
+        sprite.materials = new[] { new Material() };
+        MeshRenderer mesh = new GameObject("Mesh").AddComponent<MeshRenderer>();
+        mesh.materials = new[] { new Material(), new Material() };
+        var elementoSprite = new ElementoGrafico { gameObject = sprite.gameObject, componenti = new ElementoGrafico.Componenti() };
+        var elementoMesh = new ElementoGrafico { gameObject = mesh.gameObject, componenti = new ElementoGrafico.Componenti() };
+        elementoSprite.AggiornaComponenti();
+        elementoMesh.AggiornaComponenti();
+
+        elementoSprite.colore = Color.blue;
+        elementoSprite.alfa = 0.5f;
+        elementoMesh.SetColore(Color.green);
+        Assert.Equal(1, elementoSprite.numeroMaterialiApplicati);
+        Assert.Equal(new[] { new Color(0, 0, 1, 0.5f) }, elementoSprite.GetColori());
+        Assert.Equal(new[] { Color.green, Color.white }, elementoMesh.GetColori());
+        Assert.Equal(1, elementoMesh.GetAlpha());
+    }
 }

@@ -387,8 +387,13 @@ public class ElementoGrafico
             return almenoUno;
         }
 
+        /// <summary>
+        /// A SpriteRenderer is also the Renderer found on its object: it is kept once, as the sprite.
+        /// </summary>
         public void EliminaDoppioni()
         {
+            if (renderer == spriteRenderer)
+                renderer = null;
         }
 
         #endregion
