@@ -9,14 +9,23 @@ public class SpriteStretcher : MonoBehaviour
 {
 	private void Start()
 	{
+		if (onStart) Allunga();
 	}
 
 	public void Update()
 	{
+		if (onUpdate) Allunga();
 	}
 
+	/// <summary>
+	/// The sprite's x scale becomes the distance between vincoloA and vincoloB plus offset, both in
+	/// world units, times modificatoreScala (the scale that makes the sprite one unit long).
+	/// </summary>
 	public void Allunga()
 	{
+		Vector3 scala = transform.localScale;
+		scala.x = (Vector3.Distance(vincoloA.position, vincoloB.position) + offset) * modificatoreScala;
+		transform.localScale = scala;
 	}
 
 	/// <summary>
@@ -25,6 +34,7 @@ public class SpriteStretcher : MonoBehaviour
 	/// </summary>
 	private void Reset()
 	{
+		spriteRenderer = GetComponent<SpriteRenderer>();
 	}
 
 	[Header("Attiva uno di questi due in base a quando vuoi che aggiorni la scala")]

@@ -22,6 +22,7 @@ namespace UnityEngine
         public Material[] sharedMaterials { get => materialList; set => materialList = value; }
         public Material material { get => materialList.Length > 0 ? materialList[0] : null; set => materialList = new[] { value }; }
         public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
     }
 
     public class MeshRenderer : Renderer { }
