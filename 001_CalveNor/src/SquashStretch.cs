@@ -257,9 +257,11 @@ public class SquashStretch : MonoBehaviour
     }
 
 
+    /// <summary>Plays the one-shot from the next frame.</summary>
     IEnumerator PlayOneShotCoroutine()
     {
         yield return null;
+        PlayOneShot();
     }
 
     public void SetIsPlaying(bool val)
