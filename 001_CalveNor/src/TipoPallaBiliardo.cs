@@ -1,5 +1,5 @@
 /// <summary>
-/// NESSUNA stands for the absence of a ball type.
+/// NESSUNA stands for the absence of a ball type. Files also write the colours in lower case.
 /// </summary>
 public enum TipoPallaBiliardo
 {
@@ -11,5 +11,13 @@ public enum TipoPallaBiliardo
 
 	NERA,
 
-	NESSUNA
+	NESSUNA,
+
+	Rossa = ROSSA,
+
+	Blu = BLU,
+
+	Bianca = BIANCA,
+
+	Nera = NERA
 }

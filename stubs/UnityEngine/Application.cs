@@ -29,6 +29,12 @@ namespace UnityEngine
         public static void OpenURL(string url) => Engine.OpenedUrls.Add(url);
 
         public static void Quit() => Engine.Quit();
+
+        /// <summary>What this player can do: it loads scenes, asynchronously too.</summary>
+        public static class SupportedFeatures
+        {
+            public static bool SupportsScenesFeature() => true;
+        }
     }
 
     public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }

@@ -6,6 +6,9 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object => (T)Placeholder(typeof(T), path);
 
+        /// <summary>An asset of unknown type: here, a blank prefab of that name.</summary>
+        public static Object Load(string path) => Load<GameObject>(path);
+
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
             var request = new ResourceRequest { asset = Placeholder(typeof(T), path) };

@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.SceneManagement: keeps the active scene. Engine scenes are not
+// Stand-in for UnityEngine.SceneManagement: keeps the active scene and the loaded ones. Engine scenes are not
 // written, so loading one creates no objects: as in Unity, a single load destroys at the end of the frame the objects
-// not kept with DontDestroyOnLoad, then the loaded scene becomes the active one.
+// not kept with DontDestroyOnLoad, then the loaded scene becomes the active one. An asynchronous load reaches 0.9 over
+// three frames, then waits for allowSceneActivation and completes at the end of that frame.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine.SceneManagement
@@ -12,26 +14,71 @@ namespace UnityEngine.SceneManagement
         public bool isLoaded { get; internal set; }
     }
 
+    public enum LoadSceneMode { Single, Additive }
+
     public static class SceneManager
     {
         static Scene active = new Scene { buildIndex = 0, name = "Boot", isLoaded = true };
         static Scene? pending;
+        static readonly List<Scene> additive = new List<Scene>();
+        static readonly List<(AsyncOperation operation, Scene scene, LoadSceneMode mode)> loading = new List<(AsyncOperation, Scene, LoadSceneMode)>();
 
-        static SceneManager() => Engine.Resetting += () => { active = new Scene { buildIndex = 0, name = "Boot", isLoaded = true }; pending = null; };
+        static SceneManager() => Engine.Resetting += () =>
+        {
+            active = new Scene { buildIndex = 0, name = "Boot", isLoaded = true };
+            pending = null;
+            additive.Clear();
+            loading.Clear();
+        };
 
         public static Scene GetActiveScene() => active;
+
+        public static Scene GetSceneByName(string name) => active.name == name ? active : additive.FirstOrDefault(s => s.name == name);
+
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (!scene.isLoaded) return false;
+            if (active.name != scene.name) { additive.Remove(scene); additive.Add(active); }
+            active = scene;
+            return true;
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            var operation = new AsyncOperation();
+            loading.Add((operation, new Scene { buildIndex = -1, name = sceneName }, mode));
+            return operation;
+        }
 
         public static void LoadScene(int sceneBuildIndex) => pending = new Scene { buildIndex = sceneBuildIndex, name = "Scene" + sceneBuildIndex };
 
         /// <summary>Loads the pending scene; Engine.Step calls it at the end of the frame.</summary>
         internal static void LoadPending()
         {
+            foreach (var load in loading.ToList())
+            {
+                if (load.operation.progress < 0.9f) { load.operation.progress = System.Math.Min(0.9f, load.operation.progress + 0.3f); continue; }
+                if (!load.operation.allowSceneActivation) continue;
+                loading.Remove(load);
+                Scene scene = load.scene;
+                scene.isLoaded = true;
+                if (load.mode == LoadSceneMode.Additive) additive.Add(scene);
+                else Load(scene);
+                load.operation.Finish();
+            }
             if (pending == null) return;
-            Scene scene = pending.Value;
+            Scene next = pending.Value;
             pending = null;
+            next.isLoaded = true;
+            Load(next);
+        }
+
+        /// <summary>A single load: what is not kept goes, the other scenes close, the scene becomes the active one.</summary>
+        static void Load(Scene scene)
+        {
             foreach (GameObject root in Engine.gameObjects.Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToList())
                 Engine.DestroyNow(root);
-            scene.isLoaded = true;
+            additive.Clear();
             active = scene;
         }
     }
