@@ -140,6 +140,14 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
             => velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1) : force * Time.fixedDeltaTime / (mode == ForceMode.Force ? mass : 1);
 
+        /// <summary>A push away from a point lowered by the upwards modifier, fading to nothing at the radius (a radius of 0 does not fade).</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
+        {
+            Vector3 away = position - (explosionPosition - Vector3.up * upwardsModifier);
+            float fade = explosionRadius > 0 ? Mathf.Clamp01(1 - Vector3.Distance(position, explosionPosition) / explosionRadius) : 1;
+            AddForce(away.normalized * explosionForce * fade, mode);
+        }
+
         internal void Step(float dt)
         {
             if (isKinematic) return;
@@ -173,13 +181,15 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>What OnCollisionEnter receives: the other object and how fast the two met.</summary>
+    /// <summary>What OnCollisionEnter receives: the other object, how fast the two met, where they touched and how hard.</summary>
     public class Collision
     {
-        public Collision(Collider collider, Vector3 relativeVelocity)
+        public Collision(Collider collider, Vector3 relativeVelocity, ContactPoint[] contacts = null, Vector3 impulse = default)
         {
             this.collider = collider;
             this.relativeVelocity = relativeVelocity;
+            this.contacts = contacts ?? new ContactPoint[0];
+            this.impulse = impulse;
         }
 
         public Collider collider { get; }
@@ -187,6 +197,18 @@ namespace UnityEngine
         public Transform transform => collider.transform;
         public Rigidbody rigidbody => collider.attachedRigidbody;
         public Vector3 relativeVelocity { get; }
+        readonly ContactPoint[] contacts;
+        public int contactCount => contacts.Length;
+        public Vector3 impulse { get; }
+        public ContactPoint GetContact(int index) => contacts[index];
+    }
+
+    /// <summary>Where two colliders touch.</summary>
+    public struct ContactPoint
+    {
+        public ContactPoint(Vector3 point) { this.point = point; }
+
+        public Vector3 point { get; }
     }
 
     /// <summary>What OnCollisionEnter2D receives: the other object and how fast the two met.</summary>

@@ -1,8 +1,40 @@
-// Stand-in for UnityEngine's rendering objects: textures, sprites, materials, renderers; nothing is drawn, properties keep their values.
+// Stand-in for UnityEngine's rendering objects: textures (their pixels real), sprites, materials, renderers; nothing is drawn, properties keep their values.
 namespace UnityEngine
 {
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
+    /// <summary>A picture of width by height pixels, row by row from the bottom one.</summary>
+    public class Texture : Object
+    {
+        internal readonly Color[] pixels = new Color[0];
+
+        public Texture() { }
+        internal Texture(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
+
+        public int width { get; }
+        public int height { get; }
+        public FilterMode filterMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) : base(width, height) { }
+
+        public Color[] GetPixels() => (Color[])pixels.Clone();
+        public Color32[] GetPixels32() => System.Array.ConvertAll(pixels, c => (Color32)c);
+        public void SetPixels(Color[] colors) => colors.CopyTo(pixels, 0);
+
+        /// <summary>Copies the rectangle of the active render texture into this one from (destX, destY).</summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            RenderTexture active = RenderTexture.active;
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                    pixels[(destY + y) * width + destX + x] = active.pixels[((int)source.y + y) * active.width + (int)source.x + x];
+        }
+
+        /// <summary>Sends the pixels to the graphics card; there is none, the pixels are already readable.</summary>
+        public void Apply() { }
+    }
+
     public class Sprite : Object { }
 
     public class Material : Object
@@ -12,6 +44,7 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
+        public Texture mainTexture { get; set; }
     }
 
     public class Renderer : Component
@@ -52,10 +85,11 @@ namespace UnityEngine
         public static int vSyncCount { get; set; } = 1;
     }
 
-    /// <summary>The device the player runs on; the stand-in's phone has 4 GB and Vulkan.</summary>
+    /// <summary>The device the player runs on; the stand-in's phone has 4 GB, Vulkan and textures up to 4096 pixels a side.</summary>
     public static class SystemInfo
     {
         public static int systemMemorySize => 4096;
         public static Rendering.GraphicsDeviceType graphicsDeviceType => Rendering.GraphicsDeviceType.Vulkan;
+        public static int maxTextureSize => 4096;
     }
 }
