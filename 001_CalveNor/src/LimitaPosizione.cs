@@ -49,7 +49,7 @@ public class LimitaPosizione : MonoBehaviour
 		if (isAttivo) {
 			// Each of Update and FixedUpdate skips the mode owned by the other, so a given setting
 			// clamps from one loop only.
-			if (tipoUpdate == TipoUpdate.Fixed)
+			if (tipoUpdate == TipoUpdate.FixedUpdate)
 				return;
 
 			Limita();

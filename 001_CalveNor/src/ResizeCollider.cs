@@ -10,15 +10,26 @@ public class ResizeCollider : MonoBehaviour
 	/// </summary>
 	private IEnumerator Start()
 	{
-		return null;
+		// One frame's wait lets the vertices be placed before the box is fitted to them.
+		yield return null;
+		Resize();
 	}
 
+	/// <summary>
+	/// Fits the box, in its own space, between the top-left and the bottom-right vertex; its depth is kept.
+	/// </summary>
 	public void Resize()
 	{
+		Vector3 altoSinistra = boxCollider.transform.InverseTransformPoint(verticeAltoSinistra.position);
+		Vector3 bassoDestra = boxCollider.transform.InverseTransformPoint(verticeBassoDestra.position);
+
+		boxCollider.center = (altoSinistra + bassoDestra) / 2;
+		boxCollider.size = new Vector3(bassoDestra.x - altoSinistra.x, altoSinistra.y - bassoDestra.y, boxCollider.size.z);
 	}
 
 	private void Reset()
 	{
+		boxCollider = GetComponent<BoxCollider>();
 	}
 
 	public BoxCollider boxCollider;

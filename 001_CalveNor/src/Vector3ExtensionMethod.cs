@@ -18,4 +18,12 @@ public static class Vector3ExtensionMethod
 	{
 		return Mathf.Max(Mathf.Max(vettore.x, vettore.y), Mathf.Max(vettore.z, minimo));
 	}
+
+	/// <summary>
+	/// The length of the vector (its magnitude).
+	/// </summary>
+	public static float modulo(this Vector3 vettore)
+	{
+		return vettore.magnitude;
+	}
 }
