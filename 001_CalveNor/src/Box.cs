@@ -4,7 +4,7 @@ using NaughtyAttributes;
 using UnityEngine;
 
 [Serializable]
-public class Box
+public class Box : MonoBehaviour
 {
 	private bool TipoTransform()
 	{
@@ -53,6 +53,22 @@ public class Box
 		get
 		{
 			return this.GetCentro();
+		}
+	}
+
+	public Vector3 posizioneInAltoSinistra
+	{
+		get
+		{
+			return new Vector3(this.verticeAngoloUno.x, this.verticeAngoloDue.y, this.verticeAngoloUno.z);
+		}
+	}
+
+	public Vector3 posizioneInBassoDestra
+	{
+		get
+		{
+			return new Vector3(this.verticeAngoloDue.x, this.verticeAngoloUno.y, this.verticeAngoloDue.z);
 		}
 	}
 
@@ -145,6 +161,20 @@ public class Box
 		return new Vector3(Mathf.Clamp(posizione.x, this.verticeAngoloUno.x, this.verticeAngoloDue.x), Mathf.Clamp(posizione.y, this.verticeAngoloUno.y, this.verticeAngoloDue.y), Mathf.Clamp(posizione.z, this.verticeAngoloUno.z, this.verticeAngoloDue.z));
 	}
 
+	public Vector3 VerificaDentroArea(Vector3 posizione)
+	{
+		return this.Clampa(posizione);
+	}
+
+	/// <summary>
+	/// True once something moving at velocita for tempo seconds has covered more than percentuale
+	/// per cent of the box's width.
+	/// </summary>
+	public bool supera(float velocita, float tempo, float percentuale)
+	{
+		return velocita * tempo > this.width * percentuale / 100f;
+	}
+
 	/// <summary>
 	/// Each axis is sampled independently, giving a uniform point in the box volume.
 	/// </summary>
@@ -230,6 +260,16 @@ public class Box
 				Debug.DrawLine(start, end, color);
 			}
 		}
+	}
+
+	public void DrawGizmos()
+	{
+		this.Disegna();
+	}
+
+	public void DrawGizmo(Color colore)
+	{
+		this.Disegna(colore);
 	}
 
 	[Tooltip("Transform = " + "oggetti 3D con anche le rotazioni sugli assi.\n" + "Vertici = punti 3D in map. Sugli assi, la scala non viene presa in valutazione.\n" + "Coordinate = punti 3D in map immessi con i metri assoluti. Sugli assi, la scala non viene presa in valutazione.")]

@@ -31,6 +31,7 @@ public partial class PoolSystem : MonoBehaviour
 
 	private void Start()
 	{
+		this.Inizializza();
 	}
 
 	public void Inizializza(Action callbackInizializzazioneRuntime = null)

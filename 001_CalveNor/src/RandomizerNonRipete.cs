@@ -7,6 +7,37 @@ using UnityEngine;
 /// </summary>
 public class RandomizerNonRipete
 {
+	/// <summary>
+	/// Draws the indices 0 to numeroValori - 1.
+	/// </summary>
+	public RandomizerNonRipete(int numeroValori)
+	{
+		this.AggiornaLimiti(0, numeroValori - 1);
+	}
+
+	/// <summary>
+	/// Draws the transforms of the array, each by its index.
+	/// </summary>
+	public RandomizerNonRipete(Transform[] trasformi) : this(trasformi.Length)
+	{
+		this.trasformi = trasformi;
+	}
+
+	public int NuovoValore()
+	{
+		return this.Estrai();
+	}
+
+	public int RandomizeIntero()
+	{
+		return this.Estrai();
+	}
+
+	public Transform Prossimo()
+	{
+		return this.trasformi[this.Estrai()];
+	}
+
 	public int GetUltimoNumeroEstratto()
 	{
 		return this.ultimoNumeroEstratto;
@@ -121,4 +152,8 @@ public class RandomizerNonRipete
 	private int numeroEstrazioniEffettuate;
 
 	private bool haEstrattoTuttiAlmenoUnaVolta;
+
+	private Transform[] trasformi;
+
+	public float rispostaNormalizzata;
 }

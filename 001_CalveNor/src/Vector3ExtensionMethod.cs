@@ -18,4 +18,12 @@ public static class Vector3ExtensionMethod
 	{
 		return Mathf.Max(Mathf.Max(vettore.x, vettore.y), Mathf.Max(vettore.z, minimo));
 	}
+
+	/// <summary>
+	/// The vector with every component made positive, as the size between two corners.
+	/// </summary>
+	public static Vector3 Absolute(this Vector3 vettore)
+	{
+		return new Vector3(Mathf.Abs(vettore.x), Mathf.Abs(vettore.y), Mathf.Abs(vettore.z));
+	}
 }
