@@ -39,9 +39,9 @@ public class RandomSpriteCasuale : MonoBehaviour
 
     // --------------------------------------------------
 
-    private void OnStart()
+    private void Start()
     {
-        CambiaSprite();
+        if (onStart) CambiaSprite();
     }
 
     private void OnEnable()
