@@ -26,6 +26,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
+        public PhysicMaterial sharedMaterial { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         /// <summary>How far along the ray the shape is met, if it is.</summary>
@@ -82,6 +83,7 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
+        public PhysicsMaterial2D sharedMaterial { get; set; }
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
         /// <summary>Whether a world point lies in the shape.</summary>
@@ -122,6 +124,49 @@ namespace UnityEngine
             Vector2 d = point - Center;
             return d.magnitude <= WorldRadius ? point : Center + d.normalized * WorldRadius;
         }
+    }
+
+    public enum CapsuleDirection2D { Vertical, Horizontal }
+
+    /// <summary>A capsule: a segment along its direction, rounded by half of its width.</summary>
+    public class CapsuleCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = Vector2.one;
+        public CapsuleDirection2D direction { get; set; }
+
+        /// <summary>The ends of the segment and the radius, in the world.</summary>
+        internal (Vector2 a, Vector2 b, float radius) Shape
+        {
+            get
+            {
+                bool vertical = direction == CapsuleDirection2D.Vertical;
+                float radius = (vertical ? size.x : size.y) / 2, half = Math.Max(0, (vertical ? size.y : size.x) / 2 - radius);
+                Vector2 axis = vertical ? new Vector2(0, half) : new Vector2(half, 0);
+                Vector3 scale = transform.lossyScale;
+                return (transform.TransformPoint(offset + axis), transform.TransformPoint(offset - axis), radius * Math.Abs(vertical ? scale.x : scale.y));
+            }
+        }
+
+        public override bool OverlapPoint(Vector2 point) => (Closest(point) - point).sqrMagnitude < 1e-10f;
+
+        internal override Vector2 Closest(Vector2 point)
+        {
+            var (a, b, radius) = Shape;
+            Vector2 onSegment = Physics2D.ClosestOnSegment(point, a, b), d = point - onSegment;
+            return d.magnitude <= radius ? point : onSegment + d.normalized * radius;
+        }
+    }
+
+    /// <summary>How much a 2D collider gives back of the speed it is hit with (0 to 1).</summary>
+    public class PhysicsMaterial2D : Object
+    {
+        public float bounciness { get; set; }
+    }
+
+    /// <summary>How much a 3D collider gives back of the speed it is hit with (0 to 1).</summary>
+    public class PhysicMaterial : Object
+    {
+        public float bounciness { get; set; }
     }
 
     public class Rigidbody : Component
@@ -299,6 +344,13 @@ namespace UnityEngine
         }
 
         internal static void Start() { }
+
+        internal static Vector2 ClosestOnSegment(Vector2 point, Vector2 a, Vector2 b)
+        {
+            Vector2 ab = b - a;
+            float t = ab.sqrMagnitude < 1e-12f ? 0 : Mathf.Clamp01(Vector2.Dot(point - a, ab) / ab.sqrMagnitude);
+            return a + ab * t;
+        }
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
             => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && LayerMask.Includes(layerMask, c.gameObject));
