@@ -22,12 +22,19 @@ using UnityEngine.SceneManagement;
 ///   play              the difficulty screen's Play
 ///   accept|reject     the start screen's Play and reject buttons
 /// and: buy (the remove-ads button), pause and resume (the app leaves and comes back).
+/// A game's scene and its fingers, in world units of the game's camera, each followed by a tenth
+/// of a second of frames:
+///   scene:NAME        load that scene (a mini-game's is its controller's name)
+///   touch:F:x,y       finger F down there; move:F:x,y moves it; lift:F lifts it
+///   tap:x,y           finger 0 pressed and lifted there
+///   wait:S            S seconds of frames
 /// </summary>
 public static class Program
 {
 	public static void Main(string[] args)
 	{
 		UnityEngine.Purchasing.StandInStore.Prices[BootScene.IdRimuoviAds] = "0,99 €";
+		ScenaGioco.RegistraTutte();
 		Controller controller = BootScene.Crea();
 		ControllerMenu menu = controller.controllerMenu;
 		Engine.Run(1);
@@ -36,6 +43,7 @@ public static class Program
 		foreach (string arg in args)
 		{
 			string[] parti = arg.Split(':');
+			float secondi = 1.5f;
 			switch (parti[0])
 			{
 				case "player": controller.GiocoPlayerVSPlayer(); break;
@@ -77,9 +85,20 @@ public static class Program
 					break;
 				case "pause": Engine.ApplicationPause(true); break;
 				case "resume": Engine.ApplicationPause(false); break;
+				case "scene": SceneManager.LoadScene(parti[1]); break;
+				case "touch":
+				case "move": Input.SetFinger(int.Parse(parti[1]), Schermo(parti[2])); secondi = 0.1f; break;
+				case "lift": Input.LiftFinger(int.Parse(parti[1])); secondi = 0.1f; break;
+				case "tap":
+					Input.SetFinger(0, Schermo(parti[1]));
+					Engine.Step();
+					Input.LiftFinger(0);
+					secondi = 0.1f;
+					break;
+				case "wait": secondi = float.Parse(parti[1], System.Globalization.CultureInfo.InvariantCulture); break;
 				default: Console.Error.WriteLine("unknown input: " + arg); Environment.Exit(2); break;
 			}
-			Engine.Run(1.5f);
+			Engine.Run(secondi);
 			Stato(controller, arg);
 			if (Engine.QuitRequested) break;
 		}
@@ -99,13 +118,23 @@ public static class Program
 		}
 	}
 
+	/// <summary>The screen point a finger presses to touch "x,y" in the world of the game's camera.</summary>
+	static Vector2 Schermo(string xy)
+	{
+		float[] punto = Array.ConvertAll(xy.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+		return Camera.main.WorldToScreenPoint(new Vector3(punto[0], punto[1], 0));
+	}
+
 	static void Stato(Controller controller, string dopo)
 	{
+		ControllerLivello livello = UnityEngine.Object.FindObjectOfType<ControllerLivello>();
+		string gioco = livello == null ? "" : $", game {livello.GetType().Name}: red {livello.punteggioRosso}, blue {livello.punteggioBlu}, " +
+			$"won {livello.vinto}, CPU {livello.CPU} ({livello.impostazioneDifficolta})";
 		string schermate = string.Join(",", controller.controllerMenu.menu.Where(m => m.gameObject.activeInHierarchy).Select(m => m.name));
 		Console.WriteLine($"== after {dopo}: launches {PlayerPrefs.GetInt("accensioni")}, red {controller.vittorieRosse}, blue {controller.vittorieBlu}, " +
 			$"scene {SceneManager.GetActiveScene().name}, menu {(controller.menu.activeSelf ? "open" : "closed")}, " +
 			$"loader {(controller.loader.activeSelf ? "shown" : "hidden")}, CPU {controller.CPU} ({controller.impostazioneDifficolta}), " +
 			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}, screens [{schermate}], " +
-			$"remove-ads price {controller.pulsanteRimuoviAd.GetComponentInChildren<TMPro.TMP_Text>().text}");
+			$"remove-ads price {controller.pulsanteRimuoviAd.GetComponentInChildren<TMPro.TMP_Text>().text}{gioco}");
 	}
 }

@@ -83,6 +83,15 @@ public class ReteTests : EngineTest
     }
 
     [Fact]
+    public void WithoutAnAddressTheDownloadCounterEndsInItsFailurePathWithNoException()
+    {
+        Environment.SetEnvironmentVariable("DOWNLOAD_COUNTER_URL", null);
+        Avvia(3);
+        Assert.DoesNotContain(Engine.LogLines, l => l.type == LogType.Exception);
+        Assert.Equal(0, PlayerPrefs.GetInt("downloadCounter_utenteContato"));
+    }
+
+    [Fact]
     public void TheRatingPromptComesAfterEnoughLaunchesAndDaysAndItsButtonsOpenTheirLinks()
     {
         ValutaApp valuta = Avvia().GetComponentInChildren<ValutaApp>();

@@ -249,6 +249,7 @@ public class ToccoTests : EngineTest
 
         var sfondo = Pezzo<DragRigidbody>("Sfondo", Vector3.zero, new Vector2(20, 20));
         sfondo.layerMask = -1;
+        sfondo.GetComponent<BoxCollider2D>().isTrigger = true;
         sfondo.distanzaRaggio = 0.2f;
         var palla = new GameObject("Palla");
         palla.transform.position = new Vector3(2, 2, 0);

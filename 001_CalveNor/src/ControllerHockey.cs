@@ -25,16 +25,47 @@ public class ControllerHockey : ControllerLivello
 	// Methods
 
 	// RVA: 0x5A2838 Offset: 0x5A2838 VA: 0x5A2838 Slot: 4
-	public override void Start() { }
+	public override void Start()
+	{
+		base.Start();
+		Resetta();
+	}
 
 	// RVA: 0x5A296C Offset: 0x5A296C VA: 0x5A296C
-	public void Punto(Giocatore giocatore) { }
+	/// <summary>
+	/// The side that conceded serves the next puck, unless the point ended the game.
+	/// </summary>
+	public void Punto(Giocatore giocatore)
+	{
+		if (vinto)
+			return;
+		turno = giocatore == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+		if (!AumentaPunteggioGiocatore(giocatore))
+			Resetta();
+	}
 
 	// RVA: 0x5A2AA4 Offset: 0x5A2AA4 VA: 0x5A2AA4
-	public void Resetta() { }
+	public void Resetta()
+	{
+		collisioniMatch = 0;
+		puck.position = (turno == Giocatore.ROSSO ? posizioneTurnoGiocatoreRosso : posizioneTurnoGiocatoreBlu).position;
+		puck.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		paddleRosso.transform.position = posizionePaddleRossoIniziale.position;
+		paddleBlu.transform.position = posizionePaddleBluIniziale.position;
+		suonoFischio.Play();
+	}
 
 	// RVA: 0x5A2CE0 Offset: 0x5A2CE0 VA: 0x5A2CE0
-	public void PuckCollisione() { }
+	/// <summary>
+	/// A long rally brings the CPU down to the lowest difficulty of its interval, until the next
+	/// point.
+	/// </summary>
+	public void PuckCollisione()
+	{
+		collisioniMatch++;
+		if (collisioniMatch >= collisioniMatchPerDifficoltaMinima)
+			ImpostaDifficolta(PrendiIntervalloDifficolta().x);
+	}
 
 	// RVA: 0x5A2DD0 Offset: 0x5A2DD0 VA: 0x5A2DD0
 	public ControllerHockey() { }

@@ -18,8 +18,21 @@ public class Puck : MonoBehaviour
 	// Methods
 
 	// RVA: 0xA5A118 Offset: 0xA5A118 VA: 0xA5A118
-	private void OnCollisionEnter2D(Collision2D collisione) { }
+	private void OnCollisionEnter2D(Collision2D collisione)
+	{
+		controllerLivello.PuckCollisione();
+		if (collisione.relativeVelocity.magnitude >= velocitaSuono)
+			suono.Play();
+	}
 
 	// RVA: 0xA5A414 Offset: 0xA5A414 VA: 0xA5A414
-	private void OnTriggerEnter2D(Collider2D collider) { }
+	/// <summary>
+	/// A goal: the one nearer blue's paddle is blue's, and the point goes to the other side.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		Vector2 porta = collider.transform.position;
+		bool portaBlu = Vector2.Distance(porta, controllerLivello.posizionePaddleBluIniziale.position) < Vector2.Distance(porta, controllerLivello.posizionePaddleRossoIniziale.position);
+		controllerLivello.Punto(portaBlu ? Giocatore.ROSSO : Giocatore.BLU);
+	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine's physics: colliders, rigid bodies, their collisions and the queries. There is no contact
-// engine: bodies move by their velocity at each fixed step (with gravity when they use it), and the start or a test
-// sends the collision messages itself, as the engine would. Queries answer from the colliders' plain shapes at their
+// Stand-in for UnityEngine's physics: colliders, rigid bodies, their collisions and the queries. Bodies move by their
+// velocity at each fixed step (with gravity when they use it), then the overlapping colliders get their contact
+// messages and solid ones push each other out (Contacts.cs). Queries answer from the colliders' plain shapes at their
 // transforms.
 using System;
 using System.Collections.Generic;
@@ -217,8 +217,24 @@ namespace UnityEngine
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
             => velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
 
+        Vector2? moveTo;
+
+        /// <summary>Moves the body there at the next fixed step, as fast as that takes.</summary>
+        public void MovePosition(Vector2 position) => moveTo = position;
+
+        /// <summary>How fast the body moves: by MovePosition in the last step where it was moved so, else its velocity.</summary>
+        internal Vector2 Motion { get; private set; }
+
         internal void Step(float dt)
         {
+            Motion = velocity;
+            if (moveTo.HasValue)
+            {
+                Motion = (moveTo.Value - position) / dt;
+                position = moveTo.Value;
+                moveTo = null;
+                return;
+            }
             if (isKinematic) return;
             velocity += Physics2D.gravity * gravityScale * dt;
             velocity *= Mathf.Clamp01(1 - drag * dt);
@@ -251,19 +267,33 @@ namespace UnityEngine
     /// <summary>Where two colliders touch.</summary>
     public struct ContactPoint
     {
-        public ContactPoint(Vector3 point) { this.point = point; }
+        public ContactPoint(Vector3 point, Vector3 normal = default) { this.point = point; this.normal = normal; }
 
         public Vector3 point { get; }
+        /// <summary>Out of the other collider, towards the one that receives the contact.</summary>
+        public Vector3 normal { get; }
     }
 
-    /// <summary>What OnCollisionEnter2D receives: the other object and how fast the two met.</summary>
+    public struct ContactPoint2D
+    {
+        public ContactPoint2D(Vector2 point, Vector2 normal) { this.point = point; this.normal = normal; }
+
+        public Vector2 point { get; }
+        /// <summary>Out of the other collider, towards the one that receives the contact.</summary>
+        public Vector2 normal { get; }
+    }
+
+    /// <summary>What OnCollisionEnter2D receives: the other object, how fast the two met and where they touched.</summary>
     public class Collision2D
     {
-        public Collision2D(Collider2D collider, Vector2 relativeVelocity)
+        public Collision2D(Collider2D collider, Vector2 relativeVelocity, params ContactPoint2D[] contacts)
         {
             this.collider = collider;
             this.relativeVelocity = relativeVelocity;
+            this.contacts = contacts;
         }
+
+        public ContactPoint2D[] contacts { get; }
 
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
@@ -297,7 +327,7 @@ namespace UnityEngine
 
         static Physics()
         {
-            Engine.FixedStep += dt => { foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.Step(dt); };
+            Engine.FixedStep += dt => { foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.Step(dt); Contacts.Step3D(); };
             Engine.Resetting += () => gravity = new Vector3(0, -9.81f, 0);
         }
 
@@ -339,7 +369,7 @@ namespace UnityEngine
 
         static Physics2D()
         {
-            Engine.FixedStep += dt => { foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>()) body.Step(dt); };
+            Engine.FixedStep += dt => { foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>()) body.Step(dt); Contacts.Step2D(); };
             Engine.Resetting += () => gravity = new Vector2(0, -9.81f);
         }
 

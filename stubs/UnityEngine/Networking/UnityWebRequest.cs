@@ -3,6 +3,7 @@
 using System;
 using System.Net.Http;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
@@ -50,7 +51,17 @@ namespace UnityEngine.Networking
         {
             var operation = new UnityWebRequestAsyncOperation { webRequest = this };
             var cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
-            client.SendAsync(new HttpRequestMessage(method, url) { Content = content }, cancel.Token).ContinueWith(async task =>
+            Task<HttpResponseMessage> sent;
+            try
+            {
+                sent = client.SendAsync(new HttpRequestMessage(method, url) { Content = content }, cancel.Token);
+            }
+            catch (Exception e)
+            {
+                // An empty or malformed address: the request ends with an error, as the engine's does.
+                sent = Task.FromException<HttpResponseMessage>(e);
+            }
+            sent.ContinueWith(async task =>
             {
                 Result esito;
                 string testo = null, errore = null;

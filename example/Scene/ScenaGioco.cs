@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The mini-games' scenes, as the engine would create them from their scene files, which are not
+/// written here. Each file of this folder builds one game's objects and registers its builder
+/// under the controller's class name, and under the build index GameInformation gives the game
+/// where Controller.Gioco names it. A scene is built under one root, inactive, then turned on, so
+/// every Awake sees its fields set. The art is blank placeholders.
+/// </summary>
+public static partial class ScenaGioco
+{
+	static ScenaGioco()
+	{
+	}
+
+	/// <summary>Every builder of this folder is registered by the time this returns.</summary>
+	public static void RegistraTutte()
+	{
+	}
+
+	static bool Registra(string nome, int indiceBuild, Action crea)
+	{
+		SceneManager.Register(nome, indiceBuild, crea);
+		return true;
+	}
+
+	static GameObject Radice(string nome)
+	{
+		var radice = new GameObject(nome);
+		radice.SetActive(false);
+		return radice;
+	}
+
+	/// <summary>The camera tagged MainCamera, looking at the table from in front of it.</summary>
+	static Camera Telecamera(GameObject radice, float dimensioneOrtografica)
+	{
+		Camera telecamera = Oggetto(radice, "Main Camera", new Vector3(0, 0, -10)).AddComponent<Camera>();
+		telecamera.gameObject.tag = "MainCamera";
+		telecamera.orthographicSize = dimensioneOrtografica;
+		return telecamera;
+	}
+
+	static GameObject Oggetto(GameObject padre, string nome, Vector3 posizione)
+	{
+		var oggetto = new GameObject(nome);
+		oggetto.transform.SetParent(padre.transform, false);
+		oggetto.transform.position = posizione;
+		return oggetto;
+	}
+
+	static AudioClip Suono(string nome) => AudioClip.Create(nome, 22050, 1, 44100, false);
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// A launch of the program, then a mini-game's scene loaded as the start loads it, through the
+/// scene builders of the start, and fingers played in world units of the game's camera.
+/// </summary>
+public abstract class GiocoTest : EngineTest
+{
+    protected Controller controller;
+
+    protected void Avvia()
+    {
+        ScenaGioco.RegistraTutte();
+        controller = BootScene.Crea();
+        Engine.Run(1);
+    }
+
+    /// <summary>The mode (against the CPU at that difficulty, else two players), then the game's scene by its controller's name.</summary>
+    protected T Gioca<T>(Difficolta? cpu = null) where T : ControllerLivello
+    {
+        Avvia();
+        if (cpu.HasValue)
+        {
+            GlobalData.instance.DifficoltaScelta(cpu.Value);
+            controller.GiocoPlayerVSCPU(cpu.Value);
+        }
+        else
+            controller.GiocoPlayerVSPlayer();
+        Engine.Step();
+        SceneManager.LoadScene(typeof(T).Name);
+        Engine.Run(0.5f);
+        return Object.FindObjectOfType<T>();
+    }
+
+    /// <summary>Finger <paramref name="dito"/> down at, or moved to, that point of the world, then a tenth of a second.</summary>
+    protected static void Dito(int dito, float x, float y)
+    {
+        Input.SetFinger(dito, Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)));
+        Engine.Run(0.1f);
+    }
+
+    protected static void Alza(int dito)
+    {
+        Input.LiftFinger(dito);
+        Engine.Run(0.1f);
+    }
+}
