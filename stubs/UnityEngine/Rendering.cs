@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine's rendering objects: textures (their pixels real), sprites, materials, renderers; nothing is drawn, properties keep their values.
+using System.Collections.Immutable;
+
 namespace UnityEngine
 {
     /// <summary>A picture of width by height pixels, row by row from the bottom one.</summary>
@@ -54,17 +56,33 @@ namespace UnityEngine
         public Material[] materials { get => materialList; set => materialList = value; }
         public Material[] sharedMaterials { get => materialList; set => materialList = value; }
         public Material material { get => materialList.Length > 0 ? materialList[0] : null; set => materialList = new[] { value }; }
+        public Material sharedMaterial { get => material; set => material = value; }
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
     }
 
-    public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
+    /// <summary>A layer of the renderers' drawing order; the files only keep one in a field.</summary>
+    public struct SortingLayer { }
 
-    /// <summary>A trail behind a moving object; its width is kept, nothing is drawn.</summary>
+    public class MeshRenderer : Renderer { }
+
+    /// <summary>A mesh bent by its bones and blend shapes; the blend shapes' weights are kept by index.</summary>
+    public class SkinnedMeshRenderer : Renderer
+    {
+        // Immutable, so that a copy made by Instantiate does not share the weights set on the original later.
+        ImmutableDictionary<int, float> weights = ImmutableDictionary<int, float>.Empty;
+
+        /// <summary>The weight last set for that blend shape; 0 where none was.</summary>
+        public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out float weight) ? weight : 0;
+        public void SetBlendShapeWeight(int index, float value) => weights = weights.SetItem(index, value);
+    }
+
+    /// <summary>A trail behind a moving object; its width and whether it gives off trail are kept, nothing is drawn.</summary>
     public class TrailRenderer : Renderer
     {
         public float widthMultiplier { get; set; } = 1;
+        public bool emitting { get; set; } = true;
     }
 
     public class SpriteRenderer : Renderer
