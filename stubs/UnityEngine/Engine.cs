@@ -184,8 +184,6 @@ namespace UnityEngine
             else Sleep(b);
         }
 
-        internal static void Activate(GameObject root) => ActivationChanged(root, true);
-
         internal static void ActivationChanged(GameObject root, bool nowActive)
         {
             var tree = root.GetComponentsInChildren<MonoBehaviour>(true)

@@ -115,7 +115,7 @@ namespace UnityEngine
             foreach (Object clone in map.Values) RemapFields(clone, map);
             place(root.transform, source.transform);
             Engine.gameObjects.AddRange(map.Values.OfType<GameObject>());
-            if (root.activeInHierarchy) Engine.Activate(root);
+            foreach (MonoBehaviour behaviour in map.Values.OfType<MonoBehaviour>()) Engine.Added(behaviour);
             return (T)map[original];
         }
 
