@@ -89,6 +89,8 @@ public static class BootScene
 		crossPromotion.scrittaNomeGioco.AggiornaComponenti();
 		controller.crossPromotion = crossPromotion;
 
+		CreaMoreGames(radice, crossPromotion.listaGiochi);
+
 		ValutaApp valuta = Figlio<ValutaApp>(ui, "ValutaApp");
 		valuta.linkPlayStoreAndroid = valuta.linkAppStoreIOS = "com.example.duegiocatori";
 		valuta.accensioniNecessarie = 5;
@@ -154,6 +156,31 @@ public static class BootScene
 		musica.audioSource = musica.GetComponent<AudioSource>();
 		musica.audioSource.loop = true;
 		Figlio<AudioManager>(radice, "AudioManager").numeroCanali = 4;
+	}
+
+	/// <summary>
+	/// The more-games list as the player's Resources folder holds it, for MoreGames.Istanzia: a
+	/// card template, whose copies go in its content, and the games it lists.
+	/// </summary>
+	static void CreaMoreGames(GameObject radice, GiocoMoreGames[] giochi)
+	{
+		GameObject schermata = Figlio(radice, "MoreGames", false);
+		MoreGames moreGames = schermata.AddComponent<MoreGames>();
+		GameObject prefab = Figlio(schermata, "Scheda", false);
+		SchedaMoreGames scheda = prefab.AddComponent<SchedaMoreGames>();
+		scheda.scrittaTitolo = Figlio<Text>(prefab, "Titolo");
+		scheda.videoPlayer = prefab.AddComponent<VideoPlayer>();
+		scheda.rawImage = Figlio<RawImage>(prefab, "Anteprima");
+		scheda.scriptLinkUrl = prefab.AddComponent<ApriLinkUrl>();
+		moreGames.prefabScheda = prefab;
+		moreGames.containerSchede = moreGames.contenutoScrollRect = Figlio(schermata, "Contenuto").GetComponent<RectTransform>();
+		moreGames.limiteVideoAlto = Figlio(schermata, "Alto").transform;
+		moreGames.limiteVideoBasso = Figlio(schermata, "Basso").transform;
+		moreGames.limiteVideoAlto.localPosition = new Vector3(0, 100);
+		moreGames.limiteVideoBasso.localPosition = new Vector3(0, -100);
+		moreGames.transizione = schermata.AddComponent<Transizione>();
+		moreGames.listaGiochi.AddRange(giochi);
+		Resources.Register("MoreGames", schermata);
 	}
 
 	/// <summary>A game the cross promotion and the more-games cards show, with its store pages.</summary>
@@ -268,7 +295,9 @@ public static class BootScene
 
 		MenuSuggestion suggerimenti = Schermata<MenuSuggestion>(controller.menu, "MenuSuggerimento", TipoMenu.Suggerimento);
 		suggerimenti.inputField = Figlio<TMP_InputField>(suggerimenti.gameObject, "Testo");
+		suggerimenti.inputField.onValueChanged.AddListener(testo => suggerimenti.ValidaInputField());
 		suggerimenti.bottoneInvia = Figlio<Bottone>(suggerimenti.gameObject, "Invia");
+		suggerimenti.bottoneInvia.callback.onTap.AddRuntimeListener(suggerimenti.Invia);
 		suggerimenti.ringraziamento = Figlio(suggerimenti.gameObject, "Grazie", false);
 		controller.menuSuggerimento = suggerimenti.gameObject;
 		controllerMenu.menuSuggerimenti = suggerimenti;

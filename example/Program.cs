@@ -22,12 +22,17 @@ using UnityEngine.SceneManagement;
 ///   play              the difficulty screen's Play
 ///   accept|reject     the start screen's Play and reject buttons
 /// and: buy (the remove-ads button), pause and resume (the app leaves and comes back).
+/// On the suggestions screen: type:TEXT types into its field, send presses its send button.
+/// On the options screen: volume:X, resolution:X, fps:X drag that slider to X along it (0 to 1).
+/// The rating prompt's buttons: rate:yes|no|later|mail. open:moregames opens the more-games list,
+/// moregames:N presses the button of its card N (from 1); promo:watch|no press the cross
+/// promotion's buttons. Each link opened is printed.
 /// A game's scene and its fingers, in world units of the game's camera, each followed by a tenth
 /// of a second of frames:
 ///   scene:NAME        load that scene (a mini-game's is its controller's name)
 ///   touch:F:x,y       finger F down there; move:F:x,y moves it; lift:F lifts it
 ///   tap:x,y           finger 0 pressed and lifted there
-///   wait:S            S seconds of frames
+///   wait:S            S seconds of frames, in real time (the network's answers arrive meanwhile)
 /// </summary>
 public static class Program
 {
@@ -40,6 +45,7 @@ public static class Program
 		Engine.Run(1);
 		Stato(controller, "launch");
 
+		int linkAperti = Engine.OpenedUrls.Count;
 		foreach (string arg in args)
 		{
 			string[] parti = arg.Split(':');
@@ -78,13 +84,29 @@ public static class Program
 				case "play": ((MenuSelettoreDifficolta)menu.menuSelettoreDifficolta).PremiPlay(); break;
 				case "accept": menu.menuStart.PlayPressed(); break;
 				case "reject": menu.menuStart.PlayRejectPressed(); break;
-				case "buy":
-					Bottone pulsante = controller.pulsanteRimuoviAd.GetComponent<Bottone>();
-					pulsante.OnPointerDown();
-					pulsante.OnPointerUp();
-					break;
+				case "buy": Premi(controller.pulsanteRimuoviAd.GetComponent<Bottone>()); break;
 				case "pause": Engine.ApplicationPause(true); break;
 				case "resume": Engine.ApplicationPause(false); break;
+				case "type": ((MenuSuggestion)menu.menuSuggerimenti).inputField.text = arg.Substring("type:".Length); break;
+				case "send": Premi(((MenuSuggestion)menu.menuSuggerimenti).bottoneInvia); break;
+				case "volume": Trascina(((MenuOpzioni)menu.menuOpzioni).sliderVolume, parti[1]); break;
+				case "resolution": Trascina(((MenuOpzioni)menu.menuOpzioni).sliderRisoluzione, parti[1]); break;
+				case "fps": Trascina(((MenuOpzioni)menu.menuOpzioni).sliderFPSmassimi, parti[1]); break;
+				case "rate":
+					ValutaApp valuta = controller.GetComponentInChildren<ValutaApp>(true);
+					if (parti[1] == "yes") valuta.ValutaYes();
+					else if (parti[1] == "no") valuta.ValutaNo();
+					else if (parti[1] == "later") valuta.ValutaDopo();
+					else valuta.SpedisciMail();
+					break;
+				case "moregames":
+					SchedaMoreGames[] schede = UnityEngine.Object.FindObjectOfType<MoreGames>().GetComponentsInChildren<SchedaMoreGames>();
+					schede[int.Parse(parti[1]) - 1].scriptLinkUrl.ApriLink();
+					break;
+				case "promo":
+					if (parti[1] == "watch") controller.crossPromotion.BottoneGuardaAppPremuto();
+					else controller.crossPromotion.BottoneNonMiInteressaPremuto();
+					break;
 				case "scene": SceneManager.LoadScene(parti[1]); break;
 				case "touch":
 				case "move": Input.SetFinger(int.Parse(parti[1]), Schermo(parti[2])); secondi = 0.1f; break;
@@ -95,10 +117,20 @@ public static class Program
 					Input.LiftFinger(0);
 					secondi = 0.1f;
 					break;
-				case "wait": secondi = float.Parse(parti[1], System.Globalization.CultureInfo.InvariantCulture); break;
+				case "wait":
+					// In real time, so that what the network is doing arrives meanwhile.
+					for (float t = 0; t < float.Parse(parti[1], System.Globalization.CultureInfo.InvariantCulture); t += 1f / 60)
+					{
+						Engine.Step();
+						System.Threading.Thread.Sleep(16);
+					}
+					secondi = 0;
+					break;
 				default: Console.Error.WriteLine("unknown input: " + arg); Environment.Exit(2); break;
 			}
 			Engine.Run(secondi);
+			for (; linkAperti < Engine.OpenedUrls.Count; linkAperti++)
+				Console.WriteLine("opened " + Engine.OpenedUrls[linkAperti]);
 			Stato(controller, arg);
 			if (Engine.QuitRequested) break;
 		}
@@ -114,9 +146,21 @@ public static class Program
 			case "privacy": menu.OpenMenuWebViewPrivacyPolicy(); break;
 			case "terms": menu.OpenMenuWebViewTerms(); break;
 			case "start": menu.StartCoroutine(menu.OpenAndWaitForMenuStartCo()); break;
+			case "moregames": MoreGames.Istanzia(); break;
 			default: Console.Error.WriteLine("unknown screen: " + schermata); Environment.Exit(2); break;
 		}
 	}
+
+	/// <summary>A press and a release on the button, as a finger taps it.</summary>
+	static void Premi(Bottone bottone)
+	{
+		bottone.OnPointerDown();
+		bottone.OnPointerUp();
+	}
+
+	/// <summary>The slider's handle dragged to that share of its length.</summary>
+	static void Trascina(UnityEngine.UI.Slider slider, string quota)
+		=> slider.value = Mathf.Lerp(slider.minValue, slider.maxValue, float.Parse(quota, System.Globalization.CultureInfo.InvariantCulture));
 
 	/// <summary>The screen point a finger presses to touch "x,y" in the world of the game's camera.</summary>
 	static Vector2 Schermo(string xy)
@@ -128,6 +172,8 @@ public static class Program
 	static void Stato(Controller controller, string dopo)
 	{
 		ControllerLivello livello = UnityEngine.Object.FindObjectOfType<ControllerLivello>();
+		OpzioniManager opzioni = controller.GetComponentInChildren<OpzioniManager>(true);
+		ValutaApp valuta = controller.GetComponentInChildren<ValutaApp>(true);
 		string gioco = livello == null ? "" : $", game {livello.GetType().Name}: red {livello.punteggioRosso}, blue {livello.punteggioBlu}, " +
 			$"won {livello.vinto}, CPU {livello.CPU} ({livello.impostazioneDifficolta})";
 		string schermate = string.Join(",", controller.controllerMenu.menu.Where(m => m.gameObject.activeInHierarchy).Select(m => m.name));
@@ -135,6 +181,8 @@ public static class Program
 			$"scene {SceneManager.GetActiveScene().name}, menu {(controller.menu.activeSelf ? "open" : "closed")}, " +
 			$"loader {(controller.loader.activeSelf ? "shown" : "hidden")}, CPU {controller.CPU} ({controller.impostazioneDifficolta}), " +
 			$"won {controller.vinto}, ads {(controller.removeAds ? "removed" : "on")}, screens [{schermate}], " +
-			$"remove-ads price {controller.pulsanteRimuoviAd.GetComponentInChildren<TMPro.TMP_Text>().text}{gioco}");
+			$"remove-ads price {controller.pulsanteRimuoviAd.GetComponentInChildren<TMPro.TMP_Text>().text}, options volume {opzioni.opzioniAudio.volume:0.##} " +
+			$"resolution {opzioni.opzioniGrafiche.renderScale:0.##} fps {opzioni.opzioniGrafiche.fpsMassimi}, rating prompt {(valuta.finestraValutazione.activeSelf ? "shown" : "hidden")}, " +
+			$"cross promotion {(controller.crossPromotion.interfaccia.activeSelf ? "shown" : "hidden")}{gioco}");
 	}
 }

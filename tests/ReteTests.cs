@@ -24,13 +24,13 @@ public class ReteTests : EngineTest
         var suggerimenti = (MenuSuggestion)controller.controllerMenu.menuSuggerimenti;
         controller.controllerMenu.ApriMenuSuggerimenti();
         Engine.Step();
-        Assert.False(suggerimenti.bottoneInvia.IsAttivo());
+        suggerimenti.bottoneInvia.OnPointerDown();
+        suggerimenti.bottoneInvia.OnPointerUp();
 
         suggerimenti.inputField.text = "Più giochi di carte";
-        suggerimenti.ValidaInputField();
-        Assert.True(suggerimenti.bottoneInvia.IsAttivo());
         Application.systemLanguage = SystemLanguage.Italian;
-        suggerimenti.Invia();
+        suggerimenti.bottoneInvia.OnPointerDown();
+        suggerimenti.bottoneInvia.OnPointerUp();
         ServerLocale.Attendi(() => !server.richieste.IsEmpty);
         Environment.SetEnvironmentVariable("SUGGESTION_WEBHOOK_URL", null);
 
@@ -118,26 +118,9 @@ public class ReteTests : EngineTest
     [Fact]
     public void MoreGamesCardsOpenTheirLinksAndTheCrossPromotionTakesTurns()
     {
-        var prefab = new GameObject("Scheda", typeof(RectTransform));
-        prefab.SetActive(false);
-        SchedaMoreGames scheda = prefab.AddComponent<SchedaMoreGames>();
-        scheda.scrittaTitolo = BootScene.Figlio<UnityEngine.UI.Text>(prefab, "Titolo");
-        scheda.videoPlayer = prefab.AddComponent<UnityEngine.Video.VideoPlayer>();
-        scheda.rawImage = BootScene.Figlio<UnityEngine.UI.RawImage>(prefab, "Anteprima");
-        scheda.scriptLinkUrl = prefab.AddComponent<ApriLinkUrl>();
-        var schermata = new GameObject("MoreGames", typeof(RectTransform));
-        schermata.SetActive(false);
-        MoreGames moreGames = schermata.AddComponent<MoreGames>();
-        moreGames.prefabScheda = prefab;
-        moreGames.containerSchede = moreGames.contenutoScrollRect = BootScene.Figlio(schermata, "Contenuto").GetComponent<RectTransform>();
-        moreGames.limiteVideoAlto = BootScene.Figlio(schermata, "Alto").transform;
-        moreGames.limiteVideoBasso = BootScene.Figlio(schermata, "Basso").transform;
-        moreGames.limiteVideoAlto.localPosition = new Vector3(0, 100);
-        moreGames.limiteVideoBasso.localPosition = new Vector3(0, -100);
-        moreGames.transizione = schermata.AddComponent<Transizione>();
-        moreGames.listaGiochi.Add(BootScene.GiocoDaPromuovere("GiocoA"));
-        moreGames.listaGiochi.Add(BootScene.GiocoDaPromuovere("GiocoB"));
-        schermata.SetActive(true);
+        Avvia();
+        GameObject schermata = MoreGames.Istanzia();
+        MoreGames moreGames = schermata.GetComponent<MoreGames>();
         Engine.Run(0.5f);
 
         SchedaMoreGames[] schede = schermata.GetComponentsInChildren<SchedaMoreGames>();
@@ -149,8 +132,7 @@ public class ReteTests : EngineTest
         Engine.Step();
         Assert.False(MoreGames.IsAttivo());
 
-        Engine.Reset();
-        Controller controller = Avvia();
+        Controller controller = UnityEngine.Object.FindObjectOfType<Controller>();
         Assert.False(controller.crossPromotion.interfaccia.activeSelf);
         Engine.Reset();
         controller = Avvia();

@@ -15,9 +15,24 @@ namespace TMPro
 
 namespace TMPro
 {
-    /// <summary>A text field the user types into.</summary>
+    /// <summary>A text field the user types into; a new text is reported to onValueChanged, as typing does.</summary>
     public class TMP_InputField : UnityEngine.UI.Selectable
     {
-        public string text { get; set; } = "";
+        string current = "";
+
+        public class OnChangeEvent : UnityEngine.Events.UnityEvent<string> { }
+
+        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
+
+        public string text
+        {
+            get => current;
+            set
+            {
+                if (value == current) return;
+                current = value ?? "";
+                onValueChanged.Invoke(current);
+            }
+        }
     }
 }

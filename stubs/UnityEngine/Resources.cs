@@ -1,10 +1,19 @@
 // Stand-in for UnityEngine.Resources: the assets shipped with the player. There is no art here: an asset asked for
-// by name is a blank placeholder of that name (an audio clip of one second).
+// by name is what the host registered at that path (Register), else a blank placeholder of that name (an audio clip
+// of one second).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object => (T)Placeholder(typeof(T), path);
+        static readonly Dictionary<string, Object> shipped = new Dictionary<string, Object>();
+
+        /// <summary>The host's part: the asset the player's Resources folder holds at that path.</summary>
+        public static void Register(string path, Object asset) => shipped[path] = asset;
+
+        public static T Load<T>(string path) where T : Object
+            => shipped.TryGetValue(path, out Object asset) && asset is T found && found ? found : (T)Placeholder(typeof(T), path);
 
         /// <summary>An asset of unknown type: here, a blank prefab of that name.</summary>
         public static Object Load(string path) => Load<GameObject>(path);
