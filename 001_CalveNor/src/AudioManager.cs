@@ -19,6 +19,9 @@ public class AudioManager : Singleton<AudioManager>
 
     AudioSource[] canali;
 
+    /// <summary>The channels, as the games that play on one of them by number call them.</summary>
+    public AudioSource[] suoni => canali;
+
     /// <summary>
     /// The clips looping by tag, each on its own source.
     /// </summary>

@@ -8,7 +8,7 @@ using System;
 /// </summary>
 public class Cassaforte : MonoBehaviour
 {
-    public Giocatore giocatore;
+    public GiocatoreRubasoldi giocatore;
     public GameObject meshCassaforte;
 
     public ControllerRubasoldi controllerLivello;

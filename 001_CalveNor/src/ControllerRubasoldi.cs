@@ -44,6 +44,14 @@ public class ControllerRubasoldi : ControllerLivello
     public Cassaforte cassaforteBlu;
     public Transform containerSoldi;
 
+    [Header("Giocatori")] public GiocatoreRubasoldi giocatore;
+    public GiocatoreRubasoldi[] giocatores;
+    [Tooltip("La valuta dei soldi di questo livello")] public Nazioni nazioni;
+    public float[] SecondiMossa;
+
+    int difficolta => (int)impostazioneDifficolta;
+    ControllerRubasoldi levelManager => this;
+
     RampinoRubasoldi[] rampini;
     bool isSpawning;
     float timerSpawn;
@@ -169,7 +177,7 @@ public class ControllerRubasoldi : ControllerLivello
                 listaTocchiCPUPresenti.RemoveAt(i);
         }
         for (int i = 0; i < listaTocchi.Count; i++) {
-            if (tocco == listaTocchi[i].tocco)
+            if (tocco.PrendiToccoEquivalente() == listaTocchi[i].tocco)
                 listaTocchi.RemoveAt(i);
         }
         poolRampini.SpegneUnaParticella(tocco.rampino.gameObject);
@@ -184,13 +192,13 @@ public class ControllerRubasoldi : ControllerLivello
     }
     public RampinoRubasoldi TrovaRampinoConToccoAssociato(Trascinabile.ToccoCPU tocco) {
         foreach (RampinoRubasoldi rampino in rampini) {
-            if (rampino.toccoAccoppiato == tocco)
+            if (rampino.toccoCPUAssociato == tocco)
                 return rampino;
         }
         return null;
     }
 
-    public void Punto(Giocatore giocatore, int punti) {
+    public void Punto(GiocatoreRubasoldi giocatore, int punti) {
         // In scene 6 the action time comes from SecondiMossa indexed by points minus one, so
         // points must be at least 1; scene 11 uses a fixed value of 6.
         if (SceneManager.GetActiveScene().buildIndex == 6)

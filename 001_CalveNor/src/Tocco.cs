@@ -23,6 +23,9 @@ public class Tocco : MonoBehaviour
 	/// <summary>The Touchable the touch pressed, if any.</summary>
 	public Touchable touchable;
 
+	/// <summary>In the money grab, the claw that follows the touch.</summary>
+	public RampinoRubasoldi rampino;
+
 	public Tocco()
 	{
 	}

@@ -32,6 +32,8 @@ public Tocco toccoAssociato;
 	[Token(Token = "0x40012E3")]
 [FieldOffset(Offset = "0x24")]
 public Trascinabile.ToccoCPU toccoCPUAssociato;
+	/// <summary>What the claw holds.</summary>
+	public Trascinabile trasc;
 	/// <summary>
 	/// The red and blue tints are private, so only this class's own methods can change them.
 	/// </summary>
@@ -202,6 +204,8 @@ private float velocitaIniziale;
 	[Token(Token = "0x40012F8")]
 [FieldOffset(Offset = "0x48")]
 public bool inCassaforte;
+	/// <summary>The touch that holds it, a finger's or the CPU's as a finger's.</summary>
+	public Tocco tocco;
 	// Methods
 	[Token(Token = "0x6000E1E")]
 	[Address(RVA = "0x743C4C", Offset = "0x743C4C", VA = "0x743C4C")]
@@ -271,6 +275,22 @@ public bool inCassaforte;
 		[Token(Token = "0x40012FA")]
 	[FieldOffset(Offset = "0x14")]
 	public Vector3 posizione;
+	/// <summary>The claw that follows it.</summary>
+	public RampinoRubasoldi rampino;
+	private Tocco toccoEquivalente;
+
+	/// <summary>
+	/// The touch a finger would be at this point: the same one each time, so that lists of touches
+	/// find it.
+	/// </summary>
+	public Tocco PrendiToccoEquivalente()
+	{
+		if (toccoEquivalente == null)
+			toccoEquivalente = new Tocco { giocatore = Giocatore.BLU };
+		toccoEquivalente.posizioneInWorld = posizione;
+		toccoEquivalente.rampino = rampino;
+		return toccoEquivalente;
+	}
 	}
 }
 namespace Dama
