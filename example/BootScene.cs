@@ -155,7 +155,7 @@ public static class BootScene
 		MusicManager musica = Figlio<MusicManager>(radice, "MusicManager");
 		musica.audioSource = musica.GetComponent<AudioSource>();
 		musica.audioSource.loop = true;
-		Figlio<AudioManager>(radice, "AudioManager").numeroCanali = 4;
+		Figlio<AudioManager>(radice, "AudioManager").numeroCanali = 6;
 	}
 
 	/// <summary>
