@@ -42,7 +42,7 @@ namespace UnityEngine
         static bool Serializable(Type type)
         {
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)) return true;
-            if (type.IsArray) return Serializable(type.GetElementType());
+            if (type.IsArray) return type.GetArrayRank() == 1 && Serializable(type.GetElementType());
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(type.GetGenericArguments()[0]);
             return !type.IsAbstract && !type.IsInterface && !typeof(Delegate).IsAssignableFrom(type)
                    && type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System");
