@@ -314,44 +314,37 @@ public PezzoDama pezzoSopra;
 	[Address(RVA = "0x4FC2D4", Offset = "0x4FC2D4", VA = "0x4FC2D4")]
 	public bool IsLibera()
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return pezzoSopra == null;
 	}
 	[Token(Token = "0x6000E2E")]
 	[Address(RVA = "0x4FC354", Offset = "0x4FC354", VA = "0x4FC354")]
 	public bool IsOccupata()
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return pezzoSopra != null;
 	}
 	[Token(Token = "0x6000E2F")]
 	[Address(RVA = "0x4FC3D0", Offset = "0x4FC3D0", VA = "0x4FC3D0")]
 	public bool IsRossa()
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return IsOccupata() && pezzoSopra.giocatore == Giocatore.ROSSO;
 	}
 	[Token(Token = "0x6000E30")]
 	[Address(RVA = "0x4FC47C", Offset = "0x4FC47C", VA = "0x4FC47C")]
 	public bool IsBlu()
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return IsOccupata() && pezzoSopra.giocatore == Giocatore.BLU;
 	}
 	[Token(Token = "0x6000E31")]
 	[Address(RVA = "0x4FC528", Offset = "0x4FC528", VA = "0x4FC528")]
 	public Vector3 GetPosition()
 	{
-		return default(Vector3);
+		return new Vector3(coordinate.x, coordinate.y, 0);
 	}
 	[Token(Token = "0x6000E32")]
 	[Address(RVA = "0x4FC558", Offset = "0x4FC558", VA = "0x4FC558")]
 	public void Svuota()
 	{
+		pezzoSopra = null;
 	}
 }
 /// <summary>
