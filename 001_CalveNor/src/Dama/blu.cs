@@ -428,90 +428,167 @@ private bool haMangiato;
 	[Token(Token = "0x4001313")]
 [FieldOffset(Offset = "0x9C")]
 private List<PezzoDama> listaPezziEligible;
+	private static readonly Vector2Int[] direzioniDiagonali = { new Vector2Int(-1, 1), new Vector2Int(1, 1), new Vector2Int(-1, -1), new Vector2Int(1, -1) };
 	// Methods
 	[Token(Token = "0x6000E33")]
 	[Address(RVA = "0x59C318", Offset = "0x59C318", VA = "0x59C318", Slot = "4")]
 	public override void Start()
 	{
+		base.Start();
+		IniziaTurno();
 	}
 	[Token(Token = "0x6000E34")]
 	[Address(RVA = "0x59C660", Offset = "0x59C660", VA = "0x59C660", Slot = "5")]
 	public override void Inizializza()
 	{
+		scacchiera = new Casella[8, 8];
+		for (int x = 0; x < 8; x++)
+			for (int y = 0; y < 8; y++)
+				scacchiera[x, y] = new Casella { coordinate = new Vector2Int(x, y) };
+		listaCaselleEvidenziate = new List<Casella>();
+		listaPezziEligible = new List<PezzoDama>();
+		turno = Giocatore.ROSSO;
+		numeroTurno = 1;
+		GeneraPezzi();
 	}
 	[Token(Token = "0x6000E35")]
 	[Address(RVA = "0x59C664", Offset = "0x59C664", VA = "0x59C664")]
 	public void GeneraPezzi()
 	{
+		// The dark squares of the three rows at each end: red's at the bottom, blue's at the top.
+		foreach (Casella casella in scacchiera)
+		{
+			if ((casella.coordinate.x + casella.coordinate.y) % 2 != 0)
+				continue;
+			if (casella.coordinate.y <= 2)
+				GeneraPezzo(casella, Giocatore.ROSSO);
+			else if (casella.coordinate.y >= 5)
+				GeneraPezzo(casella, Giocatore.BLU);
+		}
 	}
 	[Token(Token = "0x6000E36")]
 	[Address(RVA = "0x59CFF4", Offset = "0x59CFF4", VA = "0x59CFF4")]
 	private void GeneraPezzo(Casella casella, Giocatore giocatore)
 	{
+		PezzoDama pezzo = poolPezzi.Istanzia(casella.GetPosition(), Vector3.zero).GetComponent<PezzoDama>();
+		pezzo.giocatore = giocatore;
+		pezzo.sprite.color = giocatore == Giocatore.ROSSO ? pezzo.coloreRosso : pezzo.coloreBlu;
+		casella.pezzoSopra = pezzo;
 	}
 	[Token(Token = "0x6000E37")]
 	[Address(RVA = "0x59D590", Offset = "0x59D590", VA = "0x59D590")]
 	public Casella TrovaCasella(Vector2Int coordinate)
 	{
-		return null;
+		return IsCoordinataFuoriDallaScacchiera(coordinate) ? null : scacchiera[coordinate.x, coordinate.y];
 	}
 	[Token(Token = "0x6000E38")]
 	[Address(RVA = "0x59D618", Offset = "0x59D618", VA = "0x59D618")]
 	public bool IsCoordinataFuoriDallaScacchiera(Vector2Int coordinata)
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return coordinata.x < 0 || coordinata.y < 0 || coordinata.x >= scacchiera.GetLength(0) || coordinata.y >= scacchiera.GetLength(1);
 	}
 	[Token(Token = "0x6000E39")]
 	[Address(RVA = "0x59D638", Offset = "0x59D638", VA = "0x59D638")]
 	public void IniziaTurno()
 	{
+		numeroPezziRossi = PrendiPezziGiocatore(Giocatore.ROSSO).Count;
+		numeroPezziBlu = PrendiPezziGiocatore(Giocatore.BLU).Count;
+		// Capturing is compulsory: when some piece can capture, only those pieces may move.
+		listaPezziEligible.Clear();
+		List<PezzoDama> pezzi = PrendiPezziGiocatore(turno);
+		pezzi.ForEach(pezzo => PrendiCaselleInCuiPuoMuoversi(pezzo));
+		if (pezzi.Exists(ControllaSePezzoPuoMangiare))
+			pezzi.FindAll(ControllaSePezzoPuoMangiare).ForEach(SegnaPedinaComeObbligatoria);
+		else
+			listaPezziEligible.AddRange(pezzi.FindAll(pezzo => pezzo.puoMuoversi));
+		// A side with no pieces, or none that can move, loses.
+		if (listaPezziEligible.Count == 0)
+		{
+			Giocatore vincitore = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+			AumentaPunteggioGiocatore(vincitore, 1, false);
+			Vittoria(vincitore);
+			return;
+		}
+		CambiaStato(StatoDelGioco.Scelta);
+		controller.Turno(turno);
 	}
 	[Token(Token = "0x6000E3A")]
 	[Address(RVA = "0x59E3A4", Offset = "0x59E3A4", VA = "0x59E3A4")]
 	private void SegnaPedinaComeObbligatoria(PezzoDama pezzo)
 	{
+		pezzo.SegnaComeObbligatorio();
+		listaPezziEligible.Add(pezzo);
 	}
 	[Token(Token = "0x6000E3B")]
 	[Address(RVA = "0x59E3CC", Offset = "0x59E3CC", VA = "0x59E3CC")]
 	private void RimuoviSegnaliniObbligatori()
 	{
+		PrendiTuttiPezzi().ForEach(pezzo => pezzo.RimuoviSelezioneObbligatoria());
 	}
 	[Token(Token = "0x6000E3C")]
 	[Address(RVA = "0x59E684", Offset = "0x59E684", VA = "0x59E684")]
 	public void FineTurno()
 	{
+		RimuoviSegnaliniObbligatori();
+		pezzoSelezionato.Deseleziona();
+		pezzoSelezionato = null;
+		haMangiato = false;
+		CambiaTurno();
 	}
 	[Token(Token = "0x6000E3D")]
 	[Address(RVA = "0x59D388", Offset = "0x59D388", VA = "0x59D388")]
 	public void CambiaTurno()
 	{
+		turno = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+		numeroTurno++;
+		IniziaTurno();
 	}
 	[Token(Token = "0x6000E3E")]
 	[Address(RVA = "0x59D104", Offset = "0x59D104", VA = "0x59D104")]
 	private List<PezzoDama> PrendiPezziGiocatore(Giocatore giocatore)
 	{
-		return null;
+		return PrendiTuttiPezzi().FindAll(pezzo => pezzo.giocatore == giocatore);
 	}
 	[Token(Token = "0x6000E3F")]
 	[Address(RVA = "0x59E480", Offset = "0x59E480", VA = "0x59E480")]
 	private List<PezzoDama> PrendiTuttiPezzi()
 	{
-		return null;
+		List<PezzoDama> pezzi = new List<PezzoDama>();
+		foreach (Casella casella in scacchiera)
+			if (casella.IsOccupata())
+				pezzi.Add(casella.pezzoSopra);
+		return pezzi;
 	}
 	[Token(Token = "0x6000E40")]
 	[Address(RVA = "0x59E908", Offset = "0x59E908", VA = "0x59E908")]
 	public void OnTap(Tocco tocco)
 	{
+		if (!canTap)
+			return;
+		Vector2Int coordinate = new Vector2Int(Mathf.RoundToInt(tocco.posizioneInWorld.x), Mathf.RoundToInt(tocco.posizioneInWorld.y));
+		if (IsCoordinataFuoriDallaScacchiera(coordinate))
+			return;
+		Casella casella = TrovaCasella(coordinate);
+		if (pezzoSelezionato != null && listaCaselleEvidenziate.Contains(casella))
+			MuoviPezzo(pezzoSelezionato, casella);
+		else if (statoDelGioco != StatoDelGioco.SceltaCatena && casella.IsOccupata())
+			SelezionaPezzo(casella.pezzoSopra);
 	}
 	[Token(Token = "0x6000E41")]
 	[Address(RVA = "0x59EAA0", Offset = "0x59EAA0", VA = "0x59EAA0")]
 	private bool SelezionaPezzo(PezzoDama pezzoToccato)
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		if (!ControllaSePezzoEligible(pezzoToccato))
+			return false;
+		if (pezzoSelezionato != null)
+			pezzoSelezionato.Deseleziona();
+		RimuoviCaselleEvidenziate();
+		pezzoSelezionato = pezzoToccato;
+		pezzoSelezionato.Seleziona();
+		suonoSelezionato.Play();
+		EvidenziaCaselle(PrendiCaselleInCuiPuoMuoversi(pezzoSelezionato));
+		CambiaStato(StatoDelGioco.PedinaInMano);
+		return true;
 	}
 	/// <summary>
 	/// For a jump, the square in between is the midpoint of the two squares. For example, (2,2) and
@@ -521,51 +598,115 @@ private List<PezzoDama> listaPezziEligible;
 	[Address(RVA = "0x59F0F4", Offset = "0x59F0F4", VA = "0x59F0F4")]
 	private Casella CasellaInMezzo(Casella casella1, Casella casella2)
 	{
-		return null;
+		if (Mathf.Abs(casella1.coordinate.x - casella2.coordinate.x) != 2)
+			return null;
+		return TrovaCasella(new Vector2Int((casella1.coordinate.x + casella2.coordinate.x) / 2, (casella1.coordinate.y + casella2.coordinate.y) / 2));
 	}
 	[Token(Token = "0x6000E43")]
 	[Address(RVA = "0x59EB58", Offset = "0x59EB58", VA = "0x59EB58")]
 	private void MuoviPezzo(PezzoDama pezzoDaMuovere, Casella casellaDestinazione)
 	{
+		Casella casellaPartenza = PrendiCasella(pezzoDaMuovere);
+		Casella casellaMangiata = CasellaInMezzo(casellaPartenza, casellaDestinazione);
+		casellaPartenza.Svuota();
+		casellaDestinazione.pezzoSopra = pezzoDaMuovere;
+		pezzoDaMuovere.transform.position = casellaDestinazione.GetPosition();
+		RimuoviCaselleEvidenziate();
+		suonoMosso.Play();
+		if (casellaMangiata != null)
+		{
+			UccidiPezzo(casellaMangiata.pezzoSopra);
+			haMangiato = true;
+		}
+		// A man reaching the far row is crowned, and his move ends there; after a capture, the same
+		// piece goes on capturing while it can.
+		if (!pezzoDaMuovere.isKing && casellaDestinazione.coordinate.y == (pezzoDaMuovere.giocatore == Giocatore.ROSSO ? scacchiera.GetLength(1) - 1 : 0))
+			PromuoviPezzo(pezzoDaMuovere);
+		else if (haMangiato)
+		{
+			List<Casella> prese = PrendiCaselleInCuiPuoMuoversi(pezzoDaMuovere);
+			if (ControllaSePezzoPuoMangiare(pezzoDaMuovere))
+			{
+				CambiaStato(StatoDelGioco.SceltaCatena);
+				EvidenziaCaselle(prese);
+				return;
+			}
+		}
+		CambiaStato(StatoDelGioco.Mosso);
+		FineTurno();
 	}
 	[Token(Token = "0x6000E44")]
 	[Address(RVA = "0x59F3A8", Offset = "0x59F3A8", VA = "0x59F3A8")]
 	private void UccidiPezzo(PezzoDama pezzo)
 	{
+		PrendiCasella(pezzo).Svuota();
+		pezzo.Muori();
+		suonoMangiato.Play();
 	}
 	[Token(Token = "0x6000E45")]
 	[Address(RVA = "0x59F48C", Offset = "0x59F48C", VA = "0x59F48C")]
 	private void PromuoviPezzo(PezzoDama pezzo)
 	{
+		pezzo.Promuovi();
+		suonoPromosso.Play();
 	}
 	[Token(Token = "0x6000E46")]
 	[Address(RVA = "0x59F4E4", Offset = "0x59F4E4", VA = "0x59F4E4")]
 	private void CambiaStato(StatoDelGioco stato)
 	{
+		statoDelGioco = stato;
 	}
 	[Token(Token = "0x6000E47")]
 	[Address(RVA = "0x59EFD4", Offset = "0x59EFD4", VA = "0x59EFD4")]
 	public void EvidenziaCaselle(List<Casella> listaCaselleDaEvidenziare)
 	{
+		foreach (Casella casella in listaCaselleDaEvidenziare)
+		{
+			poolEvidenziatori.Istanzia(casella.GetPosition(), Vector3.zero);
+			listaCaselleEvidenziate.Add(casella);
+		}
 	}
 	[Token(Token = "0x6000E48")]
 	[Address(RVA = "0x59E8E0", Offset = "0x59E8E0", VA = "0x59E8E0")]
 	public void RimuoviCaselleEvidenziate()
 	{
+		poolEvidenziatori.DisattivaTutti();
+		listaCaselleEvidenziate.Clear();
 	}
 	[Token(Token = "0x6000E49")]
 	[Address(RVA = "0x59EF64", Offset = "0x59EF64", VA = "0x59EF64")]
 	public bool ControllaSePezzoEligible(PezzoDama pezzo)
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return listaPezziEligible.Contains(pezzo);
 	}
 	[Token(Token = "0x6000E4A")]
 	[Address(RVA = "0x59DB80", Offset = "0x59DB80", VA = "0x59DB80")]
 	private List<Casella> PrendiCaselleInCuiPuoMuoversi(PezzoDama pezzo)
 	{
-		return null;
+		// A man steps or captures forward only, a king both ways; a piece that can capture may only
+		// capture.
+		Casella partenza = PrendiCasella(pezzo);
+		List<Casella> mosse = new List<Casella>();
+		List<Casella> prese = new List<Casella>();
+		foreach (Vector2Int direzione in direzioniDiagonali)
+		{
+			if (!pezzo.isKing && direzione.y != (pezzo.giocatore == Giocatore.ROSSO ? 1 : -1))
+				continue;
+			Casella vicina = Diagonale(partenza, direzione);
+			if (vicina == null)
+				continue;
+			if (vicina.IsLibera())
+				mosse.Add(vicina);
+			else if (pezzo.giocatore == Giocatore.ROSSO ? vicina.IsBlu() : vicina.IsRossa())
+			{
+				Casella salto = Diagonale(vicina, direzione);
+				if (salto != null && salto.IsLibera())
+					prese.Add(salto);
+			}
+		}
+		pezzo.puoMangiare = prese.Count > 0;
+		pezzo.puoMuoversi = mosse.Count + prese.Count > 0;
+		return pezzo.puoMangiare ? prese : mosse;
 	}
 	/// <summary>
 	/// Steps from a square by the given offset. For example, (3,3) with offset (1,1) reaches (4,4).
@@ -575,7 +716,8 @@ private List<PezzoDama> listaPezziEligible;
 	[Address(RVA = "0x59F4EC", Offset = "0x59F4EC", VA = "0x59F4EC")]
 	private Casella Diagonale(Casella casella, Vector2Int offset)
 	{
-		return null;
+		Vector2Int coordinate = casella.coordinate + offset;
+		return ControllaSeCasellaEsiste(coordinate) ? TrovaCasella(coordinate) : null;
 	}
 	/// <summary>
 	/// Takes coordinates rather than a Casella, so it can be asked about positions outside the
@@ -585,22 +727,21 @@ private List<PezzoDama> listaPezziEligible;
 	[Address(RVA = "0x59F598", Offset = "0x59F598", VA = "0x59F598")]
 	private bool ControllaSeCasellaEsiste(Vector2Int coordinate)
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return TrovaCasella(coordinate) != null;
 	}
 	[Token(Token = "0x6000E4D")]
 	[Address(RVA = "0x59F61C", Offset = "0x59F61C", VA = "0x59F61C")]
 	private bool ControllaSePezzoPuoMangiare(PezzoDama pezzo)
 	{
-		bool risultato;
-		risultato = default(bool);
-		return risultato;
+		return pezzo.puoMangiare;
 	}
 	[Token(Token = "0x6000E4E")]
 	[Address(RVA = "0x59F1EC", Offset = "0x59F1EC", VA = "0x59F1EC")]
 	public Casella PrendiCasella(PezzoDama pezzo)
 	{
+		foreach (Casella casella in scacchiera)
+			if (casella.pezzoSopra == pezzo)
+				return casella;
 		return null;
 	}
 	[Token(Token = "0x6000E4F")]
