@@ -511,6 +511,50 @@ private List<PezzoDama> listaPezziEligible;
 		}
 		CambiaStato(StatoDelGioco.Scelta);
 		controller.Turno(turno);
+		if (CPU && turno == Giocatore.BLU)
+			StartCoroutine(MossaCPU());
+
+		// The CPU picks one of its legal moves and plays it as a tap would, a moment apart so that it
+		// can be followed, and goes on while a chain of captures goes on.
+		System.Collections.IEnumerator MossaCPU()
+		{
+			do
+			{
+				yield return new WaitForSeconds(0.5f);
+				var mosse = new List<(PezzoDama pezzo, Casella casella)>();
+				foreach (PezzoDama pezzo in statoDelGioco == StatoDelGioco.SceltaCatena ? new List<PezzoDama> { pezzoSelezionato } : listaPezziEligible)
+					foreach (Casella casella in PrendiCaselleInCuiPuoMuoversi(pezzo))
+						mosse.Add((pezzo, casella));
+				// As often as the difficulty says, it keeps to the moves that leave the piece safe.
+				if (UnityEngine.Random.value < difficoltaCalcolata && mosse.Exists(mossa => !Minacciata(mossa.pezzo, mossa.casella)))
+					mosse = mosse.FindAll(mossa => !Minacciata(mossa.pezzo, mossa.casella));
+				var scelta = mosse[UnityEngine.Random.Range(0, mosse.Count)];
+				if (statoDelGioco != StatoDelGioco.SceltaCatena)
+				{
+					SelezionaPezzo(scelta.pezzo);
+					yield return new WaitForSeconds(0.5f);
+				}
+				MuoviPezzo(scelta.pezzo, scelta.casella);
+			}
+			while (statoDelGioco == StatoDelGioco.SceltaCatena);
+		}
+
+		// Whether an enemy piece next to the square could jump it there at once.
+		bool Minacciata(PezzoDama pezzo, Casella arrivo)
+		{
+			Casella partenza = PrendiCasella(pezzo);
+			Casella presa = CasellaInMezzo(partenza, arrivo);
+			foreach (Vector2Int direzione in direzioniDiagonali)
+			{
+				Casella nemica = Diagonale(arrivo, direzione);
+				Casella dietro = Diagonale(arrivo, new Vector2Int(-direzione.x, -direzione.y));
+				if (nemica == null || dietro == null || nemica == presa || !(pezzo.giocatore == Giocatore.ROSSO ? nemica.IsBlu() : nemica.IsRossa()))
+					continue;
+				if ((dietro.IsLibera() || dietro == partenza) && (nemica.pezzoSopra.isKing || direzione.y == (nemica.pezzoSopra.giocatore == Giocatore.ROSSO ? -1 : 1)))
+					return true;
+			}
+			return false;
+		}
 	}
 	[Token(Token = "0x6000E3A")]
 	[Address(RVA = "0x59E3A4", Offset = "0x59E3A4", VA = "0x59E3A4")]
@@ -563,7 +607,8 @@ private List<PezzoDama> listaPezziEligible;
 	[Address(RVA = "0x59E908", Offset = "0x59E908", VA = "0x59E908")]
 	public void OnTap(Tocco tocco)
 	{
-		if (!canTap)
+		// While the CPU plays blue, the taps wait for its move.
+		if (!canTap || (CPU && turno == Giocatore.BLU))
 			return;
 		Vector2Int coordinate = new Vector2Int(Mathf.RoundToInt(tocco.posizioneInWorld.x), Mathf.RoundToInt(tocco.posizioneInWorld.y));
 		if (IsCoordinataFuoriDallaScacchiera(coordinate))
