@@ -23,7 +23,7 @@ public class ControllerRubasoldi : ControllerLivello
     [Space] public Camera telecamera;
 
     public List<Tocco> listaTocchiPresenti;
-    public List<Trascinabile.ToccoCPU> listaTocchiCPUPresenti;
+    public List<Trascinabile.ToccoCPU> listaTocchiCPUPresenti = new List<Trascinabile.ToccoCPU>();
     [Serializable]
     public class CoppiaToccoOggetto {
         public Tocco tocco;
@@ -214,6 +214,8 @@ public class ControllerRubasoldi : ControllerLivello
         }
         else
             PanelCoins.Increase(0, (int)levelManager.nazioni, punti, true);
+        giocatore.monete[(int)nazioni] += punti;
+        AumentaPunteggioGiocatore(giocatore.giocatore, punti);
     }
 
     /// <summary>
