@@ -11,90 +11,211 @@ public class ControllerTris : ControllerLivello
     [Address(RVA = "0x8BBF88", Offset = "0x8BBF88", VA = "0x8BBF88", Slot = "4")]
     public override void Start()
     {
+        base.Start();
     }
     
     [Token(Token = "0x6000D7A")]
     [Address(RVA = "0x8BC588", Offset = "0x8BC588", VA = "0x8BC588", Slot = "5")]
     public override void Inizializza()
     {
+        Inizia();
     }
     
+    /// <summary>
+    /// The scene's triplets hold copies of the cells, as the inspector serializes them: each is
+    /// pointed at the live cell of griglia with its index. The board starts empty, red first.
+    /// </summary>
     [Token(Token = "0x6000D7B")]
     [Address(RVA = "0x8BC5A8", Offset = "0x8BC5A8", VA = "0x8BC5A8")]
     private void Inizia()
     {
+        foreach (Tripletta tripletta in tripletteDaControllare)
+        {
+            for (int i = 0; i < tripletta.celle.Length; i++)
+                tripletta.celle[i] = griglia[tripletta.celle[i].indiceCella];
+        }
+        foreach (Cella cella in griglia)
+            cella.contenuto = TipoTris.VUOTO;
+        foreach (GameObject riga in righeBianche)
+            riga.SetActive(false);
+        turno = Giocatore.ROSSO;
+        tweenColore = PrimeTween.Tween.Color(trisTransform.GetComponent<SpriteRenderer>(), controller.PrendiColoreGiocatore(turno), 0.3f);
     }
     
+    /// <summary>
+    /// A taken cell is refused. Otherwise the mark goes in, then three in a row wins the round, a
+    /// full grid is a draw and a new grid after tempoAttesa, else the turn passes.
+    /// </summary>
     [Token(Token = "0x6000D7C")]
     [Address(RVA = "0x8BC90C", Offset = "0x8BC90C", VA = "0x8BC90C")]
     public void RiempiCella(int numeroCella, TipoTris tipoTris)
     {
+        Cella cella = griglia[numeroCella];
+        if (vinto || cella.contenuto != TipoTris.VUOTO)
+            return;
+        cella.contenuto = tipoTris;
+        PoolSystem pool = tipoTris == TipoTris.X ? pool_X : pool_O;
+        listaSegni.Add(pool.Istanzia(posizioniGriglia[numeroCella].position, Vector3.zero));
+        suonoSegno.Play();
+
+        Giocatore giocatore = tipoTris == TipoTris.X ? Giocatore.ROSSO : Giocatore.BLU;
+        int triplettaVittoria = ControllaSeVinto(giocatore);
+        if (triplettaVittoria >= 0)
+            VittoriaTris(giocatore, triplettaVittoria);
+        else if (ControllaSePareggio())
+        {
+            canTap = false;
+            Invoke(nameof(Resetta), tempoAttesa);
+        }
+        else
+            CambiaTurno();
     }
     
+    /// <summary>
+    /// The index of the player's three in a row, -1 without one.
+    /// </summary>
     [Token(Token = "0x6000D7D")]
     [Address(RVA = "0x8BCCF0", Offset = "0x8BCCF0", VA = "0x8BCCF0")]
     public int ControllaSeVinto(Giocatore giocatore)
     {
-        return default(int);
+        foreach (Tripletta tripletta in tripletteDaControllare)
+        {
+            if (tripletta.IsVinto(giocatore))
+                return tripletta.indice;
+        }
+        return -1;
     }
     
     [Token(Token = "0x6000D7E")]
     [Address(RVA = "0x8BCEAC", Offset = "0x8BCEAC", VA = "0x8BCEAC")]
     public bool ControllaSePareggio()
     {
-        return default(bool);
+        return IsGrigliaPiena() && ControllaSeVinto(Giocatore.ROSSO) < 0 && ControllaSeVinto(Giocatore.BLU) < 0;
     }
     
+    /// <summary>
+    /// The white line over the winning triplet, and the point; a new grid follows after tempoAttesa
+    /// unless the point won the game.
+    /// </summary>
     [Token(Token = "0x6000D7F")]
     [Address(RVA = "0x8BCDC4", Offset = "0x8BCDC4", VA = "0x8BCDC4")]
     public void VittoriaTris(Giocatore giocatore, int triplettaVittoria)
     {
+        canTap = false;
+        righeBianche[triplettaVittoria].SetActive(true);
+        suonoRigaBianca.Play();
+        if (!AumentaPunteggioGiocatore(giocatore, 1, true, null, tempoAttesa))
+            Invoke(nameof(Resetta), tempoAttesa);
     }
     
+    /// <summary>
+    /// The grid takes the colour of the player to move; the CPU plays blue's turn after tempoAttesa.
+    /// </summary>
     [Token(Token = "0x6000D80")]
     [Address(RVA = "0x8BD288", Offset = "0x8BD288", VA = "0x8BD288")]
     public void CambiaTurno()
     {
+        turno = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+        tweenColore.Stop();
+        tweenColore = PrimeTween.Tween.Color(trisTransform.GetComponent<SpriteRenderer>(), controller.PrendiColoreGiocatore(turno), 0.3f);
+        if (CPU && turno == Giocatore.BLU)
+            Invoke(nameof(TurnoCPU), tempoAttesa);
     }
     
     [Token(Token = "0x6000D81")]
     [Address(RVA = "0x8BD714", Offset = "0x8BD714", VA = "0x8BD714")]
     private bool IsGrigliaPiena()
     {
-        return default(bool);
+        foreach (Cella cella in griglia)
+        {
+            if (cella.contenuto == TipoTris.VUOTO)
+                return false;
+        }
+        return true;
     }
     
+    /// <summary>
+    /// The CPU plays O: where it wins, else where red would win, else anywhere. It sees those two
+    /// only as often as its difficulty says (always at 1).
+    /// </summary>
     [Token(Token = "0x6000D82")]
     [Address(RVA = "0x8BD79C", Offset = "0x8BD79C", VA = "0x8BD79C")]
     public void TurnoCPU()
     {
+        if (vinto || turno != Giocatore.BLU)
+            return;
+        bool attento = Random.value < difficoltaCalcolata;
+        int cella = attento ? ControllaSePuoiVincere() : -1;
+        if (cella < 0 && attento)
+            cella = ControllaSePuoiBloccare();
+        if (cella < 0)
+            cella = MettilaDoveVuoi();
+        RiempiCella(cella, TipoTris.O);
     }
     
     [Token(Token = "0x6000D83")]
     [Address(RVA = "0x8BD89C", Offset = "0x8BD89C", VA = "0x8BD89C")]
     public int ControllaSePuoiVincere()
     {
-        return default(int);
+        foreach (Tripletta tripletta in tripletteDaControllare)
+        {
+            int cella = tripletta.PuoVincere(Giocatore.BLU);
+            if (cella >= 0)
+                return cella;
+        }
+        return -1;
     }
     
     [Token(Token = "0x6000D84")]
     [Address(RVA = "0x8BD92C", Offset = "0x8BD92C", VA = "0x8BD92C")]
     public int ControllaSePuoiBloccare()
     {
-        return default(int);
+        foreach (Tripletta tripletta in tripletteDaControllare)
+        {
+            int cella = tripletta.PuoBloccare(Giocatore.BLU);
+            if (cella >= 0)
+                return cella;
+        }
+        return -1;
     }
     
+    /// <summary>
+    /// An empty cell at random, -1 on a full grid.
+    /// </summary>
     [Token(Token = "0x6000D85")]
     [Address(RVA = "0x8BD9BC", Offset = "0x8BD9BC", VA = "0x8BD9BC")]
     public int MettilaDoveVuoi()
     {
-        return default(int);
+        List<int> libere = new List<int>();
+        foreach (Cella cella in griglia)
+        {
+            if (cella.contenuto == TipoTris.VUOTO)
+                libere.Add(cella.indiceCella);
+        }
+        return libere.Count == 0 ? -1 : libere[Random.Range(0, libere.Count)];
     }
     
+    /// <summary>
+    /// A new grid: the marks and the white lines go, and the one who did not play last starts.
+    /// </summary>
     [Token(Token = "0x6000D86")]
     [Address(RVA = "0x8BCF34", Offset = "0x8BCF34", VA = "0x8BCF34")]
     public void Resetta()
     {
+        foreach (Cella cella in griglia)
+            cella.contenuto = TipoTris.VUOTO;
+        foreach (GameObject segno in listaSegni)
+            segno.SetActive(false);
+        listaSegni.Clear();
+        foreach (GameObject riga in righeBianche)
+            riga.SetActive(false);
+        canTap = true;
+        CambiaTurno();
+    }
+    
+    public static TipoTris SegnoGiocatore(Giocatore giocatore)
+    {
+        return giocatore == Giocatore.ROSSO ? TipoTris.X : TipoTris.O;
     }
     
     [Token(Token = "0x6000D87")]
@@ -156,21 +277,44 @@ public class ControllerTris : ControllerLivello
         [Address(RVA = "0x14FE97C", Offset = "0x14FE97C", VA = "0x14FE97C")]
         public bool IsVinto(Giocatore giocatore)
         {
-            return default(bool);
+            foreach (Cella cella in celle)
+            {
+                if (cella.contenuto != SegnoGiocatore(giocatore))
+                    return false;
+            }
+            return true;
         }
         
+        /// <summary>
+        /// The empty cell that would make the player's three in a row, -1 if there is none.
+        /// </summary>
         [Token(Token = "0x6000D93")]
         [Address(RVA = "0x14FEA10", Offset = "0x14FEA10", VA = "0x14FEA10")]
         public int PuoVincere(Giocatore giocatore)
         {
-            return default(int);
+            int vuota = -1;
+            foreach (Cella cella in celle)
+            {
+                if (cella.contenuto == TipoTris.VUOTO)
+                {
+                    if (vuota >= 0)
+                        return -1;
+                    vuota = cella.indiceCella;
+                }
+                else if (cella.contenuto != SegnoGiocatore(giocatore))
+                    return -1;
+            }
+            return vuota;
         }
         
+        /// <summary>
+        /// The empty cell where the other player would make three in a row, -1 if there is none.
+        /// </summary>
         [Token(Token = "0x6000D94")]
         [Address(RVA = "0x14FEC18", Offset = "0x14FEC18", VA = "0x14FEC18")]
         public int PuoBloccare(Giocatore giocatore)
         {
-            return default(int);
+            return PuoVincere(giocatore == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO);
         }
         
         /// <summary>
@@ -284,6 +428,10 @@ public class TrisTrigger : MonoBehaviour
     [Address(RVA = "0x74690C", Offset = "0x74690C", VA = "0x74690C")]
     public void OnTap()
     {
+        // While the CPU plays blue, the taps wait for its move.
+        if (!controllerLivello.canTap || (controllerLivello.CPU && controllerLivello.turno == Giocatore.BLU))
+            return;
+        controllerLivello.RiempiCella(numeroCella, ControllerTris.SegnoGiocatore(controllerLivello.turno));
     }
 
     [Token(Token = "0x40011F2")]
