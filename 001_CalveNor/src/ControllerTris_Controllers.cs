@@ -456,36 +456,99 @@ public class ControllerSumo : ControllerLivello
     [Address(RVA = "0x8B9EF0", Offset = "0x8B9EF0", VA = "0x8B9EF0", Slot = "4")]
     public override void Start()
     {
+        base.Start();
     }
     
+    /// <summary>
+    /// The game is won with vittorieNecessarie rounds; the whistle starts the first one.
+    /// </summary>
     [Token(Token = "0x6000D9A")]
     [Address(RVA = "0x8B9F68", Offset = "0x8B9F68", VA = "0x8B9F68", Slot = "5")]
     public override void Inizializza()
     {
+        punteggioPerVincere = vittorieNecessarie;
+        distanzaTraLimiti = limiteNord.position.y - limiteSud.position.y;
+        modificatoreDifficolta = 1;
+        timerCPU = 0;
+        timerCambioRitmo = 0;
+        suonoFischio.Play();
     }
     
+    /// <summary>
+    /// Blue's wrestler past the north limit gives red the round, red's past the south one gives it
+    /// to blue. The CPU taps difficolta times a second: its pace follows difficoltaCalcolata between
+    /// difficoltaMinima and difficoltaMassima, and changes a little every sogliaCambioRitmo seconds.
+    /// </summary>
     [Token(Token = "0x6000D9B")]
     [Address(RVA = "0x8B9F88", Offset = "0x8B9F88", VA = "0x8B9F88")]
     public void Update()
     {
+        if (!inizializzato || vinto || !canTap)
+            return;
+        distanzaTraNordSumoka = limiteNord.position.y - sumokaBlu.transform.position.y;
+        if (distanzaTraNordSumoka < 0)
+        {
+            Punto(Giocatore.ROSSO);
+            return;
+        }
+        if (limiteNord.position.y - sumokaRosso.transform.position.y > distanzaTraLimiti)
+        {
+            Punto(Giocatore.BLU);
+            return;
+        }
+        if (!CPU)
+            return;
+        timerCambioRitmo += Time.deltaTime;
+        if (timerCambioRitmo >= sogliaCambioRitmo)
+        {
+            timerCambioRitmo = 0;
+            modificatoreDifficolta = Random.Range(0.8f, 1.2f);
+        }
+        difficolta = Mathf.Clamp(Mathf.Lerp(difficoltaMinima, difficoltaMassima, difficoltaCalcolata) * modificatoreDifficolta, difficoltaMinima, difficoltaMassima);
+        timerCPU += Time.deltaTime;
+        if (timerCPU >= 1 / difficolta)
+        {
+            timerCPU = 0;
+            sumokaBlu.AvanzaCPU();
+        }
     }
     
     [Token(Token = "0x6000D9C")]
     [Address(RVA = "0x8BA530", Offset = "0x8BA530", VA = "0x8BA530")]
     public void VittoriaSumo(Giocatore giocatore)
     {
+        // The wrestlers stop where the last push left them.
+        sumokaRosso.myRigidbody.velocity = Vector2.zero;
+        sumokaBlu.myRigidbody.velocity = Vector2.zero;
+        Vittoria(giocatore, 1);
     }
     
+    /// <summary>
+    /// The round's flash and point; the wrestlers go back to their marks a second later, unless
+    /// the point won the game.
+    /// </summary>
     [Token(Token = "0x6000D9D")]
     [Address(RVA = "0x8BA2B0", Offset = "0x8BA2B0", VA = "0x8BA2B0")]
     public void Punto(Giocatore giocatore)
     {
+        if (vinto)
+            return;
+        canTap = false;
+        flash.SetActive(true);
+        if (!AumentaPunteggioGiocatore(giocatore, 1, true, VittoriaSumo))
+            Invoke(nameof(Resetta), 1);
     }
     
     [Token(Token = "0x6000D9E")]
     [Address(RVA = "0x8BA5F4", Offset = "0x8BA5F4", VA = "0x8BA5F4")]
     public void Resetta()
     {
+        flash.SetActive(false);
+        sumokaRosso.Resetta();
+        sumokaBlu.Resetta();
+        timerCPU = 0;
+        suonoFischio.Play();
+        canTap = true;
     }
     
     [Token(Token = "0x6000D9F")]
@@ -593,48 +656,102 @@ public class Sumoka : MonoBehaviour
     [Address(RVA = "0x7B3F44", Offset = "0x7B3F44", VA = "0x7B3F44")]
     private void Start()
     {
+        posizionIniziale = transform.position;
+        posizioneInizialeBraccioSX = braccioSX.transform.localPosition;
+        posizioneInizialeBraccioDX = braccioDX.transform.localPosition;
     }
     
+    /// <summary>
+    /// The CPU's tap, which only the CPU's wrestler takes.
+    /// </summary>
     [Token(Token = "0x6000DA1")]
     [Address(RVA = "0x7B4024", Offset = "0x7B4024", VA = "0x7B4024")]
     public void AvanzaCPU()
     {
+        if (controllerLivello.CPU && giocatore == Giocatore.BLU)
+            Spingi();
     }
     
+    /// <summary>
+    /// The player's tap on the wrestler's button; the CPU's wrestler does not take it.
+    /// </summary>
     [Token(Token = "0x6000DA2")]
     [Address(RVA = "0x7B4078", Offset = "0x7B4078", VA = "0x7B4078")]
     public void Avanza()
     {
+        if (!(controllerLivello.CPU && giocatore == Giocatore.BLU))
+            Spingi();
     }
     
+    /// <summary>
+    /// A push forward (the wrestler's up) of potenzaSpinta, with the other arm forward.
+    /// </summary>
+    private void Spingi()
+    {
+        if (!controllerLivello.canTap)
+            return;
+        myRigidbody.AddForce(transform.up * potenzaSpinta, ForceMode2D.Impulse);
+        suonoSpinta.Play();
+        pulsantePunch.Play();
+        Anima(posizione == Posizione.DestroAvanti ? Posizione.SinistroAvanti : Posizione.DestroAvanti);
+    }
+    
+    /// <summary>
+    /// Once the push is spent, the arms rest.
+    /// </summary>
     [Token(Token = "0x6000DA3")]
     [Address(RVA = "0x7B444C", Offset = "0x7B444C", VA = "0x7B444C")]
     private void Update()
     {
+        if (posizione != Posizione.Neutro && myRigidbody.velocity.sqrMagnitude < 0.01f)
+            FermaAnimazione();
     }
     
+    /// <summary>
+    /// The arm of that side goes up, the other one down, in 1 / velocitaAnimazione seconds.
+    /// </summary>
     [Token(Token = "0x6000DA4")]
     [Address(RVA = "0x7B41F0", Offset = "0x7B41F0", VA = "0x7B41F0")]
     private void Anima(Posizione posizioneAvanza)
     {
+        posizione = posizioneAvanza;
+        bool destro = posizioneAvanza == Posizione.DestroAvanti;
+        float durata = 1 / velocitaAnimazione;
+        tweenBraccioDestro.Stop();
+        tweenBraccioSinistro.Stop();
+        tweenBraccioDestro = PrimeTween.Tween.LocalPosition(braccioDX.transform, (destro ? posizioneBraccioDX_SU : posizioneBraccioDX_GIU).localPosition, durata, curvaAnimazione);
+        tweenBraccioSinistro = PrimeTween.Tween.LocalPosition(braccioSX.transform, (destro ? posizioneBraccioSX_GIU : posizioneBraccioSX_SU).localPosition, durata, curvaAnimazione);
     }
     
     [Token(Token = "0x6000DA5")]
     [Address(RVA = "0x7B4524", Offset = "0x7B4524", VA = "0x7B4524")]
     private void FermaAnimazione()
     {
+        tweenBraccioDestro.Stop();
+        tweenBraccioSinistro.Stop();
+        braccioDX.transform.localPosition = posizioneInizialeBraccioDX;
+        braccioSX.transform.localPosition = posizioneInizialeBraccioSX;
+        posizione = Posizione.Neutro;
     }
     
+    /// <summary>
+    /// The slap of the two wrestlers meeting.
+    /// </summary>
     [Token(Token = "0x6000DA6")]
     [Address(RVA = "0x7B4564", Offset = "0x7B4564", VA = "0x7B4564")]
     private void OnCollisionEnter2D(Collision2D collisione)
     {
+        if (collisione.gameObject.GetComponent<Sumoka>() != null)
+            suonoSpinta.Play();
     }
     
     [Token(Token = "0x6000DA7")]
     [Address(RVA = "0x7B47B4", Offset = "0x7B47B4", VA = "0x7B47B4")]
     public void Resetta()
     {
+        transform.position = posizionIniziale;
+        myRigidbody.velocity = Vector2.zero;
+        FermaAnimazione();
     }
     
     [Token(Token = "0x200024B")]
