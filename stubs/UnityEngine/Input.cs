@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input: touches, mouse and keys, set by the start and the tests (SetFinger, LiftFinger,
-// SetMousePosition, SetMouseButton, SetKey) and turned into Unity's per-frame view by Engine.Step.
+// SetMousePosition, SetMouseButton, SetKey) and turned into Unity's per-frame view by Engine.Step. As on a phone, the
+// mouse position follows the first touch (Unity's simulateMouseWithTouches, on by default).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -66,6 +67,7 @@ namespace UnityEngine
                 touches.Add(new Touch { fingerId = finger.Key, position = finger.Value, deltaPosition = delta, phase = phase, deltaTime = Time.unscaledDeltaTime, tapCount = 1 });
             }
             frameTouches = touches.OrderBy(t => t.fingerId).ToArray();
+            if (frameTouches.Length > 0) mousePosition = frameTouches[0].position;
         }
     }
 

@@ -394,7 +394,7 @@ namespace UnityEngine
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = -1) => OverlapCircleAll(point, radius, layerMask).FirstOrDefault();
 
-        /// <summary>The colliders met along the segment, nearest first, sampling it finely.</summary>
+        /// <summary>The colliders met along the segment, nearest first, sampling it finely; with no direction, the colliders at the origin.</summary>
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
         {
             Vector2 dir = direction.normalized;
@@ -402,7 +402,7 @@ namespace UnityEngine
             var hits = new List<RaycastHit2D>();
             foreach (Collider2D c in Colliders(layerMask))
             {
-                int steps = (int)Math.Min(20000, Math.Max(1, length / 0.01f));
+                int steps = dir == Vector2.zero ? 1 : (int)Math.Min(20000, Math.Max(1, length / 0.01f));
                 for (int i = 0; i <= steps; i++)
                 {
                     Vector2 p = origin + dir * (length * i / steps);
