@@ -56,16 +56,37 @@ namespace Scacchi {
         private PezzoScacchi pezzoCheAttacca;
 
         public override void Start() {
+            base.Start();
             GeneraPezzi();
             // Centres the camera on the board; squares are placed at their integer coordinates in
             // world space.
-            telecamera.transform.position = new Vector3(8.5f, 3.5f, -20);
+            telecamera.transform.position = new Vector3(3.5f, 3.5f, -20);
             // mi acchiappo il tema livello
             MasterController.main.temaLivello = TemaMaster.TemaLivello.Scacchi;
             MasterController.main.CambiaTema();
         }
 
+        /// <summary>
+        /// An empty board, square (x, y) for each point of the 8x8 grid, and a new game with Red to
+        /// move; Start then places the pieces.
+        /// </summary>
         public override void Inizializza() {
+            scacchiera = new Casella[8, 8];
+            for(int x = 0; x < scacchiera.GetLength(0); x++) {
+                for(int y = 0; y < scacchiera.GetLength(1); y++) {
+                    scacchiera[x, y] = new Casella { coordinate = new Vector2Int(x, y) };
+                }
+            }
+            listaCaselleEvidenziate = new List<Casella>();
+            numeroPezziRossi = 0;
+            numeroPezziBlu = 0;
+            pezzoSelezionato = null;
+            pedinaInMano = false;
+            ultimoPezzoMossoRosso = null;
+            ultimoPezzoMossoBlu = null;
+            pezzoMosso = null;
+            turno = Giocatore.Rosso;
+            numeroTurno = 1;
         }
 
         /// <summary>
@@ -135,10 +156,10 @@ namespace Scacchi {
 
         /// <summary>
         /// Giocatore.Entrambi works as a "nobody may move" state, so taps are ignored while it is
-        /// set.
+        /// set; so they are once the game is won, and on Blu's turn while the CPU plays it.
         /// </summary>
         public void OnTap(Tocco tocco) {
-            if(turno == Giocatore.Entrambi) {
+            if(turno == Giocatore.Entrambi || !canTap || (CPU && turno == Giocatore.Blu)) {
                 return;
             }
             // dato un tocco, gemerare tramite raycast l'oggetto toccato e farci le operazioni necessarie
@@ -171,7 +192,7 @@ namespace Scacchi {
                         }
                     }
                 } else if(hit2D.collider.gameObject.tag.Equals("ScacchiCasella")) {
-                    var casellaToccata = hit2D.collider.GetComponent<Casella>();
+                    var casellaToccata = TrovaCasella(Mathf.RoundToInt(hit2D.point.x), Mathf.RoundToInt(hit2D.point.y));
                     if(pedinaInMano) {
                         // Muovo il pezzo precedentemente selezionato nella casella toccata se e' valida
                         MuoviPezzoSelezionato(casellaToccata);
@@ -236,8 +257,9 @@ namespace Scacchi {
                             animazione.funzioneFinale = casella.pezzoSopra.Muori;
                             AudioManager.main.PlayEffectSound(suonoMangiato);
                         }
-                        // Mossa speciale dell'arrocco
-                        if(casella.arrocco) {
+                        // Mossa speciale dell'arrocco (the flags set while the king's squares were
+                        // found stay until the move ends, so only the king castles on them)
+                        if(casella.arrocco && pezzoSelezionato.tipoPezzo == PezzoScacchi.TipoPezzo.Re) {
                             if(casella.torreArrocco != null) {
                                 casella.torreArrocco.Muovi(casella.casellaDoveLaTorreDeveAndareDopoArrocco);
                             }
@@ -277,11 +299,11 @@ namespace Scacchi {
 
 
         /// <summary>
-        /// Order matters: the en passant and castling flags are cleared and promotions applied
-        /// before the king check, so the check test sees the promoted piece.
+        /// Order matters: the castling flags are cleared and promotions applied before the king
+        /// check, so the check test sees the promoted piece.
         /// </summary>
         private void MossaFinita() {
-            // modifiche dopo la mossa (per esempio non fare più arrocco e non avere più en passant attivo)
+            // modifiche dopo la mossa (per esempio non fare più arrocco)
             ControlliDopoLaMossa();
             // Controllo se ha mangiato il re
             if(!IsReVivo(Giocatore.Rosso)) {
@@ -295,7 +317,7 @@ namespace Scacchi {
                 // by another piece is not detected here.
                 foreach(var casella in pezzoSelezionato.TrovaCaselleDovePossoMuovermi(true)) {
                     if(casella.pezzoSopra != null) {
-                        if(casella.pezzoSopra.tipoPezzo == PezzoScacchi.TipoPezzo.Re) {
+                        if(casella.pezzoSopra.tipoPezzo == PezzoScacchi.TipoPezzo.Re && casella.pezzoSopra.giocatore != pezzoSelezionato.giocatore) {
                             // On va scacco
                             print("SCACCO!!!");
                             if(pezzoSelezionato.giocatore == Giocatore.Rosso) {
@@ -303,8 +325,8 @@ namespace Scacchi {
                                 // gira mappa al rosso
                                 if(!audioTremolo.isPlaying)
                                     audioTremolo.Play();
-                                // On check the board is flipped towards the side in check, and
-                                // CambiaTurno is skipped through the return below.
+                                // On check the board is flipped towards the side in check, which
+                                // then gets the turn (CambiaTurno below).
                                 GiraPezzi(Giocatore.Rosso);
                                 //gira telecamera al rosso
                                 telecamera.transform.rotation = Quaternion.Euler(0, 0, 180);
@@ -313,7 +335,7 @@ namespace Scacchi {
                                 GiraPezzi(Giocatore.Blu);
                                 telecamera.transform.rotation = Quaternion.Euler(0, 0, 0);
                             }
-                            return;
+                            break;
                         }
                     }
                 }
@@ -322,7 +344,7 @@ namespace Scacchi {
                 } else {
                     ultimoPezzoMossoRosso = pezzoSelezionato;
                 }
-                // Only reached when no king has fallen and no check was found.
+                // Only reached when no king has fallen.
                 CambiaTurno();
             }
         }
@@ -353,12 +375,11 @@ namespace Scacchi {
         }
 
         /// <summary>
-        /// Flags are cleared on every square so they stay valid only for the next move; promotion
-        /// is checked on all pieces, not just the one moved.
+        /// The castling flags are cleared on every square after each move (the en passant square is
+        /// cleared by the next move, PezzoScacchi.Muovi, so that it lasts for it); promotion is
+        /// checked on all pieces, not just the one moved.
         /// </summary>
         private void ControlliDopoLaMossa() {
-            // reset dell 'en passant dei pezzi
-            SvuotaCaselleEnPassant();
             // reset dell' arrocco dei pezzi
             SvuotaCaselleArrocco();
             // controllo se qualcuno è arrivato ai bordi della scacchiera
@@ -451,13 +472,16 @@ namespace Scacchi {
         }
 
         /// <summary>
-        /// Giving the turn to Blu immediately triggers the CPU move, which re-enters the move flow.
+        /// With the CPU playing, giving the turn to Blu immediately triggers its move, which
+        /// re-enters the move flow.
         /// </summary>
         public void CambiaTurno() {
             switch(turno) {
                 case Giocatore.Rosso:
                     turno = Giocatore.Blu;
-                    MossaCPU();
+                    if(CPU) {
+                        MossaCPU();
+                    }
                     break;
                 case Giocatore.Blu:
                     turno = Giocatore.Rosso;
@@ -633,8 +657,50 @@ namespace Scacchi {
             return null;
         }
 
-        public void OnBeginDrag(Tocco tocco) { }
-        public void OnEndDrag(Tocco tocco) { }
+        /// <summary>
+        /// Closes the game once its message has been read: Red's point, and Red wins.
+        /// </summary>
+        private void FineDellaPartitaRossa() {
+            AumentaPunteggioGiocatore(Giocatore.Rosso, 1, false);
+            Vittoria(Giocatore.Rosso);
+        }
+
+        private void FineDellaPartitaBlu() {
+            AumentaPunteggioGiocatore(Giocatore.Blu, 1, false);
+            Vittoria(Giocatore.Blu);
+        }
+
+        /// <summary>
+        /// A drag picks up, at its first step, the piece of the side to move where the finger went
+        /// down (selected as a tap selects it); called at every step of the drag, it only acts once.
+        /// </summary>
+        public void OnBeginDrag(Tocco tocco) {
+            if(pezzoMosso != null || turno == Giocatore.Entrambi || !canTap || (CPU && turno == Giocatore.Blu)) {
+                return;
+            }
+            Vector3 inizio = telecamera.ScreenToWorldPoint(tocco.posizioneIniziale);
+            var casella = TrovaCasella(Mathf.RoundToInt(inizio.x), Mathf.RoundToInt(inizio.y));
+            if(casella == null || casella.pezzoSopra == null || casella.pezzoSopra.giocatore != turno) {
+                return;
+            }
+            DeselezionaPedina();
+            SelezionaPedina(casella);
+            pezzoMosso = casella.pezzoSopra;
+        }
+
+        /// <summary>
+        /// The piece picked up goes where the finger is lifted, if that is one of its squares.
+        /// </summary>
+        public void OnEndDrag(Tocco tocco) {
+            if(pezzoMosso == null) {
+                return;
+            }
+            pezzoMosso = null;
+            casellaDestinazione = TrovaCasella(Mathf.RoundToInt(tocco.posizioneInWorld.x), Mathf.RoundToInt(tocco.posizioneInWorld.y));
+            if(casellaDestinazione != null) {
+                MuoviPezzoSelezionato(casellaDestinazione);
+            }
+        }
 
         public Casella TrovaCasellaAdiacente(Casella casella, Direzione2D direzione) {
             // casella.coordinate + direzione, se la casella esiste nella griglia

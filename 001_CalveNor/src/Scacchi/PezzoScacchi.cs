@@ -19,7 +19,10 @@ namespace Scacchi {
         [ReadOnly] public bool avanzatoDiDueCase = false;
 
         /// <summary>
-        /// maiMosso is reset so a reused pooled piece can double-step or castle again.
+        /// maiMosso is reset so a reused pooled piece can double-step or castle again. The piece
+        /// takes its square, on the board and in the world, and the sprite of its kind and side:
+        /// spritePezzi holds eight a side, Red's first, in TipoPezzo order, with the queen that a
+        /// pawn becomes seven slots after the pawn (see Promuovi).
         /// </summary>
         public void Inizializza(TipoPezzo tipoPezzo, Giocatore giocatore, Casella casella, ControllerScacchi controller) {
             this.posizione = casella.coordinate;
@@ -28,6 +31,9 @@ namespace Scacchi {
             this.giocatore = giocatore;
             this.casella = casella;
             this.controller = controller;
+            casella.pezzoSopra = this;
+            transform.position = new Vector3(posizione.x, posizione.y, 0);
+            spriteRenderer.sprite = spriteRendererOmbra.sprite = controller.spritePezzi[(int)tipoPezzo + 8 * (int)giocatore];
         }
 
         /// <summary>
