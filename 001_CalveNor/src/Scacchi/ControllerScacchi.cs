@@ -505,7 +505,7 @@ namespace Scacchi {
 
         /// <summary>
         /// Collects every candidate square of all Blu pieces without recording which piece produced
-        /// it.
+        /// it, picks one, and moves there the first Blu piece that can go there: one move a turn.
         /// </summary>
         private void MossaCPU() {
             var pezziCPU = PrendiPezziViviGiocatore(Giocatore.Blu);
@@ -513,6 +513,10 @@ namespace Scacchi {
             foreach(var pezzo in pezziCPU) {
                 var soluzioni = pezzo.TrovaCaselleDovePossoMuovermi();
                 foreach(var soluzione in soluzioni) {
+                    // A square held by a Blu piece is no move (MuoviPezzoSelezionato refuses it).
+                    if(soluzione.pezzoSopra != null && soluzione.pezzoSopra.giocatore == Giocatore.Blu) {
+                        continue;
+                    }
                     soluzioniPossibili.Add(soluzione);
                 }
             }
@@ -536,18 +540,6 @@ namespace Scacchi {
                     // Choose on an empty list (no legal moves) is not guarded here.
                     soluzioneScelta = RngSingleton.main.Choose(soluzioniPossibili);
                 }
-
-                // Individuo il pezzo da muovere
-                Casella casellaDoveMuovere = soluzioneScelta;
-                // The condition compares the chosen square with itself, so it is always true; each
-                // Blu piece is selected in turn and a move is attempted, which only succeeds for a
-                // piece whose highlighted squares include the target.
-                foreach(var pezzo in pezziCPU) {
-                    if(soluzioneScelta == casellaDoveMuovere) {
-                        SelezionaPedina(pezzo.casella);
-                        MuoviPezzoSelezionato(soluzioneScelta);
-                    }
-                }
             } else {
                 // Controllo se posso parare l'attacco
                 Casella casellaDaAttacco = pezzoCheAttacca.casella;
@@ -557,11 +549,13 @@ namespace Scacchi {
                 var distanza = PrendiDistanza(casellaDaAttacco, casellaRe);
 
                 // Controllo se ci sono pezzi che possono difendere il mio RE
-                List<PezzoScacchi> pezziChePossonoDifendere = new List<PezzoScacchi>();
                 List<Casella> mosseChePossonoDifendere = new List<Casella>();
                 foreach(var pezzo in pezziCPU) {
                     var caselleDove = pezzo.TrovaCaselleDovePossoMuovermi();
                     foreach(var cella in caselleDove) {
+                        if(!soluzioniPossibili.Contains(cella)) {
+                            continue;
+                        }
                         // For distant attackers a move counts as a block if it brings a piece
                         // closer to the attacker than it was, with the piece already nearer than
                         // the king; this is a distance heuristic, not a line test.
@@ -570,7 +564,6 @@ namespace Scacchi {
                                 if(PrendiDistanza(cella, pezzoCheAttacca.casella) < PrendiDistanza(pezzo.casella, pezzoCheAttacca.casella)) {
                                     // Posso difendermi posizionando il pezzo in mezzo all'attacco
                                     mosseChePossonoDifendere.Add(cella);
-                                    pezziChePossonoDifendere.Add(pezzo);
                                     continue;
                                 }
                             }
@@ -579,7 +572,6 @@ namespace Scacchi {
                             if(casellaDaAttacco == cella) {
                                 // Posso difendere il RE mangiando il pezzo attaccante
                                 mosseChePossonoDifendere.Add(cella);
-                                pezziChePossonoDifendere.Add(pezzo);
                             }
                         }
                     }
@@ -588,40 +580,27 @@ namespace Scacchi {
                 if(distanza > 1) {
                     // Muovo un pezzo a parare l'attacco
                     if(mosseChePossonoDifendere.Count > 0) {
-                        var mossaKudasai = RngSingleton.main.Choose(mosseChePossonoDifendere);
-                        foreach(var pezzo in pezziChePossonoDifendere) {
-                            // The pick is redrawn at random for each piece, so which piece (if
-                            // any) tries the move depends on chance.
-                            if(mossaKudasai == RngSingleton.main.Choose(mosseChePossonoDifendere)) {
-                                SelezionaPedina(pezzo.casella);
-                                MuoviPezzoSelezionato(mossaKudasai);
-                            }
-                        }
+                        soluzioneScelta = RngSingleton.main.Choose(mosseChePossonoDifendere);
                     }
                 } else {
-                    // Posso mangiare il pezzo con il mio RE?
-                    Casella casellaRe2 = PrendiCasellaRe(Giocatore.Blu);
-                    // Tries the king capture first; if it is not among the king's highlighted
-                    // squares, MuoviPezzoSelezionato leaves the selection in place.
-                    if(pezzoCheAttacca.casella.pezzoSopra != null) {
-                        SelezionaPedina(casellaRe2);
-                        MuoviPezzoSelezionato(pezzoCheAttacca.casella);
-                    }
-                    // posso mangiare mangiare il pezzo con un altro pezzo?
-                    if(mosseChePossonoDifendere.Count > 0) {
-                        var random = RngSingleton.main.Choose(mosseChePossonoDifendere);
-                        // Muovo un pezzo a parare l'attacco
-                        foreach(var pezzo in pezziChePossonoDifendere) {
-                            if(random == RngSingleton.main.Choose(mosseChePossonoDifendere)) {
-                                SelezionaPedina(pezzo.casella);
-                                MuoviPezzoSelezionato(random);
-                            }
-                        }
-                    } else {
-                        // Muovo il mio RE in qualsiasi direzione
-                        SelezionaPedina(casellaRe2);
-                        MuoviPezzoSelezionato(RngSingleton.main.Choose(casellaRe2.pezzoSopra.TrovaCaselleDovePossoMuovermi()));
-                    }
+                    // Posso mangiare il pezzo con il mio RE o con un altro pezzo: the attacker
+                    // stands next to the king, which can always take it.
+                    soluzioneScelta = casellaDaAttacco;
+                }
+                // Nothing can stop the attack: any move.
+                if(soluzioneScelta == null) {
+                    soluzioneScelta = RngSingleton.main.Choose(soluzioniPossibili);
+                }
+            }
+
+            // Individuo il pezzo da muovere
+            // The first Blu piece whose squares include the chosen one is selected and moved there,
+            // as a tap would.
+            foreach(var pezzo in pezziCPU) {
+                if(pezzo.TrovaCaselleDovePossoMuovermi().Contains(soluzioneScelta)) {
+                    SelezionaPedina(pezzo.casella);
+                    MuoviPezzoSelezionato(soluzioneScelta);
+                    break;
                 }
             }
         }
