@@ -83,6 +83,7 @@ namespace UnityEngine
     {
         public float widthMultiplier { get; set; } = 1;
         public bool emitting { get; set; } = true;
+        public void Clear() { } // nothing is drawn, so no points are kept to clear
     }
 
     public class SpriteRenderer : Renderer
