@@ -2,8 +2,13 @@ using UnityEngine;
 
 public class ControllerPingPong : ControllerLivello
 {
+	/// <summary>
+	/// The mode, the difficulty and Inizializza from the base; against the CPU, it plays blue's paddle.
+	/// </summary>
 	public void Start()
 	{
+		base.Start();
+		racchettaBlu.CPU = CPU;
 	}
 
 	public ControllerPingPong()
