@@ -34,7 +34,7 @@ public static partial class ScenaGioco
 		pallina.tempoAnimazioneIniziale = 1.2f;
 		pallina.tempoAnimazione = 1.2f;
 		pallina.raggioPallina = 0.15f;
-		pallina.modificatoreDirezione = 3;
+		pallina.modificatoreDirezione = 4;
 		pallina.modificatoreSpin = 1;
 		pallina.modificatorePotenza = 0.1f;
 		pallina.coefficienteRimbalzo = 0.6f;
