@@ -65,7 +65,9 @@ public class Pallina : MonoBehaviour {
 			}
 			ultimoCollisoreToccato = TipoCollisore.Tavolo;
 			suoniPallina.Play();
-			Vector3 arrivo = transform.position + new Vector3(velocita.x, velocita.y, 0) * tempoAnimazione * coefficienteRimbalzo;
+			// On at the speed along the table that the curve ends with.
+			Vector3 fine = (bezierPuntoFinale.position - bezierManigliaPuntoFinale.position) * 3 / tempoAnimazione;
+			Vector3 arrivo = transform.position + new Vector3(fine.x, fine.y, 0) * tempoAnimazione * coefficienteRimbalzo;
 			arrivo.z = coordinataPavimento;
 			Vola(arrivo, altezzaArco * coefficienteRimbalzo, 0, tempoAnimazione * coefficienteRimbalzo);
 			return;
