@@ -75,9 +75,9 @@ public static partial class ScenaGioco
 		racchetta.intervalloVelocitaCPU = new Vector2(3, 8);
 		racchetta.lerpVelocitaRacchetta = 20;
 		racchetta.altezzaRacchetta = 0.3f;
-		racchetta.secondiSuCuiFareIlSampling = 0.1f;
+		racchetta.secondiSuCuiFareIlSampling = 0.06f;
 		racchetta.angoloMassimoConsentitoGesture = 60;
-		racchetta.numeroSampleVettoreTiro = 5;
+		racchetta.numeroSampleVettoreTiro = 3;
 		return racchetta;
 	}
 }
