@@ -30,7 +30,13 @@ public class PingPongTests : GiocoTest
         Colpo(0, -3.8f, (0, -2));
         Assert.False(pallina.isServing);
         Assert.True(pallina.velocita.y > 0);
-        Engine.Run(3);
+        float yMassimo = float.MinValue;
+        for (int i = 0; i < 180; i++)
+        {
+            Engine.Step();
+            if (pingPong.punteggioRosso == 0) yMassimo = Mathf.Max(yMassimo, pallina.transform.position.y);
+        }
+        Assert.True(yMassimo > pingPong.racchettaBlu.transform.position.y, "the ball bounced on past blue's paddle");
         Assert.Equal((1, 0), (pingPong.punteggioRosso, pingPong.punteggioBlu));
         Assert.Equal(1, controller.vittorieRosse);
         Assert.True(pallina.isServing);
