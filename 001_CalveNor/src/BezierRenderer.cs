@@ -42,6 +42,38 @@ public class BezierRenderer : MonoBehaviour
         lineRenderer.SetPositions(curva.TracciaCurvaBezier(risoluzioneLinea));
     }
 
+    /// <summary>
+    /// The curve's length along its drawn points: in all, and the mean of its steps.
+    /// </summary>
+    public (float totale, float mean) Lunghezza
+    {
+        get
+        {
+            Vector3[] punti = curva.TracciaCurvaBezier(Mathf.Max(2, risoluzioneLinea));
+            float totale = 0;
+            for (int i = 1; i < punti.Length; i++)
+            {
+                totale += Vector3.Distance(punti[i - 1], punti[i]);
+            }
+            return (totale, totale / (punti.Length - 1));
+        }
+    }
+
+    /// <summary>
+    /// The point at percentuale of the curve with both handles moved by spostamentoManiglie, the
+    /// curve refreshed from its transforms first when aggiorna is set; the curve itself stays.
+    /// </summary>
+    public Vector3 Evaluate(float percentuale, Vector2 spostamentoManiglie, bool aggiorna)
+    {
+        if (aggiorna == true)
+        {
+            curva.Aggiorna();
+        }
+        Vector3 spostamento = spostamentoManiglie;
+        CurvaBezier curvaSpostata = new CurvaBezier { puntoIniziale = curva.puntoIniziale, manigliaIniziale = curva.manigliaIniziale + spostamento, manigliaFinale = curva.manigliaFinale + spostamento, puntoFinale = curva.puntoFinale };
+        return curvaSpostata.GetPosizione(percentuale);
+    }
+
     private void Reset()
     {
         lineRenderer = GetComponent<LineRenderer>();

@@ -32,7 +32,7 @@ public class ControllerCrabbyVolley : ControllerLivello
 	public AncoraAiBordi scriptOmbrellone;
 	public AncoraAiBordi scriptPalme;
 	public PallaVolley scriptPalla;
-	private CurvaBezier curvaTraiettoria;
+	private BezierRenderer curvaTraiettoria;
 	private Tween tweenTraiettoria;
 	private bool canEffetto;
 
@@ -50,6 +50,12 @@ public class ControllerCrabbyVolley : ControllerLivello
 	public Transform posizioneArrivo;
 	public Transform manigliaArrivo;
 	private int rimbalzi;
+
+	/// <summary>The faults of the match (Rimbalza).</summary>
+	private int score;
+
+	/// <summary>Set when the setup is done: the game takes touches from then on.</summary>
+	private bool popup { set => canTap = value; }
 
 	#region Timeline Events
 
@@ -132,7 +138,7 @@ public class ControllerCrabbyVolley : ControllerLivello
 						tweenTraiettoria = null;
 
 						// The point goes to the player who did not make this touch.
-						ResettaPosizioni(giocatoreCheHaColpito == GestoreGiocatori.instance.giocatori[0] ? GestoreGiocatori.instance.giocatori[1] : GestoreGiocatori.instance.giocatori[0]);
+						ResettaPosizioni(giocatoreCheHaColpito.Inverso());
 					}
 				}
 				onda.onFinished += OnFineOnda;
@@ -188,7 +194,7 @@ public class ControllerCrabbyVolley : ControllerLivello
 			scriptPalla.transform.position = new Vector3(0, 50, 0);
 		}
 		else
-			ResettaPosizioni(scriptPalla.ultimoGiocatoreCheHaColpito == GestoreGiocatori.instance.giocatori[0] ? GestoreGiocatori.instance.giocatori[1] : GestoreGiocatori.instance.giocatori[0]);
+			ResettaPosizioni(scriptPalla.ultimoGiocatoreCheHaColpito.Inverso());
 	}
 
 	#region Private
@@ -197,12 +203,23 @@ public class ControllerCrabbyVolley : ControllerLivello
 	{
 	}
 
+	/// <summary>
+	/// The side a crab plays for: red's, and blue's, or the CPU's while the CPU plays blue.
+	/// </summary>
+	public Giocatore GiocatoreInGioco(Granchio granchio) => granchio == granchioRosso ? Giocatore.ROSSO : CPU ? Giocatore.CPU : Giocatore.BLU;
+
+	/// <summary>The side ahead wins.</summary>
+	private void Vittoria() => Vittoria(GetGiocatoreConPunteggioMaggiore());
+
+	/// <summary>A tween is stopped where it is.</summary>
+	private static void Destroy(Tween tween) => tween?.Kill();
+
 	public void EffettoPalla(Vector2 direzione, Giocatore giocatore)
 	{
 		// canEffetto is cleared below, so only one curve can be applied per flight.
 		if(canEffetto)
 		{
-			Vector2 lanciatore = GestoreGiocatori.instance.giocatori[0] == giocatore ? centroCampoNord : centroCampoSud;
+			Vector2 lanciatore = giocatore.IsRosso() ? centroCampoNord : centroCampoSud;
 			// Only the x of the court centre is kept, so the offset is measured from the baseline
 			// row.
 			lanciatore.y = 0;

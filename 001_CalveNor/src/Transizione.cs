@@ -104,6 +104,13 @@ public class Transizione : MonoBehaviour
 
 	private Coroutine animazioneInCorso;
 
+	/// <summary>
+	/// How far the animation playing has gone, from 0 to 1, at each of its frames; then its end.
+	/// </summary>
+	public event Action<float> onTransition;
+
+	public event Action onFinished;
+
 	private bool IsPlaying()
 	{
 		return isAppearing || isDisappearing;
@@ -226,6 +233,19 @@ public class Transizione : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Whether the entry (or the exit) is not playing.
+	/// </summary>
+	public bool Completed(bool entrata)
+	{
+		return !(entrata ? isAppearing : isDisappearing);
+	}
+
+	public void Play()
+	{
+		Appari();
+	}
+
 	public void BottoneAppari()
 	{
 		Appari();
@@ -308,6 +328,7 @@ public class Transizione : MonoBehaviour
 		{
 			float tempo = (Tempo() - inizio) * fattore;
 			ApplicaAnimazione(entrata, animazione, tempo);
+			onTransition?.Invoke(totale > 0 ? Mathf.Clamp01(tempo / totale) : 1);
 			if (tempo >= totale)
 				break;
 			yield return null;
@@ -316,6 +337,7 @@ public class Transizione : MonoBehaviour
 		animazioneInCorso = null;
 		isAppearing = isDisappearing = false;
 		animazione.eventoAnimazioneFinita?.Invoke();
+		onFinished?.Invoke();
 		if (entrata)
 			CallbackApparsa(fine);
 		else
