@@ -51,6 +51,9 @@ public class ControllerCrabbyVolley : ControllerLivello
 	public Transform manigliaArrivo;
 	private int rimbalzi;
 
+	/// <summary>How long the knocked ball has lain still.</summary>
+	private float tempoPallaFerma;
+
 	/// <summary>The faults of the match (Rimbalza).</summary>
 	private int score;
 
@@ -67,7 +70,36 @@ public class ControllerCrabbyVolley : ControllerLivello
 	// Update is called once per frame
 	void Update()
 	{
+		// The ball is in play from the setup to the end of the match.
+		if(!inizializzato || !canTap)
+			return;
 
+		Vector3 posizionePalla = palla.transform.position;
+		// The side the ball is over: the court whose centre is nearer.
+		Giocatore lato = Vector3.Distance(posizionePalla, centroCampoNord) < Vector3.Distance(posizionePalla, centroCampoSud) ? Giocatore.ROSSO : Giocatore.BLU;
+
+		if(CPU)
+		{
+			// The CPU drags blue's crab as a finger would: towards the ball while it is on blue's side,
+			// else back to its line under it; the harder the game, the longer the drag and the faster the crab.
+			difficolta = difficoltaCalcolata;
+			Vector3 obiettivo = lato == Giocatore.BLU ? posizionePalla : new Vector3(posizionePalla.x, posizionePallaSud.position.y, posizionePalla.z);
+			Vector2 trascinamento = Camera.main.WorldToScreenPoint(obiettivo) - Camera.main.WorldToScreenPoint(granchioBlu.transform.position);
+			if(trascinamento.magnitude < 1)
+				granchioBlu.Ferma();
+			else
+				granchioBlu.Muovi(trascinamento * difficolta);
+		}
+
+		// A knocked ball flies until the sand stops it (a claw that turns it round slows it only for an
+		// instant): once it has rested a quarter of a second, the side it lies on gives the other the point.
+		if(palla.GetComponent<Rigidbody2D>().velocity.magnitude > 0.25f)
+		{
+			scriptPalla.vergine = false;
+			tempoPallaFerma = 0;
+		}
+		else if(!scriptPalla.vergine && (tempoPallaFerma += Time.deltaTime) >= 0.25f)
+			ResettaPosizioni(lato.Inverso());
 	}
 
 	public override void Inizializza()
@@ -201,6 +233,21 @@ public class ControllerCrabbyVolley : ControllerLivello
 
 	private void ResettaPosizioni(Giocatore giocatoreCheHaFattoPunto)
 	{
+		AumentaPunteggioGiocatore(giocatoreCheHaFattoPunto);
+
+		// The crabs go back to their places, still; the ball waits in front of the scorer's crab, which serves.
+		granchioRosso.transform.position = posizionePallaNord.position;
+		granchioRosso.Ferma();
+		granchioRosso.Resetta();
+		granchioBlu.transform.position = posizionePallaSud.position;
+		granchioBlu.Ferma();
+		granchioBlu.Resetta();
+
+		bool servizioRosso = giocatoreCheHaFattoPunto.IsRosso();
+		palla.transform.position = (servizioRosso ? posizionePallaNord : posizionePallaSud).position + (servizioRosso ? Vector3.down : Vector3.up) * altezzaGranchio;
+		palla.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		scriptPalla.vergine = true;
+		rimbalzi = 0;
 	}
 
 	/// <summary>

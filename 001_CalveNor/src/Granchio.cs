@@ -53,6 +53,10 @@ public partial class Granchio : MonoBehaviour
 
 	public void OnKeep(Tocco tocco)
 	{
+		// A finger on the other player's half, or on the half of a crab the CPU plays, moves nothing.
+		if(tocco.giocatore != giocatore)
+			return;
+
 		// On a fresh touch the target restarts from where the crab stands, so no stale target
 		// makes it jump.
 		if(direzioneJoystick == Vector2.zero)
