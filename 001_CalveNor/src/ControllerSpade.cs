@@ -7,6 +7,7 @@ public class ControllerSpade : ControllerLivello
     public Vector2 intervalloSogliaPrimaDiLanciareCPUEasy;
     public Vector2 intervalloSogliaPrimaDiLanciareCPUMedium;
     public Vector2 intervalloSogliaPrimaDiLanciareCPUHard;
+    public Difficolta difficoltaIA => impostazioneDifficolta;
     public float PrendiSogliaPrimaDiLanciare()
     {
         // Random.Range on floats can return either bound, so each interval must store its minimum
@@ -50,6 +51,22 @@ public class ControllerSpade : ControllerLivello
 
     public CPU_Spada scriptCPU;
 
+    [Header("Giocatori")]
+    public GiocatoreSpade giocatore1Script;
+    public GiocatoreSpade giocatore2Script;
+
+    [Header("Timer")]
+    public GameObject spriteTimer;
+    public float posizioneInizialeTimerSprites;
+    public float offsetTimerSprites;
+    public AudioClip audioOggettoBonus;
+    private DG.Tweening.Tween iniziaAnimazione;
+
+    /// <summary>
+    /// Null while the game goes on; once it is won, the player ahead.
+    /// </summary>
+    public Giocatore? livelloFinito => vinto ? GetGiocatoreConPunteggioMaggiore() : null;
+
     private Vector3 posizioneInizialeTelecamera;
 
     public override void Start()
@@ -68,7 +85,7 @@ public class ControllerSpade : ControllerLivello
     /// Creates the player's sword under containerSpade. Red sits at local y -5 and blue at local y
     /// +5, so each starts on its owner's side.
     /// </summary>
-    public void CreaSpada(Giocatore giocatore)
+    public void CreaSpada(GiocatoreSpade giocatore)
     {
         if(!giocatore.isCpu)
         {
@@ -147,7 +164,7 @@ public class ControllerSpade : ControllerLivello
         }
     }
 
-    public void BersaglioColpito(Giocatore bersaglioColpito, Transform bersaglio)
+    public void BersaglioColpito(GiocatoreSpade bersaglioColpito, Transform bersaglio)
     {
         bersaglio.GetComponent<SpostaSprite>().attraversato = true;
         // The horizontal push scales with the target's offset from the sword container. A target 2
@@ -253,5 +270,14 @@ public class ControllerSpade : ControllerLivello
        spadaRossa.colliderLama.enabled = true;
 
        spadaLanciataRossa = spadaRossa;
+    }
+
+    /// <summary>
+    /// The player's wait is over: the timer sprite goes.
+    /// </summary>
+    public void TerminaTimer(GiocatoreSpade giocatore)
+    {
+        giocatore.timerAttivo = false;
+        spriteTimer.SetActive(false);
     }
 }

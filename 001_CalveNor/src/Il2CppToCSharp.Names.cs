@@ -162,6 +162,22 @@ public class CPU_Spada : MonoBehaviour
     private float timerSpadaPresa; // 0x30
     public float sogliaPrimaDiLanciare; // 0x34
     public float velocitaLerp; // 0x38
+    /// <summary>
+    /// Set by the controller while the CPU's touch of that side is held.
+    /// </summary>
+    [HideInInspector]
+    public bool toccoRossoPremuto;
+    [HideInInspector]
+    public bool toccoBluPremuto;
+
+    /// <summary>
+    /// A fresh wait before the next throw, as long as the difficulty says.
+    /// </summary>
+    public void ResetSoglia()
+    {
+        timerSpadaPresa = 0f;
+        sogliaPrimaDiLanciare = controllerSpade.PrendiSogliaPrimaDiLanciare();
+    }
 
     public void Inizializza() { }
 

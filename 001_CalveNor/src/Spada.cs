@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 public partial class Spada : MonoBehaviour
 {
-    public Giocatore giocatore;
+    public GiocatoreSpade giocatore;
     public ControllerSpade controllerSpade;
 
     public bool presa;

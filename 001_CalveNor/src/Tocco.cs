@@ -26,6 +26,9 @@ public class Tocco : MonoBehaviour
 	/// <summary>In the money grab, the claw that follows the touch.</summary>
 	public RampinoRubasoldi rampino;
 
+	/// <summary>A touch the code makes (a ToccoVirtuale), not a finger.</summary>
+	public bool isCpu => this is ToccoVirtuale;
+
 	public Tocco()
 	{
 	}
