@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 
@@ -60,6 +61,8 @@ public class ControllerSpade : ControllerLivello
     public float posizioneInizialeTimerSprites;
     public float offsetTimerSprites;
     public AudioClip audioOggettoBonus;
+    [Tooltip("Secondi di attesa dopo il secondo lancio")]
+    public float durataTimer;
     private DG.Tweening.Tween iniziaAnimazione;
 
     /// <summary>
@@ -80,6 +83,40 @@ public class ControllerSpade : ControllerLivello
 
         posizioneInizialeTelecamera = telecamera.transform.position;
     }
+
+    /// <summary>
+    /// Blue is the CPU's in a game against it; a new game starts unpaused.
+    /// </summary>
+    public override void Inizializza()
+    {
+        SharedReferences.in_pausa = false;
+        giocatore1Script.isCpu = false;
+        giocatore2Script.isCpu = CPU;
+        if (CPU)
+        {
+            scriptCPU.Inizializza();
+        }
+    }
+
+    /// <summary>
+    /// Each running wait counts down, and ends at zero, or once a turn change gave the player's
+    /// throws back.
+    /// </summary>
+    private void Update()
+    {
+        foreach (GiocatoreSpade giocatore in new[] { giocatore1Script, giocatore2Script })
+        {
+            if (!giocatore.timerAttivo)
+                continue;
+            giocatore.tempoTimer -= Time.deltaTime;
+            if (giocatore.tempoTimer <= 0f || (giocatore.id == 1 ? toccoRossoAttivo : toccoBluAttivo) == 0)
+            {
+                TerminaTimer(giocatore);
+            }
+        }
+    }
+
+    public Spada SpadaDi(GiocatoreSpade giocatore) => giocatore.id == 1 ? spadaRossa : spadaBlu;
 
     /// <summary>
     /// Creates the player's sword under containerSpade. Red sits at local y -5 and blue at local y
@@ -132,6 +169,8 @@ public class ControllerSpade : ControllerLivello
                 GSpada1.transform.localPosition = new Vector3(0f, -5f, 0f);
 
                 Spada spada1 = GSpada1.transform.GetComponent<Spada>();
+                spada1.controllerSpade = this;
+                spada1.giocatore = giocatore;
                 spadaRossaObj = GSpada1;
                 spadaRossa = spada1;
             }
@@ -142,6 +181,8 @@ public class ControllerSpade : ControllerLivello
                 GSpada2.transform.localPosition = new Vector3(0f, 5f, 0f);
 
                 Spada spada2 = GSpada2.transform.GetComponent<Spada>();
+                spada2.controllerSpade = this;
+                spada2.giocatore = giocatore;
                 spadaBluObj = GSpada2;
                 spadaBlu = spada2;
             }
@@ -272,12 +313,84 @@ public class ControllerSpade : ControllerLivello
        spadaLanciataRossa = spadaRossa;
     }
 
+    public void LanciaSpadaBlu()
+    {
+       spadaBlu.GetComponent<Collider2D>().enabled = false;
+
+       spadaBlu.colliderLama.enabled = true;
+
+       spadaLanciataBlu = spadaBlu;
+    }
+
     /// <summary>
-    /// The player's wait is over: the timer sprite goes.
+    /// After a throw the player gets the next sword at once, or, with two throws counted, after
+    /// the wait of the timer.
+    /// </summary>
+    public void ProssimaSpada(GiocatoreSpade giocatore)
+    {
+        if ((giocatore.id == 1 ? toccoRossoAttivo : toccoBluAttivo) < 2)
+        {
+            CreaSpada(giocatore);
+            return;
+        }
+        giocatore.timerAttivo = true;
+        giocatore.tempoTimer = durataTimer;
+        MostraTimer(giocatore);
+    }
+
+    /// <summary>
+    /// The timer sprite at the player's slot, posizioneInizialeTimerSprites - (id-1)*offsetTimerSprites.
+    /// </summary>
+    private void MostraTimer(GiocatoreSpade giocatore)
+    {
+        spriteTimer.transform.DOKill();
+        spriteTimer.SetActive(true);
+        spriteTimer.GetComponent<Collider2D>().enabled = true;
+        Vector3 posizione = spriteTimer.transform.position;
+        posizione.x = posizioneInizialeTimerSprites - (giocatore.id - 1) * offsetTimerSprites;
+        spriteTimer.transform.position = posizione;
+    }
+
+    /// <summary>
+    /// The player's wait is over (its time ran out, or a bonus broke it): its throws count from
+    /// zero again and it gets its next sword. The timer sprite goes to the other player's wait, if
+    /// one is running, else away.
     /// </summary>
     public void TerminaTimer(GiocatoreSpade giocatore)
     {
+        if (!giocatore.timerAttivo)
+            return;
         giocatore.timerAttivo = false;
-        spriteTimer.SetActive(false);
+        GiocatoreSpade altro = giocatore == giocatore1Script ? giocatore2Script : giocatore1Script;
+        if (altro.timerAttivo)
+            MostraTimer(altro);
+        else
+            spriteTimer.SetActive(false);
+
+        if (giocatore.id == 1)
+            toccoRossoAttivo = 0;
+        else
+            toccoBluAttivo = 0;
+        if (livelloFinito == null && SpadaDi(giocatore).lanciata)
+            CreaSpada(giocatore);
+    }
+
+    /// <summary>
+    /// A broken sword stays a second, its pieces flying, then goes and the pause that Rompi raised
+    /// is lowered; a sword broken in its player's hand is replaced.
+    /// </summary>
+    public void SpadaRotta(Spada spada)
+    {
+        StartCoroutine(SostituisciSpadaRotta(spada));
+    }
+
+    private IEnumerator SostituisciSpadaRotta(Spada spada)
+    {
+        yield return new WaitForSeconds(1f);
+        bool inMano = spada == SpadaDi(spada.giocatore) && !spada.lanciata;
+        Destroy(spada.gameObject);
+        SharedReferences.in_pausa = false;
+        if (inMano && livelloFinito == null)
+            CreaSpada(spada.giocatore);
     }
 }

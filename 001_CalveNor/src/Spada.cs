@@ -130,9 +130,9 @@ public partial class Spada : MonoBehaviour
 
             Transform telecamera = Camera.main.transform;
 
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            // Projects the pointer onto a plane through z = 30 facing the camera, so the sword
-            // follows the finger at that depth.
+            Ray ray = Camera.main.ScreenPointToRay(PosizioneDito());
+            // Projects its player's finger onto a plane through z = 30 facing the camera, so the
+            // sword follows the finger at that depth.
             Plane plane = new Plane(-telecamera.forward, new Vector3(0, 0, 30));
 
             plane.Raycast(ray, out float dist);
@@ -206,10 +206,11 @@ public partial class Spada : MonoBehaviour
 
     public void OnKeep(Tocco tocco)
     {
-        if (toccoCheHaPreso == giocatore.id && giocatore.id == tocco.giocatore.id && !isBreaking)
+        if (toccoCheHaPreso == giocatore.id && giocatore.id == tocco.giocatore.id && !isBreaking && Time.time - tocco.tempoInizio > tocco.gestoreTocchi.tempoMassimoSwipe)
         {
-            // isBreaking blocks repeated breaks while the touch is held. Release or cancel clears
-            // it.
+            // OnKeep comes every frame from the press: a sword held past the time a swipe may
+            // take snaps. isBreaking blocks repeated breaks while the touch is held. Release or
+            // cancel clears it.
             isBreaking = true;
             if (spriteRendererLamaIntera.enabled)
                 Rompi();
