@@ -297,14 +297,13 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
   private void PosizionaManopolaPointer(Vector2 posizioneDoveMettereLaManopola, float lerpAlternativo = -1f) {
     if(manopola == null) return;
 
-    direzione     = posizioneDoveMettereLaManopola;
-    direzioneRaw  = posizioneDoveMettereLaManopola;
-
     // Raw
     float velocita = isPremuto ? 1000f : velocitaLerp;
     if(lerpAlternativo >= 0) velocita = lerpAlternativo;
 
     Vector2 posizioneInCoordinataUI = GetPosizioneInCoordinateUI(posizioneDoveMettereLaManopola);
+    // The direction is the pointer's offset within the reach over the reach, not its point on the screen.
+    direzione = direzioneRaw = distanzaMassimaWorld > 0 ? Vector2.ClampMagnitude(posizioneInCoordinataUI, distanzaMassimaWorld) / distanzaMassimaWorld : Vector2.zero;
 
     Vector2 posizioneDaDare = Vector2.Lerp(manopola.anchoredPosition, posizioneInCoordinataUI, Time.deltaTime * velocita);
     SetPosizioneRectTransform(manopola, posizioneDaDare);
