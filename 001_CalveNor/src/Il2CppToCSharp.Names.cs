@@ -14,11 +14,35 @@ public class Canestro : MonoBehaviour
     /// <summary>
     /// Takes a Collision so a physics collision callback can pass its data straight through.
     /// </summary>
-    public void ToccaBordo(Collision collisione) { }
+    public void ToccaBordo(Collision collisione)
+    {
+        // The rim rings as loud as the ball hit it.
+        suonoBordo.Play(volume: Mathf.Clamp01(collisione.relativeVelocity.magnitude / 10f));
+    }
 
-    private void Update() { }
+    /// <summary>
+    /// The net, swollen by the ball going through it, settles; then the ball goes back.
+    /// </summary>
+    private void Update()
+    {
+        if (timerPallaInRete <= 0)
+            return;
+        timerPallaInRete -= Time.deltaTime;
+        rete.localScale = Vector3.one * (1 + 0.3f * Mathf.Max(0, timerPallaInRete));
+        if (timerPallaInRete <= 0)
+            controllerBasket.DopoLaRete();
+    }
 
-    public void PallaInRete() { }
+    /// <summary>
+    /// Called by the hoop's trigger: a ball in flight goes through the net, once.
+    /// </summary>
+    public void PallaInRete()
+    {
+        if (timerPallaInRete > 0 || controllerBasket.lancioPalla == ControllerBasket.LancioPalla.NonLanciata)
+            return;
+        timerPallaInRete = 1f;
+        controllerBasket.PallaInRete(this);
+    }
 }
 
 public class ControllerBasket : ControllerLivello
@@ -79,44 +103,220 @@ public class ControllerBasket : ControllerLivello
     [ButtonInspector]
     private bool inspector_bottone_22; // 0x111
 
-    public float PrendiVelocitaConCuiPrendeLaPallaCPU() { return 0f; }
-
-    public override void Start() { }
-
-    public override void Inizializza() { }
-
-    public void SetPossessoPalla(PossessoPalla possessoPalla) { }
-
-    private void Update() { }
-
-    public bool PallaInCampoNord() { return false; }
-
-    public bool PallaInCampoSud() { return false; }
-
-    private void LateUpdate() { }
-
-    private void PosizionaOmbra() { }
-
-    public void LanciaPalla() { }
-
-    public void PallaPresa() { }
+    /// <summary>
+    /// How fast the CPU's hand goes for the ball: within its difficulty's pair, as far along as
+    /// the difficulty reached stands in its interval.
+    /// </summary>
+    public float PrendiVelocitaConCuiPrendeLaPallaCPU()
+    {
+        Vector2 velocita = impostazioneDifficolta == Difficolta.Easy ? velocitaConCuiPrendeLaPallaCPUEasy : impostazioneDifficolta == Difficolta.Hard ? velocitaConCuiPrendeLaPallaCPUHard : velocitaConCuiPrendeLaPallaCPUMedium;
+        Vector2 intervallo = PrendiIntervalloDifficolta();
+        return Mathf.Lerp(velocita.x, velocita.y, Mathf.InverseLerp(intervallo.x, intervallo.y, difficoltaCalcolata));
+    }
 
     /// <summary>
-    /// Takes the scoring Canestro, so the controller knows which hoop was hit.
+    /// The ball takes a touch of the side that may have it (either side's, while nobody has it;
+    /// never a finger on blue's half against the CPU), when it is neither in a hand, in flight nor
+    /// in a net, and low enough; another touch finds no room on the Draggable. A swipe of the hand
+    /// that held it throws it.
     /// </summary>
-    public void PallaInRete(Canestro canestro) { }
+    public override void Start()
+    {
+        base.Start();
+        touchablePalla.pressedDelegate += tocco =>
+        {
+            PossessoPalla lato = tocco.giocatore == Giocatore.ROSSO ? PossessoPalla.Rosso : PossessoPalla.Blu;
+            bool puoPrendere = canTap && !pallaInMano && lancioPalla == LancioPalla.NonLanciata && aChiDevoDareLaPalla == PossessoPalla.Nessuno
+                && (possessoPalla == PossessoPalla.Nessuno || possessoPalla == lato) && centro.position.z - pallaTrans.position.z <= altezzaMassimaPalla
+                && (!CPU || tocco.isCpu || lato == PossessoPalla.Rosso);
+            draggablePalla.vincoliMassimiSuOggetto = puoPrendere ? 1 : 0;
+            if (!puoPrendere)
+                return;
+            SetPossessoPalla(lato);
+            PallaPresa();
+        };
+        touchablePalla.eventi.onSwipe.AddListener(tocco =>
+        {
+            if (!pallaInMano || draggablePalla.numeroVincoli > 0 || (tocco.giocatore == Giocatore.ROSSO ? PossessoPalla.Rosso : PossessoPalla.Blu) != possessoPalla)
+                return;
+            // The ball runs across the court as fast as the finger swept.
+            Vector3 corsa = (tocco.telecameraCorrente.ScreenToWorldPoint(tocco.swipe.posizioneB) - tocco.telecameraCorrente.ScreenToWorldPoint(tocco.swipe.posizioneA))
+                / Mathf.Max(Time.time - tocco.tempoInizio, Time.deltaTime) * draggablePalla.modificatorePotenzaThrow;
+            pallaRigid.velocity = new Vector3(corsa.x, corsa.y, 0);
+            LanciaPalla();
+        });
+    }
 
-    public void DopoLaRete() { }
+    public override void Inizializza()
+    {
+        offsetOmbraIniziale = ombraPalla.position - pallaTrans.position;
+        aChiDevoDareLaPalla = PossessoPalla.Nessuno;
+        Resetta();
+    }
 
-    public void Resetta() { }
+    public void SetPossessoPalla(PossessoPalla possessoPalla)
+    {
+        this.possessoPalla = possessoPalla;
+        aureaPalla.color = possessoPalla == PossessoPalla.Rosso ? coloreRosso : possessoPalla == PossessoPalla.Blu ? coloreBlu : coloreNeutro;
+    }
 
-    public void AttivaPalla() { }
+    /// <summary>
+    /// The ball in a hand stays on its holder's half; in flight it spins, with its trail, and only
+    /// the basket it was thrown at takes it.
+    /// </summary>
+    private void Update()
+    {
+        if (!inizializzato)
+            return;
+        if (pallaInMano)
+        {
+            Vector3 posizione = pallaTrans.position;
+            posizione.y = possessoPalla == PossessoPalla.Blu ? Mathf.Max(posizione.y, centro.position.y) : Mathf.Min(posizione.y, centro.position.y);
+            pallaTrans.position = posizione;
+        }
+        else if (lancioPalla != LancioPalla.NonLanciata)
+            pallaMesh.Rotate(0, 0, velocitaRotazionePalla * Time.deltaTime);
+        triggerBlu.SetActive(lancioPalla == LancioPalla.PallaLanciataDalRosso);
+        triggerRosso.SetActive(lancioPalla == LancioPalla.PallaLanciataDalBlu);
+        trailPalla.emitting = lancioPalla != LancioPalla.NonLanciata;
+    }
 
-    public void DisattivaPalla() { }
+    /// <summary>Blue's half, the upper one.</summary>
+    public bool PallaInCampoNord()
+    {
+        return pallaTrans.position.y > centro.position.y;
+    }
 
-    public void SetPallaActive(bool attiva) { }
+    public bool PallaInCampoSud()
+    {
+        return pallaTrans.position.y < centro.position.y;
+    }
 
-    public void PallaToccaPerTerra() { }
+    /// <summary>
+    /// A ball in a hand that no touch holds any more was let go without a throw: it drops. The
+    /// ball falls by scriptGravitaDoppia alone, towards the court seen from above; the world's
+    /// gravity, which the Draggable gives back to a body it lets go, would pull it along the court.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if (pallaInMano && draggablePalla.numeroVincoli == 0)
+        {
+            pallaInMano = false;
+            scriptGravitaDoppia.enabled = true;
+        }
+        pallaRigid.useGravity = false;
+        PosizionaOmbra();
+    }
+
+    /// <summary>
+    /// The shadow lies on the court under the ball, pushed aside by offsetOmbra for each unit the
+    /// ball is above where it rests.
+    /// </summary>
+    private void PosizionaOmbra()
+    {
+        Vector3 palla = pallaTrans.position;
+        float zOmbra = ombraPalla.position.z;
+        float alzo = Mathf.Max(0, zOmbra - offsetOmbraIniziale.z - palla.z);
+        ombraPalla.position = new Vector3(palla.x + offsetOmbraIniziale.x + offsetOmbra * alzo, palla.y + offsetOmbraIniziale.y - offsetOmbra * alzo, zOmbra);
+    }
+
+    /// <summary>
+    /// The ball leaves the hand with the run it was given across the court and goes up at
+    /// potenzaLancioAlto, thrown by the side that has it.
+    /// </summary>
+    public void LanciaPalla()
+    {
+        lancioPalla = possessoPalla == PossessoPalla.Blu ? LancioPalla.PallaLanciataDalBlu : LancioPalla.PallaLanciataDalRosso;
+        pallaInMano = false;
+        pallaRigid.useGravity = false;
+        scriptGravitaDoppia.enabled = true;
+        pallaRigid.velocity = new Vector3(pallaRigid.velocity.x, pallaRigid.velocity.y, -potenzaLancioAlto);
+    }
+
+    /// <summary>
+    /// The ball is lifted into the hand, still, to altezzaMassimaPalla above where it rests.
+    /// </summary>
+    public void PallaPresa()
+    {
+        pallaInMano = true;
+        pallaRigid.velocity = Vector3.zero;
+        scriptGravitaDoppia.enabled = false;
+        pallaTrans.position = new Vector3(pallaTrans.position.x, pallaTrans.position.y, centro.position.z - altezzaMassimaPalla);
+        suoniPallaPresa.Play();
+    }
+
+    /// <summary>
+    /// A point for the side that threw; the ball is shot down through the net, and goes back
+    /// afterwards to the side that conceded.
+    /// </summary>
+    public void PallaInRete(Canestro canestro)
+    {
+        Giocatore marcatore = lancioPalla == LancioPalla.PallaLanciataDalRosso ? Giocatore.ROSSO : Giocatore.BLU;
+        lancioPalla = LancioPalla.NonLanciata;
+        aChiDevoDareLaPalla = canestro.giocatore == Giocatore.ROSSO ? PossessoPalla.Rosso : PossessoPalla.Blu;
+        pallaTrans.position = canestro.entrataPalla.position;
+        pallaRigid.velocity = (canestro.uscitaPalla.position - canestro.entrataPalla.position).normalized * velocitaPallaInRete;
+        suoniPallaInRete.Play();
+        suonoOvazione.Play();
+        AumentaPunteggioGiocatore(marcatore);
+    }
+
+    /// <summary>
+    /// The ball leaves the court; it comes back shortly, unless the game is over.
+    /// </summary>
+    public void DopoLaRete()
+    {
+        DisattivaPalla();
+        if (!vinto)
+            Invoke(nameof(Resetta), 0.5f);
+    }
+
+    /// <summary>
+    /// The ball still at the centre, for the side it is owed to (anybody's at the start).
+    /// </summary>
+    public void Resetta()
+    {
+        pallaInMano = false;
+        lancioPalla = LancioPalla.NonLanciata;
+        pallaRigid.velocity = Vector3.zero;
+        pallaTrans.position = centro.position;
+        SetPossessoPalla(aChiDevoDareLaPalla);
+        aChiDevoDareLaPalla = PossessoPalla.Nessuno;
+        AttivaPalla();
+        if (CPU)
+            computer.Inizializza();
+    }
+
+    public void AttivaPalla()
+    {
+        SetPallaActive(true);
+    }
+
+    public void DisattivaPalla()
+    {
+        SetPallaActive(false);
+    }
+
+    public void SetPallaActive(bool attiva)
+    {
+        pallaTrans.gameObject.SetActive(attiva);
+        ombraPalla.gameObject.SetActive(attiva);
+    }
+
+    /// <summary>
+    /// The court takes the ball's run, so it bounces where it fell; a throw that comes down there
+    /// is over, and the ball goes to the side whose half it fell in.
+    /// </summary>
+    public void PallaToccaPerTerra()
+    {
+        if (pallaInMano)
+            return;
+        pallaRigid.velocity = new Vector3(0, 0, pallaRigid.velocity.z);
+        if (lancioPalla == LancioPalla.NonLanciata)
+            return;
+        lancioPalla = LancioPalla.NonLanciata;
+        SetPossessoPalla(PallaInCampoNord() ? PossessoPalla.Blu : PallaInCampoSud() ? PossessoPalla.Rosso : PossessoPalla.Nessuno);
+    }
 
     public ControllerBasket() { }
 
