@@ -226,6 +226,9 @@ public class AudioManager : Singleton<AudioManager>
         Play(suono, 1, 0, 1);
     }
 
+    /// <summary>The name the pinball's pieces play a sound by.</summary>
+    public void SuonaEffetto(AudioClip clip, float pitch, float randomPitch) => Play(clip, pitch, randomPitch);
+
     /// <summary>
     /// Plays the clip at the volume given when the dispatcher runs it.
     /// </summary>

@@ -42,6 +42,10 @@ public class ControllerLivello : MonoBehaviour
     [ReadOnly] public Controller controller;
     [ReadOnly] public bool inizializzato;
     [ReadOnly] public bool vinto;
+    /// <summary>
+    /// The seconds before the level's start menu; the levels that need another wait set it in Start.
+    /// </summary>
+    public float timeToStartMenu;
     [Header("Intervalli di punteggio per difficolta")]
     [Tooltip("Differenza di punti dal livello minimo di difficoltà")]
     public int differenzaDiPunteggioPerEstremiDifficolta;
