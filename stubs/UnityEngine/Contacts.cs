@@ -1,6 +1,7 @@
 // Stand-in for the physics engine's contacts: after bodies move at each fixed step, the colliders whose plain shapes
 // overlap get the trigger and collision messages, and a dynamic body is pushed out of a solid one with its speed along
-// the normal given back times the bounciness of the materials. No friction, spin or joints.
+// the normal given back times the bounciness of the materials; a 2D body's point of contact moves with the body's
+// turning too (a hinge's motor turns its body). No friction; a contact sets no body turning.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,7 +64,7 @@ namespace UnityEngine
                     if ((ba == null && bb == null) || ba == bb || (!trigger && !dynamicA && !dynamicB) || !Overlap2D(a, b, out Hit hit)) continue;
                     now[(a, b)] = trigger;
                     if (trigger) continue;
-                    Vector2 va = ba != null ? ba.Motion : Vector2.zero, vb = bb != null ? bb.Motion : Vector2.zero, normal = hit.normal;
+                    Vector2 va = ba != null ? ba.MotionAt(hit.point) : Vector2.zero, vb = bb != null ? bb.MotionAt(hit.point) : Vector2.zero, normal = hit.normal;
                     float inverseA = dynamicA ? 1 / ba.mass : 0, inverseB = dynamicB ? 1 / bb.mass : 0, share = hit.depth / (inverseA + inverseB);
                     float approach = Vector2.Dot(va - vb, normal), bounce = Math.Max(a.sharedMaterial?.bounciness ?? 0, b.sharedMaterial?.bounciness ?? 0);
                     float push = approach > 0 ? (1 + bounce) * approach / (inverseA + inverseB) : 0;

@@ -225,6 +225,9 @@ namespace UnityEngine
         /// <summary>How fast the body moves: by MovePosition in the last step where it was moved so, else its velocity.</summary>
         internal Vector2 Motion { get; private set; }
 
+        /// <summary>How fast the body's point there moves: its Motion and its turning about its position.</summary>
+        internal Vector2 MotionAt(Vector2 point) => Motion + new Vector2(position.y - point.y, point.x - position.x) * angularVelocity * Mathf.Deg2Rad;
+
         internal void Step(float dt)
         {
             Motion = velocity;
