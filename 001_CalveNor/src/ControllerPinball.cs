@@ -26,12 +26,22 @@ public class ControllerPinball : ControllerLivello
 
 	private Vector2 posizionePallina;
 
+	private bool alzaCPU;
+
+	private float timerCPU;
+
 	/// <summary>
 	/// Also called from Inizializza to reset the level. The ball's start position is saved here so
-	/// ResettaPallina can return it there.
+	/// ResettaPallina can return it there. Unity's call goes through base.Start (the mode, the
+	/// difficulty), whose Inizializza comes back here.
 	/// </summary>
 	public override void Start()
 	{
+		if (this.controller == null)
+		{
+			base.Start();
+			return;
+		}
 		GameManager.instance.RompiFrame();
 		this.timeToStartMenu = 0.5f;
 		this.posizionePallina = this.pallina.transform.position;
@@ -83,6 +93,39 @@ public class ControllerPinball : ControllerLivello
 			if (this.suonoPerso != null)
 			{
 				GameManager.instance.audioManager.SuonaEffetto(this.suonoPerso, 1f, 0f);
+			}
+		}
+		if (this.CPU)
+		{
+			this.GiocaCPU();
+		}
+	}
+
+	/// <summary>
+	/// The CPU plays blue's arms, those beyond limiteCPU: up while the ball is past limiteCPU, down
+	/// once it has left, each change a reaction time after the ball crossed, shorter the harder the
+	/// game. The arms are held as the CPU wants them, so a finger on blue's half does not move them.
+	/// </summary>
+	private void GiocaCPU()
+	{
+		bool vicina = this.pallina.position.y >= this.limiteCPU.position.y;
+		this.timerCPU = vicina == this.alzaCPU ? 0f : this.timerCPU + Time.deltaTime;
+		if (this.timerCPU >= (1f - this.difficoltaCalcolata) * 0.3f)
+		{
+			this.alzaCPU = vicina;
+		}
+		foreach (BraccioPinball braccio in this.bracciPinball)
+		{
+			if (braccio.transform.position.y > this.limiteCPU.position.y && braccio.alzato != this.alzaCPU)
+			{
+				if (this.alzaCPU)
+				{
+					braccio.AlzaBraccio();
+				}
+				else
+				{
+					braccio.AbbassaBraccio();
+				}
 			}
 		}
 	}
