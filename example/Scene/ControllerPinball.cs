@@ -34,7 +34,7 @@ public static partial class ScenaGioco
 		foreach (float x in new[] { -2.5f, 2.5f })
 			Oggetto(radice, "Parete", new Vector3(x, 0)).AddComponent<BoxCollider2D>().size = new Vector2(1, 8);
 
-		GameObject palla = Oggetto(radice, "Pallina", new Vector3(-1.3f, 0.5f));
+		GameObject palla = Oggetto(radice, "Pallina", new Vector3(-0.9f, 0.5f));
 		palla.tag = "Pallina3D";
 		CircleCollider2D collider = palla.AddComponent<CircleCollider2D>();
 		collider.radius = 0.2f;
@@ -52,8 +52,8 @@ public static partial class ScenaGioco
 		controller.ombraPallina.gameObject.AddComponent<SpriteRenderer>();
 
 		CreaBumperPinball(radice, controller, new Vector2(0.8f, 1));
-		CreaBumperPinball(radice, controller, new Vector2(-0.5f, -0.8f));
-		controller.bumper = CoccinellaPinball(radice, new Vector2(0.6f, -0.4f));
+		CreaBumperPinball(radice, controller, new Vector2(0.5f, -0.9f));
+		controller.bumper = CoccinellaPinball(radice, new Vector2(0.1f, 0));
 
 		// Red's arms first, then blue's; a positive angle turns an arm anticlockwise.
 		Touchable toccoRosso = AreaToccoPinball(radice, "ToccoRosso", -2.5f, controller, 0, 1);
