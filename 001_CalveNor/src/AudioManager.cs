@@ -226,7 +226,7 @@ public class AudioManager : Singleton<AudioManager>
         Play(suono, 1, 0, 1);
     }
 
-    /// <summary>The name the pinball's pieces play a sound by.</summary>
+    /// <summary>The name the games that reach the sounds through GameManager play one by.</summary>
     public void SuonaEffetto(AudioClip clip, float pitch, float randomPitch) => Play(clip, pitch, randomPitch);
 
     /// <summary>
