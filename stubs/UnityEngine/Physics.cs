@@ -16,6 +16,19 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
         internal static bool Includes(int mask, GameObject go) => (mask & (1 << go.layer)) != 0;
+
+        // Unity's own layers; any other name takes the next user layer (from 8) the first time it is named, as the
+        // project's settings would list it.
+        static readonly List<string> layerNames = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            if (!layerNames.Contains(layerName) && layerNames.Count < 32) layerNames.Add(layerName);
+            return layerNames.IndexOf(layerName);
+        }
+
+        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (mask, l) => mask | 1 << l);
     }
 
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
@@ -416,5 +429,30 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
             => RaycastAll(origin, direction, distance, layerMask).FirstOrDefault();
+
+        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = -1)
+            => Raycast(start, end - start, (end - start).magnitude, layerMask);
+
+        /// <summary>A circle swept along the segment: the colliders it touches, nearest first, each where the circle's centre first reaches it; with no direction or distance, those it overlaps at the origin.</summary>
+        public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
+        {
+            Vector2 dir = direction.normalized;
+            float length = float.IsInfinity(distance) ? 1000 : distance;
+            int steps = dir == Vector2.zero || length <= 0 ? 0 : (int)Math.Min(20000, Math.Max(1, length / 0.01f));
+            var hits = new List<RaycastHit2D>();
+            foreach (Collider2D c in Colliders(layerMask))
+                for (int i = 0; i <= steps; i++)
+                {
+                    float along = steps == 0 ? 0 : length * i / steps;
+                    Vector2 centre = origin + dir * along, closest = c.Closest(centre);
+                    if ((closest - centre).sqrMagnitude > radius * radius) continue;
+                    hits.Add(new RaycastHit2D { collider = c, point = closest, distance = along });
+                    break;
+                }
+            return hits.OrderBy(h => h.distance).ToArray();
+        }
+
+        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
+            => CircleCastAll(origin, radius, direction, distance, layerMask).FirstOrDefault();
     }
 }
