@@ -7,7 +7,7 @@ public class Bombarda : MonoBehaviour {
     //--------------------------------------------------
 
     [Header("Giocatore")]
-    public Giocatore giocatore;
+    public GiocatoreBombarda giocatore;
     public float velocitaRiempimentoCannone;
 
     public int risoluzioneRaycast;
@@ -59,6 +59,7 @@ public class Bombarda : MonoBehaviour {
     public void Inizializza()
     {
         vitaIniziale = controller.vitaIniziale;
+        giocatore.vita = vitaIniziale;
 
         coloreSfondoCastelloIniziale = sfondoCastello.color;
 
@@ -150,9 +151,8 @@ public class Bombarda : MonoBehaviour {
                 if (pendolo.loopLFO.puntoSindistra.position.x > targetCPU.position.x - 1.0f)
                     targetProva = SoldatoAvversarioTrovato(pendolo.loopLFO.puntoSindistra.position);
 
-                // When both extremes qualify, the right-hand result overwrites the left-hand one,
-                // even when it is null.
-                if (pendolo.loopLFO.puntoDestra.position.x < targetCPU.position.x + 1.0f)
+                // The right extreme is tried only when the left one found nobody.
+                if (targetProva == null && pendolo.loopLFO.puntoDestra.position.x < targetCPU.position.x + 1.0f)
                     targetProva = SoldatoAvversarioTrovato(pendolo.loopLFO.puntoDestra.position);
             }
 
@@ -187,21 +187,19 @@ public class Bombarda : MonoBehaviour {
 
         SpawnaSoldato(posizione);
 
-        // The charge is never reset on the CPU path, so after the first shot it stays near 1 and
-        // later CPU shots fire almost at once.
+        // The charge starts again from zero, so each CPU shot charges as a player's does.
+        riempimentoCannone = 0.0f;
         isSparandoCPU = false;
     }
 
     public void SpawnaSoldato(Vector3 posizioneSpawn)
     {
         //FASE 2
-        Soldato soldato = (Soldato)poolSoldati.SpawnaObject(transform.position);
+        PallaBombarda palla = (PallaBombarda)poolPalle.SpawnaObject(transform.position);
 
-        // The soldier starts 5 units from the cannon along the aim line rather than at its mouth.
+        // The ball starts 5 units from the cannon along the aim line rather than at its mouth.
         Vector3 vettoreDirezionePalla   = (posizioneSpawn - transform.position).normalized,
                 posizioneTemp           = transform.position + Vector3.Scale(vettoreDirezionePalla, new Vector3(5.0f, 5.0f, 5.0f));
-
-        soldato.bombardaGenitrice = this;
 
         AudioManager.SpawnSound(suonoCannone, transform.position, Random.Range(intervalloPitchCannone.x, intervalloPitchCannone.y));
 
@@ -209,13 +207,15 @@ public class Bombarda : MonoBehaviour {
 
 		AudioManager.SpawnSound(suoniSpada[Random.Range(0, suoniSpada.Length)], posizioneSpawn, Random.Range(0.9f, 1.1f));
 
-		soldato.Spawna(posizioneTemp, vettoreDirezionePalla, controller.velocitaSoldati, true);
-
-        soldato.destination = posizioneSpawn;
+		palla.Lancia(posizioneTemp, posizioneSpawn, velocitaPalla, this);
     }
 
     public void OnPress()
     {
+        // The CPU's cannon is nobody's button, as on the mouse path above.
+        if (cpu)
+            return;
+
         premuto = true;
         giocatore.cannoneMoscio.enabled = false;
     }
@@ -228,6 +228,9 @@ public class Bombarda : MonoBehaviour {
 
     public void OnRelease()
     {
+        if (cpu)
+            return;
+
         Spara();
 
         giocatore.cannoneMoscio.enabled = true;

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class ControllerBombarda : ControllerLivello {
@@ -27,6 +28,15 @@ public class ControllerBombarda : ControllerLivello {
 
     public Shaker shaker;
 
+    [Header("Partita")]
+    public bool aumentoDifficolta;
+
+    /// <summary>
+    /// 0 before the start and once a castle has fallen: nothing goes on; 1 while the soldiers'
+    /// pools fill: time runs but no soldier is sent; 2 while the soldiers are sent.
+    /// </summary>
+    [ReadOnly] public int fase;
+
     [Header("Debug")]
     [SerializeField, ReadOnly] float tempoGiocoNormalizzato;
     [SerializeField, ReadOnly] float difficoltaGiocoNormalizzato;
@@ -47,12 +57,31 @@ public class ControllerBombarda : ControllerLivello {
     {
 		base.Start();
 
+        giocatoreBlu.cpu = CPU;
 		giocatoreBlu.Inizializza();
         giocatoreRosso.Inizializza();
 
         // At Start the normalized time is still at its serialized value, normally 0, so soldiers
         // begin at minimum speed.
         velocitaSoldati = Mathf.Lerp(velocitaSoldatiMinima, velocitaSoldatiMassima, tempoGiocoNormalizzato);
+
+        fase = 1;
+        StartCoroutine(AttendiPoolSoldati());
+    }
+
+    IEnumerator AttendiPoolSoldati()
+    {
+        yield return new WaitUntil(() => giocatoreRosso.poolSoldati.inizializzato && giocatoreBlu.poolSoldati.inizializzato);
+        fase = 2;
+    }
+
+    /// <summary>
+    /// A fallen castle stops the field.
+    /// </summary>
+    public override void Vittoria(Giocatore giocatore, float tempoAttesa = 0)
+    {
+        fase = 0;
+        base.Vittoria(giocatore, tempoAttesa);
     }
 
     private void Update ()

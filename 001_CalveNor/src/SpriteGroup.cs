@@ -12,7 +12,7 @@ public class OneShotShake
 {
     public void Update()
     {
-        timerLifeTime += Time.deltaTime;
+        timerLifeTime += Time.deltaTime * timeScale;
         terminato = timerLifeTime >= tempo;
         intensitaCorrente = terminato ? 0f : intensita * curva.Evaluate(timerLifeTime / tempo);
     }
@@ -31,6 +31,8 @@ public class OneShotShake
     public float intensita;
     public float tempo;
     public AnimationCurve curva;
+    /// <summary>How fast the shake plays: 2 is over in half its time.</summary>
+    public float timeScale = 1f;
     /// <summary>
     /// Unity does not serialize these private fields, so runtime state is never saved and starts
     /// from defaults on load.
@@ -175,6 +177,12 @@ public class Shaker : MonoBehaviour
     {
         AggiungiOneShot(new OneShotShake { intensita = intensita, tempo = tempo, curva = curva ?? AnimationCurve.Linear(0f, 1f, 1f, 0f) });
     }
+    /// <summary>A one-shot of that intensity, with the defaults; it stays in tween, to be played faster or slower.</summary>
+    public void Shake(float intensita)
+    {
+        OneShot(intensita);
+        tween = listaOneShot[listaOneShot.Count - 1];
+    }
     private void AggiungiOneShot(OneShotShake oneShot)
     {
         listaOneShot.Add(oneShot);
@@ -269,6 +277,8 @@ public class Shaker : MonoBehaviour
     [Tooltip("Dati zero, viene creato a partire dai valori di intensita, tempo, curva. \nDati almeno intensita e tempo, viene usato l'asset OneShotShake corrente")]
     public OneShotShake oneShotTest;
     public System.Collections.Generic.List<OneShotShake> listaOneShot;
+    [ReadOnly]
+    public OneShotShake tween;
     private float timerAggiornamentoRicercaVolumi;
     private Vector3 posizioneRandomPrecedente;
     private Vector3 posizioneRandom;
