@@ -49,6 +49,7 @@ public class BombardaTests : GiocoTest
         bombarda.velocitaSoldatiMinima = bombarda.velocitaSoldatiMassima = 4;
         GiocatoreBombarda blu = bombarda.giocatoreBlu.giocatore;
         blu.vita = 2;
+        int vittorieRegistrate = EventManager.Instance.inviati.Count(e => e.nome == "game_winner");
 
         Attendi(() => bombarda.punteggioRosso == 1, 8);
         Assert.Equal(1, blu.vita);
@@ -62,7 +63,8 @@ public class BombardaTests : GiocoTest
         Assert.Equal(0, bombarda.fase);
         Engine.Run(1.5f);
         Assert.True(controller.vinto);
-        Assert.Equal("ROSSO", Assert.Single(EventManager.Instance.inviati, e => e.nome == "game_winner").parametri["winner"]);
+        Assert.Equal(vittorieRegistrate + 1, EventManager.Instance.inviati.Count(e => e.nome == "game_winner"));
+        Assert.Equal("ROSSO", EventManager.Instance.inviati.Last(e => e.nome == "game_winner").parametri["winner"]);
         Assert.Equal((bombarda.punteggioRosso, bombarda.punteggioBlu), (controller.vittorieRosse, controller.vittorieBlu));
     }
 
