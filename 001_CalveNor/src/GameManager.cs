@@ -24,6 +24,9 @@ public class GameManager : Singleton<GameManager>
 
 	public AudioManager audioManager => AudioManager.Instance;
 
+	/// <summary>The players at the device: one against the CPU, else two.</summary>
+	public int numeroGiocatori => Controller.Instance.CPU ? 1 : 2;
+
 	public void RompiFrame()
 	{
 		if (this.frame != null)
