@@ -44,7 +44,7 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             Input.NextFrame();
             while (mainThreadQueue.TryDequeue(out Action action)) action();
-            foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start", null); }
+            foreach (MonoBehaviour b in Live()) Started(b);
             Physics.Start();
             Physics2D.Start();
             fixedAccumulator += deltaTime * Time.timeScale;
@@ -52,19 +52,27 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
-                foreach (MonoBehaviour b in Live()) Call(b, "FixedUpdate", null);
+                foreach (MonoBehaviour b in Live()) { Started(b); Call(b, "FixedUpdate", null); }
                 FixedStep?.Invoke(Time.fixedDeltaTime);
                 RunCoroutines(c => c.waitingFor is WaitForFixedUpdate);
                 Time.inFixedStep = false;
             }
-            foreach (MonoBehaviour b in Live()) Call(b, "Update", null);
+            foreach (MonoBehaviour b in Live()) { Started(b); Call(b, "Update", null); }
             RunInvocations();
             RunCoroutines(c => !(c.waitingFor is WaitForEndOfFrame || c.waitingFor is WaitForFixedUpdate));
-            foreach (MonoBehaviour b in Live()) Call(b, "LateUpdate", null);
+            foreach (MonoBehaviour b in Live()) { Started(b); Call(b, "LateUpdate", null); }
             RunCoroutines(c => c.waitingFor is WaitForEndOfFrame);
             foreach (var pending in pendingDestroy.ToArray())
                 if (pending.at <= Time.time) { pendingDestroy.Remove(pending); DestroyNow(pending.target); }
             SceneManagement.SceneManager.LoadPending();
+        }
+
+        /// <summary>A script switched on during the frame gets its Start before its first update, as in Unity.</summary>
+        static void Started(MonoBehaviour b)
+        {
+            if (b.started) return;
+            b.started = true;
+            Call(b, "Start", null);
         }
 
         /// <summary>Queues work from another thread (an outside package's callback) for the start of the next frame.</summary>
