@@ -28,5 +28,6 @@ namespace UnityEngine
     public class AnimationState
     {
         public float normalizedTime { get; set; }
+        public float speed { get; set; } = 1;
     }
 }
