@@ -1,3 +1,4 @@
+using System.Collections;
 using TMPro;
 using UnityEngine;
 
@@ -23,19 +24,95 @@ public class ControllerCalcio : ControllerLivello
 
 	// Methods
 
-	public override void Start() { }
+	public override void Start()
+	{
+		pallaRigid = palla.GetComponent<Rigidbody2D>();
+		base.Start();
+	}
 
-	public override void Inizializza() { }
+	/// <summary>
+	/// The clock starts from tempoMatch and the whistle starts the match.
+	/// </summary>
+	public override void Inizializza()
+	{
+		base.Inizializza();
+		timerMatch = tempoMatch;
+		timerAggiornamento = 0;
+		scrittaSecondi.text = timerMatch.ToString();
+		matchInCorso = true;
+		AttivaPalla();
+		suonoFischio.Play();
+	}
 
-	public void Goal(Giocatore giocatore) { }
+	/// <summary>
+	/// A goal for that team: the whistle and the crowd, the ball stops, and a second later the ball
+	/// and the players go back for the kick-off. The clock, not punteggioPerVincere, ends the match.
+	/// </summary>
+	public void Goal(Giocatore giocatore)
+	{
+		if (isScoringGoal || !matchInCorso)
+			return;
+		isScoringGoal = true;
+		AumentaPunteggioGiocatore(giocatore, chiamaCallbackVittoriaAutomatica: false);
+		suonoFischio.Play();
+		suonoOvazione.Play();
+		FermaPalla();
+		StartCoroutine(CalcioDInizio());
 
-	private void FermaPalla() { }
+		IEnumerator CalcioDInizio()
+		{
+			yield return new WaitForSeconds(1);
+			palla.position = Vector3.zero;
+			foreach (SquadraCalcio squadra in squadre)
+				squadra.ResettaGiocatori();
+			isScoringGoal = false;
+			if (matchInCorso)
+				AttivaPalla();
+		}
+	}
 
-	private void AttivaPalla() { }
+	private void FermaPalla()
+	{
+		pallaRigid.velocity = Vector2.zero;
+		pallaRigid.isKinematic = true;
+	}
 
-	private void Update() { }
+	private void AttivaPalla()
+	{
+		pallaRigid.velocity = Vector2.zero;
+		pallaRigid.isKinematic = false;
+	}
 
-	public void Vittoria() { }
+	/// <summary>
+	/// The clock counts the match's seconds down; at zero the match ends.
+	/// </summary>
+	private void Update()
+	{
+		if (!matchInCorso)
+			return;
+		timerAggiornamento += Time.deltaTime;
+		if (timerAggiornamento < 1)
+			return;
+		timerAggiornamento -= 1;
+		timerMatch--;
+		scrittaSecondi.text = timerMatch.ToString();
+		if (timerMatch <= 0)
+			Vittoria();
+	}
+
+	/// <summary>
+	/// Full time: the ball and the players stop, and the team ahead wins; level scores end the
+	/// match with no winner (Nessuno).
+	/// </summary>
+	public void Vittoria()
+	{
+		matchInCorso = false;
+		FermaPalla();
+		foreach (SquadraCalcio squadra in squadre)
+			squadra.JoystickOnRelease();
+		suonoTriploFischio.Play();
+		Vittoria(GetGiocatoreConPunteggioMaggiore());
+	}
 }
 
 public class GiocatoreCalcio : MonoBehaviour
@@ -81,19 +158,91 @@ public class GiocatoreCalcio : MonoBehaviour
 
 	// Methods
 
-	private void Start() { }
+	/// <summary>
+	/// A keeper keeps to the area of its team's object.
+	/// </summary>
+	private void Start()
+	{
+		myRigid = GetComponent<Rigidbody2D>();
+		posizioneIniziale = transform.position;
+		nomeAnimazioneCorsa = animazioneCorsa.name;
+		if (ruolo == Ruolo.Portiere)
+			areaPortiere = squadra.GetComponentInChildren<Box>();
+		CambiaMagliette();
+	}
 
-	private void Update() { }
+	/// <summary>
+	/// Running, the run plays the faster the faster the player goes, and the mesh turns towards
+	/// where it runs; standing, the idle plays.
+	/// </summary>
+	private void Update()
+	{
+		velocitaAttuale = myRigid.velocity.magnitude;
+		string animazioneVoluta = isRunning ? nomeAnimazioneCorsa : animazioneIdle.name;
+		if (animazioneVoluta != nomeAnimazione)
+		{
+			nomeAnimazione = animazioneVoluta;
+			animazione.Play(nomeAnimazione);
+		}
+		if (!isRunning)
+			return;
+		animazione[nomeAnimazioneCorsa].speed = velocitaAttuale * velocitaAnimazioneCorsa;
+		float angolo = Mathf.Atan2(direzione.y, direzione.x) * Mathf.Rad2Deg - 90;
+		mesh.rotation = Quaternion.Slerp(mesh.rotation, Quaternion.Euler(0, 0, angolo), lerpRotazione * Time.deltaTime);
+	}
 
-	public void Corri(Vector2 direzione) { }
+	/// <summary>
+	/// No direction stops the player.
+	/// </summary>
+	public void Corri(Vector2 direzione)
+	{
+		this.direzione = direzione;
+		isRunning = direzione != Vector2.zero;
+	}
 
-	private void FixedUpdate() { }
+	/// <summary>
+	/// Running pushes the player its way up to its top speed, both scaled by its modifier; the
+	/// body's drag stops it.
+	/// </summary>
+	private void FixedUpdate()
+	{
+		if (isRunning)
+		{
+			myRigid.AddForce(direzione * velocitaCorsa * modificatorePotenzaGiocatore);
+			myRigid.velocity = Vector2.ClampMagnitude(myRigid.velocity, velocitaMassima * modificatorePotenzaGiocatore);
+		}
+		if (areaPortiere != null)
+			myRigid.position = areaPortiere.Clampa(myRigid.position);
+	}
 
-	public void Fermati() { }
+	public void Fermati()
+	{
+		direzione = Vector2.zero;
+		isRunning = false;
+	}
 
-	private void OnTriggerEnter2D(Collider2D collider) { }
+	/// <summary>
+	/// A running player that reaches the ball (it comes within the player's trigger) shoulders it
+	/// on: half the way it runs, half away from where it touches.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		if (!isRunning || collider.GetComponent<PalloneCalcio>() == null)
+			return;
+		Vector2 verso = (((Vector2)(collider.transform.position - transform.position)).normalized + direzione.normalized).normalized;
+		collider.attachedRigidbody.AddForce(verso * potenzaSpallata * modificatorePotenzaGiocatore, ForceMode2D.Impulse);
+	}
 
-	private void CambiaMagliette() { }
+	/// <summary>
+	/// The shirt and the shoes in the team's colour.
+	/// </summary>
+	private void CambiaMagliette()
+	{
+		Color colore = giocatore == Giocatore.ROSSO ? coloreRosso : coloreBlu;
+		maglietta.color = colore;
+		scarpaDX.color = colore;
+		scarpaSX.color = colore;
+	}
 
 	/// <summary>
 	/// Unity calls this in the editor whenever an Inspector value changes, not at runtime in a
@@ -101,7 +250,12 @@ public class GiocatoreCalcio : MonoBehaviour
 	/// </summary>
 	private void OnValidate() { }
 
-	public void Resetta() { }
+	public void Resetta()
+	{
+		Fermati();
+		myRigid.velocity = Vector2.zero;
+		transform.position = posizioneIniziale;
+	}
 
 	/// <summary>
 	/// Unity stores enum fields as their integer, so renumbering or reordering these values changes
@@ -130,13 +284,45 @@ public class PalloneCalcio : MonoBehaviour
 
 	// Methods
 
-	private void Start() { }
+	private void Start()
+	{
+		myRigid = GetComponent<Rigidbody2D>();
+	}
 
-	private void Update() { }
+	/// <summary>
+	/// The mesh spins with the ball's speed.
+	/// </summary>
+	private void Update()
+	{
+		mesh.Rotate(0, 0, -myRigid.velocity.magnitude * velocitaRotazione * Time.deltaTime);
+	}
 
-	private void OnCollisionEnter2D(Collision2D collisione) { }
+	/// <summary>
+	/// A player's body kicks the ball on (potenzaCalcio); off anything else it bounces back at
+	/// potenzaRimbalzo times the speed it came in with. Each hit sounds, a post with its own sound.
+	/// </summary>
+	private void OnCollisionEnter2D(Collision2D collisione)
+	{
+		Vector2 normale = collisione.contacts[0].normal;
+		GiocatoreCalcio giocatore = collisione.gameObject.GetComponent<GiocatoreCalcio>();
+		if (giocatore != null)
+			myRigid.AddForce(normale * potenzaCalcio * giocatore.modificatorePotenzaGiocatore, ForceMode2D.Impulse);
+		else
+			myRigid.velocity += normale * Mathf.Abs(Vector2.Dot(collisione.relativeVelocity, normale)) * potenzaRimbalzo;
+		if (collisione.gameObject.CompareTag("Palo"))
+			suonoPalo.Play();
+		else
+			suonoImpatto.Play();
+	}
 
-	private void OnTriggerEnter2D(Collider2D collider) { }
+	/// <summary>
+	/// A goal (tagged Porta, under the team that defends it) scores for the other team.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		if (collider.CompareTag("Porta"))
+			controller.Goal(collider.GetComponentInParent<SquadraCalcio>().giocatore.Inverso());
+	}
 }
 
 public class SquadraCalcio : MonoBehaviour
@@ -149,13 +335,80 @@ public class SquadraCalcio : MonoBehaviour
 
 	// Methods
 
-	public void Start() { }
+	/// <summary>
+	/// Each player's share of the CPU's pace, by its role, so that its players do not run as one
+	/// (the attackers the fastest, the keeper the slowest); a player's team runs at full pace.
+	/// </summary>
+	public void Start()
+	{
+		modificatoriGiocatori = new float[giocatoriSquadra.Length];
+		for (int i = 0; i < giocatoriSquadra.Length; i++)
+		{
+			modificatoriGiocatori[i] = 1 - 0.1f * (int)giocatoriSquadra[i].ruolo;
+			giocatoriSquadra[i].modificatorePotenzaGiocatore = 1;
+		}
+	}
 
-	public void JoystickOnKeep(Vector2 direzione) { }
+	/// <summary>
+	/// Every player of the team runs the way the joystick points; a stick let go outside its dead
+	/// zone keeps with no direction, which stops them. The CPU's team takes no joystick.
+	/// </summary>
+	public void JoystickOnKeep(Vector2 direzione)
+	{
+		if (controller.vinto || (controller.CPU && giocatore == Giocatore.BLU))
+			return;
+		foreach (GiocatoreCalcio giocatoreSquadra in giocatoriSquadra)
+			giocatoreSquadra.Corri(direzione);
+	}
 
-	public void JoystickOnRelease() { }
+	public void JoystickOnRelease()
+	{
+		foreach (GiocatoreCalcio giocatoreSquadra in giocatoriSquadra)
+			giocatoreSquadra.Fermati();
+	}
 
-	private void Update() { }
+	/// <summary>
+	/// The CPU plays blue: its players run for the ball, the harder the game the faster, and back
+	/// off once they are at it, so that they come and shoulder it again. They take it from behind,
+	/// on its line to red's goal (the middle of red's keeper's area), so that they push it that way,
+	/// going round it on the side of the pitch's middle when they are in front of it. The keeper
+	/// follows the ball across its area. They stop when the match ends.
+	/// </summary>
+	private void Update()
+	{
+		if (!controller.CPU || giocatore != Giocatore.BLU || !controller.inizializzato)
+			return;
+		Vector2 palla = controller.palla.position;
+		Vector2 versoPorta = ((Vector2)controller.squadre[0].GetComponentInChildren<Box>().centro - palla).normalized;
+		// Across the ball's line to the goal, towards the pitch's middle.
+		Vector2 fianco = new Vector2(-versoPorta.y, versoPorta.x);
+		if (Vector2.Dot(palla, fianco) > 0)
+			fianco = -fianco;
+		for (int i = 0; i < giocatoriSquadra.Length; i++)
+		{
+			GiocatoreCalcio giocatoreSquadra = giocatoriSquadra[i];
+			giocatoreSquadra.modificatorePotenzaGiocatore = modificatoriGiocatori[i] * controller.difficoltaCalcolata;
+			Vector2 posizione = giocatoreSquadra.transform.position;
+			bool siAllontana = Vector2.Dot(giocatoreSquadra.GetComponent<Rigidbody2D>().velocity, posizione - palla) > 0;
+			Vector2 obiettivo = palla;
+			if (giocatoreSquadra.ruolo == GiocatoreCalcio.Ruolo.Portiere)
+				obiettivo = new Vector2(palla.x, posizione.y);
+			// At the ball without having shouldered it (pressed against it): away from it, up to 1 off.
+			else if (Vector2.Distance(posizione, palla) < (siAllontana ? 1 : 0.6f))
+				obiettivo = posizione + (posizione - palla);
+			else if (Vector2.Dot(posizione - palla, versoPorta) > -0.3f)
+				obiettivo = palla + (fianco - versoPorta) * 0.8f;
+			Vector2 verso = obiettivo - posizione;
+			if (controller.vinto || verso.magnitude < 0.05f)
+				giocatoreSquadra.Fermati();
+			else
+				giocatoreSquadra.Corri(verso.normalized);
+		}
+	}
 
-	public void ResettaGiocatori() { }
+	public void ResettaGiocatori()
+	{
+		foreach (GiocatoreCalcio giocatoreSquadra in giocatoriSquadra)
+			giocatoreSquadra.Resetta();
+	}
 }
