@@ -16,6 +16,21 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
         internal static bool Includes(int mask, GameObject go) => (mask & (1 << go.layer)) != 0;
+
+        /// <summary>The engine's own layers; the project's settings (not here) name the others, which take the free
+        /// places from 8 in the order they are first asked for. -1 once the 32 places are taken.</summary>
+        static readonly List<string> layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+
+        public static int NameToLayer(string layerName)
+        {
+            int layer = layers.IndexOf(layerName);
+            if (layer < 0 && !string.IsNullOrEmpty(layerName) && layers.Count < 32)
+            {
+                layers.Add(layerName);
+                layer = layers.Count - 1;
+            }
+            return layer;
+        }
     }
 
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
