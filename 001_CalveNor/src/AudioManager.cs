@@ -79,6 +79,11 @@ public class AudioManager : Singleton<AudioManager>
         Play(clip);
     }
 
+    public void PlaySound(AudioClip clip)
+    {
+        Play(clip);
+    }
+
     /// <summary>
     /// Loops the clip under a tag on a source of its own; the same clip and tag restarts it.
     /// </summary>
