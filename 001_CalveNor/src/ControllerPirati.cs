@@ -23,6 +23,7 @@ public class ControllerPirati : ControllerLivello
 
     public AudioClip suonoCannone;
     public AudioClip suonoColpito;
+    public AudioClip[] suoniDanneggiamento;
 
     public PoolSystem poolPalleCannone;
 
@@ -34,6 +35,8 @@ public class ControllerPirati : ControllerLivello
     float timerSparo;
 
     public NavePirata scriptCPU;
+    /// <summary>Both ships play by themselves; red's CPU flag is then set on its ship.</summary>
+    public bool CPUvsCPU;
 
     private float timerAumentoPalleInGioco;
     public float sogliaAumentoPalleInGioco;
@@ -62,6 +65,11 @@ public class ControllerPirati : ControllerLivello
 
         naveRossa.SetCPU();
 
+        // Against the CPU its ship steers by itself, the harder the faster.
+        scriptCPU.CPU = CPU;
+        scriptCPU.difficoltaCPU = (1 - difficoltaCalcolata) * 100;
+        scriptCPU.SetCPU();
+
         Partita.Instance.giocare = false;
     }
 
@@ -86,6 +94,9 @@ public class ControllerPirati : ControllerLivello
 
     void Update()
     {
+        // Counted before anything else, so the CPU's ship never looks for a ball that is gone.
+        palleInGioco = poolPalleCannone.attiviInGioco;
+
         if (Partita.Instance.Pausa || Partita.Instance.giocare == false) 
             return;
 
@@ -107,7 +118,8 @@ public class ControllerPirati : ControllerLivello
             // Resetting to zero drops any leftover time, so the shots can drift slightly later
             // than every ogniQuantiSecondiSpara seconds.
             timerSparo = 0;
-            SputaPalla();
+            if (palleInGioco < palleMassimeInGioco)
+                SputaPalla();
         }
 
         timerAumentoPalleInGioco += Time.deltaTime;

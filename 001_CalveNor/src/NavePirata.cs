@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using RDG;
 
 public class NavePirata : MonoBehaviour
 {
@@ -168,9 +169,9 @@ public class NavePirata : MonoBehaviour
     {
         Manager.Audio.PlaySound(controller.suoniDanneggiamento[Random.Range(0, controller.suoniDanneggiamento.Length)]);
 
-        // A CPU ship passes null as the damaged player.
+        // A CPU ship passes the CPU as the damaged player.
         if (CPU == true)
-            controller.Colpito(null);
+            controller.Colpito(Giocatore.CPU);
         else
             controller.Colpito(gameObject == controller.naveRossa.gameObject ? Partita.Instance.giocatore1 : Partita.Instance.giocatore2);
     }

@@ -75,7 +75,7 @@ public class PallaCannone : MonoBehaviour
                     velocita = velocitaMassima;
 
                 if (nave.CPU == true)
-                    scudo.giocatore = null;
+                    scudo.giocatore = Giocatore.CPU;
                 else
                     scudo.giocatore = nave.gameObject == nave.controller.naveRossa.gameObject ? Partita.Instance.giocatore1 : Partita.Instance.giocatore2;
 
@@ -92,6 +92,9 @@ public class PallaCannone : MonoBehaviour
                 incrementoVelocita *= 1.025f;
                 rimbalzi = 0;
             }
+            // A live ball that the shield does not meet has reached the ship.
+            else if (gameObject.layer != LayerMask.NameToLayer("GiocatoreCollider"))
+                nave.Danno();
         }
         else
             rimbalzi += 1;

@@ -15,7 +15,7 @@ public class Scudo : MonoBehaviour
 
         gameObject.tag = "Colpita";
 
-        // Returns the player assigned to this shield, which is null for a CPU ship.
+        // Returns the player assigned to this shield, which is the CPU for a CPU ship.
         return giocatore;
     }
 }
