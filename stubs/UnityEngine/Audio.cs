@@ -39,6 +39,18 @@ namespace UnityEngine
 
         public void Stop() => playing = paused = false;
 
+        /// <summary>Plays a clip once at a point, from a source on an object of its own that goes when the clip ends.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1)
+        {
+            var gameObject = new GameObject("One shot audio");
+            gameObject.transform.position = position;
+            AudioSource source = gameObject.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.volume = volume;
+            source.Play();
+            Object.Destroy(gameObject, clip.length);
+        }
+
         /// <summary>Plays a clip once over what the source plays; it is not heard here either.</summary>
         public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
 
