@@ -1,4 +1,5 @@
 using UnityEngine;
+using MovimentoPesce = Pesce;
 
 public class AmoCannaDaPesca : MonoBehaviour
 {
@@ -40,9 +41,8 @@ public class AmoCannaDaPesca : MonoBehaviour
     /// <param name="other"></param>
     void OnTriggerStay2D(Collider2D other) {
         // Se l'amo è immune oppure il pesce non è stato colpito non viene eseguita alcuna azione
-        if (immune || (other.tag != "Pesce" || canna.giocatore != Giocatore.Giocatore1)) {
-            // Any object not tagged "Pesce" is ignored, and so is every rod whose giocatore is not
-            // Giocatore1.
+        if (immune || other.tag != "Pesce") {
+            // Any object not tagged "Pesce" is ignored.
             return;
         }
 

@@ -38,6 +38,10 @@ public class CannaDaPesca : MonoBehaviour
     /// </summary>
     public float velocitaRitiro = 8f;
     /// <summary>
+    /// How fast the rod reels in, which a fish being caught adds to its own speed.
+    /// </summary>
+    public float velocita => velocitaRitiro;
+    /// <summary>
     /// Aumenta la velocità del volume del suono del mulinello
     /// </summary>
     public float velocitaLerpSuonoMulinello = 16f;
@@ -52,6 +56,10 @@ public class CannaDaPesca : MonoBehaviour
     public CurvaBezier curvaFilo;
     public LineRenderer lineRenderer;
     public Transform amo;
+    /// <summary>
+    /// The rod's tip, where the hook rests and a hooked fish is reeled in to.
+    /// </summary>
+    public Transform punta;
     /// <summary>
     /// Le canne cambieranno il proprio colore a seconda del giocatore che sta affondando
     /// </summary>
@@ -185,7 +193,7 @@ public class CannaDaPesca : MonoBehaviour
                             }
                         }
 
-                        // The hook is put back at its start before the red rod is cast.
+                        // The hook is put back at its start before the rod is cast.
                         amo.transform.localPosition = posizioneAmoIniziale;
 
                         Vector3 direzioneLancio = new Vector3(0f, 3f, -15f);
@@ -194,8 +202,7 @@ public class CannaDaPesca : MonoBehaviour
                         direzioneLancio.Normalize();
 
                         TweenCallback launch = () => {
-                            // Always casts the red rod, even when this rod is the blue one.
-                            controller.cannaRossa.Lancia(direzioneLancio);
+                            Lancia(direzioneLancio);
                         };
 
                         if (controller.timeMachine.arrow.alternanza) {
@@ -233,7 +240,7 @@ public class CannaDaPesca : MonoBehaviour
 
     public void OnKeep(Tocco tocco)
     {
-        if (giocatore != tocco.giocatore || isLanciando)
+        if (giocatore != tocco.giocatore)
         {
             return;
         }
@@ -243,6 +250,11 @@ public class CannaDaPesca : MonoBehaviour
 
     public void OnRelease()
     {
+        // A hook held out in the water after its cast is reeled in when the finger lets go.
+        if (isRitirando && !isLanciando && amo.localPosition != posizioneAmoIniziale)
+        {
+            Ritira(posizioneAmoIniziale);
+        }
         isRitirando = false;
     }
 
@@ -273,7 +285,7 @@ public class CannaDaPesca : MonoBehaviour
         posizioneBordo.y = y > 0f ? -bordoSchermo.GetComponent<BoxCollider2D>().size.y / 2f : bordoSchermo.GetComponent<BoxCollider2D>().size.y / 2f;
         bordoSchermo.transform.localPosition = posizioneBordo;
 
-        Color giocatoreColor = giocatore == Giocatore.Giocatore1 ? new Color32(0x00, 0x44, 0xFF, 0xFF) : new Color32(0xFF, 0x00, 0x00, 0xFF);
+        Color giocatoreColor = giocatore == Giocatore.BLU ? new Color32(0x00, 0x44, 0xFF, 0xFF) : new Color32(0xFF, 0x00, 0x00, 0xFF);
         spriteAmo.color = bordoSchermo.GetComponent<SpriteRenderer>().color = giocatoreColor;
 
         direzione.Normalize();
@@ -327,10 +339,8 @@ public class CannaDaPesca : MonoBehaviour
     /// Fa riapparire lo sprite dell'amo e il bordo dello schermo
     /// </summary>
     void LancioQuasiCompletato() {
-        // DOFade takes alpha in the 0 to 1 range, so 100 reaches full opacity well before the
-        // second ends.
-        spriteAmo.DOFade(100f, 1f);
-        bordoSchermo.GetComponent<SpriteRenderer>().DOFade(100f, 1f);
+        spriteAmo.DOFade(1f, 1f);
+        bordoSchermo.GetComponent<SpriteRenderer>().DOFade(1f, 1f);
     }
 
     /// <summary>
@@ -358,6 +368,7 @@ public class CannaDaPesca : MonoBehaviour
         isLanciando = false;
 
         // Se la lenza uscendo ha superato quell'angolo distruggi le particelle e lo shake alla rete
+        bool scossa = isShocking;
         RipristinaConfigurazioniPerLaScossa();
         curvaFilo.puntoCentrale = amo.localPosition;
 
@@ -374,8 +385,8 @@ public class CannaDaPesca : MonoBehaviour
             curvaFilo.puntoCentrale = amo.localPosition;
             lineRenderer.SetPosition(0, amo.position);
         }).OnComplete(() => {
-            spriteAmo.DOFade(100f, 1f);
-            bordoSchermo.GetComponent<SpriteRenderer>().DOFade(100f, 1f);
+            spriteAmo.DOFade(1f, 1f);
+            bordoSchermo.GetComponent<SpriteRenderer>().DOFade(1f, 1f);
             moduloEmissioneParticelleMulinello.rateOverTime = 100f;
             curvaFilo.puntoCentrale = amo.localPosition;
 
@@ -384,8 +395,8 @@ public class CannaDaPesca : MonoBehaviour
         });
 
         // Visualizzo l'effetto scossa
-        if (isShocking && particellaScossa) {
-            controller.poolPesci.spawn(controller.spawnPesciDestra.position, controller.spawnPesciSinistra);
+        if (scossa && particellaScossa) {
+            controller.PreparaPesce(controller.poolPesci.spawn(controller.spawnPesciDestra.position, controller.spawnPesciSinistra));
             AudioSource.PlayClipAtPoint(suonoShock, Camera.main.transform.position);
             particellaScossa.Play();
             rete.SetActive(true);

@@ -16,6 +16,11 @@ public class ControllerFishing : ControllerLivello
     public Transform spawnPesciSinistra; // Direzione del pesce
     public PoolSystem poolPesci;
     public Medusa medusa;
+    /// <summary>
+    /// The round in play, with the kind of fish it asks for; no fish come without one.
+    /// </summary>
+    public ScenaPesca scenaAttuale;
+    public TimeMachine timeMachine = new TimeMachine();
 
     float timerSpawnPesce = 0f;
     float timerSpawnMedusa = 0f;
@@ -36,6 +41,15 @@ public class ControllerFishing : ControllerLivello
         // Overrides the value drawn from sogliaTimerPesceLimiti, so the first fish appears after
         // 0.5 to 1 second; later ones use the limits.
         sogliaTimerPesce = Random.Range(0.5f,1f);
+    }
+
+    /// <summary>
+    /// Against the CPU the blue rod casts and reels by itself, and takes no finger.
+    /// </summary>
+    public override void Inizializza()
+    {
+        cannaBlu.CPU = CPU;
+        cannaBlu.GetComponent<Collider2D>().enabled = !CPU;
     }
 
     void Update()
@@ -88,7 +102,21 @@ public class ControllerFishing : ControllerLivello
     public void SpawnaPesce()
     {
         // Spawno il pesce
-        poolPesci.spawn(spawnPesciSinistra.position, spawnPesciDestra);
+        PreparaPesce(poolPesci.spawn(spawnPesciSinistra.position, spawnPesciDestra));
+    }
+
+    /// <summary>
+    /// A fish the pool gives again after a catch still has that catch on it (its collider off, lured
+    /// by the old hook): it starts over, free, the way the pool turned it. A fish never taken out
+    /// before is left to its own Start.
+    /// </summary>
+    public void PreparaPesce(GameObject oggettoPesce)
+    {
+        Pesce pesce = oggettoPesce.GetComponent<Pesce>();
+        if (!pesce.collisore.enabled)
+        {
+            pesce.Resetta(oggettoPesce.transform.right, oggettoPesce.transform.position);
+        }
     }
 
     /// <summary>

@@ -21,13 +21,31 @@ public class Pesce : MonoBehaviour
 
     public CannaDaPesca cannaDaPescaRossa,cannaDaPescaBlu;
     public CircleCollider2D collisore;
+
+    /// <summary>
+    /// The fish's kind and the wider kind it belongs to; either may be missing.
+    /// </summary>
+    [Header("Pesca")]
+    public InfoObject tipoInformazione,SottoCategoriaInformazione;
+    /// <summary>
+    /// Where a hook takes the fish: the CPU's hook goes straight there.
+    /// </summary>
+    public Transform posizioneAmo;
+    /// <summary>
+    /// How many times a hook has taken the fish.
+    /// </summary>
+    [ReadOnly] public int pescatori;
+    /// <summary>
+    /// A hook has taken it: it can no longer get away, and reeled in to the rod it is caught.
+    /// </summary>
+    [ReadOnly] public bool alPuntoDiFuga;
     private float velocitaPendoloCorpoIniziale,velocitaPendoloCodaIniziale;
     private Vector3 coordinataDiMorte;
     private Vector3 posizioneLastFrame;
     private float velocita,velocitaInseguimento;
     private bool isAmmaliato,isPescato=false;
     
-    private Giocatore ammaliatore;
+    private GiocatorePesca ammaliatore;
     private Direzione direzione;
 
     
@@ -59,6 +77,8 @@ public class Pesce : MonoBehaviour
         this.isPescato=false;
         this.isAmmaliato=false;
         this.ammaliatore=null;
+        this.alPuntoDiFuga=false;
+        this.pescatori=0;
         this.collisore.enabled=true;
         this.velocitaInseguimento=velocitaInseguimentoMassima;
         this.pendoloCorpo.SetVelocita(velocitaPendoloCorpoIniziale);
@@ -109,7 +129,7 @@ public class Pesce : MonoBehaviour
     {
         Gizmos.DrawWireSphere(transform.position,sogliaPresoDallaCanna);
     }
-    public void Pescato(Giocatore giocatore){
+    public void Pescato(GiocatorePesca giocatore){
         CannaDaPesca cannaCheHaPescato = (giocatore is GiocatoreRosso ? this.cannaDaPescaRossa:this.cannaDaPescaBlu);
         StartCoroutine(Corutina());
         System.Collections.IEnumerator Corutina(){
@@ -123,12 +143,25 @@ public class Pesce : MonoBehaviour
             this.collisore.enabled=false;
         }
     }
+    /// <summary>
+    /// Past its escape limit the fish has swum out of the field where the rods are cast: no hook
+    /// takes it there, and the CPU leaves it.
+    /// </summary>
+    public bool SuperatoLimiteFuga(){
+        return this.cannaDaPescaRossa.controller.limitiCampo.IsPositionOutside(this.transform.position);
+    }
+    /// <summary>
+    /// A hook has taken the fish.
+    /// </summary>
+    public void Scossa(){
+        this.pescatori++;
+    }
     private void OnTriggerEnter2D(Collider2D collider){
         // Once lured, the fish keeps its first player and ignores later contacts.
         if(this.isAmmaliato)
             return;
         // Red is checked first; a collider with neither component leaves the fish unaffected.
-        Giocatore giocatore = (collider.TryGetComponent(out GiocatoreRosso giocatoreRosso) ? (Giocatore)giocatoreRosso : collider.GetComponent<GiocatoreBlu>());
+        GiocatorePesca giocatore = (collider.TryGetComponent(out GiocatoreRosso giocatoreRosso) ? (GiocatorePesca)giocatoreRosso : collider.GetComponent<GiocatoreBlu>());
         if(giocatore!=null){
             this.isAmmaliato=true;
             this.ammaliatore=giocatore;
