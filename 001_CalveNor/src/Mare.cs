@@ -15,15 +15,16 @@ public class Mare : MonoBehaviour
     {
         // Starts from the weight already on the mesh so the first frame keeps its current shape.
         valoreBlendShape = meshRenderer.GetBlendShapeWeight(0);
+        // The wave goes first toward the far end from where it is.
+        if (valoreBlendShape < 50f) Sali(); else Scendi();
     }
 
     /// <summary>
     /// Muove il mare nella direzione appropriata
     /// </summary>
     void Sali() {
-        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, velocitaMare);
-        // The return leg takes 100 divided by the speed in seconds; at 16.6 that is about 6
-        // seconds, while the first leg takes 16.6 seconds.
+        // Each leg takes 100 divided by the speed in seconds; at 16.6 that is about 6 seconds.
+        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, 100f / velocitaMare);
         DG.Tweening.Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, 100f / velocitaMare);
         // Loops forever; every call adds another endless sequence on the same value.
         DOTween.Sequence().Append(t1).Append(t2).SetLoops(-1);
@@ -33,7 +34,7 @@ public class Mare : MonoBehaviour
     /// Muove il mare nella direzione appropriata
     /// </summary>
     void Scendi() {
-        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, velocitaMare);
+        DG.Tweening.Tween t1 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 0f, 100f / velocitaMare);
         DG.Tweening.Tween t2 = DOTween.To(() => valoreBlendShape, valore => valoreBlendShape = valore, 100f, 100f / velocitaMare);
         DOTween.Sequence().Append(t1).Append(t2).SetLoops(-1);
     }

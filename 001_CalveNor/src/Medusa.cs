@@ -51,6 +51,7 @@ public class Medusa : MonoBehaviour
     /// </summary>
     Direzione direzione = Direzione.Sinistra;
     DG.Tweening.Tween tweenMovimento;
+    DG.Tweening.Tween sequenzaSpinte;
 
     /// <summary>
     /// Disegna i tentacoli a seconda del timer random scelto
@@ -96,8 +97,7 @@ public class Medusa : MonoBehaviour
         curvaAnimazioneSpinta.keys[1].value = 1 - 1 / 3f;
         curvaAnimazioneSpinta.keys[2].value = 1 - 2 / 3f;
         Vector3 posizioneLocalePesce = this.transform.position;
-        // Direzione.Sinistra is assumed to compare below zero here, giving a move to the left.
-        Vector3 UltimaDirezione = direzione < 0 ? Vector3.left : Vector3.right;
+        Vector3 UltimaDirezione = direzione == Direzione.Sinistra ? Vector3.left : Vector3.right;
         // The target uses the previous potenzaSpinta, which is drawn again just after; a push of
         // 10 moves 20 units.
         coordinataDiMorte = posizioneLocalePesce + ((UltimaDirezione * potenzaSpinta) * 2f);
@@ -133,7 +133,20 @@ public class Medusa : MonoBehaviour
 
         AudioSource.PlayClipAtPoint(suonoMedusa, Camera.main.transform.position);
 
-        // Repeats a push every second without end; each new Spawna call adds another such loop.
-        DOTween.Sequence().AppendInterval(1f).AppendCallback(MuoviAvanti).SetLoops(-1);
+        // Repeats a push every second without end, in place of the pushes of the last spawn.
+        sequenzaSpinte?.Kill();
+        sequenzaSpinte = DOTween.Sequence().AppendInterval(1f).AppendCallback(MuoviAvanti).SetLoops(-1);
+    }
+
+    /// <summary>
+    /// The hook that touches the jellyfish gets its shock.
+    /// </summary>
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        AmoCannaDaPesca amo = other.GetComponent<AmoCannaDaPesca>();
+        if (amo != null)
+        {
+            amo.Scossa();
+        }
     }
 }
