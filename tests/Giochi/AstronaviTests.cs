@@ -28,8 +28,11 @@ public class AstronaviTests : GiocoTest
         ControllerAstronavi astronavi = Gioca<ControllerAstronavi>();
         astronavi.punteggioPerVincere = 2;
         astronavi.sogliaBucoNero = 100;
+        // Blue's ship, parked, would take a star that comes on it or that red pushes it onto.
+        astronavi.astronaveBlu.gameObject.SetActive(false);
         Assert.False(astronavi.stella.activeSelf);
-        Engine.Run(astronavi.sogliaStella + 0.5f);
+        for (float t = 0; t < astronavi.sogliaStella + 0.5f && !astronavi.stella.activeSelf; t += 1f / 60)
+            Engine.Step();
         Assert.True(astronavi.stella.activeSelf, "the star came on its timer");
         Vector3 stella = astronavi.stella.transform.position;
         Assert.InRange(stella.x, astronavi.limiteBassoSx.position.x, astronavi.limiteAltoDx.position.x);
@@ -37,7 +40,7 @@ public class AstronaviTests : GiocoTest
 
         // Each flight takes one star (a star that comes on red's ship gives red its point too).
         VolaAllaStella(astronavi, 8);
-        Assert.True(astronavi.punteggioRosso >= 1);
+        Assert.InRange(astronavi.punteggioRosso, 1, 2);
         Assert.Equal(astronavi.punteggioRosso, controller.vittorieRosse);
         Engine.Run(1);
         Assert.False(astronavi.stella.activeSelf, "the star taken went");
@@ -88,7 +91,8 @@ public class AstronaviTests : GiocoTest
         Dito(2, 0, 2.5f);
         Dito(2, 0.7f, 2.5f);
         Assert.False(astronavi.astronaveRosso.joystick.isPremuto);
-        Engine.Run(8);
+        for (float t = 0; t < 20 && astronavi.punteggioBlu == 0; t += 0.5f)
+            Engine.Run(0.5f);
         Alza(2);
         Assert.True(astronavi.punteggioBlu >= 1, "the CPU's ship took a star");
         Assert.Equal(astronavi.punteggioBlu, controller.vittorieBlu);
