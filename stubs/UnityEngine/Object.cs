@@ -130,6 +130,7 @@ namespace UnityEngine
             {
                 if (c.destroyed) continue;
                 var copy = (Component)c.MemberwiseClone();
+                CopyHeldValues(copy, 0);
                 copy.id = ++nextId;
                 copy.go = go;
                 if (copy is MonoBehaviour mb) mb.ResetLifecycle();
@@ -144,6 +145,52 @@ namespace UnityEngine
                 go.transform.children.Add(childCopy.transform);
             }
             return go;
+        }
+
+        /// <summary>A copy holds its own lists, arrays, events and serializable class values, as the engine's copy of
+        /// what it serializes does, rather than sharing them with the original; engine objects stay references.</summary>
+        static void CopyHeldValues(object obj, int depth)
+        {
+            if (depth > 8) return;
+            foreach (FieldInfo field in HeldFields(obj.GetType()))
+            {
+                object value = field.GetValue(obj), copied = CopyHeld(value, depth);
+                if (!ReferenceEquals(value, copied)) field.SetValue(obj, copied);
+            }
+        }
+
+        static readonly Dictionary<Type, FieldInfo[]> heldFields = new Dictionary<Type, FieldInfo[]>();
+
+        /// <summary>The fields that may hold a list, an array or a class value: not structs, not engine objects.</summary>
+        static FieldInfo[] HeldFields(Type type)
+        {
+            if (heldFields.TryGetValue(type, out FieldInfo[] found)) return found;
+            var fields = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
+                fields.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(f => !f.FieldType.IsValueType && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+                                && f.FieldType != typeof(string) && f.Name != "children"));
+            return heldFields[type] = fields.ToArray();
+        }
+
+        static object CopyHeld(object value, int depth)
+        {
+            switch (value)
+            {
+                case null: case Object _: case string _: case Delegate _: return value;
+                case Array array:
+                    var copiedArray = (Array)array.Clone();
+                    for (int i = 0; i < copiedArray.Length && array.Rank == 1; i++) copiedArray.SetValue(CopyHeld(array.GetValue(i), depth + 1), i);
+                    return copiedArray;
+                case IList list when value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>):
+                    var copiedList = (IList)Activator.CreateInstance(value.GetType());
+                    foreach (object e in list) copiedList.Add(CopyHeld(e, depth + 1));
+                    return copiedList;
+            }
+            if (!value.GetType().IsDefined(typeof(SerializableAttribute), true) || value.GetType().Namespace?.StartsWith("System") == true) return value;
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+            CopyHeldValues(copy, depth + 1);
+            return copy;
         }
 
         static void RemapFields(Object clone, Dictionary<Object, Object> map)
