@@ -268,6 +268,21 @@ public class SquashStretch : MonoBehaviour
     {
         isPlaying = val;
     }
+
+    /// <summary>Which way a squash started from code goes.</summary>
+    public enum Curva { Up, Down }
+
+    /// <summary>
+    /// One pass of the curve along the main axis of direzione: Up stretches that axis, Down
+    /// squashes it.
+    /// </summary>
+    public void StartSquash(Vector3 direzione, Curva verso)
+    {
+        asse = Mathf.Abs(direzione.x) >= Mathf.Max(Mathf.Abs(direzione.y), Mathf.Abs(direzione.z)) ? Asse.x : Mathf.Abs(direzione.y) >= Mathf.Abs(direzione.z) ? Asse.y : Asse.z;
+        scalaMassima = verso == Curva.Up ? Mathf.Abs(scalaMassima) : -Mathf.Abs(scalaMassima);
+        PlayOneShot();
+        isPlaying = false;
+    }
     private void Reset()
     {
     }
