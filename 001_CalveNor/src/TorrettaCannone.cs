@@ -5,11 +5,21 @@ public class TorrettaCannone : MonoBehaviour
 {
 	private bool IsPlaying()
 	{
-		return this.isAnimando;
+		return this.isAcceso;
 	}
 
+	/// <summary>
+	/// The controller has placed and turned the cannon by its type: it comes on and fires once
+	/// sogliaSparo has passed.
+	/// </summary>
 	public void Inizializza(ControllerRobotArena controller, TorrettaLaser.TipoLaser tipoLaser)
 	{
+		base.StopAllCoroutines();
+		this.controller = controller;
+		this.isAcceso = false;
+		this.isAnimando = false;
+		this.timerSparo = this.sogliaSparo;
+		this.Accendi();
 	}
 
 	private void Update()
@@ -46,8 +56,8 @@ public class TorrettaCannone : MonoBehaviour
 		}
 		else
 		{
-			// Zeroes the world X and Z of the mesh but keeps its height.
-			this.mesh.position = new Vector3(0f, this.mesh.position.y, 0f);
+			// Zeroes the local X and Z of the mesh but keeps its height.
+			this.mesh.localPosition = new Vector3(0f, this.mesh.localPosition.y, 0f);
 			bool flag2 = this.squash != null;
 			if (flag2)
 			{
@@ -109,7 +119,7 @@ public class TorrettaCannone : MonoBehaviour
 			// Projectiles are parented under controller.proiettili and take the muzzle's position
 			// and rotation.
 			Transform transform = Instantiate<GameObject>(this.prefabProiettile, this.boccaCannone.position, this.boccaCannone.rotation, this.controller.proiettili).transform;
-			transform.GetComponent<Proiettile>().Inizializza(controller, Vector3.forward);
+			transform.GetComponent<ProiettileTorrettaCannone>().Inizializza(controller, Vector3.forward);
 		}
 	}
 
@@ -124,6 +134,11 @@ public class TorrettaCannone : MonoBehaviour
 	public ControllerRobotArena controller;
 
 	public Transform mesh;
+
+	/// <summary>
+	/// The firing part, on while the cannon is on.
+	/// </summary>
+	public GameObject sparatore;
 
 	public GameObject prefabProiettile;
 

@@ -8,8 +8,48 @@ public class TorrettaLaser : MonoBehaviour
 		return this.isAnimating;
 	}
 
+	/// <summary>
+	/// The controller has placed and turned the turret by its type: it comes in with its beam
+	/// off, and after tempoSpento, the warning, the beam is on for tempoAcceso; then it goes.
+	/// </summary>
 	public void Inizializza(ControllerRobotArena controller, TorrettaLaser.TipoLaser tipoLaser)
 	{
+		base.StopAllCoroutines();
+		this.controller = controller;
+		this.isAcceso = false;
+		this.isAnimating = false;
+		this.raggio.localScale = new Vector3(1f, 1f, 0.01f);
+		this.pallinaFinale.localPosition = Vector3.zero;
+		this.animazione.Play(this.animazioneEntrata.name);
+		if (this.suonoRicarica != null)
+		{
+			this.controller.playSound(this.suonoRicarica, 1f, false, 1f);
+		}
+		base.StartCoroutine(this.CicloCoroutine());
+	}
+
+	private IEnumerator CicloCoroutine()
+	{
+		yield return new WaitForSeconds(this.tempoSpento);
+		this.Accendi();
+		if (this.suonoShot != null)
+		{
+			this.controller.playSound(this.suonoShot, 1f, false, 1f);
+		}
+		if (this.particelle != null)
+		{
+			this.particelle.Play();
+		}
+		if (this.suonoLoop != null)
+		{
+			this.suonoLoop.Play();
+		}
+		yield return new WaitForSeconds(this.velocitaAccensione + this.tempoAcceso);
+		if (this.suonoLoop != null)
+		{
+			this.suonoLoop.Stop();
+		}
+		this.Spegni();
 	}
 
 	private void OnEnable()
