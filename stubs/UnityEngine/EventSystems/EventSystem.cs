@@ -65,6 +65,8 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
+        public PointerEventData() { }
+        public PointerEventData(EventSystem eventSystem) { }
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
