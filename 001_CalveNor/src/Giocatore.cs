@@ -14,6 +14,7 @@ public enum Giocatore
 	Arancia = ROSSO,
 	GIOCATORE_ARANCIONE = ROSSO,
 	Talpa = ROSSO,
+	Player = ROSSO,
 
 	BLU,
 
@@ -30,7 +31,6 @@ public enum Giocatore
 	Nessuno,
 	Entrambi,
 	CPU,
-	Player,
 	C,
 	Crescia
 }
