@@ -56,4 +56,28 @@ public partial class JoystickMobile : IBeginDragHandler, IDragHandler
   }
 
   private bool Editor_IsNotIfLifeRunning() => !Application.isPlaying;
+
+  #region Pinguini
+  /// <summary>The fish held in its beak by the penguin this stick walks.</summary>
+  [ReadOnly] public PescePinguni pesceRaccolto;
+
+  [Tooltip("Prontezza della CPU sullo stick, da 0 a 100")]
+  public float sensibilita = 50;
+
+  public bool joystickPressed => isPremuto;
+  public RectTransform rigidJoystick => manopola;
+  public Vector2 posizioneInizialeJoystick => Vector2.zero;
+  public Vector2 posizioneInizialeMouse { get => posizionePointerIniziale; set => posizionePointerIniziale = value; }
+
+  /// <summary>
+  /// The stick held that way (up to its full reach at length 1) without a finger, as the CPU holds it.
+  /// </summary>
+  public void Tira(Vector3 direzioneDaTenere) {
+    isPremuto = true;
+    isInDeadzone = false;
+    direzione = direzioneRaw = Vector2.ClampMagnitude(direzioneDaTenere, 1f);
+    SetPosizioneRectTransform(manopola, direzione * distanzaMassimaWorld);
+    eventoOnKeep?.Invoke(direzione);
+  }
+  #endregion
 }

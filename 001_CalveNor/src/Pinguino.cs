@@ -94,7 +94,15 @@ public class Pinguino : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
     {
+		// Lo stick manda qui i suoi eventi
+		joystick.eventoOnPress.AddListener( OnJoystickPress );
+		joystick.eventoOnKeep.AddListener( OnJoystickKeep );
+		joystick.eventoOnRelease.AddListener( OnJoystickRelease );
 		
+		// Parte in piedi, senza scia
+		SetStato( Stato.Camminata );
+		myCollider.sharedMaterial = materialeCamminata;
+		scia.emitting = false;
 	}
 	
 	#region FUNZIONI CHIAMATE DA ESTERNO
@@ -367,8 +375,41 @@ public class Pinguino : MonoBehaviour
 		tweenFadeOutAudioCamminata = new TweenLerpVolumeScivolata( audioCamminata, audioCamminata.volume, 0.001f, durata ).Run();
 	}
 	
+	/// <summary>
+	/// The penguin fallen into the water stops there, out of play, and sinks; then it comes back
+	/// standing at its starting point.
+	/// </summary>
 	public void Blocca( )
 	{
+		if ( myCollider.enabled == false )
+		{
+			return;
+		}
+		
+		// La caduta aspetta che sia affondato
+		Vector3 scalaIniziale = transform.localScale;
+		tweenCaduta = LorrariaTween.Scala( gameObject, 0f, 0.5f );
+		Cadi();
+		
+		SetFermo( true );
+		myCollider.enabled = false;
+		collisore.enabled = false;
+		myRigid.velocity = Vector2.zero;
+		myRigid.angularVelocity = 0f;
+		scia.emitting = false;
+		StartCoroutine( TornaCoroutine() );
+		
+		IEnumerator TornaCoroutine()
+		{
+			yield return new WaitWhile( () => tweenCaduta.completato == false );
+			transform.position = posizionePartenza;
+			transform.localScale = scalaIniziale;
+			SetStato( Stato.Camminata );
+			myCollider.sharedMaterial = materialeCamminata;
+			myCollider.enabled = true;
+			collisore.enabled = true;
+			Rinasci();
+		}
 	}
 	
 	public void SetStato( Stato stato )
@@ -492,6 +533,20 @@ public class Pinguino : MonoBehaviour
 	
 	public void OnTriggerEnter2D( Collider2D oggetto )
 	{
+		// Nell'acqua si blocca e torna alla partenza
+		if ( ( layerBuco.value & ( 1 << oggetto.gameObject.layer ) ) != 0 )
+		{
+			Blocca();
+			return;
+		}
+		
+		// Un pesce raggiunto finisce nel becco, se è libero
+		PescePinguni pesce = oggetto.GetComponent<PescePinguni>();
+		if ( pesce != null && pesce.tipo != Pesci.Cassoscala && pesce.IsLibero() && joystick.pesceRaccolto == null )
+		{
+			AudioManager.PlayOneShotAndDestroy( suoniPescePreso[ Random.Range( 0, suoniPescePreso.Length ) ], transform.position );
+			controller.PescePreso( this, pesce );
+		}
 	}
 	
 	public void Cadi()
