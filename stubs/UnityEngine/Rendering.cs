@@ -90,6 +90,8 @@ namespace UnityEngine
     {
         public Color color { get; set; } = Color.white;
         public Sprite sprite { get; set; }
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
     }
 
     public class TextMesh : Component
