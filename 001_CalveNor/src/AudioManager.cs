@@ -84,6 +84,9 @@ public class AudioManager : Singleton<AudioManager>
         Play(clip);
     }
 
+    /// <summary>The name the sushi game plays its effects by (as GameSounds).</summary>
+    public void PlaySfx(AudioClip clip) => Play(clip);
+
     /// <summary>
     /// Loops the clip under a tag on a source of its own; the same clip and tag restarts it.
     /// </summary>
