@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.Rendering.Universal;
+using GameSounds = AudioManager;
 
 public partial class BacchetteSushi : MonoBehaviour
 {
@@ -79,12 +80,6 @@ public partial class BacchetteSushi : MonoBehaviour
         if (controller.isGameStarted)
         {
             isPizzicando = false;
-            // A cast with a zero direction only tests the circle at its start, so it works like an
-            // overlap check at posizioneSushi. Only layers in layerMaskSushi count.
-            RaycastHit2D rh = Physics2D.CircleCast(posizioneSushi.position, raggioCerchioSushi, Vector3.zero, Mathf.Infinity, layerMaskSushi);
-            if (rh)
-            { Transform sbagliato = rh.collider.transform.parent.parent.parent; controller.Mancato(sbagliato.GetComponentInChildren<Giocatore_Componente>().giocatore); }
-
             if (!isPizzicando)
                 Pizzica();
         }
@@ -170,6 +165,13 @@ public partial class BacchetteSushi : MonoBehaviour
                         }, false).SetLink(gameObject);
                     }
                 }
+                else if (!CPU)
+                {
+                    // Nothing in a player's circle: the chopsticks open again for the next pinch.
+                    bacchettaDestra.DOLocalMove(posizioneInizialeBacchettaDestra, velocitaRitorno).SetLink(gameObject).SetEase(Ease.OutCubic);
+                    bacchettaSinistra.DOLocalMove(posizioneInizialeBacchettaSinistra, velocitaRitorno).SetLink(gameObject).SetEase(Ease.OutCubic);
+                    isPizzicando = false;
+                }
             };
         };
         yield break;
@@ -197,6 +199,7 @@ public partial class BacchetteSushi : MonoBehaviour
                 }
                 else
                 {
+                    controller.AumentaPunteggioGiocatore(giocatore);
                     if (!CPU)
                         GameSounds.instance.PlaySfx(controller.audioClipPezzoGiusto);
                 }

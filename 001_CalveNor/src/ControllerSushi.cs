@@ -1,9 +1,16 @@
 using System.Collections;
 using UnityEngine;
 using DG.Tweening;
+using GameSounds = AudioManager;
 
 public class ControllerSushi : ControllerLivello
 {
+    /// <summary>
+    /// The sushi game's own levels (not the class ValoreDifficolta of ControllerLivello.cs): how
+    /// often the CPU may slip, and which slots the pieces start from.
+    /// </summary>
+    public enum ValoreDifficolta { BASSO, MEDIO, ALTO }
+
     public float velocitaRotazione;
     public int numeroPezziInGioco;
     public int puntiInMenoPerErrore;
@@ -30,6 +37,7 @@ public class ControllerSushi : ControllerLivello
 
     public override void Start()
     {
+        base.Start();
         StartCoroutine(InizializzaCoroutine());
     }
 
@@ -102,19 +110,42 @@ public class ControllerSushi : ControllerLivello
 
 
 
+    /// <summary>
+    /// The plate turns at velocitaRotazione (degrees a frame), the pieces' places are made ready,
+    /// and the CPU may slip as often as the difficulty chosen gives: Easy BASSO, Normal MEDIO, Hard
+    /// ALTO.
+    /// </summary>
     public override void Inizializza()
     {
-        
+        scriptRotazione.velocita = velocitaRotazione;
+        scriptRotazione.SetIsPlaying(true);
+        pezziInCampo = new GameObject[numeroPezziInGioco];
+        sogliaErroreCPU = impostazioneDifficolta == Difficolta.Easy ? ValoreDifficolta.BASSO : impostazioneDifficolta == Difficolta.Hard ? ValoreDifficolta.ALTO : ValoreDifficolta.MEDIO;
     }
 
+    /// <summary>
+    /// The CPU's time since the last piece it took runs on, and a plate whose pieces have all been
+    /// eaten is cleared and laid again.
+    /// </summary>
     void Update()
     {
+        if (!isGameStarted)
+            return;
+        if (CPU)
+            timerErroreCPU += Time.deltaTime;
+        if (!isCreatingPezzi && System.Array.TrueForAll(pezziInCampo, pezzo => pezzo != null && !pezzo.activeSelf))
+        {
+            isCreatingPezzi = true;
+            foreach (GameObject pezzo in pezziInCampo)
+                Destroy(pezzo);
+            PezziFiniti();
+        }
     }
 
     public void Mancato(Giocatore giocatore)
     {
         GameSounds.instance.PlaySfx(suoniErrore[UnityEngine.Random.Range(0, suoniErrore.Length)]);
-        SegnalaErrore(punteggio);
+        SegnalaErrore(giocatore);
 
         // The key numeroErrori + 1 must be new. If it is already present, Add throws.
         statistiche.errori.Add(numeroErrori + 1, accuratezza);
@@ -259,11 +290,81 @@ public class ControllerSushi : ControllerLivello
         }
     }
 
-    private void SegnalaErrore(float valore)
+    /// <summary>
+    /// A mistake costs its player puntiInMenoPerErrore points.
+    /// </summary>
+    private void SegnalaErrore(Giocatore giocatore)
     {
+        DiminuisciPunteggioGiocatore(giocatore, puntiInMenoPerErrore);
     }
 
+    /// <summary>
+    /// Counts a mistake (valore 0) and works the accuracy out again: the share of the pieces taken
+    /// that were right. The right ones are the points scored, with those that mistakes took back.
+    /// </summary>
     private void AggiornaAccuratezza(float valore)
     {
+        if (valore == 0)
+            numeroErrori++;
+        float giusti = punteggioRosso + punteggioBlu + numeroErrori * puntiInMenoPerErrore;
+        accuratezza = giusti / Mathf.Max(1, giusti + numeroErrori);
     }
+
+    /// <summary>
+    /// A mistake in the tutorial stops the plate for a second, so that the player sees which
+    /// pieces are theirs before it turns on.
+    /// </summary>
+    IEnumerator TutorialUpdate()
+    {
+        scriptRotazione.SetIsPlaying(false);
+        yield return new WaitForSeconds(1);
+        scriptRotazione.SetIsPlaying(true);
+    }
+
+    /// <summary>
+    /// Whether the CPU's chopsticks take a piece of that side now: their own always; the other
+    /// side's (a slip) only once sogliaErroreCPURicavata seconds have gone since the last piece
+    /// they took. Taking one starts that time again.
+    /// </summary>
+    public bool PrendePezzoCPU(Giocatore giocatorePezzo)
+    {
+        if (giocatorePezzo != giocatoreBlu.giocatore && timerErroreCPU < sogliaErroreCPURicavata)
+            return false;
+        timerErroreCPU = 0;
+        return true;
+    }
+
+    // Members the sushi files call.
+    [Header("Colori")]
+    public Color arancioneChiaro;
+    public Color bluChiaro;
+    public Color cpuBluScuro;
+    public Color cpuVerdeScuro;
+    public Color orangeLight => arancioneChiaro;
+    public Color blueLight => bluChiaro;
+    public Color darkGreen => cpuVerdeScuro;
+    [Header("Pezzi")]
+    public GameObject prefabSushi;
+    public GameObject prefabSushiMalus;
+    public GameObject morsoArancio;
+    public Material coloreMaterialePezzi;
+    public ProfiloSushi profiloAttivo;
+    public ValoreDifficolta difficolta;
+    public bool isMalus;
+    [Header("Suoni")]
+    public AudioClip giocatoreSbagliatoSushi;
+    public AudioClip audioClipPezzoGiusto;
+    public AudioClip inNota;
+    [Header("Punti")]
+    public AggiungiPunti aggiungiPunti;
+    public int punteggio;
+    public int punteggioDaSalvare;
+    public StatisticheSushi statistiche = new StatisticheSushi();
+    public int numeroErrori;
+    public float accuratezza = 1;
+    public bool tutorialRunning;
+
+    public bool cpu => CPU;
+    /// <summary>From the level's start until it is won.</summary>
+    public bool isGameStarted => inizializzato && !vinto;
 }
