@@ -49,12 +49,12 @@ public class BloccoOstacoliSottacqua : MonoBehaviour
             // 7 units per second whatever the distance.
             float atan2 = Mathf.Atan2(v_diff.y, v_diff.x);
 
-            // At 60 fps a step is about 0.117 units, larger than the 0.02 stop radius, so the
-            // block can overshoot and oscillate around the target instead of landing within range.
             transform.position += 7 * new Vector3(Mathf.Cos(atan2), Mathf.Sin(atan2), 0) * Time.deltaTime;
 
             //elmina se stesso se passa il bordo sinistro
-            if (Vector3.Distance(transform.position, posizioneBordoSinistro.position) <= (0.02f))
+            // The stop radius is one step (about 0.117 units at 60 fps), so the block cannot step
+            // over the target and swing around it.
+            if (Vector3.Distance(transform.position, posizioneBordoSinistro.position) <= 7 * Time.deltaTime)
             {
                 IxvotiaException.AggiungiException(new IxvotiaException.ErrorInfo("BloccoOstacoliSottacqua", "Update. Blocco ostacoli sottoacqua raggiunto a posizione" + transform.position), true);
                 // Destroy takes effect at the end of the frame, so the sound call below still
