@@ -9,8 +9,8 @@ public static partial class ScenaGioco
 	/// Underwater race: the water is the screen, 9 wide and 16 high, which scrolls right with the
 	/// camera's container; a wall across its middle splits it into red's half (below) and blue's
 	/// (above), with walls along its top, its bottom and its right side that scroll with it. Red's
-	/// fish starts at (-1.5, -4), blue's at (-1.5, 4). The blocks of obstacles come from the right
-	/// (the first at x 6, each next 6 behind) and drift to the screen's left edge, where they go:
+	/// fish starts at (0, -4), blue's at (0, 4). The blocks of obstacles come from the right
+	/// (the first at x 18, each next 6 behind) and drift to the screen's left edge, where they go:
 	/// in each half a column of coral with a gap (its checkpoint in the middle of it), and in the
 	/// harder blocks a piranha that swims up and down before the gap.
 	/// </summary>
@@ -41,7 +41,7 @@ public static partial class ScenaGioco
 		controller.frequenzaControlloCPUEasy = 0.5f;
 		controller.frequenzaControlloCPUMedium = 0.25f;
 		controller.frequenzaControlloCPUHard = 0.1f;
-		controller.spawnerBlocchi = new Vector3(6, 0);
+		controller.spawnerBlocchi = new Vector3(18, 0);
 		controller.containerCamera = containerCamera.transform;
 		controller.posizioneBordoSinistro = Oggetto(containerCamera, "BordoSinistro", new Vector3(-4.5f, 0)).transform;
 		controller.shakerCamera = ShakerSottacqua(telecamera.gameObject);
@@ -125,7 +125,7 @@ public static partial class ScenaGioco
 	static PesceSottacqua PesceSottacquaGiocatore(GameObject radice, GameObject containerCamera, ControllerSottacqua controller, Giocatore giocatore, Color colore)
 	{
 		float lato = giocatore == Giocatore.ROSSO ? -1 : 1;
-		Vector3 posizione = new Vector3(-1.5f, 4 * lato);
+		Vector3 posizione = new Vector3(0, 4 * lato);
 		GameObject oggetto = Oggetto(radice, "Pesce" + giocatore, posizione);
 		oggetto.AddComponent<CircleCollider2D>().radius = 0.35f;
 		Rigidbody2D corpo = oggetto.AddComponent<Rigidbody2D>();

@@ -41,15 +41,18 @@ public class SottacquaTests : GiocoTest
         ControllerSottacqua sottacqua = Gioca<ControllerSottacqua>(Difficolta.Hard);
         Assert.True(sottacqua.CPU);
         Transform blu = sottacqua.pesceBlu.transform;
-        // It started 1.5 left of the screen's middle.
-        Assert.True(blu.position.x - sottacqua.containerCamera.position.x > -1, "the CPU's fish swam ahead by itself");
+        // It started in the middle of its half.
+        Assert.True(blu.position.x - sottacqua.containerCamera.position.x > 0.3f, "the CPU's fish swam ahead by itself");
 
+        // A finger held on blue's half near the screen's left edge: the CPU's fish does not follow it.
+        Dito(2, sottacqua.containerCamera.position.x - 4, 6);
         float bluY = blu.position.y, spostamentoY = 0;
         for (float t = 0; t < 15 && sottacqua.canTap; t += 0.1f)
         {
             Engine.Run(0.1f);
             spostamentoY = Mathf.Max(spostamentoY, Mathf.Abs(blu.position.y - bluY));
         }
+        Alza(2);
         Assert.True(spostamentoY > 0.5f, "it swam up or down toward a gap");
         Assert.Equal((0, 1), (sottacqua.punteggioRosso, sottacqua.punteggioBlu));
         Assert.Equal(1, controller.vittorieBlu);
