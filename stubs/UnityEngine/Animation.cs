@@ -10,12 +10,18 @@ namespace UnityEngine
         /// <summary>The default clip; one of a second where none is set, as the placeholders here are.</summary>
         public AnimationClip clip { get; set; } = new AnimationClip();
 
+        float playingUntil = float.NegativeInfinity;
+
         /// <summary>Plays the named state from its start.</summary>
         public bool Play(string animation)
         {
             this[animation].normalizedTime = 0;
+            playingUntil = Time.time + clip.length;
             return true;
         }
+
+        /// <summary>Whether a state was played within the default clip's length.</summary>
+        public bool isPlaying => Time.time < playingUntil;
 
         public AnimationState this[string name] => states.TryGetValue(name ?? "", out AnimationState s) ? s : states[name ?? ""] = new AnimationState();
     }

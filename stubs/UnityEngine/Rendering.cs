@@ -46,6 +46,8 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
+        readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
+        public void SetFloat(string name, float value) => floats[name] = value;
         public Texture mainTexture { get; set; }
     }
 
@@ -60,6 +62,8 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
+        /// <summary>The placeholder art is a square of a unit, scaled with the object, at its place.</summary>
+        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 
     /// <summary>A layer of the renderers' drawing order; the files only keep one in a field.</summary>
