@@ -3,15 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using VFXManager = AdvancedSceneManager.Examples.VFXManager;
-using SoundManager = AdvancedSceneManager.Examples.SoundManager;
+using SoundManager = AudioManager;
 using Touch = UnityEngine.Touch;
 
 [ExecuteInEditMode]
 public partial class ArcoArchery : MonoBehaviour
 {
     [Header("Impostazioni Arco"), OnValueChanged("Start")]
-    public Giocatore giocatore;
+    public GiocatoreArchery giocatore;
     public float velocitaThrow;
     public float velocitaLerpRotazione;
     public float sensibilitaInclinazione;
@@ -90,7 +89,7 @@ public partial class ArcoArchery : MonoBehaviour
     }
     public void ImpostaCPU()
     {
-
+        CPU = true;
     }
 
     public void PoolInizializzato()
@@ -193,7 +192,7 @@ public partial class ArcoArchery : MonoBehaviour
         }
         if (GameManager.instance != null && GameManager.instance.faseGioco == FaseGioco.isGame)
         {
-            ControllerArchery.Input input = controller.Input;
+            ControllerArchery.Input input = controller.InputGiocatore(giocatore.giocatore);
 
             switch (input.state)
             {
@@ -366,13 +365,14 @@ public partial class ArcoArchery : MonoBehaviour
     public void OnRelease(Tocco tocco)
     {
         if (CPU == false)
-            if (isDitoDown)
+            if (isDitoDown && frecciaIncoccata != null)
             {
                 LanciaFreccia();
             }
             else
             {
-                // A release with no finger down only twangs the empty string, and only when the
+                // A release with no finger down, or with no arrow nocked (the next one still
+                // coming, or the quiver spent), only twangs the empty string, and only when the
                 // camera is turned. A string return that is already playing is not restarted.
                 if (A.instance.parentCameraContainer.localRotation != Quaternion.identity)
                 {

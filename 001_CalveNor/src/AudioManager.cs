@@ -58,6 +58,19 @@ public class AudioManager : Singleton<AudioManager>
         SpawnSound(clip, posizione);
     }
 
+    public static void PlaySfx(AudioClip clip)
+    {
+        Instance.Play(clip);
+    }
+
+    /// <summary>
+    /// One of the clips at random, at a pitch drawn between the two given.
+    /// </summary>
+    public static void PlaySfxVariable(AudioClip[] clips, float pitchMinimo, float pitchMassimo)
+    {
+        Instance.Play(clips, (pitchMinimo + pitchMassimo) / 2, (pitchMassimo - pitchMinimo) / 2);
+    }
+
     /// <summary>
     /// Sets the sound for a new scene: every channel and loop falls silent.
     /// </summary>

@@ -16,6 +16,66 @@ public class FrecciaArchery : MonoBehaviour
 
     [ReadOnly] public Giocatore giocatore;
 
+    /// <summary>
+    /// The arrow's tip.
+    /// </summary>
+    public Transform punta;
+
+    public FrecciaSpecialeArchery frecciaSpecialeArchery;
+
+    /// <summary>
+    /// Whether the arrow sits on its bow's string, and whether it leaves along its bow's aim.
+    /// </summary>
+    [ReadOnly] public bool inPosizione;
+    [ReadOnly] public bool isAllineata;
+
+    public void SetGiocatore(GiocatoreArchery giocatore)
+    {
+        this.giocatore = giocatore.giocatore;
+    }
+
+    public void setInPosition(bool inPosizione)
+    {
+        this.inPosizione = inPosizione;
+    }
+
+    public void setIsAllineata(bool isAllineata)
+    {
+        this.isAllineata = isAllineata;
+    }
+
+    /// <summary>
+    /// The arrow is let loose: from now on it strikes what it meets (its collider on).
+    /// </summary>
+    public void Attivata()
+    {
+        GetComponent<Collider2D>().enabled = true;
+    }
+
+    /// <summary>
+    /// The arrow leaves the bow and flies: the container of its pool, in which it moves, is set at
+    /// the arrow's place and turned to its heading (its bow's aim turned by the bow's tilt, when it
+    /// is aligned), and the arrow flies along it (Lancia).
+    /// </summary>
+    public void Deattivata()
+    {
+        Quaternion direzione = isAllineata ? owner.transform.rotation * Quaternion.Euler(0, 0, owner.inclinazione) : transform.rotation;
+        transform.parent.position = transform.position;
+        transform.parent.rotation = direzione;
+        transform.localPosition = Vector3.zero;
+        transform.localRotation = Quaternion.identity;
+        Lancia(owner.velocitaThrow);
+    }
+
+    /// <summary>
+    /// The arrow is put away: stopped, and striking nothing.
+    /// </summary>
+    public void OnDeactivate()
+    {
+        LeanTween.cancel(gameObject);
+        GetComponent<Collider2D>().enabled = false;
+    }
+
     private void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
@@ -67,9 +127,6 @@ public class FrecciaArchery : MonoBehaviour
         if (collider.gameObject.CompareTag(Etichette.BERSAGLIO_ARCHERY))
         {
             BersaglioArchery bersaglio = collider.gameObject.GetComponentInParent<BersaglioArchery>();
-
-            // Clamped so repeated hits never push the target count below zero.
-            ControllerArchery.istanza.bersagliInCampo = Mathf.Clamp(ControllerArchery.istanza.bersagliInCampo - 1, 0, 1000);
 
             bersaglio.Distruggi();
         }

@@ -46,4 +46,10 @@ public class GameManager : Singleton<GameManager>
 			Handheld.Vibrate();
 		}
 	}
+
+	// Archery: the phase of the level (its bows read the fingers only in isGame) and the user's
+	// data, whose level reached picks the pattern of targets.
+	public FaseGioco faseGioco;
+
+	public DatiUtente datiUtente = new DatiUtente();
 }

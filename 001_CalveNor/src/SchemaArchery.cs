@@ -17,10 +17,43 @@ public class SchemaArchery : MonoBehaviour
 
     [ButtonInspector]
     [SerializeField] bool inspector_bottone_12;
+
+    // What BersaglioArchery.Colpito reads and sets of its pattern: the state of the hit, the
+    // pattern's material, and its outlines (the one drawn and the real one).
+    [ReadOnly] public bool setFreccia;
+    [ReadOnly] public bool colpito;
+    [ReadOnly] public bool fall;
+    [ReadOnly] public bool inMovimento;
+    [ReadOnly] public bool arrivatoInCentro;
+    public bool areaErrore2;
+    public Material myRenderer;
+    public GameObject contornoSchema;
+    public GameObject contornoSchemaReale;
+
+    /// <summary>
+    /// Whether the pattern is the second error area.
+    /// </summary>
+    public bool isAreaErrore2()
+    {
+        return areaErrore2;
+    }
+
+    public void MostraSchema(bool mostra)
+    {
+        if (contornoSchema != null)
+            contornoSchema.SetActive(mostra);
+    }
+
+    public void MostraSchemaReale(bool mostra)
+    {
+        if (contornoSchemaReale != null)
+            contornoSchemaReale.SetActive(mostra);
+    }
+
     public void Imposta()
     {
-        // The pattern object must be active before its children are fetched, since
-        // GetComponentsInChildren skips inactive objects by default.
+        // The pattern object is made active, and its targets fetched hidden or not, so those struck
+        // down the last time it came are shown again.
         gameObject.SetActive(true);
 
         PrendiBersagli();
@@ -54,7 +87,7 @@ public class SchemaArchery : MonoBehaviour
 
     void PrendiBersagli()
     {
-        listaBersagli = GetComponentsInChildren<BersaglioArchery>();
+        listaBersagli = GetComponentsInChildren<BersaglioArchery>(true);
     }
 
     /// <summary>
@@ -81,8 +114,9 @@ public class SchemaArchery : MonoBehaviour
 
         foreach (BersaglioArchery script in listaBersagli)
         {
-            // Targets already inactive are skipped so they are not animated again.
-            if (script.gameObject.activeSelf == false)
+            // Targets already inactive are skipped so they are not animated again, and so are
+            // those of the pattern in play, shown in the frame this wait ends.
+            if (script.gameObject.activeSelf == false || ControllerArchery.istanza.schemaAttivo == this)
                 continue;
 
             // Two steps: the first child shrinks to 0.05, then the whole target scales to zero

@@ -45,6 +45,19 @@ public class Tocco : MonoBehaviour
 	public Vector2 movimentoTotaleDaInizioTocco => posizione - posizioneIniziale;
 
 	/// <summary>
+	/// Whether no other finger on the screen is nearer than this touch to the Touchable it pressed
+	/// (so also for a touch alone, or on none).
+	/// </summary>
+	public bool DistanzaDalPiuVicino()
+	{
+		if (touchable == null || gestoreTocchi == null || telecameraCorrente == null)
+			return true;
+		Vector2 centro = telecameraCorrente.WorldToScreenPoint(touchable.transform.position);
+		float distanza = Vector2.Distance(posizione, centro);
+		return gestoreTocchi.fingers.TrueForAll(altro => Vector2.Distance(altro.screenPosition, centro) >= distanza);
+	}
+
+	/// <summary>
 	/// Whether the target is within distanzaRaggio of the touch's ray: the point of the ray nearest
 	/// to it (from the camera), how far along the ray that is, and how far from the target.
 	/// </summary>

@@ -17,6 +17,18 @@ public class VFXManager : Singleton<VFXManager>
 	public Color coloreNero;
 
 	/// <summary>
+	/// The effect from the pool at that place and turn; the pool holds one effect, whatever the
+	/// name asked for. Nothing without a manager in the scene.
+	/// </summary>
+	public static void SpawnVFX(string nome, Vector3 posizione, Quaternion rotazione)
+	{
+		if (VFXManager.instance != null)
+		{
+			VFXManager.instance.pool.Istanzia(0, posizione, rotazione);
+		}
+	}
+
+	/// <summary>
 	/// Destroy is deferred until the end of the frame, so childCount stays the same while this loop
 	/// runs.
 	/// </summary>
