@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.Rendering.Universal;
-using GameSounds = AudioManager;
 
 public partial class BacchetteSushi : MonoBehaviour
 {

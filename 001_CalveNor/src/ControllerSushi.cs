@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using DG.Tweening;
-using GameSounds = AudioManager;
 
 public class ControllerSushi : ControllerLivello
 {

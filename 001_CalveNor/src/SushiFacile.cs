@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameSounds = AudioManager;
 
 /// <summary>
 /// A piece of the sushi plate, as ControllerSushi lays it: it sets off for its place in
