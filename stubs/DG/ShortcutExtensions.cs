@@ -23,6 +23,18 @@ namespace DG.Tweening
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
             => Add(target, duration, t => { float from = target.position.y; return k => target.position = new Vector3(target.position.x, Mathf.LerpUnclamped(from, endValue, k), target.position.z); });
 
+        /// <summary>Moves the position to <paramref name="endValue"/> in <paramref name="numJumps"/> hops, each rising <paramref name="jumpPower"/> along y and falling back as the eased way goes on.</summary>
+        public static Tweener DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
+            => Add(target, duration, t =>
+            {
+                Vector3 from = target.position;
+                return k =>
+                {
+                    float hop = k * numJumps - MathF.Floor(k * numJumps);
+                    target.position = Vector3.LerpUnclamped(from, endValue, k) + Vector3.up * jumpPower * 4 * hop * (1 - hop);
+                };
+            });
+
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
             => Add(target, duration, t => { Vector3 from = target.localPosition; return k => target.localPosition = Vector3.LerpUnclamped(from, endValue, k); });
 

@@ -43,6 +43,8 @@ namespace DG.Tweening
         public void PlayBackwards() { backwards = true; playing = true; }
         public void Kill() { killed = true; DOTween.tweens.Remove(this); }
         public bool IsPlaying() => playing && !killed;
+        /// <summary>A coroutine yielding this waits until the tween has ended or is killed.</summary>
+        public CustomYieldInstruction WaitForCompletion() => new WaitWhile(() => !killed && position < Duration());
         /// <summary>The whole time of the tween with its loops; endless loops never end.</summary>
         public float Duration() => loops < 0 ? float.PositiveInfinity : duration * loops;
 

@@ -35,6 +35,9 @@ namespace UnityEngine
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public enum ForceMode2D { Force, Impulse }
 
+    /// <summary>Static and Kinematic bodies do not move by themselves here.</summary>
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -225,6 +228,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public float gravityScale { get; set; } = 1;
         public bool isKinematic { get; set; }
+        public RigidbodyType2D bodyType { get => isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; set => isKinematic = value != RigidbodyType2D.Dynamic; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
