@@ -46,4 +46,34 @@ public class GameManager : Singleton<GameManager>
 			Handheld.Vibrate();
 		}
 	}
+
+	// Frogs (ControllerRane, Rana): the pond's state, which the frogs read here.
+
+	/// <summary>The frogs' game is won: no frog jumps or comes back any more.</summary>
+	public static bool gameOver => instance != null && instance.livelloCorrente.controllerLivello.vinto;
+
+	/// <summary>The player whose frog jumps at a tap, by GiocatoreRana.ordinalIngioco: 0 red, 1 blue.</summary>
+	public static int turno;
+
+	/// <summary>The level takes no more taps (the game is won): a frog stops snapping and its jump brings no points.</summary>
+	public static bool entrocca => instance != null && !instance.livelloCorrente.controllerLivello.canTap;
+
+	/// <summary>How far from a frog's mouth it bites an insect.</summary>
+	public static float raggioBocca = 1.2f;
+
+	/// <summary>The height of a frog's leap with no pad in reach over its two seconds, 1 at the top.</summary>
+	public AnimationCurve curvaSaltoNoNinfea;
+
+	/// <summary>The insects over the pond, alive or dead.</summary>
+	public Insetto[] Insetti => FindObjectsOfType<Insetto>();
+
+	/// <summary>A frog's jump has ended: its player scores what it bit, and the turn passes to the other player.</summary>
+	public void AssegnaPuntiDaSalto(int giocatore, int punti)
+	{
+		turno = 1 - giocatore;
+		if (punti > 0)
+		{
+			livelloCorrente.controllerLivello.AumentaPunteggioGiocatore((Giocatore)giocatore, punti);
+		}
+	}
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
 /// A pond frog that jumps to insects or lily pads, either when Salta is called on its player's turn
@@ -11,7 +12,7 @@ public class Rana : MonoBehaviour {
 
     [Header("Globali")]
     public bool cpu;
-    public Giocatore giocatore;
+    public GiocatoreRana giocatore;
     public Color coloreRosso, coloreBlu;
     public LayerMask layerMaskNinfee, layerMaskInsetti;
     public float distanzaMassimaSalto, velocitaSalto;
@@ -33,7 +34,7 @@ public class Rana : MonoBehaviour {
     [Header("Ref materiali e oggetti")]
     public SpriteRenderer[] partiDaColorare;
 
-    private Tween tweenSalto;
+    private DG.Tweening.Tween tweenSalto;
     private float timerAzioneCPU, sogliaAzioneCPU;
     [ReadOnly]public bool isJumping;
     private bool isMorto;
@@ -123,6 +124,7 @@ public class Rana : MonoBehaviour {
                         isJumping=true;
                         //attendo che salto finisca
                         yield return tweenSalto.WaitForCompletion();
+                        if(insetto.inVita) punteggio++;
                         insetto.GetMorso();
                         isJumping=false;
                         timerAttesa=0;
@@ -213,8 +215,8 @@ public class Rana : MonoBehaviour {
 
                 punteggio=0;
             }
-            // Points are only awarded while entrocca is false; punteggio stays 0 on every path
-            // shown, so only the call itself takes effect.
+            // Points are only awarded while entrocca is false: one for each live insect bitten,
+            // none on the other paths, where the call only passes the turn.
             if(!GameManager.entrocca){
                 GameManager.Instance.AssegnaPuntiDaSalto(giocatore.ordinalIngioco, punteggio);
             }            
