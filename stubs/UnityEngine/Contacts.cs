@@ -52,7 +52,7 @@ namespace UnityEngine
 
         internal static void Step2D()
         {
-            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
+            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && (c.attachedRigidbody == null || c.attachedRigidbody.simulated)).ToList();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
             var collisions = new List<(Collider2D a, Collider2D b, Hit hit, Vector2 relative)>();
             for (int i = 0; i < colliders.Count; i++)

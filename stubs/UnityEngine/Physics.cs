@@ -215,6 +215,8 @@ namespace UnityEngine
         }
     }
 
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
@@ -225,6 +227,10 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public float gravityScale { get; set; } = 1;
         public bool isKinematic { get; set; }
+        /// <summary>Dynamic is the body that velocity and gravity move; Kinematic and Static are kinematic.</summary>
+        public RigidbodyType2D bodyType { get => isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; set => isKinematic = value != RigidbodyType2D.Dynamic; }
+        /// <summary>Off, the body neither moves nor touches anything.</summary>
+        public bool simulated { get; set; } = true;
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
@@ -243,6 +249,7 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
+            if (!simulated) return;
             Motion = velocity;
             if (moveTo.HasValue)
             {

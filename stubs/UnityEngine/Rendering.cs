@@ -46,7 +46,10 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
-        public Texture mainTexture { get; set; }
+        readonly System.Collections.Generic.Dictionary<string, Texture> textures = new System.Collections.Generic.Dictionary<string, Texture>();
+
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => textures["_MainTex"] = value; }
+        public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
     }
 
     public class Renderer : Component
@@ -82,6 +85,7 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float widthMultiplier { get; set; } = 1;
+        public Gradient colorGradient { get; set; } = new Gradient();
         public bool emitting { get; set; } = true;
         public void Clear() { } // nothing is drawn, so no points are kept to clear
     }
