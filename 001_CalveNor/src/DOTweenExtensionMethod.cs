@@ -10,4 +10,14 @@ public static class DOTweenExtensionMethod
 			tween.Kill();
 		}
 	}
+
+	/// <summary>
+	/// Moves the transform to the local point in that time, as DOLocalMove; a coroutine that yields
+	/// what it returns waits for the move to end.
+	/// </summary>
+	public static UnityEngine.CustomYieldInstruction DOLocalMoveAndWait(this UnityEngine.Transform transform, UnityEngine.Vector3 destinazione, float durata)
+	{
+		DG.Tweening.Tween movimento = DG.Tweening.ShortcutExtensions.DOLocalMove(transform, destinazione, durata);
+		return new UnityEngine.WaitWhile(movimento.IsPlaying);
+	}
 }

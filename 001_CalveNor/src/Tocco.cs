@@ -44,6 +44,8 @@ public class Tocco : MonoBehaviour
 
 	public Vector2 movimentoTotaleDaInizioTocco => posizione - posizioneIniziale;
 
+	public Vector2 Delta => movimentoTotaleDaInizioTocco;
+
 	/// <summary>
 	/// Whether the target is within distanzaRaggio of the touch's ray: the point of the ray nearest
 	/// to it (from the camera), how far along the ray that is, and how far from the target.

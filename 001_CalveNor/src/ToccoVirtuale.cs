@@ -82,6 +82,17 @@ public class ToccoVirtuale : Tocco
 		listaTouchable.lista = trovato != null ? new[] { trovato } : new Touchable[0];
 	}
 
+	/// <summary>
+	/// The touch goes back to where its object is now, and takes the Touchables under it there as
+	/// Start does.
+	/// </summary>
+	public void Posiziona()
+	{
+		SetPosizione(transform.position);
+		if (!specificaTouchable)
+			PrendiTouchables();
+	}
+
 	/// <summary>Moves the touch to a point of the world; a pressed touch drags what it holds.</summary>
 	public void SetPosizione(Vector3 posizione)
 	{
