@@ -6,6 +6,8 @@ using UnityEngine.UI;
 public class CannaBamboo :MonoBehaviour {
 
 	public Giocatore giocatore;
+	public Giocatore colore { get => giocatore; set => giocatore = value; }
+	public ControllerShuriken controller;
 	[Header("Riferimenti")]
 	public SpriteRenderer sotto;
 	public SpriteRenderer sopra;
@@ -29,6 +31,19 @@ public class CannaBamboo :MonoBehaviour {
 		}
 		sotto.material.mainTexture = sotto.material.GetTexture("_Texture0");
 		sopra.material.mainTexture = sopra.material.GetTexture("_Texture0");
+	}
+
+	/// <summary>
+	/// The blade of a shuriken in flight cuts the cane when the other player threw it, and the cut
+	/// scores for that player; a player's own canes stand, and so do the canes while a new set is
+	/// coming in or once the game is won (the game takes no input then).
+	/// </summary>
+	public void ParteTagliente(Shuriken shuriken) {
+		Giocatore lanciatore = shuriken.stato == Shuriken.Stato.LanciatoDalRosso ? Giocatore.Rosso : Giocatore.Blu;
+		if (tagliata || shuriken.isRaccolto || lanciatore == colore || !controller.canTap)
+			return;
+		Taglia();
+		controller.CannaTagliata(colore);
 	}
 
 	public void Taglia() {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.EventSystems;
@@ -26,25 +27,33 @@ public class ControllerShuriken : ControllerLivello
     public GameObject prefabCannaRossa;
     [HideInInspector] public List<CannaBamboo> listaCanneRosse;
     [HideInInspector] public List<CannaBamboo> listaCanneBlu;
+
+    [Header("Mirini")]
+    public GameObject mirinoRosso;
+    public GameObject mirinoBlu;
+
+    public ShurikenCPU GiocatorePlayerCPU => scriptCPU;
     #endregion
 
     #region START
     /// <summary>
-    /// Registers itself with GamePlay before the setup coroutine runs, so level lookups find this
-    /// controller.
+    /// Takes the mode and the difficulty (base.Start, whose Inizializza starts the CPU) before the
+    /// setup coroutine runs.
     /// </summary>
     public override void Start()
     {
-        GamePlay.instance.SetControllerLivello(this);
+        base.Start();
         StartCoroutine(CoroutineStart());
     }
 
     /// <summary>
-    /// Only starts the CPU throw sequence; cane building happens separately in CoroutineStart.
+    /// Only starts the CPU throw sequence, when the CPU plays; cane building happens separately in
+    /// CoroutineStart.
     /// </summary>
     public override void Inizializza()
     {
-        scriptCPU.Lancia();
+        if (CPU)
+            scriptCPU.Lancia();
     }
 
     private IEnumerator CoroutineStart()
@@ -68,6 +77,8 @@ public class ControllerShuriken : ControllerLivello
     /// </summary>
     private IEnumerator CostruisciCanne()
     {
+        canTap = false;
+
         // Generazione randomica delle canne
         int quanteCanne = UnityEngine.Random.Range(Parametri.instance.CanneMinime, Parametri.instance.CanneMassime + 1);
 
@@ -94,7 +105,6 @@ public class ControllerShuriken : ControllerLivello
             // space.
             nuovaCanna.transform.SetParent(this.containerCanne);
             nuovaCanna.transform.localPosition = new Vector2(destroDx, nuovaCanna.transform.localPosition.y);
-            // Only red canes go into a list; blue canes are not added to listaCanneBlu here.
             this.listaCanneRosse.Add(nuovaCanna.GetComponent<CannaBamboo>());
 
             yield return null;
@@ -111,6 +121,7 @@ public class ControllerShuriken : ControllerLivello
             nuovaCanna.GetComponent<CannaBamboo>().colore = Giocatore.Blu;
             nuovaCanna.transform.SetParent(this.containerCanne);
             nuovaCanna.transform.localPosition = new Vector2(destroSx, nuovaCanna.transform.localPosition.y);
+            this.listaCanneBlu.Add(nuovaCanna.GetComponent<CannaBamboo>());
 
             yield return null;
 
@@ -120,15 +131,15 @@ public class ControllerShuriken : ControllerLivello
         }
 
         // Faccio entrare la CPU
-        if (Registro.instance.IsHotseatRegister == false)
+        if (CPU == true)
         {
             // Difficulty is only given to the CPU when the game is not hotseat, leaving difficolta
             // unchanged in two-player games.
-            scriptCPU.difficolta = GamePlay.instance.ControllerLivello.RitornaPercentualeAverageDifficulty;
+            scriptCPU.difficolta = difficoltaCalcolata;
         }
 
         // Input opens only after every cane has been spawned.
-        GamePlay.instance.IsReadyForInput = true;
+        canTap = true;
     }
     #endregion
 
@@ -139,13 +150,13 @@ public class ControllerShuriken : ControllerLivello
     /// </summary>
     public void OnDrag(Tocco tocco)
     {
-        if (GamePlay.instance.IsModalOpen == true)
+        if (vinto == true)
         {
             return;
         }
 
-        // Drags are ignored while a modal is open or outside the Gameplay state.
-        if (GamePlay.instance.CurrentState != GamePlay.State.Gameplay)
+        // Drags are ignored once the game is won or while input is closed.
+        if (canTap == false)
         {
             return;
         }
@@ -178,19 +189,52 @@ public class ControllerShuriken : ControllerLivello
         if (tocco.Delta.y <= -limiteY)
             valoreY = -1f;
 
-        if (GamePlay.instance.giocatoreCorrenteDama == Giocatore.Rosso)
+        if (shuriken.giocatore == Giocatore.Rosso)
             shuriken.LanciaCPU(telecamera.ScreenToWorldPoint(new Vector2(valoreX * telecamera.pixelWidth, valoreY * telecamera.pixelHeight + 50)));
         else
             shuriken.LanciaCPU(telecamera.ScreenToWorldPoint(new Vector2(valoreX * telecamera.pixelWidth, valoreY * telecamera.pixelHeight + 50)));
-
-        // Runs after every accepted drag, even if the throw itself does nothing.
-        Hud.instance.UsaGomitolo();
     }
     #endregion
 
     #region CANNE
+    /// <summary>
+    /// A cut cane scores for the thrower, the other player. Once a side has no cane standing, the
+    /// canes left on the other side go, and a new set is built for both once the shuriken is
+    /// caught (so that the throw does not cut it too), unless the point won.
+    /// </summary>
     public void CannaTagliata(Giocatore coloreCanna)
     {
+        List<CannaBamboo> listaCanne = coloreCanna == Giocatore.Rosso ? listaCanneRosse : listaCanneBlu;
+        listaCanne.RemoveAll(canna => canna == null || canna.tagliata);
+
+        if (AumentaPunteggioGiocatore(coloreCanna == Giocatore.Rosso ? Giocatore.Blu : Giocatore.Rosso))
+            return;
+
+        if (listaCanne.Count == 0)
+        {
+            foreach (CannaBamboo canna in listaCanneRosse.Concat(listaCanneBlu))
+                if (canna != null)
+                    Destroy(canna.gameObject);
+            listaCanneRosse.Clear();
+            listaCanneBlu.Clear();
+
+            StartCoroutine(RicostruisciCanne());
+        }
+
+        IEnumerator RicostruisciCanne()
+        {
+            yield return new WaitUntil(() => shuriken.isRaccolto);
+            yield return CostruisciCanne();
+        }
+    }
+
+    /// <summary>
+    /// Shows or hides the two players' sights.
+    /// </summary>
+    public void VisualizzaCoppiaMirini(bool rosso, bool blu)
+    {
+        mirinoRosso.SetActive(rosso);
+        mirinoBlu.SetActive(blu);
     }
     #endregion
 }

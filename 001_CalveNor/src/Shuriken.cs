@@ -24,7 +24,7 @@ public class Shuriken : MonoBehaviour
 
     public TrailRenderer trail;
 
-    public SuonoInBaseAVelocita scriptSuono;
+    public SuonoVariaConVelocita scriptSuono;
     public Draggable scriptDraggable;
     public Touchable scriptTouchable;
     public Transform ombra;
@@ -45,6 +45,15 @@ public class Shuriken : MonoBehaviour
     public float velocitaRotazioneMassima;
 
     public float effetto;
+
+    [Tooltip("Velocita' del lancio, in unita di Unity/s")]
+    public float velocitaLancio;
+
+    /// <summary>Who threw it last: its blade cuts only the other player's canes.</summary>
+    [ReadOnly] public Stato stato;
+
+    /// <summary>The player whose half it was caught in, who throws it next.</summary>
+    public Giocatore giocatore => oldSpawnGiocatore;
 
     // Variabili da ricordarsi per la rinascita
     bool wasRaccolto;
@@ -85,11 +94,11 @@ public class Shuriken : MonoBehaviour
         // Rotazione angolare
         this.transform.Rotate(this.velocitaRotazione * Time.deltaTime, 0f, 0f);
 
-        // Lerp della velocita'
-        this.velocita = Mathf.Lerp(0, this.velocitaRotazione, velocitaMassima * lerpSprite);
-
         this.lerpSprite = Mathf.InverseLerp(this.velocitaMinima, this.velocitaMassima, Mathf.Abs(this.velocitaRotazione));
         this.lerpSpriteOmbra = Mathf.InverseLerp(this.velocitaMinima, this.velocitaMassima, Mathf.Abs(this.velocitaRotazione));
+
+        // Lerp della velocita'
+        this.velocita = Mathf.Lerp(0, this.velocitaRotazione, velocitaMassima * lerpSprite);
 
         var alfaColor = Color.Lerp(Color.white, new Color(0, 0, 0, 0), lerpSpriteOmbra);
         // The shadow keeps a fixed 0.2 alpha whatever its colour lerp gives.
@@ -165,8 +174,8 @@ public class Shuriken : MonoBehaviour
     // Chiamata tramite tocco
     public void OnRelease(Tocco tocco)
     {
-        // Release uses the raw drag delta as a screen point, unlike the scaled mapping in OnDrag.
-        LanciaCPU(controller.telecamera.ScreenToWorldPoint(new Vector2(tocco.Delta.x, tocco.Delta.y)));
+        // Thrown towards the point of the screen where the finger lifts.
+        LanciaCPU(controller.telecamera.ScreenToWorldPoint(tocco.posizione));
     }
 
     public void PrendiCPU()
@@ -175,17 +184,44 @@ public class Shuriken : MonoBehaviour
         this.LanciaCPU(new Vector2(0, 0));
     }
 
+    /// <summary>
+    /// Caught: it stops, in the hand of the player whose half of the screen it is in, who throws it
+    /// next; the CPU, when it plays blue, gets ready to throw.
+    /// </summary>
     public void Prendi()
     {
+        if (this.isRaccolto)
+            return;
 
+        this.isRaccolto = true;
+        this.oldSpawnGiocatore = controller.telecamera.WorldToScreenPoint(this.transform.position).y < Screen.height / 2f ? Giocatore.Rosso : Giocatore.Blu;
+        myRigid.velocity = Vector2.zero;
+        this.velocitaRotazione = 0;
+        AudioManager.Instance.Play(suonoPreso);
+
+        if (controller.CPU && this.oldSpawnGiocatore == Giocatore.Blu)
+            controller.scriptCPU.Lancia();
     }
-    
+
+    /// <summary>
+    /// Throws the shuriken from the hand towards the point given, spinning, while the game takes
+    /// input; a shuriken in flight, or a point where it already is, is not thrown.
+    /// </summary>
     public void LanciaCPU(Vector2 direzione)
     {
         if (Parametri.instance.MirinoCliccatoPrimoLancio == true)
         {
             controller.shuriken.controller.VisualizzaCoppiaMirini(false, false);
         }
+
+        Vector2 verso = direzione - myRigid.position;
+        if (!this.isRaccolto || !controller.canTap || verso == Vector2.zero)
+            return;
+
+        this.isRaccolto = false;
+        this.stato = this.oldSpawnGiocatore == Giocatore.Rosso ? Stato.LanciatoDalRosso : Stato.LanciatoDalBlu;
+        myRigid.velocity = verso.normalized * this.velocitaLancio;
+        this.velocitaRotazione = this.velocitaRotazioneMassima;
     }
 
     #endregion
@@ -203,8 +239,14 @@ public class Shuriken : MonoBehaviour
     #endregion
 
     #region COLLIMATORI
+    /// <summary>
+    /// The canes are the blade's; any other trigger is an end of the field, where the shuriken is
+    /// caught. The walls, being solid, only bounce it.
+    /// </summary>
     public void OnTriggerEnter2D(Collider2D collider)
     {
+        if (collider.isTrigger && collider.tag != "Canna")
+            this.Prendi();
     }
     #endregion
 

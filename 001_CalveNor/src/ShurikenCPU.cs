@@ -29,6 +29,9 @@ public class ShurikenCPU : MonoBehaviour
     public float tempoLoopCpuFacile;
     private float timerLoop;
 
+    /// <summary>The CPU's turn: the shuriken is in its hand, in blue's half.</summary>
+    public bool IsGiocatoreDama => controller.shuriken.isRaccolto && controller.shuriken.giocatore == Giocatore.Blu;
+
     #region INIZIALIZZAZIONE
     void Start()
     {
@@ -73,6 +76,17 @@ public class ShurikenCPU : MonoBehaviour
 
     #region Lancio
 
+    /// <summary>
+    /// Where the CPU throws: at red's canes, off to one side by up to the distance from them to
+    /// limiteDx at 0% difficulty, and dead on at 100%.
+    /// </summary>
+    Vector2 Mira()
+    {
+        Vector2 canne = new Vector2(controller.containerCanne.position.x, controller.coordinataCanneRosse.position.y);
+        float errore = (1 - difficolta) * Mathf.Abs(controller.limiteDx.position.x - canne.x);
+        return canne + Vector2.right * UnityEngine.Random.Range(-errore, errore);
+    }
+
     public void LanciaShuriken()
     {
         this.shuriken.LanciaCPU(new Vector2(0f, 0f));
@@ -84,20 +98,18 @@ public class ShurikenCPU : MonoBehaviour
         // Se il timer mi ha detto che e' ora di lanciare lancio ma anche resetto subito il timer
         if (Parametri.instance.CpuUsaTimeLoop == true)
         {
+            // Finche' non tocca alla CPU resta ferma e non lancia; il timer conta solo nel suo turno
             if (controller.GiocatorePlayerCPU.IsGiocatoreDama == false)
             {
                 controller.scriptCPU.BloccaShuriken();
-            }
-            else
-            {
-                controller.scriptCPU.BloccaShuriken();
+                return;
             }
 
-            // A throw needs both an armed Lancia call and an expired timer; isLaunching is cleared
-            // after one throw, so each Lancia yields one throw.
-            if (this.isLaunching == true && this.timerLoop <= 0)
+            // A throw needs both an armed Lancia call and an expired timer, while the game takes
+            // input; isLaunching is cleared after one throw, so each Lancia yields one throw.
+            if (this.isLaunching == true && this.timerLoop <= 0 && controller.canTap)
             {
-                shuriken.LanciaCPU(new Vector2(0f, 0f));
+                shuriken.LanciaCPU(Mira());
 
                 this.isLaunching = false;
 
