@@ -44,6 +44,8 @@ public class Tocco : MonoBehaviour
 
 	public Vector2 movimentoTotaleDaInizioTocco => posizione - posizioneIniziale;
 
+	public Vector2 Delta => movimentoTotaleDaInizioTocco;
+
 	/// <summary>
 	/// Whether no other finger on the screen is nearer than this touch to the Touchable it pressed
 	/// (so also for a touch alone, or on none).

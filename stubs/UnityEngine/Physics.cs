@@ -218,6 +218,7 @@ namespace UnityEngine
         }
     }
 
+
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
@@ -228,7 +229,10 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public float gravityScale { get; set; } = 1;
         public bool isKinematic { get; set; }
+        /// <summary>Dynamic is the body that velocity and gravity move; Kinematic and Static are kinematic.</summary>
         public RigidbodyType2D bodyType { get => isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; set => isKinematic = value != RigidbodyType2D.Dynamic; }
+        /// <summary>Off, the body neither moves nor touches anything.</summary>
+        public bool simulated { get; set; } = true;
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
@@ -247,6 +251,7 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
+            if (!simulated) return;
             Motion = velocity;
             if (moveTo.HasValue)
             {
