@@ -235,6 +235,11 @@ namespace UnityEngine
         /// <summary>Moves the body there at the next fixed step, as fast as that takes.</summary>
         public void MovePosition(Vector2 position) => moveTo = position;
 
+        float? turnTo;
+
+        /// <summary>Turns the body to that angle about z (in degrees) at the next fixed step.</summary>
+        public void MoveRotation(float angle) => turnTo = angle;
+
         /// <summary>How fast the body moves: by MovePosition in the last step where it was moved so, else its velocity.</summary>
         internal Vector2 Motion { get; private set; }
 
@@ -244,6 +249,11 @@ namespace UnityEngine
         internal void Step(float dt)
         {
             Motion = velocity;
+            if (turnTo.HasValue)
+            {
+                transform.rotation = Quaternion.Euler(0, 0, turnTo.Value);
+                turnTo = null;
+            }
             if (moveTo.HasValue)
             {
                 Motion = (moveTo.Value - position) / dt;
