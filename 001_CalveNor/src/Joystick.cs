@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.Events;
 
-public class Joystick : MonoBehaviour
+public partial class Joystick : MonoBehaviour
 {
     /// <summary>
     /// A stick moved by a touch, or by the WASD keys: its direction and its knob.
