@@ -13,4 +13,7 @@ public class Controlli : MonoBehaviour
 			return new List<Controlli>(FindObjectsOfType<Controlli>()).FindAll((Controlli controlli) => controlli.enabled);
 		}
 	}
+
+	// Macchinine (car race): the controls turned to the heading of their player's car.
+	public bool controlliAttivi;
 }

@@ -46,4 +46,10 @@ public class GameManager : Singleton<GameManager>
 			Handheld.Vibrate();
 		}
 	}
+
+	// Macchinine (car race): the first player to finish the laps wins the level in play.
+	public void PassaVittoria(Giocatore giocatore)
+	{
+		this.livelloCorrente.controllerLivello.Vittoria(giocatore);
+	}
 }
