@@ -16,6 +16,14 @@ public class ControllerMacchinine : ControllerLivello
 
 	public AudioClip suonoGiroCompletato;
 
+	/// <summary>The controls of red (A) and of blue (B), turned to their car's heading.</summary>
+	public Controlli controlliA;
+
+	public Controlli controlliB;
+
+	/// <summary>The start's "go" sign, taken away when a car is put back on the track.</summary>
+	public GameObject canvaGo;
+
 	public override void Start()
 	{
 		base.Start();
@@ -25,6 +33,23 @@ public class ControllerMacchinine : ControllerLivello
 		{
 			spriteRenderer.sprite = GameManager.instance.mazzetto.ottieniCartolina(Giocatore.C);
 		}
+	}
+
+	/// <summary>
+	/// Blue's car is the CPU's in a game against the CPU, as fast as its difficulty; the cars record
+	/// their top speed and both head from waypoint 0 for waypoint 1.
+	/// </summary>
+	public override void Inizializza()
+	{
+		base.Inizializza();
+		this.macchininaBlu.CPU = this.CPU;
+		if (this.CPU)
+		{
+			this.macchininaBlu.velocitaMassima *= this.difficoltaCalcolata;
+		}
+		this.macchininaRossa.Inizializza();
+		this.macchininaBlu.Inizializza();
+		this.PrendiWaypoint();
 	}
 
 	/// <summary>

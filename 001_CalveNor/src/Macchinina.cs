@@ -77,57 +77,32 @@ public class Macchinina : MonoBehaviour
 
 	private void FixedUpdate()
 	{
+		// A race won holds the cars' engines; the CPU's car drives itself.
+		if (this.controllerMacchinine.vinto)
+		{
+			return;
+		}
+		if (this.CPU)
+		{
+			this.Guida();
+			return;
+		}
 		float angoloZ = this.myTransform.eulerAngles.z;
-		// Steering depends on which quadrant the heading falls in: facing down (135 to 225
-		// degrees) reverses the sign and uses sideways speed.
-		if (angoloZ <= 45f && angoloZ >= 315f - angoloZ)
+		// The stick's sideways push steers: the car turns that way (clockwise for a push to the
+		// right) by potenzaSterzo*10/180*100 degrees a second for each unit of its speed along its
+		// heading, and the other way round while it backs up.
+		this.myRigid.MoveRotation(angoloZ - this.potenzaSterzo * this.joystick.axis.valoreOrizzontaleFisico * Vector2.Dot(this.myRigid.velocity, this.myTransform.up) * 10f / 180f * 100f * this.deltaTime);
+		// Thrust along the heading is added only while the speed is under velocitaMassima; above
+		// it, the speed is brought back to the limit.
+		if (this.myRigid.velocity.magnitude < this.velocitaMassima)
 		{
-			// MoveRotation sets an absolute angle. With potenzaSterzo 1 and x speed 1.8, the angle
-			// is -1*1.8*10/180*100 = -10 degrees.
-			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.x) * 10f / 180f * 100f);
-		}
-		else if (angoloZ >= 315f && angoloZ <= 315f - angoloZ)
-		{
-			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.x) * 10f / 180f * 100f);
-		}
-		else if (angoloZ >= 135f && angoloZ <= 225f)
-		{
-			this.myRigid.MoveRotation(potenzaSterzo * Mathf.Abs(myRigid.velocity.x) * 10f / 180f * 100f);
+			// The force is scaled by engine volume and joystick input, so at zero volume the
+			// car gets no thrust.
+			this.myRigid.AddForce(this.myTransform.up * this.accelerazione * this.motore.volume * this.joystick.axis.valoreVerticaleFisico * this.deltaTime, ForceMode2D.Impulse);
 		}
 		else
 		{
-			this.myRigid.MoveRotation(-this.potenzaSterzo * Mathf.Abs(this.myRigid.velocity.y) * 10f / 180f * 100f);
-		}
-		if (angoloZ >= 135f && angoloZ <= 225f)
-		{
-			// Thrust is added only while the speed is under velocitaMassima. Above it, the speed
-			// is replaced by accelerazione*deltaTime clamped to the limit.
-			if (this.myRigid.velocity.y >= -this.velocitaMassima && this.myRigid.velocity.y < this.velocitaMassima)
-			{
-				// The force is scaled by engine volume and joystick input, so at zero volume the
-				// car gets no thrust.
-				this.myRigid.AddForce(-this.myTransform.up * this.accelerazione * this.motore.volume * this.joystick.axis.valoreVerticaleFisico * this.deltaTime, ForceMode2D.Impulse);
-			}
-			else if (this.myRigid.velocity.y > this.velocitaMassima)
-			{
-				this.myRigid.velocity = new Vector2(this.myRigid.velocity.x, Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima));
-			}
-			if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
-			{
-				this.myRigid.AddForce(this.myTransform.right * this.accelerazione * this.motore.volume * this.joystick.axis.valoreOrizzontaleFisico * this.deltaTime, ForceMode2D.Impulse);
-			}
-			else if (this.myRigid.velocity.x > this.velocitaMassima)
-			{
-				this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
-			}
-		}
-		else if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
-		{
-			this.myRigid.AddForce(this.myTransform.up * this.accelerazione * this.motore.volume * this.joystick.axis.valoreVerticaleFisico * this.deltaTime, ForceMode2D.Impulse);
-		}
-		else if (this.myRigid.velocity.x > this.velocitaMassima)
-		{
-			this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
+			this.myRigid.velocity = Vector2.ClampMagnitude(this.myRigid.velocity, this.velocitaMassima);
 		}
 		float num;
 		// num is the heading's distance from 0 degrees; for example, 350 degrees gives 10.
@@ -146,19 +121,20 @@ public class Macchinina : MonoBehaviour
 	}
 
 	/// <summary>
-	/// AI steering turns the car toward the target waypoint. 57.29578 converts radians to degrees,
-	/// and the -90 aligns the car's up axis with that direction.
+	/// AI steering turns the car toward the target waypoint. 57.29578 converts radians to degrees;
+	/// the angle is that of the way from the waypoint to the car, and the +90 turns the car's up
+	/// axis the other way, toward the waypoint.
 	/// </summary>
 	public void Guida()
 	{
-		this.myTransform.rotation = Quaternion.Lerp(this.myTransform.rotation, Quaternion.Euler(this.myTransform.eulerAngles.x, this.myTransform.eulerAngles.y, Mathf.Atan2(this.myTransform.position.y - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.y, this.myTransform.position.x - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.x) * 57.29578f - 90f), 5f * this.deltaTime);
-		if (this.myRigid.velocity.x >= -this.velocitaMassima && this.myRigid.velocity.x < this.velocitaMassima)
+		this.myTransform.rotation = Quaternion.Lerp(this.myTransform.rotation, Quaternion.Euler(this.myTransform.eulerAngles.x, this.myTransform.eulerAngles.y, Mathf.Atan2(this.myTransform.position.y - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.y, this.myTransform.position.x - this.controllerMacchinine.listaWaypoint[this.waypointDaRaggiungere].transform.position.x) * 57.29578f + 90f), 5f * this.deltaTime);
+		if (this.myRigid.velocity.magnitude < this.velocitaMassima)
 		{
 			this.myRigid.AddForce(this.myTransform.up * this.accelerazione * this.motore.volume * this.deltaTime, ForceMode2D.Impulse);
 		}
-		else if (this.myRigid.velocity.x > this.velocitaMassima)
+		else
 		{
-			this.myRigid.velocity = new Vector2(Mathf.Clamp(this.accelerazione * this.deltaTime, -this.velocitaMassima, this.velocitaMassima), this.myRigid.velocity.y);
+			this.myRigid.velocity = Vector2.ClampMagnitude(this.myRigid.velocity, this.velocitaMassima);
 		}
 		// The target of 1.25 is above the normal 0-1 audio range.
 		this.motore.volume = Mathf.Lerp(this.motore.volume, 1.25f, 0.1f);
@@ -200,6 +176,12 @@ public class Macchinina : MonoBehaviour
 				this.controllerMacchinine.controlliB.transform.eulerAngles = new Vector3(90f, this.myTransform.eulerAngles.z, 0f);
 			}
 		}
+		// On the track the car is off the dirt, at its full speed.
+		if (collider.GetComponent<PistaMacchinine>() != null)
+		{
+			this.sterrato = false;
+			this.velocitaMassima = this.velocitaMassimaIniziale;
+		}
 		// Checkpoints count only in order; skipping one means the rest are ignored.
 		if (collider.GetComponent<CheckPoint>() != null && collider.GetComponent<CheckPoint>().numeroCheckPoint == this.ultimoCheckPointToccato + 1)
 		{
@@ -208,13 +190,15 @@ public class Macchinina : MonoBehaviour
 		if (collider.GetComponent<WaypointMacchinina>() != null && collider.GetComponent<WaypointMacchinina>().numeroWaypoint == this.ultimoWaypointToccato + 1)
 		{
 			this.ultimoWaypointToccato = collider.GetComponent<WaypointMacchinina>().numeroWaypoint;
-			// After the last waypoint the target wraps to 1, which counts as one completed lap.
+			// After the last waypoint the target wraps to 1, which counts as one completed lap,
+			// and the count starts again from waypoint 0.
 			if (this.waypointDaRaggiungere < this.controllerMacchinine.listaWaypoint.Length - 1)
 			{
 				this.waypointDaRaggiungere = this.ultimoWaypointToccato + 1;
 				return;
 			}
 			this.waypointDaRaggiungere = 1;
+			this.ultimoWaypointToccato = 0;
 			this.controllerMacchinine.GiroCompletato(this.giocatore);
 		}
 	}
@@ -224,6 +208,12 @@ public class Macchinina : MonoBehaviour
 		if (collider.GetComponent<Vittoria>() != null)
 		{
 			collider.GetComponent<Vittoria>().UscitaTerreno(this.giocatore);
+		}
+		// Off the track the car is on the dirt, which takes its share off the top speed.
+		if (collider.GetComponent<PistaMacchinine>() != null)
+		{
+			this.sterrato = true;
+			this.velocitaMassima = this.velocitaMassimaIniziale * (1f - collider.GetComponent<PistaMacchinine>().riduzioneVelocitaSuSterrato);
 		}
 	}
 

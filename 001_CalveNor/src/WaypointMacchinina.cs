@@ -6,4 +6,7 @@ using UnityEngine;
 public class WaypointMacchinina : MonoBehaviour
 {
 	public int numeroWaypoint;
+
+	/// <summary>Armed for the race; ControllerMacchinine.PrendiWaypoint arms every waypoint.</summary>
+	public bool attivato;
 }
