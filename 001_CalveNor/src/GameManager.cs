@@ -82,4 +82,10 @@ public class GameManager : Singleton<GameManager>
 			livelloCorrente.controllerLivello.AumentaPunteggioGiocatore((Giocatore)giocatore, punti);
 		}
 	}
+
+	// Macchinine (car race): the first player to finish the laps wins the level in play.
+	public void PassaVittoria(Giocatore giocatore)
+	{
+		this.livelloCorrente.controllerLivello.Vittoria(giocatore);
+	}
 }
