@@ -226,6 +226,8 @@ namespace UnityEngine
         public float gravityScale { get; set; } = 1;
         public bool isKinematic { get; set; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
+        /// <summary>The body's turn in degrees about the screen's axis, as its transform has it.</summary>
+        public float rotation { get => transform.eulerAngles.z; set => transform.eulerAngles = new Vector3(0, 0, value); }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
             => velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
