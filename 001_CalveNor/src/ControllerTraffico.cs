@@ -16,6 +16,18 @@ public class ControllerTraffico : ControllerLivello
     public Transform strada;
     public Transform posizioneCorsiaDestra;
     public Transform posizioneCorsiaSinistra;
+    [Header("Bordi")]
+    [Tooltip("La strada: fuori da questi limiti una macchinina cade, dentro la CPU sceglie dove andare")]
+    public float minX;
+    public float maxX;
+    public float minY;
+    public float maxY;
+    [Tooltip("Dove va una macchinina che cade")]
+    public Transform puntoDiCaduta;
+    [Tooltip("I colori tra cui le macchinine della CPU prendono il loro")]
+    public Color[] colori;
+
+    public int numeroOstacoli => ostacoli.Length;
     
     public override void Start()
     {
@@ -48,8 +60,43 @@ public class ControllerTraffico : ControllerLivello
         Time.timeScale = 0;
     }
 
+    /// <summary>
+    /// The player's car fell off the road: the other player scores, and unless that wins the game
+    /// a new round starts with every car and obstacle back in its place.
+    /// </summary>
     public void MacchinaCaduta(Giocatore giocatore)
     {
+        if (vinto)
+            return;
+        if (!AumentaPunteggioGiocatore(giocatore.Inverso()))
+            Inizializza();
+    }
+
+    /// <summary>A player's car has fallen (the call ends its fall): its player loses the round.</summary>
+    public void CadutaGiocatore()
+    {
+        foreach (MacchininaTraffico macchina in macchinine)
+        {
+            if (macchina.giocatore && macchina.IsCadendo())
+            {
+                MacchinaCaduta(macchina.giocatore.giocatore);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A car heads for that point: the obstacles still waiting above the road take the lane nearest
+    /// to it, so the traffic comes down at the cars.
+    /// </summary>
+    public void PosizionaOstacolo(Vector2 posizione)
+    {
+        bool destra = Mathf.Abs(posizione.x - posizioneCorsiaDestra.position.x) < Mathf.Abs(posizione.x - posizioneCorsiaSinistra.position.x);
+        foreach (OstacoloTraffico ostacolo in ostacoli)
+        {
+            if (!ostacolo.attivo)
+                ostacolo.PrendiCorsia(destra ? posizioneCorsiaDestra : posizioneCorsiaSinistra);
+        }
     }
 
     private void Update()

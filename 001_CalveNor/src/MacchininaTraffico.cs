@@ -371,7 +371,7 @@ public partial class MacchininaTraffico : MonoBehaviour
 				yield return null;
 			}
 			this.rotazioneMeshSu.localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(this.rotazioneMeshSu.localRotation.eulerAngles.z - 30f, this.rotazioneMeshSu.localRotation.eulerAngles.z + 30f));
-			macchinina.rotazioneMeshSu.localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(this.rotazioneMeshSu.localRotation.eulerAngles.z - 30f, this.rotazioneMeshSu.localRotation.eulerAngles.z + 30f));
+			macchinina.rotazioneMeshSu.localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(macchinina.rotazioneMeshSu.localRotation.eulerAngles.z - 30f, macchinina.rotazioneMeshSu.localRotation.eulerAngles.z + 30f));
 		}
 		yield break;
 	}
@@ -387,7 +387,7 @@ public partial class MacchininaTraffico : MonoBehaviour
 	}
 
 	[Header("Variabili")]
-	public Giocatore giocatore;
+	public GiocatoreTraffico giocatore;
 
 	public bool CPU;
 

@@ -15,7 +15,7 @@ public class OstacoloTraffico : MonoBehaviour {
     }
 
     [Header("Parametri")] public TipoOstacoloTraffico tipoOstacolo;
-    [ReadOnly, Range(0, 2)] public float velocita; //solo per il debug
+    [ReadOnly, Range(0, 2)] public float velocita; //in multipli della velocità della strada
     public float delay;
     [Range(0, 2)] public float velocitaAutobus;
     [Range(0, 2)] public float velocitaMacchina;
@@ -31,7 +31,13 @@ public class OstacoloTraffico : MonoBehaviour {
     public Color[] coloriRandom; //elenco dei colori
 
     
-    [ReadOnly] public bool attivo; //solo per il debug
+    [ReadOnly] public bool attivo; //uscito sulla strada
+    [Header("Traffico")] public ControllerTraffico controller;
+
+    /// <summary>
+    /// Its speed as a multiple of the road's; nought while it waits above the road to come out.
+    /// </summary>
+    public float velocitaOggetto => attivo ? velocita : 0f;
     
     IEnumerator Start() {
         // Forces every colour opaque, so a palette entry saved with zero alpha would not give an
@@ -44,6 +50,35 @@ public class OstacoloTraffico : MonoBehaviour {
         if (delay != 0) yield return new WaitForSeconds(delay);
 
         GeneraOstacolo();
+    }
+
+    /// <summary>A lane at random.</summary>
+    public void fissaCorsia() {
+        PrendiCorsia(Random.value < 0.5f ? controller.posizioneCorsiaDestra : controller.posizioneCorsiaSinistra);
+    }
+
+    /// <summary>Down the middle of that lane.</summary>
+    public void PrendiCorsia(Transform corsia) {
+        transform.position = new Vector3(corsia.position.x, transform.position.y, transform.position.z);
+    }
+
+    /// <summary>
+    /// Back above the top of the road, where it waits its delay, then comes out as a bus, car or
+    /// truck picked at random.
+    /// </summary>
+    public void Reset() {
+        StopAllCoroutines();
+        attivo = false;
+        transform.localPosition = new Vector3(transform.localPosition.x, controller.sogliaResetOstacoli, transform.localPosition.z);
+        StartCoroutine(EsciCoroutine());
+    }
+
+    IEnumerator EsciCoroutine() {
+        if (delay != 0) yield return new WaitForSeconds(delay);
+
+        tipoOstacolo = (TipoOstacoloTraffico)Random.Range(0, 3);
+        GeneraOstacolo();
+        attivo = true;
     }
 
     public void GeneraOstacolo() {
