@@ -43,6 +43,16 @@ namespace UnityEngine
     {
         readonly System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
 
+        public Material() { }
+
+        /// <summary>A copy of the source's colours and texture, changed apart from it.</summary>
+        public Material(Material source) : this()
+        {
+            foreach (var pair in source.colors) colors[pair.Key] = pair.Value;
+            mainTexture = source.mainTexture;
+            name = source.name;
+        }
+
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
