@@ -47,6 +47,11 @@ public class ControllerSnake : ControllerLivello
 	}
 
 	/// <summary>
+	/// The snake that touched a body piece loses the round: the other player scores.
+	/// </summary>
+	public void SconfittaSnake(Snake serpente) => Punto(serpente == serpenteRosso ? Giocatore.BLU : Giocatore.ROSSO);
+
+	/// <summary>
 	/// pareggio defaults to false, so callers can pass only the player; the body is empty and
 	/// ignores both arguments.
 	/// </summary>

@@ -80,4 +80,10 @@ public partial class JoystickMobile : IBeginDragHandler, IDragHandler
     eventoOnKeep?.Invoke(direzione);
   }
   #endregion
+
+  #region Snake
+  public Vector2 MoveVector => direzione;
+
+  public void SbloccaJoystick() => AttivaInterazione();
+  #endregion
 }

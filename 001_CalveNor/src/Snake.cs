@@ -8,7 +8,7 @@ using Priterix.Hawk;
 /// </summary>
 public class Snake : MonoBehaviour {
 
-    public Giocatore giocatore;
+    public GiocatoreSnake giocatore;
     [ReadOnly] public Vector2 direzione;
     public float modificatoreVelocita;
     public float velocitaLerp;

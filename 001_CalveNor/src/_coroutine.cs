@@ -27,4 +27,12 @@ public static class _coroutine
 		}
 		azione(1);
 	}
+
+	/// <summary>As Piglia, after a wait of inizio seconds.</summary>
+	public static IEnumerator Timer(Action<float> azione, float durata, float inizio = 0)
+	{
+		if (inizio > 0)
+			yield return new WaitForSeconds(inizio);
+		yield return Piglia(azione, durata);
+	}
 }
