@@ -56,23 +56,95 @@ public class Snake : MonoBehaviour {
         [SerializeField][ButtonInspector] private bool inspector_bottone_36;
 
         /// <summary>
-        /// Reflecting the stick vector across the snake's negative up axis maps joystick input into
-        /// the rotated frame the head steers in; the result is normalized so only the direction
-        /// counts.
+        /// The head turns toward where the stick points; the vector is normalized so only the
+        /// direction counts.
         /// </summary>
         public void OnJoystickMoved()
         {
-            wantedDirezione = Vector2.Reflect(joystick.MoveVector, -transform.up);
+            wantedDirezione = joystick.MoveVector;
             wantedDirezione.Normalize();
         }
 
         /// <summary>
-        /// The head never turns instantly: each physics step it rotates a fraction velocitaLerp *
-        /// fixedDeltaTime toward wantedDirezione, keeping forward fixed so the turn stays in the 2D
-        /// plane.
+        /// While the round runs and the snake is alive: the CPU's snake picks its way every
+        /// sogliaSecondiCambioDirezione seconds. The head never turns instantly: each physics step it
+        /// rotates a fraction velocitaLerp * fixedDeltaTime toward wantedDirezione, keeping forward
+        /// fixed so the turn stays in the 2D plane; then it goes on along its up at
+        /// modificatoreVelocita. It lays a piece of its body at once when it has none (the first of a
+        /// round, from which it fades in), then one every sogliaSecondiNuovoPezzo seconds; a piece's
+        /// collider comes on at the step after it is laid, clear of the snake.
         /// </summary>
         void FixedUpdate() {
+        if (colluso || !controllerLivello.canTap)
+            return;
+        if (controllerLivello.CPU && this == controllerLivello.serpenteBlu && (timerCambioDirezione += Time.fixedDeltaTime) >= sogliaSecondiCambioDirezione) {
+            timerCambioDirezione = 0f;
+            wantedDirezione = DirezioneCPU();
+        }
         transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(myTransform.forward, wantedDirezione), velocitaLerp * Time.fixedDeltaTime);
+        direzione = myTransform.up;
+        myTransform.position += (Vector3)direzione * modificatoreVelocita * Time.fixedDeltaTime;
+
+        if (listaPezziAggiunti.Count > 0)
+            listaPezziAggiunti[listaPezziAggiunti.Count - 1].GetComponent<CircleCollider2D>().enabled = true;
+        timerNuovoPezzo += Time.fixedDeltaTime;
+        if (listaPezziAggiunti.Count == 0 || timerNuovoPezzo >= sogliaSecondiNuovoPezzo) {
+            timerNuovoPezzo = 0f;
+            AggiungiPezzo();
+            if (listaPezziAggiunti.Count == 1)
+                CompariPrimiPezzi();
+        }
+    }
+
+    /// <summary>
+    /// The CPU's way: of the headings up to 150 degrees either side of its own, the one with the
+    /// most room ahead (up to a reach of 6) before a body piece, the other snake's first piece or
+    /// the arena's walls (larghezzaTeletrasporto inside the controller's limits); among those with
+    /// as much room, the one that heads most for a point just ahead of the red snake's head, to cut
+    /// across its way.
+    /// </summary>
+    Vector2 DirezioneCPU() {
+        const float portata = 6f;
+        Vector2 posizione = myTransform.position;
+        float raggio = GetComponent<CircleCollider2D>().radius * myTransform.lossyScale.x;
+        Snake avversario = controllerLivello.serpenteRosso;
+        Vector2 versoBersaglio = ((Vector2)avversario.transform.position + avversario.direzione * 3f - posizione).normalized;
+
+        List<CircleCollider2D> ostacoli = new List<CircleCollider2D>();
+        foreach (Snake serpente in new[] { controllerLivello.serpenteRosso, controllerLivello.serpenteBlu })
+            foreach (GameObject pezzo in serpente.listaPezziAggiunti)
+                ostacoli.Add(pezzo.GetComponent<CircleCollider2D>());
+        if (avversario.primoPezzo.TryGetComponent(out CircleCollider2D collo))
+            ostacoli.Add(collo);
+
+        float margine = controllerLivello.larghezzaTeletrasporto + raggio;
+        Vector2 minimo = new Vector2(controllerLivello.limiteSinistro.position.x, controllerLivello.limiteBasso.position.y) + Vector2.one * margine;
+        Vector2 massimo = new Vector2(controllerLivello.limiteDestro.position.x, controllerLivello.limiteAlto.position.y) - Vector2.one * margine;
+
+        Vector2 migliore = direzione;
+        float punteggioMigliore = float.MinValue;
+        for (int angolo = -150; angolo <= 150; angolo += 15) {
+            Vector2 verso = Quaternion.Euler(0f, 0f, angolo) * direzione;
+            float spazio = portata;
+            if (verso.x > 0f) spazio = Mathf.Min(spazio, (massimo.x - posizione.x) / verso.x);
+            if (verso.x < 0f) spazio = Mathf.Min(spazio, (minimo.x - posizione.x) / verso.x);
+            if (verso.y > 0f) spazio = Mathf.Min(spazio, (massimo.y - posizione.y) / verso.y);
+            if (verso.y < 0f) spazio = Mathf.Min(spazio, (minimo.y - posizione.y) / verso.y);
+            foreach (CircleCollider2D ostacolo in ostacoli) {
+                Vector2 centro = ostacolo.transform.position;
+                float distanzaMinima = raggio + ostacolo.radius * ostacolo.transform.lossyScale.x;
+                float lungo = Vector2.Dot(centro - posizione, verso);
+                float traverso = (centro - posizione - verso * lungo).sqrMagnitude;
+                if (lungo > 0f && traverso < distanzaMinima * distanzaMinima)
+                    spazio = Mathf.Min(spazio, lungo - Mathf.Sqrt(distanzaMinima * distanzaMinima - traverso));
+            }
+            float punteggio = Mathf.Max(spazio, 0f) * 10f + Vector2.Dot(verso, versoBersaglio);
+            if (punteggio > punteggioMigliore) {
+                punteggioMigliore = punteggio;
+                migliore = verso;
+            }
+        }
+        return migliore;
     }
 
     #region Fade
@@ -204,8 +276,8 @@ public class Snake : MonoBehaviour {
         SvuotaCoda();
         timerNuovoPezzo = 0f;
         timerCambioDirezione = 0f;
-        direzione = transform.up;
-        wantedDirezione = transform.up;
+        direzione = rotazioneIniziale * Vector3.up;
+        wantedDirezione = rotazioneIniziale * Vector3.up;
         testa.gameObject.SetActive(false);
         primoPezzo.gameObject.SetActive(false);
         particellaFumo.gameObject.SetActive(true);
