@@ -122,6 +122,12 @@ public class AudioManager : Singleton<AudioManager>
             sorgente.Stop();
     }
 
+    public void Pausa(AudioClip clip, string tag)
+    {
+        if (loop.TryGetValue(tag + "/" + clip.name, out AudioSource sorgente) && sorgente != null)
+            sorgente.Pause();
+    }
+
     public override void Awake()
     {
         base.Awake();

@@ -23,6 +23,11 @@ public static class AudioManagerExtensionMethod
         AudioManager.instance.Fermati(suono, tag);
     }
 
+    public static void Pausa(this AudioClip suono, string tag)
+    {
+        AudioManager.instance.Pausa(suono, tag);
+    }
+
     public static void Fermati(this AudioSource sorgente)
     {
         sorgente.Stop();

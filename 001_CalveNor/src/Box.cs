@@ -56,6 +56,24 @@ public class Box : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// As a box collider's: the width and height, set about the box's centre.
+	/// </summary>
+	public Vector2 size
+	{
+		get { return new Vector2(this.width, this.height); }
+		set { Vector3 centro = this.GetCentro(); this.verticeAngoloUno = centro - (Vector3)value / 2f; this.verticeAngoloDue = centro + (Vector3)value / 2f; }
+	}
+
+	/// <summary>
+	/// As a box collider's: the centre, from the object's position.
+	/// </summary>
+	public Vector2 offset
+	{
+		get { return this.GetCentro() - this.transform.position; }
+		set { Vector3 spostamento = (Vector3)(value - this.offset); this.verticeAngoloUno += spostamento; this.verticeAngoloDue += spostamento; }
+	}
+
 	public Vector3 posizioneInAltoSinistra
 	{
 		get

@@ -30,6 +30,27 @@ public class Partita : Singleton<Partita>
 	public Scudo scudo_nave_1;
 	public Scudo scudo_nave_2;
 
+	/// <summary>The seconds the match lasts.</summary>
+	public float tempoPartita;
+
+	/// <summary>
+	/// The match is over: the winner takes the level's point, which ends the game at its points to
+	/// win; a draw ends it with no winner. The title and the message are logged, the sound played.
+	/// </summary>
+	public void TornaAlMenu(Giocatore? sconfitto, Giocatore? vincitore, AudioClip suono, string titolo, string messaggio, bool patta = false, System.Action callback = null)
+	{
+		ControllerLivello livello = FindObjectOfType<ControllerLivello>();
+		if (patta || vincitore == null)
+			livello.Vittoria(Giocatore.Nessuno);
+		else
+			livello.AumentaPunteggioGiocatore(vincitore.Value);
+		if (!string.IsNullOrEmpty(titolo))
+			Debug.Log(titolo + ": " + messaggio);
+		if (suono != null)
+			suono.GeneraSuonoGlobale();
+		callback?.Invoke();
+	}
+
 	public void ContaPartita()
 	{
 		StartCoroutine(Conta());

@@ -14,4 +14,18 @@ public static class TransformExtensionMethod
 		}
 		return componente;
 	}
+
+	/// <summary>
+	/// The first of the transform's descendants, depth first, whose object has the tag; null when none has.
+	/// </summary>
+	public static Transform FindTagRecursive(this Transform transform, string tag)
+	{
+		foreach (Transform figlio in transform)
+		{
+			Transform trovato = figlio.CompareTag(tag) ? figlio : figlio.FindTagRecursive(tag);
+			if (trovato != null)
+				return trovato;
+		}
+		return null;
+	}
 }

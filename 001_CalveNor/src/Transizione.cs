@@ -246,6 +246,58 @@ public class Transizione : MonoBehaviour
 		Appari();
 	}
 
+	/// <summary>
+	/// Whether the object is hidden: set, it plays the exit, which turns the object off, or the entry.
+	/// </summary>
+	public bool nascondi
+	{
+		get { return !gameObject.activeSelf; }
+		set { if (value) Scompari(); else Appari(); }
+	}
+
+	/// <summary>
+	/// Puts the object where the transform is, and makes it the transform's child when asked.
+	/// </summary>
+	public void PosizionaGameObjectTransform(Transform destinazione, bool imparenta)
+	{
+		transform.position = destinazione.position;
+		if (imparenta)
+			transform.SetParent(destinazione);
+	}
+
+	public void PosizionaGameObject(Vector3 posizione)
+	{
+		transform.position = posizione;
+	}
+
+	/// <summary>The scale the object climbs to (TempoScalata).</summary>
+	public float TempoScalataScala { get; set; } = 1;
+
+	/// <summary>
+	/// Set, the object climbs onto its parent: to the parent's centre and to the scale
+	/// TempoScalataScala, in that many seconds.
+	/// </summary>
+	public float TempoScalata
+	{
+		get { return tempoScalata; }
+		set { tempoScalata = value; StartCoroutine(Scalata(value)); }
+	}
+
+	private float tempoScalata;
+
+	private System.Collections.IEnumerator Scalata(float durata)
+	{
+		Vector3 posizione = transform.localPosition, scala = transform.localScale;
+		for (float tempo = 0; tempo < durata; tempo += Time.deltaTime)
+		{
+			transform.localPosition = Vector3.Lerp(posizione, Vector3.zero, tempo / durata);
+			transform.localScale = Vector3.Lerp(scala, Vector3.one * TempoScalataScala, tempo / durata);
+			yield return null;
+		}
+		transform.localPosition = Vector3.zero;
+		transform.localScale = Vector3.one * TempoScalataScala;
+	}
+
 	public void BottoneAppari()
 	{
 		Appari();
