@@ -26,17 +26,22 @@ public class ControllerKingYard : ControllerLivello
     public bool isEnergyDrinkAttivo;
     float timerEnergyDrink;
     float timerInvincibilita;
+    /// <summary>Set when the players touch, which ends the match.</summary>
+    [ReadOnly] public bool partitaFinita;
+    /// <summary>The level's mission, completed by red's win or a draw.</summary>
+    public int l;
+    public PerformanceLivello performanceLivello = new PerformanceLivello(nameof(ControllerKingYard));
     [EnableInPlayMode, ButtonInspector]
     [SerializeField] bool inspector_bottone_17;
 
     /// <summary>
-    /// Start runs Inizializza before anything else so every GiocatoreKingYard holds this controller
-    /// before its own callbacks reach for it.
+    /// Start runs the level's start (mode, difficulty, then Inizializza) before anything else so
+    /// every GiocatoreKingYard holds this controller before its own callbacks reach for it.
     /// </summary>
     public override void Start()
     {
         // inizializza
-        Inizializza();
+        base.Start();
 
         // posiziona la corona sul divisore e mostrala
         corona.PosizionaGameObjectTransform(divisore, true);
@@ -123,8 +128,8 @@ public class ControllerKingYard : ControllerLivello
             {
                 // vince il blu
                 Partita.istanza.TornaAlMenu(
-                    SingolaMappa.Opzioni.Instance.giocatoreBlu,
                     SingolaMappa.Opzioni.Instance.giocatoreRosso,
+                    SingolaMappa.Opzioni.Instance.giocatoreBlu,
                     null,
                     "VITTORIA",
                     "Complimenti! sei finito su milioni di giornali perché hai superato un bambino al tagliaerba. Hai vinto la corona di King Yard!");

@@ -47,8 +47,37 @@ public class GiocatoreKingYard : MonoBehaviour
     [ReadOnly]
     public bool isPrendendoDanno;
 
+    /// <summary>
+    /// Mud slows the character and the energy drink speeds it up, by their modifiers. The CPU's
+    /// character runs by itself: after the other player when it has the crown, away from them when
+    /// they have it, else to the crown, or to the energy drink when that is near. Nobody leaves the
+    /// garden.
+    /// </summary>
     private void FixedUpdate()
     {
+        // partita finita
+        if (controller == null || controller.partitaFinita)
+            return;
+
+        // rallentato o velocizzato
+        personaggio.modificatoreVelocita = isRallentato ? modificatoreRallentamento : (isVelocizzato ? modificatoreVelocita : 1);
+
+        // la CPU insegue o scappa
+        if (personaggio.isCPU)
+        {
+            GiocatoreKingYard altro = controller.PrendiGiocatoreInverso(giocatore);
+            Transform obiettivo = hasCorona || altro.hasCorona ? altro.transform : controller.corona.transform;
+            if (!hasCorona && !altro.hasCorona && controller.isEnergyDrinkAttivo && Vector2.Distance(transform.position, controller.energyDrink.transform.position) < distanzaMassimaPerPrendereEnergyDrinkCPU)
+                obiettivo = controller.energyDrink.transform;
+            scriptCPU.targetChase = scriptCPU.targetRunaway = obiettivo;
+            scriptCPU.CambiaStato(altro.hasCorona ? PersonaggioCPU.Stato.Runaway : PersonaggioCPU.Stato.Chase);
+            Vector2 direzione = scriptCPU.Aggiorna();
+            personaggio.Corri(scriptCPU.IsFuggendo() ? -direzione : direzione);
+        }
+
+        // resta nel giardino
+        if (controller.areaRicalcolata)
+            transform.localPosition = controller.areaClampGiardino.Clampa(transform.localPosition);
     }
     /// <summary>
     /// Each of the three timers counts down only while its flag is set, and the flag is cleared
@@ -220,8 +249,17 @@ public class GiocatoreKingYard : MonoBehaviour
         suoniFango[Random.Range(0, suoniFango.Length)].GeneraSuonoGlobale().SetGroup("Player");
     }
 
+    /// <summary>
+    /// The mud comes off: the slowing ends, and the sweat with it.
+    /// </summary>
     public void Sfangati()
     {
+        // non sei piu rallentato
+        isRallentato = false;
+        timerRallentato = 0;
+
+        // niente particelle
+        personaggio.SetParticelleSudore(false);
     }
 
     /// <summary>

@@ -54,10 +54,18 @@ public class PersonaggioCPU : MonoBehaviour
         // del target
         // soltanto se è presente il target
         if (targetChase != null)
-            posizioneChase = targetChase.localPosition;
+            posizioneChase = targetChase.position;
 
         if (targetRunaway != null)
-            posizioneRunaway = targetRunaway.localPosition;
+            posizioneRunaway = targetRunaway.position;
+
+        // a ogni aggiornamento ricalcola la direzione migliore
+        timerFrequenzaAggiornamento -= Time.deltaTime;
+        if (timerFrequenzaAggiornamento <= 0)
+        {
+            timerFrequenzaAggiornamento = frequenzaAggiornamento;
+            TrovaPercorso(risoluzioneDirezioniRaycast);
+        }
 
         return direzioneAttuale;
     }
@@ -114,8 +122,8 @@ public class PersonaggioCPU : MonoBehaviour
                 break;
         }
 
-        // Normalises the target's position itself, not its offset from this agent.
-        direzioneObiettivo = (targetMigliore).normalized;
+        // verso il target, dalla posizione dell'agente
+        direzioneObiettivo = (targetMigliore - (Vector2)transform.localPosition).normalized;
 
         // direzione per evitare erba bagnata nei pressi
         Vector2 SfuggiErbaBagnata = Vector2.zero;
