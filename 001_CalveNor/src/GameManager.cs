@@ -88,4 +88,8 @@ public class GameManager : Singleton<GameManager>
 	{
 		this.livelloCorrente.controllerLivello.Vittoria(giocatore);
 	}
+
+	// Diamond heist (ControllerDiamante): the player whose hand took the diamond.
+	/// <summary>The diamond's taker scores in the level in play, which they win at its punteggioPerVincere.</summary>
+	public GiocatoreDiamante giocatoreVincente { set => this.livelloCorrente.controllerLivello.AumentaPunteggioGiocatore(value.giocatore); }
 }
