@@ -13,8 +13,8 @@ public class ControllerDiamante : ControllerLivello
     public AnimationCurve curvaAnimazioneMettiTeca;
     public Color coloreTecaMessa;
     public Color coloreTecaTolta;
-    private float sogliaMinimaAlzaTeca;
-    private float sogliaMassimaAlzaTeca;
+    [SerializeField] private float sogliaMinimaAlzaTeca;
+    [SerializeField] private float sogliaMassimaAlzaTeca;
     
     [Header("Oggetti")]
     public ManoDiamante manoRossa,manoBlu;
@@ -64,6 +64,8 @@ public class ControllerDiamante : ControllerLivello
                 raggio.eulerAngles += Vector3.forward*rotazione;
             }    
         }
+        this.TogliTeca();
+        this.AggiornaTecaAlzata();
     }
 
     public void TogliTeca(){
@@ -128,12 +130,12 @@ public class ControllerDiamante : ControllerLivello
         this.timerAlzaTeca=0;
     }
     public void DiamantePreso(ManoDiamante mano){
-        // A moving hand cannot claim the diamond.
-        if(mano.isFerma==false)
+        // A moving hand cannot claim the diamond, nor can a hand once it is claimed.
+        if(mano.isFerma==false || this.diamantePreso)
             return;
         this.diamantePreso=true;
         // Any hand other than the red one is credited to blue.
-        Giocatore giocatore = this.manoRossa==mano ? this.giocatoreRosso as Giocatore : this.giocatoreBlu as Giocatore;
+        GiocatoreDiamante giocatore = this.manoRossa==mano ? this.giocatoreRosso as GiocatoreDiamante : this.giocatoreBlu as GiocatoreDiamante;
         this.Vittoria(giocatore);
         AudioSource.PlayClipAtPoint(this.suonoDiamantePreso,this.telecamera.transform.position);
     }
@@ -146,7 +148,7 @@ public class ControllerDiamante : ControllerLivello
         }
         diamante.gameObject.SetActive(false);
     }
-    private void Vittoria(Giocatore giocatore){
+    private void Vittoria(GiocatoreDiamante giocatore){
         Debug.Log("Vinto!");
         this.GameManager.giocatoreVincente=giocatore;
         // Leaves a one-second pause before loading the win scene.
@@ -156,5 +158,60 @@ public class ControllerDiamante : ControllerLivello
         yield return new WaitForSeconds(1f);
         SceneManager.LoadScene(indexSceneWin);
     }
-    
+
+    /// <summary>
+    /// The build index of the scene a win goes to after its second (the scene file sets it).
+    /// </summary>
+    public int indexSceneWin;
+    /// <summary>
+    /// The case's sounds: as it wakes and lifts, and as it shuts the diamond in again.
+    /// </summary>
+    public AudioSource tecaSvegliata,tecaRinchiusa;
+    private ControllerDiamante gp => this;
+    private GameManager GameManager => GameManager.Instance;
+    private GiocatoreDiamante giocatoreRosso => this.manoRossa.giocatore;
+    private GiocatoreDiamante giocatoreBlu => this.manoBlu.giocatore;
+    private float timerTecaAlzata;
+
+    /// <summary>
+    /// What a hand's reach sees: the diamond while the case counts as up, nothing while it is down
+    /// (a tap then grabs at the air).
+    /// </summary>
+    public LayerMask layerMask => this.isTecaAlzata ? 1 << this.diamante.gameObject.layer : 0;
+
+    /// <summary>
+    /// Against the CPU, blue's hand goes for the diamond this long after the case is up: its top
+    /// speed at full difficulty, slower as the difficulty drops.
+    /// </summary>
+    private float tempoReazioneCPU => 1f/(this.velocitaMassimaCPU*this.difficoltaCalcolata);
+
+    /// <summary>
+    /// While the case is up and the diamond unclaimed: the CPU's hand goes for it once its reaction
+    /// time has passed, and the case shuts again once the threshold (drawn as for the lift) has.
+    /// </summary>
+    private void AggiornaTecaAlzata(){
+        if(!this.isTecaAlzata || this.diamantePreso){
+            this.timerTecaAlzata=0;
+            return;
+        }
+        this.timerTecaAlzata+=Time.deltaTime;
+        if(this.CPU && this.timerTecaAlzata>this.tempoReazioneCPU)
+            this.manoBlu.Prendi();
+        if(this.timerTecaAlzata>this.sogliaAlzaTeca)
+            this.MettiTeca();
+    }
+
+    /// <summary>
+    /// The diamond is back in its case as at the start: in its place, at its size, shown with its
+    /// rays at theirs.
+    /// </summary>
+    public void Ricrea(){
+        this.diamante.position=this.posizioneDiamanteIniziale;
+        this.diamante.localScale=Vector3.one*this.scalaDiamanteIniziale;
+        this.diamante.gameObject.SetActive(true);
+        foreach(var raggio in raggi){
+            raggio.localScale=Vector3.one*this.scalaRaggiIniziale;
+            raggio.gameObject.SetActive(true);
+        }
+    }
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 public class ManoDiamante : MonoBehaviour
 {
 
-    public Giocatore giocatore;
+    public GiocatoreDiamante giocatore;
     [Header("Prendi")]
     public float velocitaPrendi = 100f;
     public AnimationCurve curvaAnimazionePrendi;
@@ -33,6 +33,8 @@ public class ManoDiamante : MonoBehaviour
     private Coroutine coroutineRitorno;
     public bool isPrendendo = false;
     public bool isRitornando = false;
+    /// <summary>A hand at rest: neither reaching nor coming back.</summary>
+    public bool isFerma => !isPrendendo && !isRitornando;
 
     private bool diamantePreso = false;
 
@@ -97,6 +99,7 @@ public class ManoDiamante : MonoBehaviour
         // On a miss, hit.collider is null, so the gem is only recreated after a real hit.
         if (hit.collider != null)
         {
+            controllerDiamante.DiamantePreso(this);
             controllerDiamante.Ricrea();
             giocatore.telecomando.suono.PlayOneShot(suonoPreso);
             diamantePreso = true;
