@@ -76,10 +76,10 @@ public class BucaTalpa : MonoBehaviour {
 				vita -= Time.deltaTime * velocitaUscita;
 				yield return null;
 			}
-			// A hit or an ongoing Ritorna owns the state here; wait a frame and restart rather
-			// than pop out.
+			// A hit or an ongoing Ritorna owns the state here; wait until Ritorna has hidden the
+			// mole and restart rather than pop out.
 			if (posizioneTalpa == PosizioneTalpa.Transizione || posizioneTalpa == PosizioneTalpa.Stordita) {
-				yield return null;
+				yield return new WaitUntil(IsNascosta);
 				continue;
 			}
 			controller.listaTalpeNascoste.Add(this);
@@ -123,6 +123,7 @@ public class BucaTalpa : MonoBehaviour {
 			mesh.localScale = new Vector3(1, 0, 1);
 			particelle.Simulate(0);
 			particelle.Play();
+			posizioneTalpa = PosizioneTalpa.Nascosta;
 		}
 	}
 
@@ -150,8 +151,8 @@ public class BucaTalpa : MonoBehaviour {
         foreach (Transform item in transforms) {
             HPs.Add(item.GetChild(2).GetComponent<Image>());
         }
-		// Fills icons 0 through hp, so the transforms array needs at least hp + 1 entries.
-		for (int i = 0; i < controller.hp + 1; i++) {
+		// Fills the first hp icons, so the transforms array needs at least hp entries.
+		for (int i = 0; i < controller.hp; i++) {
 			HPs[i].fillAmount = 1;
 		}
 	}

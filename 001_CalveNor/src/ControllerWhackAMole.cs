@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,6 +14,10 @@ public class ControllerWhackAMole : ControllerLivello {
 	[ReadOnly] public Vector2 intervalloTempo;
 	[Header("Riferimenti")]
 	public ToccoVirtuale toccoCPU;
+	public ToccoWhackAMole toccoGatto;
+	public ToccoWhackAMole toccoTerra;
+	// How many health icons a hit mole fills on its colour's side.
+	public int hp;
 	private float timer;
 	private float sogliaTempo;
 	public BucaTalpa[] buche;
@@ -23,6 +28,15 @@ public class ControllerWhackAMole : ControllerLivello {
 	private Giocatore prossimoColore;
 	[SerializeField, ReadOnly] private int talpeRosseUscite;
 	[SerializeField, ReadOnly] private int talpeBluUscite;
+	// Points made so far; each one advances the difficulty.
+	[ReadOnly] public int round;
+
+	public bool InGioco => inizializzato && !vinto;
+
+	// The red (Talpa) and blue (Gatto) scores: a point added here goes through
+	// AumentaPunteggioGiocatore.
+	public int puntiTalpa { get => punteggioRosso; set => AumentaPunteggioGiocatore(Giocatore.ROSSO, value - punteggioRosso); }
+	public int puntiTerra { get => punteggioBlu; set => AumentaPunteggioGiocatore(Giocatore.BLU, value - punteggioBlu); }
 
 	public override void Start() {
 		base.Start();
@@ -34,6 +48,8 @@ public class ControllerWhackAMole : ControllerLivello {
         prossimoColore = UnityEngine.Random.Range(0, 2) == 0 ? Giocatore.Talpa : Giocatore.Gatto;
 		talpeRosseUscite = 0;
 		talpeBluUscite = 0;
+		if (CPU)
+			StartCoroutine(GiocaCPU());
     }
 
 	void Update() {
@@ -83,25 +99,60 @@ public class ControllerWhackAMole : ControllerLivello {
 	}
 
 	private void Sbuca() {
+		// A random free (hidden) hole takes the next colour, which alternates, for the mole it
+		// sends up next.
+		List<BucaTalpa> libere = listaTalpeNascoste.FindAll(buca => buca.IsNascosta());
+		if (libere.Count == 0)
+			return;
+		libere[UnityEngine.Random.Range(0, libere.Count)].coloreTalpa = prossimoColore;
+		if (prossimoColore == Giocatore.Talpa) {
+			prossimoColore = Giocatore.Gatto;
+			talpeBluUscite += 1;
+		} else {
+			prossimoColore = Giocatore.Talpa;
+			talpeRosseUscite += 1;
+		}
+	}
+
+	/// <summary>
+	/// The CPU plays blue in its half of the screen: once a blue mole is out there, it reacts in
+	/// (1 - difficoltaCalcolata) * 2 seconds and taps the mole's hole with its virtual touch.
+	/// </summary>
+	private IEnumerator GiocaCPU() {
+		while (true) {
+			BucaTalpa bersaglio = null;
+			yield return new WaitUntil(() => InGioco && (bersaglio = Array.Find(buche, buca => buca.coloreTalpa == Giocatore.Gatto && buca.posizioneTalpa == BucaTalpa.PosizioneTalpa.Uscita && Camera.main.WorldToScreenPoint(CentroBuca(buca)).y >= Screen.height / 2f)) != null);
+			yield return new WaitForSeconds((1 - difficoltaCalcolata) * 2);
+			toccoCPU.SetPosizione(CentroBuca(bersaglio));
+			toccoCPU.Tocca(Vector3.zero);
+			yield return null;
+		}
+	}
+
+	/// <summary>The centre of a hole in the world, where Colpito looks for a tap.</summary>
+	private Vector3 CentroBuca(BucaTalpa talpa) {
+		return this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / (float) Screen.height, -0.1f + talpa.transform.localPosition.y / (float) Screen.height));
 	}
 
 	public void Colpisci(Tocco tocco) {
 		if (tocco is ToccoVirtuale)
 			((ToccoVirtuale)tocco).Tocca(Vector3.zero);
-        BucaTalpa colpito = Colpito(tocco.posizione);
-		if (colpito == null)
+        BucaTalpa colpito = Colpito(tocco.posizioneInWorld);
+		if (colpito == null || !InGioco)
 			return;
-		//Cerco di colpi
+		//Cerco di colpi: a mole of the player's own colour, hit while it is out, scores
 		if (tocco.giocatore == Giocatore.Talpa) {
-			if (colpito.coloreTalpa != Giocatore.Talpa) {
+			if (colpito.coloreTalpa == Giocatore.Talpa && colpito.posizioneTalpa == BucaTalpa.PosizioneTalpa.Uscita) {
+				colpito.Colpita();
 				Punto(Giocatore.Talpa);
 				GetComponent<AudioSource>().PlayOneShot(suonoColpito, 1.0f);
-			} else colpito.Colpita();
+			}
 		} else {
-			if (colpito.coloreTalpa != Giocatore.Gatto) {
+			if (colpito.coloreTalpa == Giocatore.Gatto && colpito.posizioneTalpa == BucaTalpa.PosizioneTalpa.Uscita) {
+				colpito.Colpita();
 				Punto(Giocatore.Gatto);
 				GetComponent<AudioSource>().PlayOneShot(suonoColpito, 1.0f);
-			} else colpito.Colpita();
+			}
 		}
 	}
 
@@ -110,10 +161,11 @@ public class ControllerWhackAMole : ControllerLivello {
 		foreach (BucaTalpa talpa in buche) {
 			// Hole positions are scaled by screen height and dropped by 0.1 before the overlap
 			// test on layer 9 only; OnDrawGizmos must use the same formula.
-			Collider2D c = Physics2D.OverlapCircle(this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / (float) Screen.height, -0.1f + talpa.transform.localPosition.y / (float) Screen.height)), (raggioBuca / 10.0f), 1 << 9);
-			// Returns the first hole in array order whose circle overlaps and whose mole is not
-			// hidden.
-			if (c == null || talpa.IsNascosta())
+			Vector2 centro = CentroBuca(talpa);
+			Collider2D c = Physics2D.OverlapCircle(centro, (raggioBuca / 10.0f), 1 << 9);
+			// Returns the first hole in array order whose circle overlaps, whose mole is not
+			// hidden and within whose circle the position lies.
+			if (c == null || talpa.IsNascosta() || Vector2.Distance(posizione, centro) > raggioBuca / 10.0f)
 				continue;
 			return talpa;
 		}

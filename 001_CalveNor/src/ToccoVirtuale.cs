@@ -158,6 +158,16 @@ public class ToccoVirtuale : Tocco
 		isTapping = true;
 	}
 
+	/// <summary>
+	/// A tap where the touch is, moved by spostamento first: Vector3.zero taps right where it is.
+	/// Called while the touch is already pressed, the press becomes a tap that lifts next frame.
+	/// </summary>
+	public void Tocca(Vector3 spostamento)
+	{
+		SetPosizione(transform.position + spostamento);
+		Tap();
+	}
+
 	public void DoubleTap()
 	{
 		Tap();

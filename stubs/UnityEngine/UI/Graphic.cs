@@ -20,6 +20,7 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public float pixelsPerUnitMultiplier { get; set; } = 1;
+        public float fillAmount { get; set; } = 1;
     }
 
     public class Outline : UIBehaviour
