@@ -69,6 +69,15 @@ public class LookAt : MonoBehaviour
 		myTrans.localEulerAngles = look;
 	}
 
+	/// <summary>
+	/// Looks at a new target from now on.
+	/// </summary>
+	public void Inizializza(Transform target) {
+		this.target = target;
+		PrendiReferences();
+		Look();
+	}
+
 	private void Reset() {
 		asseLocalUp = Asse.Y;
 
