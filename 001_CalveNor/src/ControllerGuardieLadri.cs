@@ -42,6 +42,10 @@ public class ControllerGuardieLadri : ControllerLivello {
     int               match;
     RandomizerNonRipete randomizzatorePosizione;
 
+    // Blue's character, the CPU's side, and red's, the player's.
+    PersonaggioGuardieLadri ossy   => personaggioBlu;
+    PersonaggioGuardieLadri player => personaggioRosso;
+
     public override void Start() {
         base.Start();
     }
@@ -154,6 +158,14 @@ public class ControllerGuardieLadri : ControllerLivello {
                 //ad ogni secondo viene detratto un punto al tempo rimanente
                 timerMatch--;
 
+                //ogni sogliaSpawnMoneta secondi esce una moneta, al secondo quandoEsceLaBanconota una banconota
+                secondiSpawnMoneta++;
+                if (secondiSpawnMoneta % sogliaSpawnMoneta == 0) {
+                    moneteSpawnate++;
+                    var pool = secondiSpawnMoneta == quandoEsceLaBanconota ? poolBanconote : poolMonete;
+                    pool.Istanzia(PrendiNuovaMoneta(null).position, Vector3.zero);
+                }
+
                 //visualizzo i secondi rimanenti
                 scrittaSecondi.text = timerMatch.ToString("00");
                 if (timerMatch <= 10) {
@@ -192,7 +204,16 @@ public class ControllerGuardieLadri : ControllerLivello {
     }
 
     public void GiocatoreCatturato(Giocatore giocatore) {
+        matchInCorso = false;
         StartCoroutine(MatchFinito(true));
+    }
+
+    /// <summary>
+    /// The fade has cleared: both characters can move.
+    /// </summary>
+    void IniziaLivello() {
+        personaggioRosso.SetCanTap(true);
+        personaggioBlu.SetCanTap(true);
     }
 
     public void ImpostaOstacoli(Transform target) {
