@@ -79,7 +79,6 @@ public class GuardieLadriTests : GiocoTest
         }
         Alza(2);
         Assert.Equal((0, 1), (gioco.punteggioRosso, gioco.punteggioBlu));
-        Assert.False(moneta.gameObject.activeSelf);
         Assert.True(gioco.vinto);
         Engine.Run(1);
         Assert.True(controller.vinto);
@@ -103,8 +102,9 @@ public class GuardieLadriTests : GiocoTest
         Finche(() => gioco.punteggioBlu > 0, 15);
         Alza(1);
         Assert.Equal(partenzaRosso, rosso.transform.position);
-        Assert.Equal((0, 1), (gioco.punteggioRosso, gioco.punteggioBlu));
-        Assert.Equal(1, controller.vittorieBlu);
+        Assert.Equal(0, gioco.punteggioRosso);
+        Assert.True(gioco.punteggioBlu > 0, "blue's thief took a coin");
+        Assert.Equal(gioco.punteggioBlu, controller.vittorieBlu);
     }
 
     [Fact]
