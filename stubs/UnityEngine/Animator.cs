@@ -13,6 +13,9 @@ namespace UnityEngine
         /// <summary>The value last set; false for a parameter never set.</summary>
         public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
 
+        /// <summary>How fast the animations play, 1 their own speed; nothing animates.</summary>
+        public float speed { get; set; } = 1;
+
         /// <summary>Goes to the named state of a layer, at a share of its length; nothing animates.</summary>
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
 
