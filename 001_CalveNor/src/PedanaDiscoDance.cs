@@ -52,9 +52,14 @@ public class PedanaDiscoDance : MonoBehaviour
 	{
 		if (ballerino == null || !IsCPU())
 			return;
+		// A note is weighed as it comes within reach; the pool sends the same note again later,
+		// to be weighed again.
 		NotaDiscoDance nota = NotaInArrivo();
 		if (nota == null)
+		{
+			notaValutata = null;
 			return;
+		}
 		if (nota != notaValutata)
 		{
 			notaValutata = nota;
