@@ -7,6 +7,11 @@ public class MuroFireworks : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter2D(Collider2D collider)
 	{
+		Razzo razzo = collider.GetComponent<Razzo>();
+		if (razzo != null && razzo.giocatore != girandolaDiAppartenenza.giocatore)
+		{
+			girandolaDiAppartenenza.MuroColpito();
+		}
 	}
 
 	public GirandolaRazzi girandolaDiAppartenenza;
