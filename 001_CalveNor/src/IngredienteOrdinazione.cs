@@ -5,8 +5,15 @@ using UnityEngine;
 /// </summary>
 public class IngredienteOrdinazione : MonoBehaviour
 {
+	/// <summary>
+	/// The slot shows that ingredient's sprite; Nessuno leaves it empty.
+	/// </summary>
 	public void PosizionaIngrediente(IngredientePizza.TipoIngredientePizza ingrediente)
 	{
+		bool mostra = ingrediente != IngredientePizza.TipoIngredientePizza.Nessuno;
+		sprite.enabled = mostra;
+		if (mostra)
+			sprite.sprite = listaSprite[(int)ingrediente];
 	}
 
 	public Sprite[] listaSprite;
