@@ -20,6 +20,9 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Plays the default clip from its start.</summary>
+        public bool Play() => Play(clip.name);
+
         /// <summary>Whether a state was played within the default clip's length.</summary>
         public bool isPlaying => Time.time < playingUntil;
 
