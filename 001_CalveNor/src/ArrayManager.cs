@@ -15,4 +15,7 @@ public static class ArrayManager
 	{
 		array = new T[0];
 	}
+
+	/// <summary>One of the elements at random, from SKUnityToolkit's shared random source.</summary>
+	public static T GetRandomElement<T>(this T[] array) => SKUnityToolkit.RngSingleton.main.Choose(array);
 }

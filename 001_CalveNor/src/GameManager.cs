@@ -88,4 +88,21 @@ public class GameManager : Singleton<GameManager>
 	{
 		this.livelloCorrente.controllerLivello.Vittoria(giocatore);
 	}
+
+	// Mice (ControllerTopolini: Topolino, ZampaGatto), which reach these as GameController: the
+	// level's sounds play on the AudioManager's first channel, and a caught mouse's button lets go.
+	public GameManager audioHandler => this;
+
+	public AudioSource sourceGioco => audioManager.suoni[0];
+
+	public GameManager gameplay1 => this;
+
+	public GameManager ggscore => this;
+
+	/// <summary>The button lets go of the mouse it held, until the player's next mouse takes it.</summary>
+	public void HandlePressKey(Touchable tasto)
+	{
+		tasto.pressedDelegate = null;
+		tasto.releasedDelegate = null;
+	}
 }

@@ -15,6 +15,7 @@ public enum Giocatore
 	GIOCATORE_ARANCIONE = ROSSO,
 	Talpa = ROSSO,
 	Player = ROSSO,
+	Giocatore = ROSSO,
 
 	BLU,
 
