@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using SKUnityToolkit;
+using DG.Tweening;
 
 /// <summary>
 /// Mice level: a cheese timer fills and then opens the scoring area, and cat paws strike after
@@ -29,6 +32,28 @@ public class ControllerTopolini : ControllerLivello
     private float sogliaTimerZampa;
     private float timerFormaggio;
 
+    /// <summary>The coins on the track, which a point sends to a mouse; none unless the scene lays some.</summary>
+    public List<MoneteTopolini> listaMonete = new List<MoneteTopolini>();
+    /// <summary>The path of the paws that the mice do not hurry past (a path to try the paws on); none by default.</summary>
+    public int pathTest = -1;
+
+    private Dictionary<int, CasellaZampa> caselle;
+
+    /// <summary>The game is over: no more points, paws or cheese.</summary>
+    bool isMorte => vinto;
+
+    /// <summary>After tempoMatchPerDifficoltaMassima seconds of play the cheese fills and the paws come faster.</summary>
+    bool isDifficoltaMassima => timerDifficoltaMassima >= tempoMatchPerDifficoltaMassima;
+
+    /// <summary>The slot of each paw over the track, by its index in zampe.</summary>
+    public Dictionary<int, CasellaZampa> caselleZampe => caselle ??= Enumerable.Range(0, zampe.Length).ToDictionary(i => i, i => new CasellaZampa { giocatore = this, manicaId = i, zampaGatto = zampe[i] });
+
+    /// <summary>The slots whose paw has come in and not yet struck.</summary>
+    public Dictionary<int, CasellaZampa> caselleZampePieni => caselleZampe.Where(casella => casella.Value.zampaGatto.isOccupata).ToDictionary(casella => casella.Key, casella => casella.Value);
+
+    /// <summary>The cat is the level: its sleeves are the paws' slots.</summary>
+    public Dictionary<int, CasellaZampa> maniche => caselleZampe;
+
     public override void Start()
     {
         base.Start();
@@ -44,8 +69,9 @@ public class ControllerTopolini : ControllerLivello
 
     public bool IsFormaggioAttivo()
     {
-        // Zero or negative means the cheese phase has started.
-        return timerFormaggio <= 0;
+        // Zero or negative means the cheese phase has started; the area is open from the cheese's
+        // coming out until a mouse takes it.
+        return timerFormaggio <= 0 && areaFormaggio.enabled;
     }
 
     public void Punto(Giocatore giocatore)
@@ -55,9 +81,11 @@ public class ControllerTopolini : ControllerLivello
 
         areaFormaggio.enabled = false;
         formaggio.ombra.position = areaFormaggio.transform.position;
+        AumentaPunteggioGiocatore(giocatore);
+        // The cheese is taken: the next one fills from the start.
+        timerFormaggio = sogliaFormaggio;
 
-        // Giocatore.Giocatore scores like Arancia. With no coins on the track nothing changes
-        // except disabling the area.
+        // Giocatore.Giocatore scores like Arancia. With no coins on the track the point is all.
         if ((giocatore == Giocatore.Arancia) || (giocatore == Giocatore.Giocatore))
         {
             if (listaMonete.Count == 0)
@@ -138,7 +166,8 @@ public class ControllerTopolini : ControllerLivello
                 formaggio.mesh.GetComponent<Animation>().Play();
                 SKAudio.Play(suonoFormaggioSpawnato);
                 // -70 starts the active phase, which counts back up to 0 at 1 per second. The
-                // slider expression goes from 0 at -70 to about 1.17 at 0.
+                // slider expression goes from about -0.33 at -70 (the slider shows 0 until -10) to
+                // about 0.83 at 0.
                 timerFormaggio = -70;
             }
 
@@ -213,6 +242,15 @@ public class ControllerTopolini : ControllerLivello
             timerZampa = Random.Range(0, intervalloTimerZampe.x) / 10;
         else
             timerZampa = Random.Range(0, intervalloTimerZampe.x);
+    }
+
+    /// <summary>
+    /// A paw caught the mouse, which goes: its player's side is out of play, so that no paw comes
+    /// in, until its player's next mouse comes back (GiocatoreTopolini.Spezza).
+    /// </summary>
+    public void Muori(Topolino topo)
+    {
+        topo.controllerController.palloneAttivo = false;
     }
 
 }

@@ -9,7 +9,7 @@ using System.Collections;
 public class Topolino : MonoBehaviour
 {
     [Header("Impostazioni")]
-    public Giocatore giocatore;
+    public GiocatoreTopolini giocatore;
     public float velocitaGirata = 1f;
     public float velocitaMovimento = 5f;
     public float volumeSuonoCorsa = 1f;
@@ -43,10 +43,87 @@ public class Topolino : MonoBehaviour
     bool isStunnato;
 
     float timerCPU;
+    Vector3 posizioneIniziale;
+
+    /// <summary>The side that plays this mouse: its paws wait while the side's mouse is out.</summary>
+    public GiocatoreTopolini controllerController => giocatore;
+
+    /// <summary>Blue's mouse against the CPU, which runs it by itself.</summary>
+    bool isCPU => controller.CPU && giocatore.giocatore == Giocatore.BLU;
 
     private void Start()
     {
-        
+        // The mouse waits wound up where it stands until its player lets it go; the button on the
+        // player's half of the screen holds it from now on.
+        posizioneIniziale = myTrans.position;
+        Blocca();
+        giocatore.tastoTopolini.pressedDelegate = OnPress;
+        giocatore.tastoTopolini.releasedDelegate = OnRelease;
+        StartCoroutine(CorsaCoroutine());
+        StartCoroutine(CPUCoroutine());
+    }
+
+    /// <summary>
+    /// Each frame: in the open cheese area the mouse takes the cheese and its player scores; past
+    /// the top of the screen it comes round again from where it started.
+    /// </summary>
+    IEnumerator CorsaCoroutine()
+    {
+        while (true)
+        {
+            yield return null;
+            if (controller.IsFormaggioAttivo() && controller.areaFormaggio.IsPositionInside(myTrans.position))
+            {
+                GameController.instance.audioHandler.sourceGioco.PlayOneShot(suonoFormaggio);
+                controller.Punto(giocatore.giocatore);
+            }
+            else if (Camera.main.WorldToViewportPoint(myTrans.position).y > 1f)
+            {
+                myTrans.position = posizioneIniziale;
+                myTrans.up = Vector2.up;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Against the CPU, blue's mouse looks every frequenzaCPU seconds whether a paw that came in is
+    /// over its way: then it stops until the paw has struck, unless the paw is already close ahead
+    /// (within the 2 that Update hurries by), where it runs on past it; else it runs. The harder the
+    /// game, the likelier it looks.
+    /// </summary>
+    IEnumerator CPUCoroutine()
+    {
+        yield return null;
+        if (!isCPU)
+            yield break;
+        CalcolaFrequenzaCPU();
+        while (true)
+        {
+            yield return new WaitForSeconds(frequenzaCPU);
+            bool zampaVicina = Physics2D.Raycast(this.myTrans.position, Vector2.up, 2f, this.layerPericolo).collider != null;
+            if (UnityEngine.Random.value < controller.difficoltaCalcolata && IsSottoZampa() && !zampaVicina)
+                Blocca();
+            else
+                Sblocca();
+        }
+    }
+
+    /// <summary>A paw comes in: the mouse sweats.</summary>
+    public void Entra()
+    {
+        this.gocceSudore.Play();
+    }
+
+    /// <summary>The mouse is found out: it ducks, and dazed it cannot be caught for a while.</summary>
+    public void Smaschera()
+    {
+        Stunna();
+    }
+
+    /// <summary>The mouse dies as under a paw, and its player's next comes back.</summary>
+    public void Morte()
+    {
+        PrendiDanno();
     }
 
     private void Ferma()
@@ -282,10 +359,15 @@ public class Topolino : MonoBehaviour
 
     public void OnPress(Tocco tocco)
     {
+        // A finger does not hold the CPU's mouse.
+        if (!isCPU)
+            Blocca();
     }
 
     public void OnRelease(Tocco tocco)
     {
+        if (!isCPU)
+            Sblocca();
     }
 
     public void OnTriggerEnter2D(Collider2D collider)

@@ -55,9 +55,27 @@ public class ZampaGatto : MonoBehaviour
     [SerializeField] bool inspector_bottone_21;
     private bool isAbbassandoZampa;
 
+    /// <summary>The timeline that brings the paw in and out (ControllerTopolini.EntraZampa plays it).</summary>
+    public TimelineZampa entraOutro;
+
+    /// <summary>The paw's mesh, shown while it plays: no other paw comes in meanwhile.</summary>
+    public GameObject controlMesh => zampa.gameObject;
+
+    /// <summary>The moving paw, whose side of the track the mice are on when it comes in.</summary>
+    public Transform bambino => zampa;
+
+    /// <summary>Where the paw means to strike.</summary>
+    public Transform posizioneZampaIntenzione => posizioneZampaGiu;
+
     void Start()
     {
-        
+        // Out of the track, harmless and hidden until its timeline brings it in, in one of the
+        // random colours.
+        Colora();
+        zampa.position = posizioneFuori.position;
+        colliderZampaFisico.enabled = false;
+        colliderDanno.SetActive(false);
+        controlMesh.SetActive(false);
     }
 
     public void EntraEditor()
