@@ -92,4 +92,21 @@ public class GameManager : Singleton<GameManager>
 	// Diamond heist (ControllerDiamante): the player whose hand took the diamond.
 	/// <summary>The diamond's taker scores in the level in play, which they win at its punteggioPerVincere.</summary>
 	public GiocatoreDiamante giocatoreVincente { set => this.livelloCorrente.controllerLivello.AumentaPunteggioGiocatore(value.giocatore); }
+
+	// Mice (ControllerTopolini: Topolino, ZampaGatto), which reach these as GameController: the
+	// level's sounds play on the AudioManager's first channel, and a caught mouse's button lets go.
+	public GameManager audioHandler => this;
+
+	public AudioSource sourceGioco => audioManager.suoni[0];
+
+	public GameManager gameplay1 => this;
+
+	public GameManager ggscore => this;
+
+	/// <summary>The button lets go of the mouse it held, until the player's next mouse takes it.</summary>
+	public void HandlePressKey(Touchable tasto)
+	{
+		tasto.pressedDelegate = null;
+		tasto.releasedDelegate = null;
+	}
 }
