@@ -29,6 +29,9 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, float endValue, float duration)
             => Add(target, duration, t => { Vector3 from = target.localScale; return k => target.localScale = Vector3.LerpUnclamped(from, Vector3.one * endValue, k); });
 
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+            => Add(target, duration, t => { Vector3 from = target.localScale; return k => target.localScale = Vector3.LerpUnclamped(from, endValue, k); });
+
         /// <summary>Turns to the euler angles given, or by them when relative.</summary>
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
             => Add(target, duration, t => { Vector3 from = target.eulerAngles, to = t.relative ? from + endValue : endValue; return k => target.eulerAngles = Vector3.LerpUnclamped(from, to, k); });

@@ -16,6 +16,24 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
         internal static bool Includes(int mask, GameObject go) => (mask & (1 << go.layer)) != 0;
+
+        /// <summary>The layers' names: Unity's own, then the project's, which take the next free user layer (from 8) the first time they are asked for, as the project settings would hold them.</summary>
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        static readonly List<string> userNames = new List<string>();
+
+        public static int NameToLayer(string layerName)
+        {
+            int builtIn = Array.IndexOf(names, layerName);
+            if (builtIn >= 0) return builtIn;
+            lock (userNames)
+            {
+                if (!userNames.Contains(layerName) && userNames.Count < 24) userNames.Add(layerName);
+                int user = userNames.IndexOf(layerName);
+                return user < 0 ? -1 : 8 + user;
+            }
+        }
+
+        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (mask, l) => mask | 1 << l);
     }
 
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
