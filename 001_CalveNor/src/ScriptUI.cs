@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The screen over the pool table: the slider of the shot's power, the banner of a new turn, the
+/// panels of the end, and the level they show.
+/// </summary>
+public class ScriptUI : Singleton<ScriptUI>
+{
+	public Slider caricaSlider;
+	public Timeline cambioTurno;
+	public GameObject pannelloVinto;
+	public ControllerLivelloUI controllerLivelloUI;
+	public ControllerPool controllerLivello;
+
+	public bool programmaChiamataSuPunto;
+
+	/// <summary>
+	/// The power slider shows while a shot can be taken, that is once the last one is over.
+	/// </summary>
+	public void aggiornaSchermoBiliardo()
+	{
+		caricaSlider.gameObject.SetActive(controllerLivello.isAzioneFinita);
+	}
+}
