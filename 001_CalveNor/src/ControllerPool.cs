@@ -3,6 +3,9 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 using SKUnityToolkit;
+using DG.Tweening;
+using SKAudio = AudioManagerExtensionMethod;
+using SKPlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>
 /// Pool level controller: tracks whose turn it is, balls potted per turn, fouls and the shot count,
@@ -29,6 +32,8 @@ public class ControllerPool : ControllerLivello
     public AudioSource fischio;
     public LayerMask layerMaskTraiettoria;
     public Transform pallaNera;
+    /// <summary>The pocket that the CPU plays for and that the aim's power is weighed against.</summary>
+    public Transform sceltaBuca;
     public Transform containerPalline;
     public GameObject pallaDavanti;
     public SpriteRenderer spritePallaDavanti;
@@ -49,6 +54,9 @@ public class ControllerPool : ControllerLivello
     public float potenzaLancio;
     public float potenzaMassima;
     public float velocitaMassimaPerEntrareInBuca;
+
+    /// <summary>Seconds the CPU waits before its shot.</summary>
+    public float delay;
 
     public LineRenderer freccia;
     public LineRenderer traiettoria;
@@ -269,6 +277,18 @@ public class ControllerPool : ControllerLivello
     }
 
     /// <summary>
+    /// The level's end, once the black is down: the player whose shot potted it wins if none of
+    /// their balls is left on the table, else the other player wins.
+    /// </summary>
+    public void Fine()
+    {
+        Giocatore giocatore = turno == Giocatore.Arancia ? Giocatore.Rosso : Giocatore.Blu;
+        TipoPallaBiliardo tipoMio = giocatore == Giocatore.Rosso ? TipoPallaBiliardo.Rossa : TipoPallaBiliardo.Blu;
+        bool tutteInBuca = Array.TrueForAll(listaPalle, palla => !palla.gameObject.activeSelf || palla.GetComponent<PallaBilliardo>().tipo != tipoMio);
+        Vittoria(tutteInBuca ? giocatore : giocatore == Giocatore.Rosso ? Giocatore.Blu : Giocatore.Rosso);
+    }
+
+    /// <summary>
     /// Penalises the given player once per shot; isFallo is cleared only in LanciaPalla, so repeat
     /// calls within one shot are ignored.
     /// </summary>
@@ -469,9 +489,9 @@ public class ControllerPool : ControllerLivello
             float distanzaInverso=direzione.magnitude;
             // Point beyond the cue ball on the side away from the origin; only its direction is
             // used.
-            Vector3 puntoContrario = posCPU - (direzione*(1+distanzaInverso));
-            Vector2 verso = (puntoContrario - new Vector3(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y,0)).normalized;
-            LanciaPalla(verso*11);
+            Vector3 puntoLontano = posCPU - (direzione*(1+distanzaInverso));
+            Vector2 versoLontano = (puntoLontano - new Vector3(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y,0)).normalized;
+            LanciaPalla(versoLontano*11);
             return;
         }
 
@@ -521,7 +541,7 @@ public class ControllerPool : ControllerLivello
 
     public void TiroCPUdelayed ()
     {
-        // delay comes from the base class.
+        // delay is set with the level.
         LeanTween.delayedCall(delay, delegate (){ TiroCPU();});
     }
 
