@@ -150,8 +150,9 @@ public class ControllerPool : ControllerLivello
     }
 
 	/// <summary>
-	/// Ends a turn. If the opponent potted one of their balls the turn passes; otherwise the front
-	/// marker is shown again, animated from the back marker when one is active.
+	/// Ends a turn: the front marker is shown again, animated from the back marker when one is
+	/// active. AzioneFinita has decided the turn and zeroed the counters before this, so the
+	/// branches for an opponent's pot pass nothing.
 	/// </summary>
 	private void CambiaTurno()
     {
@@ -546,8 +547,8 @@ public class ControllerPool : ControllerLivello
     }
 
     /// <summary>
-    /// Counts the shot and hands the turn over when the opponent potted. isAzioneFinita is set back
-    /// to false before CambiaTurno, so the stillness check runs again.
+    /// Ends the shot: counts it, keeps the turn with the shooter who potted a ball of their own
+    /// without a foul and else hands it over; the pot counters start again for the next shot.
     /// </summary>
     private void AzioneFinita()
 	{
@@ -557,20 +558,18 @@ public class ControllerPool : ControllerLivello
 
 		ScriptUI.instance.aggiornaSchermoBiliardo();
 
-		if ((palleInBucaBLUnelTurno>0) && (turno==Giocatore.Arancia))
+		if ((palleInBucaROSSEnelTurno==0 || isFallo) && (turno==Giocatore.Arancia))
 			{
 	            turno = Giocatore.Blu;
 				palleInBucaBLUnelTurno=0;
 			}
 		else
-			if ((palleInBucaROSSEnelTurno>0) && (turno==Giocatore.Blu))
+			if ((palleInBucaBLUnelTurno==0 || isFallo) && (turno!=Giocatore.Arancia))
 				{
 	                turno = Giocatore.Arancia;
 					palleInBucaROSSEnelTurno=0;
 				}
-		
-
-		isAzioneFinita=false;
+		palleInBucaROSSEnelTurno=palleInBucaBLUnelTurno=0;
 
         CambiaTurno();
 
@@ -594,7 +593,8 @@ public class ControllerPool : ControllerLivello
 
     /// <summary>
     /// Clears all motion and the first-hit record, hides the aiming UI, then applies the impulse.
-    /// The direction's length times potenzaLancio sets the strength.
+    /// The direction's length times potenzaLancio sets the strength. The shot runs from here until
+    /// FixedUpdate finds the balls still again.
     /// </summary>
     public void LanciaPalla(Vector2 direzione)
     {
@@ -616,6 +616,8 @@ public class ControllerPool : ControllerLivello
         biancaHaColpito=false;
 
         isFallo=false;
+        isAzioneFinita=false;
+        wasFermo=false;
         isCaricando = false;
         traiettoria.enabled = false;
         freccia.enabled = false;
@@ -665,7 +667,7 @@ public class ControllerPool : ControllerLivello
         {
             // A touch inside the cue ball radius (its scale) is ignored, so dragging back over the
             // ball does not rework the power.
-            if (((tocco.posizione - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
+            if ((((Vector2)tocco.posizioneInWorld - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
             {
                 // IL COLPO E' PARTITO MA IL DRAG CONTINUA --> EVITARE CALO VELOCITA' ADDITIVO
                 return;
@@ -673,7 +675,7 @@ public class ControllerPool : ControllerLivello
 
             Vector2 posizionePallaBianca=new Vector2(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y);
 
-            Vector2 direzione =  posizionePallaBianca-tocco.posizione;
+            Vector2 direzione =  posizionePallaBianca-(Vector2)tocco.posizioneInWorld;
             float distanza = direzione.magnitude;
             direzione=(direzione / distanza);
 
@@ -686,7 +688,7 @@ public class ControllerPool : ControllerLivello
             
             //VISUALIZZAZIONE DELLA LINEA PER IL FEEDBACK SU-->GIU-->SINISTRA-->DESTRA
             freccia.SetPosition(0, posizionePallaBianca);
-            freccia.SetPosition(1, tocco.posizione);
+            freccia.SetPosition(1, tocco.posizioneInWorld);
 
             if (hit.collider)
             {
@@ -701,7 +703,7 @@ public class ControllerPool : ControllerLivello
                 Vector2 newDirezioneFinoBuca = newPosizionePallina - newPosizioneBuca;
                 float newDistanzaBuca=newDirezioneFinoBuca.magnitude;
 
-                float mioAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaBianca-tocco.posizione);
+                float mioAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaBianca-(Vector2)tocco.posizioneInWorld);
                 float bucaAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaDaColpire-newPosizioneBuca);
 
                 //bucaAngolo PIU PICCOLO è MEGLIO
@@ -735,13 +737,13 @@ public class ControllerPool : ControllerLivello
 
         if (isCaricando && pallaBiancaRigidbody)
         {
-            if (((tocco.posizione - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
+            if ((((Vector2)tocco.posizioneInWorld - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
             {
                 // IL COLPO E' PARTITO MA IL DRAG CONTINUA --> EVITARE CALO VELOCITA' ADDITIVO
                 return;
             }
 
-            Vector2 direzione = pallaBiancaRigidbody.transform.position - (Vector3)(Vector2)tocco.posizione;
+            Vector2 direzione = pallaBiancaRigidbody.transform.position - (Vector3)(Vector2)tocco.posizioneInWorld;
             float distanzaTMP = direzione.magnitude;
             direzione=(direzione / distanzaTMP);
 
