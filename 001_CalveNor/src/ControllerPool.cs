@@ -93,7 +93,8 @@ public class ControllerPool : ControllerLivello
 
     /// <summary>
     /// Called when a ball drops. A null buca hides the ball at once; otherwise it is reparented to
-    /// the pocket, slides in over 0.25 s, then is hidden.
+    /// the pocket, slides in over 0.25 s, then is hidden. A red or blue ball down is a point of
+    /// its colour's player; the game is ended by the black, not by the points.
     /// </summary>
     public void PallaInBuca(TipoPallaBiliardo tipoPalla,GameObject pallaInBuca, Transform buca) 
     {
@@ -103,6 +104,7 @@ public class ControllerPool : ControllerLivello
         {
             case TipoPallaBiliardo.Rossa:
                 palleInBucaROSSEnelTurno += 1;
+                AumentaPunteggioGiocatore(Giocatore.Rosso, 1, false);
 
                 if (buca != null)
 				{
@@ -115,6 +117,7 @@ public class ControllerPool : ControllerLivello
 
             case TipoPallaBiliardo.Blu:
                 palleInBucaBLUnelTurno += 1;
+                AumentaPunteggioGiocatore(Giocatore.Blu, 1, false);
 
                 if (buca != null)
                 {
@@ -219,6 +222,9 @@ public class ControllerPool : ControllerLivello
 
     private void BiancaInBuca ()
     {
+        // The white down is the shooter's foul, given to the other player.
+        Fallo(turno == Giocatore.Arancia ? Giocatore.Blu : Giocatore.Arancia);
+
         // Waits the same 0.25 s as the pocket slide, so the ball is moved back only after it has
         // been hidden.
         LeanTween.delayedCall(0.25f, delegate ()
@@ -290,8 +296,9 @@ public class ControllerPool : ControllerLivello
     }
 
     /// <summary>
-    /// Penalises the given player once per shot; isFallo is cleared only in LanciaPalla, so repeat
-    /// calls within one shot are ignored.
+    /// Gives a foul to the given player, once per shot; isFallo is cleared only in LanciaPalla, so
+    /// repeat calls within one shot are ignored. The other side pays: a ball of theirs comes back
+    /// from the pockets and their pots of this shot stop counting.
     /// </summary>
     public void Fallo(Giocatore giocatore)
     {
@@ -300,14 +307,15 @@ public class ControllerPool : ControllerLivello
 		isFallo=true;
         if (giocatore == Giocatore.Arancia)
         {
-            // Brings back the first ball of the opposing colour in list order and moves it to the
-            // container.
+            // Brings back the first potted ball of the opposing colour in list order and moves it
+            // to the container.
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo && !palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(true);
+                    DiminuisciPunteggioGiocatore(Giocatore.Blu);
                     break;
                 }
             }
@@ -325,10 +333,11 @@ public class ControllerPool : ControllerLivello
         {
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo && !palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(true);
+                    DiminuisciPunteggioGiocatore(Giocatore.Rosso);
                     break;
                 }
             }
