@@ -516,7 +516,7 @@ public class ControllerPool : ControllerLivello
 
         direzioneFinoBuca=direzioneFinoBuca.normalized;
 
-        Vector3 direzioneTiro = posizioneMia-posizionePallaDaColpire;
+        Vector3 direzioneTiro = posizionePallaDaColpire-posizioneMia;
         float distanzaTiro=direzioneTiro.magnitude;
 
         direzioneTiro=direzioneTiro.normalized;
@@ -526,7 +526,7 @@ public class ControllerPool : ControllerLivello
         if (distanzaTiro>1)
             distanzaTiro=0.35f;
 
-        Vector3 puntoContrario = posizionePallaDaColpire - (direzioneFinoBuca*(pallaBiancaRigidbody.transform.localScale.x+distanzaTiro));
+        Vector3 puntoContrario = posizionePallaDaColpire + (direzioneFinoBuca*(pallaBiancaRigidbody.transform.localScale.x+distanzaTiro));
         Vector2 verso = (puntoContrario - posizioneMia).normalized;
 
         
@@ -557,7 +557,8 @@ public class ControllerPool : ControllerLivello
 
     /// <summary>
     /// Ends the shot: counts it, keeps the turn with the shooter who potted a ball of their own
-    /// without a foul and else hands it over; the pot counters start again for the next shot.
+    /// without a foul and else hands it over (to the CPU, which then shoots, when it plays blue);
+    /// the pot counters start again for the next shot.
     /// </summary>
     private void AzioneFinita()
 	{
@@ -569,7 +570,7 @@ public class ControllerPool : ControllerLivello
 
 		if ((palleInBucaROSSEnelTurno==0 || isFallo) && (turno==Giocatore.Arancia))
 			{
-	            turno = Giocatore.Blu;
+	            turno = CPU ? Giocatore.CPU : Giocatore.Blu;
 				palleInBucaBLUnelTurno=0;
 			}
 		else
@@ -581,6 +582,9 @@ public class ControllerPool : ControllerLivello
 		palleInBucaROSSEnelTurno=palleInBucaBLUnelTurno=0;
 
         CambiaTurno();
+
+        if (turno==Giocatore.CPU)
+            TiroCPUdelayed();
 
 	}
 
@@ -648,9 +652,9 @@ public class ControllerPool : ControllerLivello
 		if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target trascinata");
 
-		// Input is accepted only when the balls are still and the previous shot is over, except on
-		// the CPU's turn.
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		// Input is accepted only when the balls are still and the previous shot is over, and never
+		// on the CPU's turn.
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 
            if (!isCaricando)
@@ -668,7 +672,7 @@ public class ControllerPool : ControllerLivello
         if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target trattenuta");
 
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 		
 
@@ -740,7 +744,7 @@ public class ControllerPool : ControllerLivello
         if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target rilasciata");
 
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 		
 
