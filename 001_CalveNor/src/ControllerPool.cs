@@ -250,6 +250,11 @@ public class ControllerPool : ControllerLivello
 
     private void NeraInBuca()
     {
+        // Turns this controller off at once: FixedUpdate stops, so the shot that potted the black
+        // never ends, its turn stays for Fine and the touches stay refused for the rest of the
+        // level. Its object stays on for the win's coroutine.
+        enabled = false;
+
         // After the black shrinks to zero in 0.25 s, the best shot count is stored and the win
         // panel follows.
         pallaNera.DOScale(new Vector3(0, 0, 0), 0.25f).OnComplete(delegate
@@ -266,9 +271,6 @@ public class ControllerPool : ControllerLivello
 
 			if(isAzioneFinita)
 	            pallaNera.gameObject.SetActive(false);
-            // Disables this controller, so FixedUpdate and touch input stop for the rest of the
-            // level.
-            gameObject.SetActive(false);
 			
 			LeanTween.delayedCall(ScriptUI.instance.pannelloVinto, 0.5f, delegate (){ScriptUI.instance.pannelloVinto.SetActive(true);});
 
