@@ -30,9 +30,9 @@ public static partial class ScenaGioco
 		controller.suonoPallaInBuca = Suono("pallaInBuca");
 		controller.fischio = Oggetto(radice, "Fischio", Vector3.zero).AddComponent<AudioSource>();
 		controller.fischio.clip = Suono("fischio");
-		controller.sogliaFermo = 0.05f;
-		controller.potenzaMassima = 6;
-		controller.potenzaLancio = 6;
+		controller.sogliaFermo = 0.02f;
+		controller.potenzaMassima = 12;
+		controller.potenzaLancio = 12;
 		controller.velocitaMassimaPerEntrareInBuca = 30;
 		controller.delay = 1;
 		controller.isFermo = true;
@@ -48,13 +48,14 @@ public static partial class ScenaGioco
 		controller.freccia = LineaPool(radice, "Freccia");
 		controller.traiettoria = LineaPool(radice, "Traiettoria");
 
-		// The cushions, with a gap at each pocket, and the pockets' triggers in the gaps.
+		// The cushions, thick enough that no fast ball crosses one in a step, with a gap at each
+		// pocket, and the pockets' triggers in the gaps.
 		var sponda = new PhysicsMaterial2D { bounciness = 0.8f };
-		foreach (float y in new[] { -9.3f, 9.3f })
-			SpondaPool(radice, new Vector2(0, y), new Vector2(7.2f, 0.6f), sponda);
-		foreach (float x in new[] { -4.8f, 4.8f })
+		foreach (float y in new[] { -9.75f, 9.75f })
+			SpondaPool(radice, new Vector2(0, y), new Vector2(7.2f, 1.5f), sponda);
+		foreach (float x in new[] { -5.25f, 5.25f })
 			foreach (float y in new[] { -4.4f, 4.4f })
-				SpondaPool(radice, new Vector2(x, y), new Vector2(0.6f, 7.4f), sponda);
+				SpondaPool(radice, new Vector2(x, y), new Vector2(1.5f, 7.4f), sponda);
 		var buche = new Transform[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -147,7 +148,11 @@ public static partial class ScenaGioco
 		sponda.sharedMaterial = materiale;
 	}
 
-	/// <summary>A ball of that colour: a blank sprite scaled 1.13 with its circle, body and colour tag.</summary>
+	/// <summary>
+	/// A ball of that colour: a blank sprite scaled 1.13 with its circle, body and colour tag. The
+	/// mass keeps the speeds of the controller's impulses (its power squared, the CPU's 13 squared)
+	/// within the table.
+	/// </summary>
 	static Rigidbody2D PallaPool(GameObject radice, string nome, TipoPallaBiliardo tipo, Vector2 punto, PhysicsMaterial2D materiale)
 	{
 		GameObject oggetto = Oggetto(radice, nome, punto);
@@ -156,7 +161,8 @@ public static partial class ScenaGioco
 		oggetto.AddComponent<CircleCollider2D>().sharedMaterial = materiale;
 		Rigidbody2D corpo = oggetto.AddComponent<Rigidbody2D>();
 		corpo.gravityScale = 0;
-		corpo.drag = 0.8f;
+		corpo.mass = 3;
+		corpo.drag = 1.5f;
 		PallaBilliardo pallaBilliardo = oggetto.AddComponent<PallaBilliardo>();
 		pallaBilliardo.tipo = tipo;
 		pallaBilliardo.tween = Oggetto(oggetto, "Tween", punto);
