@@ -3,6 +3,9 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 using SKUnityToolkit;
+using DG.Tweening;
+using SKAudio = AudioManagerExtensionMethod;
+using SKPlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>
 /// Pool level controller: tracks whose turn it is, balls potted per turn, fouls and the shot count,
@@ -29,6 +32,8 @@ public class ControllerPool : ControllerLivello
     public AudioSource fischio;
     public LayerMask layerMaskTraiettoria;
     public Transform pallaNera;
+    /// <summary>The pocket that the CPU plays for and that the aim's power is weighed against.</summary>
+    public Transform sceltaBuca;
     public Transform containerPalline;
     public GameObject pallaDavanti;
     public SpriteRenderer spritePallaDavanti;
@@ -49,6 +54,9 @@ public class ControllerPool : ControllerLivello
     public float potenzaLancio;
     public float potenzaMassima;
     public float velocitaMassimaPerEntrareInBuca;
+
+    /// <summary>Seconds the CPU waits before its shot.</summary>
+    public float delay;
 
     public LineRenderer freccia;
     public LineRenderer traiettoria;
@@ -85,7 +93,8 @@ public class ControllerPool : ControllerLivello
 
     /// <summary>
     /// Called when a ball drops. A null buca hides the ball at once; otherwise it is reparented to
-    /// the pocket, slides in over 0.25 s, then is hidden.
+    /// the pocket, slides in over 0.25 s, then is hidden. A red or blue ball down is a point of
+    /// its colour's player; the game is ended by the black, not by the points.
     /// </summary>
     public void PallaInBuca(TipoPallaBiliardo tipoPalla,GameObject pallaInBuca, Transform buca) 
     {
@@ -95,6 +104,7 @@ public class ControllerPool : ControllerLivello
         {
             case TipoPallaBiliardo.Rossa:
                 palleInBucaROSSEnelTurno += 1;
+                AumentaPunteggioGiocatore(Giocatore.Rosso, 1, false);
 
                 if (buca != null)
 				{
@@ -107,6 +117,7 @@ public class ControllerPool : ControllerLivello
 
             case TipoPallaBiliardo.Blu:
                 palleInBucaBLUnelTurno += 1;
+                AumentaPunteggioGiocatore(Giocatore.Blu, 1, false);
 
                 if (buca != null)
                 {
@@ -142,8 +153,9 @@ public class ControllerPool : ControllerLivello
     }
 
 	/// <summary>
-	/// Ends a turn. If the opponent potted one of their balls the turn passes; otherwise the front
-	/// marker is shown again, animated from the back marker when one is active.
+	/// Ends a turn: the front marker is shown again, animated from the back marker when one is
+	/// active. AzioneFinita has decided the turn and zeroed the counters before this, so the
+	/// branches for an opponent's pot pass nothing.
 	/// </summary>
 	private void CambiaTurno()
     {
@@ -210,6 +222,9 @@ public class ControllerPool : ControllerLivello
 
     private void BiancaInBuca ()
     {
+        // The white down is the shooter's foul, given to the other player.
+        Fallo(turno == Giocatore.Arancia ? Giocatore.Blu : Giocatore.Arancia);
+
         // Waits the same 0.25 s as the pocket slide, so the ball is moved back only after it has
         // been hidden.
         LeanTween.delayedCall(0.25f, delegate ()
@@ -235,6 +250,11 @@ public class ControllerPool : ControllerLivello
 
     private void NeraInBuca()
     {
+        // Turns this controller off at once: FixedUpdate stops, so the shot that potted the black
+        // never ends, its turn stays for Fine and the touches stay refused for the rest of the
+        // level. Its object stays on for the win's coroutine.
+        enabled = false;
+
         // After the black shrinks to zero in 0.25 s, the best shot count is stored and the win
         // panel follows.
         pallaNera.DOScale(new Vector3(0, 0, 0), 0.25f).OnComplete(delegate
@@ -251,9 +271,6 @@ public class ControllerPool : ControllerLivello
 
 			if(isAzioneFinita)
 	            pallaNera.gameObject.SetActive(false);
-            // Disables this controller, so FixedUpdate and touch input stop for the rest of the
-            // level.
-            gameObject.SetActive(false);
 			
 			LeanTween.delayedCall(ScriptUI.instance.pannelloVinto, 0.5f, delegate (){ScriptUI.instance.pannelloVinto.SetActive(true);});
 
@@ -269,8 +286,21 @@ public class ControllerPool : ControllerLivello
     }
 
     /// <summary>
-    /// Penalises the given player once per shot; isFallo is cleared only in LanciaPalla, so repeat
-    /// calls within one shot are ignored.
+    /// The level's end, once the black is down: the player whose shot potted it wins if none of
+    /// their balls is left on the table, else the other player wins.
+    /// </summary>
+    public void Fine()
+    {
+        Giocatore giocatore = turno == Giocatore.Arancia ? Giocatore.Rosso : Giocatore.Blu;
+        TipoPallaBiliardo tipoMio = giocatore == Giocatore.Rosso ? TipoPallaBiliardo.Rossa : TipoPallaBiliardo.Blu;
+        bool tutteInBuca = Array.TrueForAll(listaPalle, palla => !palla.gameObject.activeSelf || palla.GetComponent<PallaBilliardo>().tipo != tipoMio);
+        Vittoria(tutteInBuca ? giocatore : giocatore == Giocatore.Rosso ? Giocatore.Blu : Giocatore.Rosso);
+    }
+
+    /// <summary>
+    /// Gives a foul to the given player, once per shot; isFallo is cleared only in LanciaPalla, so
+    /// repeat calls within one shot are ignored. The other side pays: a ball of theirs comes back
+    /// from the pockets and their pots of this shot stop counting.
     /// </summary>
     public void Fallo(Giocatore giocatore)
     {
@@ -279,14 +309,15 @@ public class ControllerPool : ControllerLivello
 		isFallo=true;
         if (giocatore == Giocatore.Arancia)
         {
-            // Brings back the first ball of the opposing colour in list order and moves it to the
-            // container.
+            // Brings back the first potted ball of the opposing colour in list order and moves it
+            // to the container.
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo && !palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(true);
+                    DiminuisciPunteggioGiocatore(Giocatore.Blu);
                     break;
                 }
             }
@@ -304,10 +335,11 @@ public class ControllerPool : ControllerLivello
         {
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo && !palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(true);
+                    DiminuisciPunteggioGiocatore(Giocatore.Rosso);
                     break;
                 }
             }
@@ -469,9 +501,9 @@ public class ControllerPool : ControllerLivello
             float distanzaInverso=direzione.magnitude;
             // Point beyond the cue ball on the side away from the origin; only its direction is
             // used.
-            Vector3 puntoContrario = posCPU - (direzione*(1+distanzaInverso));
-            Vector2 verso = (puntoContrario - new Vector3(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y,0)).normalized;
-            LanciaPalla(verso*11);
+            Vector3 puntoLontano = posCPU - (direzione*(1+distanzaInverso));
+            Vector2 versoLontano = (puntoLontano - new Vector3(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y,0)).normalized;
+            LanciaPalla(versoLontano*11);
             return;
         }
 
@@ -486,7 +518,7 @@ public class ControllerPool : ControllerLivello
 
         direzioneFinoBuca=direzioneFinoBuca.normalized;
 
-        Vector3 direzioneTiro = posizioneMia-posizionePallaDaColpire;
+        Vector3 direzioneTiro = posizionePallaDaColpire-posizioneMia;
         float distanzaTiro=direzioneTiro.magnitude;
 
         direzioneTiro=direzioneTiro.normalized;
@@ -496,7 +528,7 @@ public class ControllerPool : ControllerLivello
         if (distanzaTiro>1)
             distanzaTiro=0.35f;
 
-        Vector3 puntoContrario = posizionePallaDaColpire - (direzioneFinoBuca*(pallaBiancaRigidbody.transform.localScale.x+distanzaTiro));
+        Vector3 puntoContrario = posizionePallaDaColpire + (direzioneFinoBuca*(pallaBiancaRigidbody.transform.localScale.x+distanzaTiro));
         Vector2 verso = (puntoContrario - posizioneMia).normalized;
 
         
@@ -521,13 +553,14 @@ public class ControllerPool : ControllerLivello
 
     public void TiroCPUdelayed ()
     {
-        // delay comes from the base class.
+        // delay is set with the level.
         LeanTween.delayedCall(delay, delegate (){ TiroCPU();});
     }
 
     /// <summary>
-    /// Counts the shot and hands the turn over when the opponent potted. isAzioneFinita is set back
-    /// to false before CambiaTurno, so the stillness check runs again.
+    /// Ends the shot: counts it, keeps the turn with the shooter who potted a ball of their own
+    /// without a foul and else hands it over (to the CPU, which then shoots, when it plays blue);
+    /// the pot counters start again for the next shot.
     /// </summary>
     private void AzioneFinita()
 	{
@@ -537,22 +570,23 @@ public class ControllerPool : ControllerLivello
 
 		ScriptUI.instance.aggiornaSchermoBiliardo();
 
-		if ((palleInBucaBLUnelTurno>0) && (turno==Giocatore.Arancia))
+		if ((palleInBucaROSSEnelTurno==0 || isFallo) && (turno==Giocatore.Arancia))
 			{
-	            turno = Giocatore.Blu;
+	            turno = CPU ? Giocatore.CPU : Giocatore.Blu;
 				palleInBucaBLUnelTurno=0;
 			}
 		else
-			if ((palleInBucaROSSEnelTurno>0) && (turno==Giocatore.Blu))
+			if ((palleInBucaBLUnelTurno==0 || isFallo) && (turno!=Giocatore.Arancia))
 				{
 	                turno = Giocatore.Arancia;
 					palleInBucaROSSEnelTurno=0;
 				}
-		
-
-		isAzioneFinita=false;
+		palleInBucaROSSEnelTurno=palleInBucaBLUnelTurno=0;
 
         CambiaTurno();
+
+        if (turno==Giocatore.CPU)
+            TiroCPUdelayed();
 
 	}
 
@@ -574,7 +608,8 @@ public class ControllerPool : ControllerLivello
 
     /// <summary>
     /// Clears all motion and the first-hit record, hides the aiming UI, then applies the impulse.
-    /// The direction's length times potenzaLancio sets the strength.
+    /// The direction's length times potenzaLancio sets the strength. The shot runs from here until
+    /// FixedUpdate finds the balls still again.
     /// </summary>
     public void LanciaPalla(Vector2 direzione)
     {
@@ -596,6 +631,8 @@ public class ControllerPool : ControllerLivello
         biancaHaColpito=false;
 
         isFallo=false;
+        isAzioneFinita=false;
+        wasFermo=false;
         isCaricando = false;
         traiettoria.enabled = false;
         freccia.enabled = false;
@@ -617,9 +654,9 @@ public class ControllerPool : ControllerLivello
 		if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target trascinata");
 
-		// Input is accepted only when the balls are still and the previous shot is over, except on
-		// the CPU's turn.
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		// Input is accepted only when the balls are still and the previous shot is over, and never
+		// on the CPU's turn.
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 
            if (!isCaricando)
@@ -637,7 +674,7 @@ public class ControllerPool : ControllerLivello
         if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target trattenuta");
 
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 		
 
@@ -645,7 +682,7 @@ public class ControllerPool : ControllerLivello
         {
             // A touch inside the cue ball radius (its scale) is ignored, so dragging back over the
             // ball does not rework the power.
-            if (((tocco.posizione - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
+            if ((((Vector2)tocco.posizioneInWorld - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
             {
                 // IL COLPO E' PARTITO MA IL DRAG CONTINUA --> EVITARE CALO VELOCITA' ADDITIVO
                 return;
@@ -653,7 +690,7 @@ public class ControllerPool : ControllerLivello
 
             Vector2 posizionePallaBianca=new Vector2(pallaBiancaRigidbody.transform.position.x,pallaBiancaRigidbody.transform.position.y);
 
-            Vector2 direzione =  posizionePallaBianca-tocco.posizione;
+            Vector2 direzione =  posizionePallaBianca-(Vector2)tocco.posizioneInWorld;
             float distanza = direzione.magnitude;
             direzione=(direzione / distanza);
 
@@ -666,7 +703,7 @@ public class ControllerPool : ControllerLivello
             
             //VISUALIZZAZIONE DELLA LINEA PER IL FEEDBACK SU-->GIU-->SINISTRA-->DESTRA
             freccia.SetPosition(0, posizionePallaBianca);
-            freccia.SetPosition(1, tocco.posizione);
+            freccia.SetPosition(1, tocco.posizioneInWorld);
 
             if (hit.collider)
             {
@@ -681,7 +718,7 @@ public class ControllerPool : ControllerLivello
                 Vector2 newDirezioneFinoBuca = newPosizionePallina - newPosizioneBuca;
                 float newDistanzaBuca=newDirezioneFinoBuca.magnitude;
 
-                float mioAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaBianca-tocco.posizione);
+                float mioAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaBianca-(Vector2)tocco.posizioneInWorld);
                 float bucaAngolo=Vector2.Angle(posizionePallaDaColpire-posizionePallaBianca,posizionePallaDaColpire-newPosizioneBuca);
 
                 //bucaAngolo PIU PICCOLO è MEGLIO
@@ -709,19 +746,19 @@ public class ControllerPool : ControllerLivello
         if (GlobalVariables.instance.isDebugTouch)
             Debug.Log("Azione Target rilasciata");
 
-		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) && (turno!=Giocatore.CPU))
+		if (((!isAzioneFinita) || (!isFermo) || (!ControllaSeFermo())) || (turno==Giocatore.CPU))
 			return;
 		
 
         if (isCaricando && pallaBiancaRigidbody)
         {
-            if (((tocco.posizione - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
+            if ((((Vector2)tocco.posizioneInWorld - (Vector2)pallaBiancaRigidbody.transform.position).magnitude - pallaBiancaRigidbody.transform.localScale.x) <= 0)
             {
                 // IL COLPO E' PARTITO MA IL DRAG CONTINUA --> EVITARE CALO VELOCITA' ADDITIVO
                 return;
             }
 
-            Vector2 direzione = pallaBiancaRigidbody.transform.position - (Vector3)(Vector2)tocco.posizione;
+            Vector2 direzione = pallaBiancaRigidbody.transform.position - (Vector3)(Vector2)tocco.posizioneInWorld;
             float distanzaTMP = direzione.magnitude;
             direzione=(direzione / distanzaTMP);
 
