@@ -226,6 +226,8 @@ namespace UnityEngine
         public Vector2 centerOfMass { get; set; }
         public float mass { get; set; } = 1;
         public float drag { get; set; }
+        /// <summary>Drag's newer name.</summary>
+        public float linearDamping { get => drag; set => drag = value; }
         public float angularDrag { get; set; } = 0.05f;
         public float gravityScale { get; set; } = 1;
         public bool isKinematic { get; set; }

@@ -99,6 +99,7 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float widthMultiplier { get; set; } = 1;
+        public float startWidth { get; set; } = 1;
         public Gradient colorGradient { get; set; } = new Gradient();
         public bool emitting { get; set; } = true;
         public void Clear() { } // nothing is drawn, so no points are kept to clear
