@@ -50,6 +50,10 @@ public class ControllerPittura : ControllerLivello
     public override void Inizializza()
     {
         GeneraTempoPowerUp();
+        difficolta = Mathf.Lerp(difficoltaMinima, difficoltaMassima, difficoltaCalcolata);
+        tempoDiGioco = new TempoDiGioco(durataPartita);
+        matchInCorso = true;
+        InCorso = true;
     }
 
     private void CompariPowerUp()
@@ -178,5 +182,52 @@ public class ControllerPittura : ControllerLivello
         // Player 1 is scored on blue pixels and player 2 on red, matching rulloBlu and rulloRosso.
         giocatore1.PunteggioInGame = coloriBlu;
         giocatore2.PunteggioInGame = coloriRossi;
+    }
+
+    private const float difficoltaMinima = 0;
+    private const float difficoltaMassima = 1;
+
+    /// <summary>
+    /// The match's clock, started by Inizializza for durataPartita seconds.
+    /// </summary>
+    private TempoDiGioco tempoDiGioco;
+
+    private Transform elementi => Livello.Istanza.elementi;
+
+    /// <summary>
+    /// Player 1 is the blue roller's and player 2 the red one's, as ControllaColori and Update pair
+    /// them.
+    /// </summary>
+    private GiocatorePittura giocatore1 => rulloBlu.GetComponent<RulloPittura>().giocatore;
+    private GiocatorePittura giocatore2 => rulloRosso.GetComponent<RulloPittura>().giocatore;
+
+    private bool inCorso;
+
+    /// <summary>
+    /// The match is on from Inizializza until its time is up; setting it false then ends it once.
+    /// </summary>
+    private bool InCorso
+    {
+        get => inCorso;
+        set
+        {
+            if (inCorso && !value) FineMatch();
+            inCorso = value;
+        }
+    }
+
+    /// <summary>
+    /// The floor is counted a last time and the rollers are let go; the player whose colour covers
+    /// more of it takes the round's point and wins (no one on a level count).
+    /// </summary>
+    private void FineMatch()
+    {
+        ControllaColori();
+        rulloRosso.GetComponent<RulloPittura>().OnRelease();
+        rulloBlu.GetComponent<RulloPittura>().OnRelease();
+
+        Giocatore vincitore = giocatore2.PunteggioInGame > giocatore1.PunteggioInGame ? Giocatore.ROSSO : giocatore1.PunteggioInGame > giocatore2.PunteggioInGame ? Giocatore.BLU : Giocatore.Nessuno;
+        if (vincitore != Giocatore.Nessuno) AumentaPunteggioGiocatore(vincitore, 1, false);
+        Vittoria(vincitore);
     }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class RulloPittura : MonoBehaviour
 {
-    public Giocatore giocatore;
+    public GiocatorePittura giocatore;
 
     [Header("Muovimento")]
     public float velocitaMovimento; 
@@ -46,6 +46,8 @@ public class RulloPittura : MonoBehaviour
     private float timerCPU;
 
     private bool inizializzato;
+    private Vector3 ultimaPosizionePittura;
+    private bool pitturaIniziata;
     #region Editor
     [ButtonInspector] [SerializeField] private bool inspector_bottone_36;
     [ButtonInspector] [SerializeField] private bool inspector_bottone_31;
@@ -179,6 +181,60 @@ public class RulloPittura : MonoBehaviour
         particelleBomba.Play();
 
         giocatore.PowerUp_Bomba();
+    }
+
+    /// <summary>
+    /// While the match is on, each physics step pushes the roller the way its player's stick
+    /// points, or, for the CPU, the way it steers by itself.
+    /// </summary>
+    private void FixedUpdate()
+    {
+        if (!inizializzato || !controller.matchInCorso) return;
+
+        if (giocatore.CPU) MuoviCPU();
+        else Muovi(giocatore.joystick.direzione);
+    }
+
+    /// <summary>
+    /// Every so often, the oftener the harder, the CPU picks a heading: toward the power-up on the
+    /// field as often as its difficulty says, else at random. It turns toward it at
+    /// velocitaGirata and pushes on a share of the steps that grows with the difficulty.
+    /// </summary>
+    private void MuoviCPU()
+    {
+        float difficolta = controller.difficolta;
+        timerCPU += Time.deltaTime;
+        if (timerCPU > Mathf.Lerp(2f, 0.75f, difficolta))
+        {
+            timerCPU = 0;
+            direzioneRandom = controller.powerUpInCampo && Random.value < difficolta
+                ? (Vector2)(controller.boxPowerUp.transform.position - meshRullo.position)
+                : Utility.RandomCoordinataPerDirezione(0.1f);
+        }
+
+        Vector2 rotta = myRigid.velocity.sqrMagnitude > 0.01f ? myRigid.velocity : direzioneRandom;
+        float passo = velocitaGirata * Time.deltaTime;
+        float angolo = Mathf.Clamp(Vector2.SignedAngle(rotta, direzioneRandom), -passo, passo);
+        if (Random.value < Mathf.Lerp(0.5f, 1f, difficolta))
+            Muovi(Quaternion.Euler(0, 0, angolo) * rotta);
+    }
+
+    /// <summary>
+    /// While the match is on, the roller's trail lays its player's colour on the floor, as wide as
+    /// the trail, from where it was the frame before to where it is.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if (!inizializzato || !controller.matchInCorso)
+        {
+            pitturaIniziata = false;
+            return;
+        }
+
+        Vector3 posizione = trail.transform.position;
+        controller.scriptCheDisegna.Dipingi(pitturaIniziata ? ultimaPosizionePittura : posizione, posizione, trail.startWidth / 2, giocatore.colore);
+        ultimaPosizionePittura = posizione;
+        pitturaIniziata = true;
     }
 
     public void Muovi(Vector2 direzione)
