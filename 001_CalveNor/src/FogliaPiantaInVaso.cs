@@ -7,9 +7,11 @@ public class FogliaPiantaInVaso : MonoBehaviour
 	public AudioClip[] suoniFruscio;
 
 	/// <summary>
-	/// Entering the trigger currently has no effect.
+	/// Whatever passes through the leaf sets it swinging once and rustling with one of its sounds.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D collider)
 	{
+		pendolo.PlayOneShot();
+		AudioManager.Instance.Play(suoniFruscio);
 	}
 }
