@@ -8,9 +8,9 @@ public static partial class ScenaGioco
 	/// Paint, seen from above: the floor 5 wide and 8 long (x -2.5 to 2.5, y -4 to 4) inside its
 	/// walls, shown by its quad from the texture that the painting camera (centred on it, 4 high on
 	/// each side) draws in, 100 by 160 pixels, counted at half that. Red's roller starts at (0, -2.5),
-	/// blue's at (0, 2.5), each painting a stroke 0.6 wide; each player's joystick lies in their strip
-	/// beyond their end of the floor (red's centred at (0, -4.55), blue's at (0, 4.55)), reaching 0.4
-	/// from its centre. The power-up's box shows up every 3 to 6 seconds somewhere between x -2 and 2,
+	/// blue's at (0, 2.5), each painting a stroke 0.6 wide; each player's joystick (as the tanks')
+	/// lies in their strip beyond their end of the floor (red's centred at (0, -4.55), blue's at
+	/// (0, 4.55)). The power-up's box shows up every 3 to 6 seconds somewhere between x -2 and 2,
 	/// y -3.4 and 3.4. A round of 20 seconds. The level's GameManager and Livello are part of the
 	/// scene.
 	/// </summary>
@@ -147,30 +147,8 @@ public static partial class ScenaGioco
 		giocatorePittura.audio = oggetto.AddComponent<AudioSource>();
 		giocatorePittura.audiEsplosione = new[] { Suono("esplosione1"), Suono("esplosione2") };
 		giocatorePittura.raggioBomba = 1.2f;
-		giocatorePittura.joystick = JoystickPittura(radice, giocatore, new Vector2(0, -4.55f * verso));
+		giocatorePittura.joystick = JoystickTank(radice, "Joystick" + giocatore, giocatore, new Vector2(0, -4.55f * verso));
 		rullo.giocatore = giocatorePittura;
 		return giocatorePittura;
-	}
-
-	/// <summary>
-	/// A joystick whose touch area is 5.6 by 0.8 around its centre, reaching 0.4 from it, its knob
-	/// coming back to the centre in a tenth of a second.
-	/// </summary>
-	static Joystick JoystickPittura(GameObject radice, Giocatore giocatore, Vector2 centro)
-	{
-		GameObject oggetto = Oggetto(radice, "Joystick" + giocatore, centro);
-		BoxCollider2D area = oggetto.AddComponent<BoxCollider2D>();
-		area.size = new Vector2(5.6f, 0.8f);
-		area.isTrigger = true;
-		oggetto.AddComponent<SpriteRenderer>();
-		oggetto.AddComponent<Touchable>();
-		Joystick joystick = oggetto.AddComponent<Joystick>();
-		joystick.giocatore = giocatore;
-		joystick.manopola = Oggetto(oggetto, "Manopola", centro).transform;
-		joystick.manopola.gameObject.AddComponent<SpriteRenderer>();
-		joystick.distanzaMassima = Oggetto(oggetto, "DistanzaMassima", centro + new Vector2(0.4f, 0)).transform;
-		joystick.modificatoreManopola = 1;
-		joystick.tempoRitorno = 0.1f;
-		return joystick;
 	}
 }
