@@ -105,19 +105,7 @@ public static partial class ScenaGioco
 	/// </summary>
 	static JoystickMobile JoystickAstronavi(GameObject canvas, Astronave astronave, Vector2 centro)
 	{
-		GameObject oggetto = BootScene.Figlio(canvas, "Joystick" + astronave.giocatore);
-		RectTransform area = (RectTransform)oggetto.transform;
-		area.position = centro;
-		area.sizeDelta = new Vector2(Screen.width, Screen.height / 2f);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas.GetComponent<Canvas>();
-		joystick.triggerJoystick = BootScene.Figlio(oggetto, "Trigger");
-		joystick.graficaJoystick = BootScene.Figlio(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)BootScene.Figlio(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)BootScene.Figlio(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 150;
-		joystick.deadzone = 0.1f;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
+		JoystickMobile joystick = JoystickSchermo(canvas, canvas.GetComponent<Canvas>(), "Joystick" + astronave.giocatore, centro, Screen.height / 2f, 150);
 		joystick.eventoOnPress.AddListener(astronave.OnPress);
 		joystick.eventoOnKeep.AddListener(direzione => astronave.OnKeep());
 		joystick.eventoOnRelease.AddListener(astronave.OnRelease);

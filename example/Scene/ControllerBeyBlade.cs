@@ -35,8 +35,8 @@ public static partial class ScenaGioco
 
 		controller.giocatoreSUD = Trottola(radice, controller, Giocatore.ROSSO, new Vector3(0, -1.2f));
 		controller.giocatoreNORD = Trottola(radice, controller, Giocatore.BLU, new Vector3(0, 1.2f));
-		controller.giocatoreSUD.joystick = JoystickBeyBlade(canvasUI, telecamera, Giocatore.ROSSO, -3.9f);
-		controller.giocatoreNORD.joystick = JoystickBeyBlade(canvasUI, telecamera, Giocatore.BLU, 3.9f);
+		controller.giocatoreSUD.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -3.9f, 2 * (5 - 3.9f), 0.8f);
+		controller.giocatoreNORD.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 3.9f, 2 * (5 - 3.9f), 0.8f);
 		radice.SetActive(true);
 	}
 
@@ -68,37 +68,4 @@ public static partial class ScenaGioco
 		return beyblade;
 	}
 
-	/// <summary>
-	/// A static joystick whose area is the player's strip of the screen (world y from 2.8 out to
-	/// the edge), centred at world height y, with a reach of 0.8 world units, in pixels.
-	/// </summary>
-	static JoystickMobile JoystickBeyBlade(Canvas canvas, Camera telecamera, Giocatore giocatore, float y)
-	{
-		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
-		float pixelPerUnita = Screen.height / (2 * telecamera.orthographicSize);
-		GameObject oggetto = new GameObject("Joystick" + giocatore, typeof(RectTransform));
-		oggetto.transform.SetParent(canvas.transform, false);
-		oggetto.transform.position = new Vector3(centro.x, centro.y);
-		((RectTransform)oggetto.transform).sizeDelta = new Vector2(Screen.width, 2 * (5 - Mathf.Abs(y)) * pixelPerUnita);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.triggerJoystick = ParteJoystickBeyBlade(oggetto, "Trigger");
-		joystick.graficaJoystick = ParteJoystickBeyBlade(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)ParteJoystickBeyBlade(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)ParteJoystickBeyBlade(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 0.8f * pixelPerUnita;
-		joystick.deadzone = 0.1f;
-		joystick.velocitaLerp = 10;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		return joystick;
-	}
-
-	/// <summary>A part of a joystick at its centre, with a blank image.</summary>
-	static GameObject ParteJoystickBeyBlade(GameObject joystick, string nome)
-	{
-		GameObject parte = new GameObject(nome, typeof(RectTransform));
-		parte.transform.SetParent(joystick.transform, false);
-		parte.AddComponent<UnityEngine.UI.Image>();
-		return parte;
-	}
 }

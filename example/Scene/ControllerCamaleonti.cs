@@ -127,19 +127,7 @@ public static partial class ScenaGioco
 	/// </summary>
 	static JoystickMobile JoystickCamaleonti(GameObject canvas, LibellulaCamaleonte libellula, Giocatore giocatore)
 	{
-		GameObject oggetto = BootScene.Figlio(canvas, "Joystick" + giocatore);
-		RectTransform area = (RectTransform)oggetto.transform;
-		area.position = new Vector2(Screen.width / 2f, Screen.height * (giocatore == Giocatore.ROSSO ? 1 : 3) / 4f);
-		area.sizeDelta = new Vector2(Screen.width, Screen.height / 2f);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas.GetComponent<Canvas>();
-		joystick.triggerJoystick = BootScene.Figlio(oggetto, "Trigger");
-		joystick.graficaJoystick = BootScene.Figlio(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)BootScene.Figlio(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)BootScene.Figlio(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 150;
-		joystick.deadzone = 0.1f;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
+		JoystickMobile joystick = JoystickSchermo(canvas, canvas.GetComponent<Canvas>(), "Joystick" + giocatore, new Vector2(Screen.width / 2f, Screen.height * (giocatore == Giocatore.ROSSO ? 1 : 3) / 4f), Screen.height / 2f, 150);
 		joystick.eventoOnKeep.AddListener(libellula.OnMuovi);
 		joystick.eventoOnRelease.AddListener(() => libellula.OnMuovi(Vector2.zero));
 		return joystick;

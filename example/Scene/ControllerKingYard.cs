@@ -76,8 +76,8 @@ public static partial class ScenaGioco
 		((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 		canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f);
 		Canvas canvasUI = canvas.AddComponent<Canvas>();
-		controller.giocatoreRosso = BambinoKingYard(radice, Giocatore.ROSSO, new Vector3(-2, -2.5f), JoystickKingYard(canvasUI, telecamera, Giocatore.ROSSO, -4.2f));
-		controller.giocatoreBlu = BambinoKingYard(radice, Giocatore.BLU, new Vector3(2, 2.5f), JoystickKingYard(canvasUI, telecamera, Giocatore.BLU, 4.2f));
+		controller.giocatoreRosso = BambinoKingYard(radice, Giocatore.ROSSO, new Vector3(-2, -2.5f), JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -4.2f, 2 * (5 - 4.2f), 0.8f));
+		controller.giocatoreBlu = BambinoKingYard(radice, Giocatore.BLU, new Vector3(2, 2.5f), JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 4.2f, 2 * (5 - 4.2f), 0.8f));
 
 		TelecameraFollow segui = telecamera.gameObject.AddComponent<TelecameraFollow>();
 		segui.velocitaLerp = 1;
@@ -179,37 +179,4 @@ public static partial class ScenaGioco
 		trigger.isTrigger = true;
 	}
 
-	/// <summary>
-	/// A static joystick whose area is the player's strip of the screen (world y from 3.4 out to
-	/// the edge), centred at world height y, with a reach of 0.8 world units, in pixels.
-	/// </summary>
-	static JoystickMobile JoystickKingYard(Canvas canvas, Camera telecamera, Giocatore giocatore, float y)
-	{
-		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
-		float pixelPerUnita = Screen.height / (2 * telecamera.orthographicSize);
-		GameObject oggetto = new GameObject("Joystick" + giocatore, typeof(RectTransform));
-		oggetto.transform.SetParent(canvas.transform, false);
-		oggetto.transform.position = new Vector3(centro.x, centro.y);
-		((RectTransform)oggetto.transform).sizeDelta = new Vector2(Screen.width, 2 * (5 - Mathf.Abs(y)) * pixelPerUnita);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.triggerJoystick = ParteJoystickKingYard(oggetto, "Trigger");
-		joystick.graficaJoystick = ParteJoystickKingYard(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)ParteJoystickKingYard(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)ParteJoystickKingYard(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 0.8f * pixelPerUnita;
-		joystick.deadzone = 0.1f;
-		joystick.velocitaLerp = 10;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		return joystick;
-	}
-
-	/// <summary>A part of a joystick at its centre, with a blank image.</summary>
-	static GameObject ParteJoystickKingYard(GameObject joystick, string nome)
-	{
-		GameObject parte = new GameObject(nome, typeof(RectTransform));
-		parte.transform.SetParent(joystick.transform, false);
-		parte.AddComponent<UnityEngine.UI.Image>();
-		return parte;
-	}
 }

@@ -54,8 +54,8 @@ public static partial class ScenaGioco
 
 		controller.pinguinoRosso = PinguinoPinguini(radice, controller, Giocatore.Player, new Vector3(0, -2.6f));
 		controller.pinguinoBlu = PinguinoPinguini(radice, controller, Giocatore.BLU, new Vector3(0, 2.6f));
-		controller.pinguinoRosso.joystick = JoystickPinguini(canvasUI, telecamera, Giocatore.ROSSO, -4.3f);
-		controller.pinguinoBlu.joystick = JoystickPinguini(canvasUI, telecamera, Giocatore.BLU, 4.3f);
+		controller.pinguinoRosso.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -4.3f, 1.4f, 0.6f);
+		controller.pinguinoBlu.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 4.3f, 1.4f, 0.6f);
 		radice.SetActive(true);
 	}
 
@@ -153,37 +153,4 @@ public static partial class ScenaGioco
 		return pinguino;
 	}
 
-	/// <summary>
-	/// A static joystick whose area is the player's band of the screen, 1.4 tall, centred at world
-	/// height y, with a reach of 0.6 world units, in pixels.
-	/// </summary>
-	static JoystickMobile JoystickPinguini(Canvas canvas, Camera telecamera, Giocatore giocatore, float y)
-	{
-		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
-		float pixelPerUnita = Screen.height / (2 * telecamera.orthographicSize);
-		GameObject oggetto = new GameObject("Joystick" + giocatore, typeof(RectTransform));
-		oggetto.transform.SetParent(canvas.transform, false);
-		oggetto.transform.position = new Vector3(centro.x, centro.y);
-		((RectTransform)oggetto.transform).sizeDelta = new Vector2(Screen.width, 1.4f * pixelPerUnita);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.triggerJoystick = ParteJoystickPinguini(oggetto, "Trigger");
-		joystick.graficaJoystick = ParteJoystickPinguini(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)ParteJoystickPinguini(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)ParteJoystickPinguini(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 0.6f * pixelPerUnita;
-		joystick.deadzone = 0.1f;
-		joystick.velocitaLerp = 10;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		return joystick;
-	}
-
-	/// <summary>A part of a joystick at its centre, with a blank image.</summary>
-	static GameObject ParteJoystickPinguini(GameObject joystick, string nome)
-	{
-		GameObject parte = new GameObject(nome, typeof(RectTransform));
-		parte.transform.SetParent(joystick.transform, false);
-		parte.AddComponent<UnityEngine.UI.Image>();
-		return parte;
-	}
 }

@@ -127,19 +127,7 @@ public static partial class ScenaGioco
 	/// </summary>
 	static JoystickMobile JoystickSnake(GameObject canvas, GameObject canvasGiocatore, Snake serpente, Giocatore giocatore, Vector2 centro)
 	{
-		GameObject oggetto = BootScene.Figlio(canvasGiocatore, "Joystick" + giocatore);
-		RectTransform area = (RectTransform)oggetto.transform;
-		area.position = centro;
-		area.sizeDelta = new Vector2(Screen.width, Screen.height / 2f);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas.GetComponent<Canvas>();
-		joystick.triggerJoystick = BootScene.Figlio(oggetto, "Trigger");
-		joystick.graficaJoystick = BootScene.Figlio(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)BootScene.Figlio(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)BootScene.Figlio(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 150;
-		joystick.deadzone = 0.1f;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
+		JoystickMobile joystick = JoystickSchermo(canvasGiocatore, canvas.GetComponent<Canvas>(), "Joystick" + giocatore, centro, Screen.height / 2f, 150);
 		joystick.eventoOnKeep.AddListener(direzione =>
 		{
 			if (direzione != Vector2.zero)

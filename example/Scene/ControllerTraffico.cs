@@ -52,8 +52,8 @@ public static partial class ScenaGioco
 
 		controller.macchinine = new[]
 		{
-			MacchininaTrafficoScena(radice, controller, JoystickTraffico(canvasUI, telecamera, Giocatore.ROSSO, -4.3f), Giocatore.ROSSO, Color.red, new Vector3(1, 0)),
-			MacchininaTrafficoScena(radice, controller, JoystickTraffico(canvasUI, telecamera, Giocatore.BLU, 4.3f), Giocatore.BLU, Color.blue, new Vector3(-1, 0))
+			MacchininaTrafficoScena(radice, controller, JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -4.3f, 1.4f, 0.6f), Giocatore.ROSSO, Color.red, new Vector3(1, 0)),
+			MacchininaTrafficoScena(radice, controller, JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 4.3f, 1.4f, 0.6f), Giocatore.BLU, Color.blue, new Vector3(-1, 0))
 		};
 		controller.ostacoli = new[]
 		{
@@ -150,36 +150,4 @@ public static partial class ScenaGioco
 		return veicolo;
 	}
 
-	/// <summary>
-	/// A static joystick whose area is the player's band of the screen, 1.4 tall, centred at world
-	/// height y, with a reach of 0.6 world units, in pixels.
-	/// </summary>
-	static JoystickMobile JoystickTraffico(Canvas canvas, Camera telecamera, Giocatore giocatore, float y)
-	{
-		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
-		float pixelPerUnita = Screen.height / (2 * telecamera.orthographicSize);
-		GameObject oggetto = new GameObject("Joystick" + giocatore, typeof(RectTransform));
-		oggetto.transform.SetParent(canvas.transform, false);
-		oggetto.transform.position = new Vector3(centro.x, centro.y);
-		((RectTransform)oggetto.transform).sizeDelta = new Vector2(Screen.width, 1.4f * pixelPerUnita);
-		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.triggerJoystick = ParteJoystickTraffico(oggetto, "Trigger");
-		joystick.graficaJoystick = ParteJoystickTraffico(oggetto, "Grafica");
-		joystick.limitatoreDistanzaMassima = (RectTransform)ParteJoystickTraffico(oggetto, "Limitatore").transform;
-		joystick.manopola = (RectTransform)ParteJoystickTraffico(oggetto, "Manopola").transform;
-		joystick.distanzaMassima = 0.6f * pixelPerUnita;
-		joystick.deadzone = 0.1f;
-		joystick.velocitaLerp = 10;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		return joystick;
-	}
-
-	static GameObject ParteJoystickTraffico(GameObject joystick, string nome)
-	{
-		GameObject parte = new GameObject(nome, typeof(RectTransform));
-		parte.transform.SetParent(joystick.transform, false);
-		parte.AddComponent<UnityEngine.UI.Image>();
-		return parte;
-	}
 }

@@ -51,4 +51,36 @@ public static partial class ScenaGioco
 	}
 
 	static AudioClip Suono(string nome) => AudioClip.Create(nome, 22050, 1, 44100, false);
+
+	/// <summary>
+	/// A joystick of the UI over a band of the screen as wide as the screen and as tall as asked,
+	/// centred at the screen point given, its knob reaching that many pixels: the EventSystem hands
+	/// it the fingers that go down there.
+	/// </summary>
+	static JoystickMobile JoystickSchermo(GameObject padre, Canvas canvas, string nome, Vector2 centro, float altezza, float portata)
+	{
+		GameObject oggetto = BootScene.Figlio(padre, nome);
+		var area = (RectTransform)oggetto.transform;
+		area.position = centro;
+		area.sizeDelta = new Vector2(Screen.width, altezza);
+		JoystickMobile joystick = oggetto.AddComponent<JoystickMobile>();
+		joystick.canvas = canvas;
+		joystick.triggerJoystick = BootScene.Figlio(oggetto, "Trigger");
+		joystick.graficaJoystick = BootScene.Figlio(oggetto, "Grafica");
+		joystick.limitatoreDistanzaMassima = (RectTransform)BootScene.Figlio(oggetto, "Limitatore").transform;
+		joystick.manopola = (RectTransform)BootScene.Figlio(oggetto, "Manopola").transform;
+		joystick.distanzaMassima = portata;
+		joystick.deadzone = 0.1f;
+		joystick.velocitaLerp = 10;
+		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
+		return joystick;
+	}
+
+	/// <summary>The same over a band centred at world height y of the camera's view, its height and reach in world units.</summary>
+	static JoystickMobile JoystickSchermo(Canvas canvas, Camera telecamera, Giocatore giocatore, float y, float altezza, float portata)
+	{
+		float pixelPerUnita = Screen.height / (2 * telecamera.orthographicSize);
+		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
+		return JoystickSchermo(canvas.gameObject, canvas, "Joystick" + giocatore, centro, altezza * pixelPerUnita, portata * pixelPerUnita);
+	}
 }
