@@ -126,9 +126,9 @@ public static partial class ScenaGioco
 		bombarda.boccaCannone = Oggetto(cannone, "Bocca", castello.transform.position - new Vector3(0, verso)).transform;
 		bombarda.suonoCaricamento = castello.AddComponent<AudioSource>();
 		bombarda.particellePolverone = Oggetto(castello, "ParticellePolverone", castello.transform.position).AddComponent<ParticleSystem>();
-		bombarda.poolSoldati = PoolBombarda(radice, "PoolSoldati" + giocatore, soldato);
-		bombarda.poolPalle = PoolBombarda(radice, "PoolPalle" + giocatore, palla);
-		bombarda.poolPolverone = PoolBombarda(radice, "PoolPolverone" + giocatore, polverone);
+		bombarda.poolSoldati = Pool(radice, "PoolSoldati" + giocatore, soldato, 6);
+		bombarda.poolPalle = Pool(radice, "PoolPalle" + giocatore, palla, 6);
+		bombarda.poolPolverone = Pool(radice, "PoolPolverone" + giocatore, polverone, 6);
 
 		// The aim swings 30 degrees to either side, its tip 6 ahead of the cannon.
 		GameObject mirino = Oggetto(castello, "Pendolo", castello.transform.position);
@@ -164,15 +164,5 @@ public static partial class ScenaGioco
 		shaker.modificatoreIntensita = Vector3.one;
 		shaker.curvaMovimento = AnimationCurve.Linear(0, 0, 1, 1);
 		return shaker;
-	}
-
-	static PoolSystem PoolBombarda(GameObject radice, string nome, GameObject prefab)
-	{
-		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 6;
-		pool.canExpand = true;
-		return pool;
 	}
 }

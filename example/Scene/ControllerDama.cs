@@ -38,8 +38,8 @@ public static partial class ScenaGioco
 		pezzo.coloreBlu = Color.blue;
 		pezzo.corona = PrefabDama(prefabPezzo, "Corona");
 		pezzo.selettore = PrefabDama(prefabPezzo, "Selettore");
-		controller.poolPezzi = PoolDama(radice, "Pezzi", prefabPezzo);
-		controller.poolEvidenziatori = PoolDama(radice, "Evidenziatori", PrefabDama(radice, "Evidenziatore"));
+		controller.poolPezzi = Pool(radice, "Pezzi", prefabPezzo, 0);
+		controller.poolEvidenziatori = Pool(radice, "Evidenziatori", PrefabDama(radice, "Evidenziatore"), 0);
 		radice.SetActive(true);
 	}
 
@@ -50,15 +50,5 @@ public static partial class ScenaGioco
 		oggetto.AddComponent<SpriteRenderer>();
 		oggetto.SetActive(false);
 		return oggetto;
-	}
-
-	/// <summary>A pool that starts empty and makes a copy of the prefab whenever it has none free.</summary>
-	static PoolSystem PoolDama(GameObject radice, string nome, GameObject prefab)
-	{
-		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.canExpand = true;
-		return pool;
 	}
 }

@@ -48,7 +48,7 @@ public static partial class ScenaGioco
 
 		controller.cannaRossa = CannaFishing(radice, controller, Giocatore.ROSSO, -6);
 		controller.cannaBlu = CannaFishing(radice, controller, Giocatore.BLU, 6);
-		controller.poolPesci = PoolFishing(radice, PesceFishing(radice, controller));
+		controller.poolPesci = Pool(radice, "Pesci", PesceFishing(radice, controller), 6);
 		controller.medusa = MedusaFishing(radice, controller);
 		radice.SetActive(true);
 	}
@@ -158,17 +158,6 @@ public static partial class ScenaGioco
 		pendolo.velocita = velocita;
 		pendolo.isPlaying = true;
 		return pendolo;
-	}
-
-	/// <summary>The fish's pool, its own container, filled with copies of the template as it needs.</summary>
-	static PoolSystem PoolFishing(GameObject radice, GameObject prefab)
-	{
-		PoolSystem pool = Oggetto(radice, "Pesci", Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 6;
-		pool.canExpand = true;
-		return pool;
 	}
 
 	/// <summary>

@@ -49,8 +49,8 @@ public static partial class ScenaGioco
 			new Vector3(0, -3.5f), new Vector3(1.8f, 0), new Vector3(-1.6f, -2), new Vector3(1.6f, -2)
 		}.Select((posizione, i) => Oggetto(radice, "PostoMoneta" + i, posizione).transform).ToArray();
 
-		controller.poolMonete = PoolGuardieLadri(radice, "Monete", MonetaGuardieLadri(radice, "Moneta"), 6);
-		controller.poolBanconote = PoolGuardieLadri(radice, "Banconote", MonetaGuardieLadri(radice, "Banconota"), 2);
+		controller.poolMonete = Pool(radice, "Monete", MonetaGuardieLadri(radice, "Moneta"), 6);
+		controller.poolBanconote = Pool(radice, "Banconote", MonetaGuardieLadri(radice, "Banconota"), 2);
 
 		controller.personaggioRosso = CorridoreGuardieLadri(radice, controller, Giocatore.ROSSO, controller.postiSpawnMoneta[4].position);
 		controller.personaggioBlu = CorridoreGuardieLadri(radice, controller, Giocatore.BLU, controller.postiSpawnMoneta[0].position);
@@ -96,17 +96,6 @@ public static partial class ScenaGioco
 		moneta.AddComponent<SpriteRenderer>();
 		moneta.SetActive(false);
 		return moneta;
-	}
-
-	static PoolSystem PoolGuardieLadri(GameObject radice, string nome, GameObject prefab, int numero)
-	{
-		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = numero;
-		pool.canExpand = true;
-		pool.oggettiPool = new GameObject[0];
-		return pool;
 	}
 
 	/// <summary>

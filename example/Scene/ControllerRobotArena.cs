@@ -65,9 +65,9 @@ public static partial class ScenaGioco
 		// The prefabs sit under an inactive holder, so their copies come out active.
 		GameObject prefabs = Oggetto(radice, "Prefabs", Vector3.zero);
 		prefabs.SetActive(false);
-		controller.poolLameRotanti = PoolRobotArena(radice, "LameRotanti", LamaRobotArena(prefabs, controller));
-		controller.poolLaser = PoolRobotArena(radice, "Laser", LaserRobotArena(prefabs, controller));
-		controller.poolCannoni = PoolRobotArena(radice, "Cannoni", CannoneRobotArena(prefabs, controller));
+		controller.poolLameRotanti = Pool(radice, "PoolLameRotanti", LamaRobotArena(prefabs, controller), 0);
+		controller.poolLaser = Pool(radice, "PoolLaser", LaserRobotArena(prefabs, controller), 0);
+		controller.poolCannoni = Pool(radice, "PoolCannoni", CannoneRobotArena(prefabs, controller), 0);
 
 		controller.robotRosso = RobotRobotArena(radice, controller, Giocatore.ROSSO, new Vector3(-1.4f, -1));
 		controller.robotBlu = RobotRobotArena(radice, controller, Giocatore.BLU, new Vector3(1.4f, 1));
@@ -85,16 +85,6 @@ public static partial class ScenaGioco
 		Transform rotazione = Oggetto(radice, nome, Vector3.zero).transform;
 		rotazione.rotation = Quaternion.LookRotation(verso, Vector3.back);
 		return rotazione;
-	}
-
-	/// <summary>A pool that starts empty and copies its template when it has none free.</summary>
-	static PoolSystem PoolRobotArena(GameObject radice, string nome, GameObject prefab)
-	{
-		PoolSystem pool = Oggetto(radice, "Pool" + nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.canExpand = true;
-		return pool;
 	}
 
 	static Transform ParteRobotArena(GameObject padre, string nome, Vector3 posizioneLocale)

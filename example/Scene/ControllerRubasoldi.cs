@@ -99,17 +99,6 @@ public static partial class ScenaGioco
 		return scriptGiocatore;
 	}
 
-	/// <summary>A pool with its own object as container, filled with copies of the template.</summary>
-	static PoolSystem Pool(GameObject radice, string nome, GameObject prefab, int numeroOggetti)
-	{
-		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = numeroOggetti;
-		pool.canExpand = true;
-		return pool;
-	}
-
 	/// <summary>A coin (round) or a banknote (a strip that tears), as an inactive template: a claw drags it by its body.</summary>
 	static GameObject Soldo(GameObject radice, ControllerRubasoldi controller, string nome, int valore, bool banconota, GameObject strappata)
 	{

@@ -61,13 +61,13 @@ public static partial class ScenaGioco
 		pezzo.spriteRenderer = Oggetto(prefabPezzo, "Sprite", Vector3.zero).AddComponent<SpriteRenderer>();
 		pezzo.spriteRendererOmbra = Oggetto(prefabPezzo, "Ombra", Vector3.zero).AddComponent<SpriteRenderer>();
 		prefabPezzo.AddComponent<Animazione>().durata = 0.05f;
-		controller.poolPezzi = PoolScacchi(oggetto, "Pezzi", prefabPezzo);
+		controller.poolPezzi = Pool(oggetto, "Pezzi", prefabPezzo, 0);
 
 		GameObject prefabEvidenziatore = PrefabScacchi(radice, "Evidenziatore", "ScacchiCasella");
 		prefabEvidenziatore.AddComponent<SpriteRenderer>();
 		prefabEvidenziatore.AddComponent<ScriptItem>();
 		prefabEvidenziatore.AddComponent<Animazione>().durata = 0.05f;
-		controller.poolEvidenziatori = PoolScacchi(oggetto, "Evidenziatori", prefabEvidenziatore);
+		controller.poolEvidenziatori = Pool(oggetto, "Evidenziatori", prefabEvidenziatore, 0);
 		radice.SetActive(true);
 	}
 
@@ -79,15 +79,5 @@ public static partial class ScenaGioco
 		oggetto.AddComponent<BoxCollider2D>().size = Vector2.one;
 		oggetto.SetActive(false);
 		return oggetto;
-	}
-
-	/// <summary>A pool that starts empty and makes a copy of the prefab whenever it has none free.</summary>
-	static PoolSystem PoolScacchi(GameObject padre, string nome, GameObject prefab)
-	{
-		PoolSystem pool = Oggetto(padre, nome, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.canExpand = true;
-		return pool;
 	}
 }

@@ -83,4 +83,15 @@ public static partial class ScenaGioco
 		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
 		return JoystickSchermo(canvas.gameObject, canvas, "Joystick" + giocatore, centro, altezza * pixelPerUnita, portata * pixelPerUnita);
 	}
+
+	/// <summary>A pool with its own object as container, filled with copies of the template.</summary>
+	static PoolSystem Pool(GameObject radice, string nome, GameObject prefab, int numeroOggetti)
+	{
+		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
+		pool.prefab = prefab;
+		pool.container = pool.transform;
+		pool.numeroOggetti = numeroOggetti;
+		pool.canExpand = true;
+		return pool;
+	}
 }
