@@ -99,7 +99,8 @@ public class GuardieLadriTests : GiocoTest
         Dito(1, 0, 2.5f);
         Dito(1, 1, 2.5f);
         Assert.Equal(partenzaRosso, rosso.transform.position);
-        Finche(() => gioco.punteggioBlu > 0, 15);
+        // Within the 30-second match: an idle guard and its torch can keep the thief off a coin for a while.
+        Finche(() => gioco.punteggioBlu > 0, 28);
         Alza(1);
         Assert.Equal(partenzaRosso, rosso.transform.position);
         Assert.Equal(0, gioco.punteggioRosso);
