@@ -355,8 +355,6 @@ public class ControllerRobotArena : ControllerLivello
 
 	/// <summary>
 	/// An IEnumerator method runs as a Unity coroutine only when it is passed to StartCoroutine.
-	/// </summary>
-	/// <summary>
 	/// The robot left with more life scores (the survivor, when the other is destroyed; nobody
 	/// on equal life); the hazards go, and once they are gone the pause starts.
 	/// </summary>

@@ -207,7 +207,7 @@ public class ControllerShuriken : ControllerLivello
         List<CannaBamboo> listaCanne = coloreCanna == Giocatore.Rosso ? listaCanneRosse : listaCanneBlu;
         listaCanne.RemoveAll(canna => canna == null || canna.tagliata);
 
-        if (AumentaPunteggioGiocatore(coloreCanna == Giocatore.Rosso ? Giocatore.Blu : Giocatore.Rosso))
+        if (AumentaPunteggioGiocatore(coloreCanna.Inverso()))
             return;
 
         if (listaCanne.Count == 0)

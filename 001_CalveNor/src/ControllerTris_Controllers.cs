@@ -115,7 +115,7 @@ public class ControllerTris : ControllerLivello
     [Address(RVA = "0x8BD288", Offset = "0x8BD288", VA = "0x8BD288")]
     public void CambiaTurno()
     {
-        turno = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+        turno = turno.Inverso();
         tweenColore.Stop();
         tweenColore = PrimeTween.Tween.Color(trisTransform.GetComponent<SpriteRenderer>(), controller.PrendiColoreGiocatore(turno), 0.3f);
         if (CPU && turno == Giocatore.BLU)
@@ -314,7 +314,7 @@ public class ControllerTris : ControllerLivello
         [Address(RVA = "0x14FEC18", Offset = "0x14FEC18", VA = "0x14FEC18")]
         public int PuoBloccare(Giocatore giocatore)
         {
-            return PuoVincere(giocatore == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO);
+            return PuoVincere(giocatore.Inverso());
         }
         
         /// <summary>

@@ -664,7 +664,7 @@ private List<PezzoDama> listaPezziEligible;
 		// A side with no pieces, or none that can move, loses.
 		if (listaPezziEligible.Count == 0)
 		{
-			Giocatore vincitore = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+			Giocatore vincitore = turno.Inverso();
 			AumentaPunteggioGiocatore(vincitore, 1, false);
 			Vittoria(vincitore);
 			return;
@@ -743,7 +743,7 @@ private List<PezzoDama> listaPezziEligible;
 	[Address(RVA = "0x59D388", Offset = "0x59D388", VA = "0x59D388")]
 	public void CambiaTurno()
 	{
-		turno = turno == Giocatore.ROSSO ? Giocatore.BLU : Giocatore.ROSSO;
+		turno = turno.Inverso();
 		numeroTurno++;
 		IniziaTurno();
 	}
