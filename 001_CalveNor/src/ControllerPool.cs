@@ -4,7 +4,6 @@ using Random = UnityEngine.Random;
 using UnityEngine.UI;
 using SKUnityToolkit;
 using DG.Tweening;
-using SKAudio = AudioManagerExtensionMethod;
 using SKPlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>

@@ -98,8 +98,8 @@ public partial class Spada
             return;
         }
         // A drawn sword let go without a swipe goes back to following its player's finger, once
-        // no finger is down.
-        if (presa && interactable && !Array.Exists(Input.touches, t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled))
+        // no finger is down on its half.
+        if (presa && interactable && !DitoSullaMeta(out _))
             presa = false;
     }
 }

@@ -109,8 +109,8 @@ public class LamaRotante : MonoBehaviour
 
 	public void Scompari()
 	{
-		if (isAnimating)
-			return;
+		// Blades still coming out go back in from where they are.
+		StopAllCoroutines();
 		StartCoroutine(ScompariCoroutine());
 	}
 

@@ -407,7 +407,7 @@ namespace Scacchi {
             return quantiReViviCiSonoPerIlGiocatore;
         }
 
-        private void SvuotaCaselleEnPassant() {
+        public void SvuotaCaselleEnPassant() {
             for(int x = 0; x < scacchiera.GetLength(0); x++) {
                 for(int y = 0; y < scacchiera.GetLength(1); y++) {
                     var casella = scacchiera[x, y];
@@ -584,7 +584,8 @@ namespace Scacchi {
                     }
                 } else {
                     // Posso mangiare il pezzo con il mio RE o con un altro pezzo: the attacker
-                    // stands next to the king, which can always take it.
+                    // stands next to the king along a row or column (a diagonal neighbour, at
+                    // distance 1.41, is handled as a block above).
                     soluzioneScelta = casellaDaAttacco;
                 }
                 // Nothing can stop the attack: any move.

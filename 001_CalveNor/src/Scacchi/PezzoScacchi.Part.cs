@@ -10,9 +10,7 @@ namespace Scacchi {
         /// </summary>
         public void Muovi(Casella casellaDestinazione) {
             bool presaEnPassant = tipoPezzo == TipoPezzo.Pedone && casellaDestinazione.enPassant && casellaDestinazione.IsLibera() && casellaDestinazione.coordinate.x != casella.coordinate.x;
-            foreach(var cella in controller.scacchiera) {
-                cella.enPassant = false;
-            }
+            controller.SvuotaCaselleEnPassant();
             if(presaEnPassant) {
                 var casellaPresa = controller.TrovaCasella(casellaDestinazione.coordinate.x, casella.coordinate.y);
                 casellaPresa.pezzoSopra.Muori();
