@@ -1,6 +1,4 @@
-// Stand-in for the Ixvotia bonus package: the bonuses waiting to be given to the player, each with its amount, kind and name.
-using System.Collections.Generic;
-
+// Stand-in for the Ixvotia bonus package: a bonus, with its amount, kind and name, handed to the player (nothing is kept).
 public static class IxvotiaBonus
 {
     public class Bonus
@@ -17,8 +15,5 @@ public static class IxvotiaBonus
         }
     }
 
-    /// <summary>The bonuses added and not yet given, in the order they came.</summary>
-    public static readonly List<Bonus> bonusInAttesa = new List<Bonus>();
-
-    public static void AggiungiBonus(Bonus[] bonus) => bonusInAttesa.AddRange(bonus);
+    public static void AggiungiBonus(Bonus[] bonus) { }
 }

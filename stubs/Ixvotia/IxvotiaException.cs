@@ -1,5 +1,4 @@
-// Stand-in for the Ixvotia error report package: the errors the code reports, kept in order and, when asked, written to the log.
-using System.Collections.Generic;
+// Stand-in for the Ixvotia error report package: the errors the code reports, written to the log when asked.
 using UnityEngine;
 
 public static class IxvotiaException
@@ -16,11 +15,8 @@ public static class IxvotiaException
         }
     }
 
-    public static readonly List<ErrorInfo> errori = new List<ErrorInfo>();
-
     public static void AggiungiException(ErrorInfo errore, bool scriviNelLog)
     {
-        errori.Add(errore);
         if (scriviNelLog)
             Debug.Log(errore.origine + ": " + errore.messaggio);
     }

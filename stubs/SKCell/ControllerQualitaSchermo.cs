@@ -1,5 +1,4 @@
-// Stand-in for SKCell's screen-quality controller: its XOR screen effect, flashed on for a moment; nothing is drawn.
-// One is made when the scene has none.
+// Stand-in for SKCell's screen-quality controller: its XOR screen effect, flashed for a moment; nothing is drawn.
 using System.Collections;
 using UnityEngine;
 
@@ -7,8 +6,7 @@ namespace SKCell
 {
     public class ControllerQualitaSchermo : MonoBehaviour
     {
-        /// <summary>Whether the XOR effect is on the screen now, and how long a flash keeps it there.</summary>
-        public bool xorAttivo;
+        /// <summary>How long a flash of the XOR effect lasts.</summary>
         public float durataXor = 0.15f;
 
         static ControllerQualitaSchermo instance;
@@ -18,17 +16,14 @@ namespace SKCell
             get
             {
                 if (instance == null) instance = FindObjectOfType<ControllerQualitaSchermo>();
-                if (instance == null) instance = new GameObject("ControllerQualitaSchermo").AddComponent<ControllerQualitaSchermo>();
                 return instance;
             }
         }
 
-        /// <summary>Turns the XOR effect on, then off again after its flash.</summary>
+        /// <summary>Flashes the XOR effect on and off again.</summary>
         public IEnumerator active_xor_and()
         {
-            xorAttivo = true;
             yield return new WaitForSeconds(durataXor);
-            xorAttivo = false;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for SKCell's sound controller: its library of clips played by number, or a clip given, each on a free
-// source of its own; nothing is heard. One is made when the scene has none.
+// source of its own; nothing is heard.
 using UnityEngine;
 
 namespace SKCell
@@ -16,7 +16,6 @@ namespace SKCell
             get
             {
                 if (instance == null) instance = FindObjectOfType<ControllerSuoni>();
-                if (instance == null) instance = new GameObject("ControllerSuoni").AddComponent<ControllerSuoni>();
                 return instance;
             }
         }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace SKCell
 {
@@ -21,8 +20,7 @@ namespace SKCell
 
         /// <summary>
         /// Turns the fader on and brings it from where it is to opaque, calls <paramref name="aMeta"/>, clears it and
-        /// turns it off, then calls <paramref name="allaFine"/>. The fader's opacity is its CanvasGroup's alpha, else
-        /// its sprite's or its UI graphic's colour alpha. The time runs unscaled, so a paused game fades too.
+        /// turns it off, then calls <paramref name="allaFine"/>. The fader's opacity is its sprite's colour alpha. The time runs unscaled, so a paused game fades too.
         /// </summary>
         public static IEnumerator FaiFadeInOut(GameObject fader, Action aMeta, Action allaFine)
         {
@@ -43,18 +41,12 @@ namespace SKCell
             allaFine?.Invoke();
         }
 
-        static float Opacita(GameObject fader)
-        {
-            if (fader.TryGetComponent(out CanvasGroup gruppo)) return gruppo.alpha;
-            if (fader.TryGetComponent(out SpriteRenderer sprite)) return sprite.color.a;
-            return fader.TryGetComponent(out Graphic grafica) ? grafica.color.a : 0;
-        }
+        static float Opacita(GameObject fader) => fader.GetComponent<SpriteRenderer>().color.a;
 
         static void Opacita(GameObject fader, float alpha)
         {
-            if (fader.TryGetComponent(out CanvasGroup gruppo)) gruppo.alpha = alpha;
-            else if (fader.TryGetComponent(out SpriteRenderer sprite)) sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, alpha);
-            else if (fader.TryGetComponent(out Graphic grafica)) grafica.color = new Color(grafica.color.r, grafica.color.g, grafica.color.b, alpha);
+            SpriteRenderer sprite = fader.GetComponent<SpriteRenderer>();
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, alpha);
         }
     }
 }

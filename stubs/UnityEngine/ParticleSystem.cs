@@ -15,9 +15,8 @@ namespace UnityEngine
         // Instantiate does not share what the original gives off later.
         ImmutableList<(float from, float to, float rate)> spans = ImmutableList<(float, float, float)>.Empty;
         ImmutableList<(float at, int count)> bursts = ImmutableList<(float, int)>.Empty;
-        ImmutableDictionary<int, Sprite> sprites = ImmutableDictionary<int, Sprite>.Empty;
         bool playing, loop = true;
-        float startedAt, emittingSince, clearedAt = float.NegativeInfinity, heldAt;
+        float startedAt, emittingSince, clearedAt = float.NegativeInfinity;
         float duration = 5, lifetime = 5, size = 1, rate = 10;
         Color color = Color.white;
         ParticleSystemShapeType shapeType;
@@ -52,16 +51,14 @@ namespace UnityEngine
 
         float EmissionEnd => loop ? Time.time : Math.Min(Time.time, startedAt + duration);
 
-        /// <summary>Starts giving off particles from the start of its duration (or where Simulate held it); a system
-        /// that is playing goes on.</summary>
+        /// <summary>Starts giving off particles from the start of its duration; a system that is playing goes on.</summary>
         public void Play()
         {
             if (isPlaying) return;
             Stop();
             playing = true;
             emittingSince = Time.time;
-            startedAt = Time.time - heldAt;
-            heldAt = 0;
+            startedAt = Time.time;
         }
 
         /// <summary>Stops giving off particles; those given off live out their lifetime.</summary>
@@ -82,13 +79,11 @@ namespace UnityEngine
         /// <summary>Gives off that many particles at once.</summary>
         public void Emit(int count) => bursts = bursts.RemoveAll(b => b.at <= Time.time - lifetime).Add((Time.time, count));
 
-        /// <summary>Starts the effect again <paramref name="t"/> seconds into its duration and holds it there, giving off
-        /// nothing, until Play.</summary>
+        /// <summary>Starts the effect again, giving off nothing until Play (the code only asks for its start).</summary>
         public void Simulate(float t)
         {
             Stop();
             Clear();
-            heldAt = t;
         }
 
         void SetRate(float value)
@@ -148,8 +143,8 @@ namespace UnityEngine
 
             internal TextureSheetAnimationModule(ParticleSystem system) { this.system = system; }
 
-            /// <summary>Keeps the sprite of that frame.</summary>
-            public void SetSprite(int index, Sprite sprite) => system.sprites = system.sprites.SetItem(index, sprite);
+            /// <summary>The sprite of that frame; nothing is drawn.</summary>
+            public void SetSprite(int index, Sprite sprite) { }
         }
     }
 

@@ -42,6 +42,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+        readonly System.Collections.Generic.Dictionary<string, Texture> textures = new System.Collections.Generic.Dictionary<string, Texture>();
 
         public Material() { }
 
@@ -56,9 +57,7 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
-        readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
-        public void SetFloat(string name, float value) => floats[name] = value;
-        readonly System.Collections.Generic.Dictionary<string, Texture> textures = new System.Collections.Generic.Dictionary<string, Texture>();
+        public void SetFloat(string name, float value) { }
 
         public Texture mainTexture { get => GetTexture("_MainTex"); set => textures["_MainTex"] = value; }
         public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
