@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The parts of a piece (a robot, a chameleon, a pizza) that take its colour. The chameleon takes
-/// the colour of the player who is the chameleon; the robot and the pizza only hold it.
+/// the colour of the player who is the chameleon, the pizza its player's; the robot only holds it.
 /// </summary>
 public class PartiDaColorare : MonoBehaviour
 {
