@@ -10,14 +10,6 @@ public class BombardaTests : GiocoTest
     static SoldatoMedievale[] Soldati(Bombarda bombarda)
         => bombarda.poolSoldati.pezziInGioco.Select(pezzo => pezzo.GetComponent<SoldatoMedievale>()).ToArray();
 
-    /// <summary>Frames, a tenth of a second at a time, until the condition holds or the seconds are over.</summary>
-    static void Attendi(Func<bool> condizione, float secondi)
-    {
-        for (float t = 0; t < secondi && !condizione(); t += 0.1f)
-            Engine.Run(0.1f);
-        Assert.True(condizione());
-    }
-
     [Fact]
     public void RedChargesAndFiresOntoBluesSoldierWhichBlowsUpWhileItsOwnSoldierIsSpared()
     {

@@ -33,6 +33,28 @@ public abstract class GiocoTest : EngineTest
         return Object.FindObjectOfType<T>();
     }
 
+    /// <summary>Frames until the condition holds, at most the seconds given.</summary>
+    protected static void Finche(System.Func<bool> condizione, float secondi)
+    {
+        for (float t = 0; t < secondi && !condizione(); t += 0.1f)
+            Engine.Run(0.1f);
+    }
+
+    /// <summary>Frames until the condition holds, which it must within the seconds given.</summary>
+    protected static void Attendi(System.Func<bool> condizione, float secondi)
+    {
+        Finche(condizione, secondi);
+        Xunit.Assert.True(condizione());
+    }
+
+    /// <summary>Frames until a point is scored, at most <paramref name="secondi"/>.</summary>
+    protected static void AspettaPunto(ControllerLivello livello, float secondi)
+    {
+        int punti = livello.punteggioRosso + livello.punteggioBlu;
+        for (float t = 0; t < secondi && livello.punteggioRosso + livello.punteggioBlu == punti; t += 1f / 60)
+            Engine.Step();
+    }
+
     /// <summary>Finger <paramref name="dito"/> down at, or moved to, that point of the world, then a tenth of a second.</summary>
     protected static void Dito(int dito, float x, float y)
     {

@@ -5,13 +5,6 @@ using Ruolo = PersonaggioGuardieLadri.TipoGuardieLadri;
 
 public class GuardieLadriTests : GiocoTest
 {
-    /// <summary>Frames until the test holds, at most the seconds given.</summary>
-    static void Finche(System.Func<bool> condizione, float secondi)
-    {
-        for (float t = 0; t < secondi && !condizione(); t += 0.1f)
-            Engine.Run(0.1f);
-    }
-
     /// <summary>The guard's finger goes down on its half and drags towards the thief until the guard has scored.</summary>
     void Cattura(ControllerGuardieLadri gioco, int dito, float y)
     {

@@ -11,14 +11,6 @@ public class PinballTests : GiocoTest
             Engine.Step();
     }
 
-    /// <summary>Frames until a point is scored, at most <paramref name="secondi"/>.</summary>
-    static void AspettaPunto(ControllerPinball pinball, float secondi)
-    {
-        int punti = pinball.punteggioRosso + pinball.punteggioBlu;
-        for (float t = 0; t < secondi && pinball.punteggioRosso + pinball.punteggioBlu == punti; t += 1f / 60)
-            Engine.Step();
-    }
-
     /// <summary>The ball put between blue's arms, on its way up.</summary>
     static void PallaTraIBracciBlu(ControllerPinball pinball)
     {

@@ -3,13 +3,6 @@ using Xunit;
 
 public class PinguiniTests : GiocoTest
 {
-    /// <summary>Frames until the test holds, at most the seconds given.</summary>
-    static void Finche(System.Func<bool> condizione, float secondi)
-    {
-        for (float t = 0; t < secondi && !condizione(); t += 0.1f)
-            Engine.Run(0.1f);
-    }
-
     [Fact]
     public void RedWalksToAFishTakesItScoresAndWinsThenEatsIt()
     {

@@ -73,11 +73,15 @@ public class PitturaTests : GiocoTest
     }
 
     /// <summary>
-    /// Red drives at each power-up that comes until red has one (a box that comes up under blue's
-    /// roller is blue's); the power-up taken changes red's roller as its type says, for its time.
+    /// Red drives at each power-up that comes, each of the type given, until red has one (a box
+    /// that comes up under blue's roller is blue's); the power-up taken changes red's roller as its
+    /// type says, for its time.
     /// </summary>
-    [Fact]
-    public void APowerUpRedsRollerRunsIntoChangesTheRoller()
+    [Theory]
+    [InlineData(PitturaPowerUp.TipoPowerUp.Velocita)]
+    [InlineData(PitturaPowerUp.TipoPowerUp.Ingrandimento)]
+    [InlineData(PitturaPowerUp.TipoPowerUp.Bomba)]
+    public void APowerUpRedsRollerRunsIntoChangesTheRoller(PitturaPowerUp.TipoPowerUp tipoDato)
     {
         ControllerPittura pittura = Gioca<ControllerPittura>();
         GiocatorePittura rosso = Rosso(pittura);
@@ -90,6 +94,10 @@ public class PitturaTests : GiocoTest
         for (int i = 0; i < 20; i++)
             Dito(2, -0.3f, 4.85f);
         Alza(2);
+        // The first power-up comes now, of the type given, as the controller brings one.
+        pittura.powerUp = new GameObject("PowerUp").AddComponent<PitturaPowerUp>();
+        pittura.powerUp.transform.SetParent(elementi);
+        pittura.powerUp.Crea(tipoDato);
         Dito(1, joystickRosso.x, joystickRosso.y);
 
         // Red's roller's power-up, told by what it does: faster, bigger, or one more explosion of
@@ -114,13 +122,14 @@ public class PitturaTests : GiocoTest
             if (pittura.powerUpInCampo)
             {
                 Assert.True(pittura.boxPowerUp.gameObject.activeSelf);
+                pittura.powerUp.tipoPowerUp = tipoDato;
                 SpingiRosso((Vector2)(pittura.boxPowerUp.transform.position - rullo.meshRullo.position), 0.1f);
             }
             else
                 Dito(1, joystickRosso.x, joystickRosso.y);
             tipo = Preso(esplosioni);
         }
-        Assert.NotNull(tipo);
+        Assert.Equal(tipoDato, tipo);
         Alza(1);
         Assert.False(pittura.powerUpInCampo);
         Assert.False(pittura.boxPowerUp.gameObject.activeSelf);
@@ -147,9 +156,9 @@ public class PitturaTests : GiocoTest
                 break;
             case PitturaPowerUp.TipoPowerUp.Bomba:
                 // The bomb splashes red all round red's roller (a disc of 1.2, some 450 counted
-                // pixels, part of it red already).
+                // pixels, part of it red already, less where the floor's edge cuts it).
                 Engine.Run(0.2f);
-                Assert.True(rosso.PunteggioInGame - pixelPrima > 250, $"red {pixelPrima} then {rosso.PunteggioInGame}");
+                Assert.True(rosso.PunteggioInGame - pixelPrima > 50, $"red {pixelPrima} then {rosso.PunteggioInGame}");
                 break;
         }
     }

@@ -22,7 +22,7 @@ public class ShurikenTests : GiocoTest
     public void RedsSwipeCutsBluesCanesForRedABluSwipeWideCutsNothingAndRedWinsWithTheNextCut()
     {
         ControllerShuriken shuriken = Gioca<ControllerShuriken>();
-        int canneBlu = shuriken.listaCanneBlu.Count, canneRosse = shuriken.listaCanneRosse.Count;
+        int canneBlu = shuriken.listaCanneBlu.Count;
         Assert.True(canneBlu >= 1 && shuriken.canTap);
 
         // Through red's own canes, which stand, and blue's, each cut for a point of red's.

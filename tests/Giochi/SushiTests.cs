@@ -9,14 +9,6 @@ public class SushiTests : GiocoTest
     static BacchetteSushi Bacchette(Giocatore giocatore)
         => UnityEngine.Object.FindObjectsOfType<BacchetteSushi>().Single(b => b.giocatore == giocatore);
 
-    /// <summary>Frames, a tenth of a second at a time, until the condition holds or the seconds are over.</summary>
-    static void Attendi(Func<bool> condizione, float secondi)
-    {
-        for (float t = 0; t < secondi && !condizione(); t += 0.1f)
-            Engine.Run(0.1f);
-        Assert.True(condizione());
-    }
-
     /// <summary>Frames until a piece of that side comes to the middle of the chopsticks' circle, alone in it.</summary>
     static SushiFacile AttendiPezzo(BacchetteSushi bacchette, Giocatore proprietario)
     {

@@ -16,14 +16,6 @@ public class TankTests : GiocoTest
         Alza(1);
     }
 
-    /// <summary>Frames until a point is scored, at most <paramref name="secondi"/>.</summary>
-    static void AspettaPunto(ControllerTank tank, float secondi)
-    {
-        int punti = tank.punteggioRosso + tank.punteggioBlu;
-        for (float t = 0; t < secondi && tank.punteggioRosso + tank.punteggioBlu == punti; t += 1f / 60)
-            Engine.Step();
-    }
-
     [Fact]
     public void RedAimsAtBlueAndEveryShellThatHitsIsRedsPointUntilRedWins()
     {
