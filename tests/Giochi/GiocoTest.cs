@@ -62,6 +62,13 @@ public abstract class GiocoTest : EngineTest
         Engine.Run(0.1f);
     }
 
+    /// <summary>Finger <paramref name="dito"/> taps that point of the world: down, then lifted.</summary>
+    protected static void Tocca(int dito, float x, float y)
+    {
+        Dito(dito, x, y);
+        Alza(dito);
+    }
+
     protected static void Alza(int dito)
     {
         Input.LiftFinger(dito);

@@ -12,13 +12,6 @@ public class RaneTests : GiocoTest
             insetto.gameObject.SetActive(false);
     }
 
-    /// <summary>A tap of that finger at that point of the world.</summary>
-    static void Tocca(int dito, float x, float y)
-    {
-        Dito(dito, x, y);
-        Alza(dito);
-    }
-
     /// <summary>Frames until it is that player's turn (0 red, 1 blue) or the game is won, at most 10 seconds.</summary>
     static void AspettaTurno(ControllerRane rane, int turno)
     {

@@ -4,13 +4,6 @@ using Xunit;
 
 public class TopoliniTests : GiocoTest
 {
-    /// <summary>A press and a release of that finger at that point of the world: the button there winds up its mouse and lets it run.</summary>
-    static void Lascia(int dito, float x, float y)
-    {
-        Dito(dito, x, y);
-        Alza(dito);
-    }
-
     [Fact]
     public void RedsMouseReachesTheCheeseWhileItIsOutAndRedScoresAndWins()
     {
@@ -21,7 +14,7 @@ public class TopoliniTests : GiocoTest
         Assert.True(topolini.topoRosso.isFermo, "the mice wait wound up at the start");
 
         // Let go at once, red's mouse crosses the cheese's area before the cheese is out: no point.
-        Lascia(1, 0, -3);
+        Tocca(1, 0, -3);
         Assert.False(topolini.topoRosso.isFermo);
         Engine.Run(2.8f);
         Assert.False(topolini.IsFormaggioAttivo());
@@ -70,7 +63,7 @@ public class TopoliniTests : GiocoTest
         Assert.True(nuovo.isFermo);
 
         // Red's button lets the new mouse go.
-        Lascia(1, 0, -3);
+        Tocca(1, 0, -3);
         Engine.Run(0.5f);
         Assert.True(nuovo.transform.position.y > partenza.y + 1);
     }
