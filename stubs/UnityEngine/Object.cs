@@ -147,8 +147,9 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>A copy holds its own lists, arrays, events and serializable class values, as the engine's copy of
-        /// what it serializes does, rather than sharing them with the original; engine objects stay references.</summary>
+        /// <summary>A copy holds its own lists, arrays, events and serializable class values, in every field (the engine's
+        /// copy does so for the fields it serializes), rather than sharing them with the original; engine objects stay
+        /// references.</summary>
         static void CopyHeldValues(object obj, int depth)
         {
             if (depth > 8) return;
