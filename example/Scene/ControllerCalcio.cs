@@ -30,13 +30,13 @@ public static partial class ScenaGioco
 
 		// The walls, open in the middle of each short side, with a post at each side of the gap and
 		// the net behind it.
-		BordoCalcio(radice, "BordoSinistro", new Vector2(-3.3f, 0), new Vector2(1, 12));
-		BordoCalcio(radice, "BordoDestro", new Vector2(3.3f, 0), new Vector2(1, 12));
+		Bordo(radice, "BordoSinistro", new Vector2(-3.3f, 0), new Vector2(1, 12));
+		Bordo(radice, "BordoDestro", new Vector2(3.3f, 0), new Vector2(1, 12));
 		foreach (float y in new[] { -5f, 5f })
 		{
-			BordoCalcio(radice, "Fondo", new Vector2(-2.55f, y), new Vector2(2.5f, 1));
-			BordoCalcio(radice, "Fondo", new Vector2(2.55f, y), new Vector2(2.5f, 1));
-			BordoCalcio(radice, "Rete", new Vector2(0, y + Mathf.Sign(y) * 0.7f), new Vector2(3.4f, 0.4f));
+			Bordo(radice, "Fondo", new Vector2(-2.55f, y), new Vector2(2.5f, 1));
+			Bordo(radice, "Fondo", new Vector2(2.55f, y), new Vector2(2.5f, 1));
+			Bordo(radice, "Rete", new Vector2(0, y + Mathf.Sign(y) * 0.7f), new Vector2(3.4f, 0.4f));
 			foreach (float x in new[] { -1.3f, 1.3f })
 			{
 				GameObject palo = Oggetto(radice, "Palo", new Vector3(x, y - Mathf.Sign(y) * 0.5f));
@@ -78,11 +78,6 @@ public static partial class ScenaGioco
 			SquadraInCampoCalcio(radice, controller, canvas, telecamera, Giocatore.BLU, 1)
 		};
 		radice.SetActive(true);
-	}
-
-	static void BordoCalcio(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>

@@ -38,10 +38,10 @@ public static partial class ScenaGioco
 		suoni.suoni = Enumerable.Range(0, 33).Select(i => Suono("suono" + i)).ToArray();
 		Oggetto(radice, "ControllerQualitaSchermo", Vector3.zero).AddComponent<SKCell.ControllerQualitaSchermo>();
 
-		MuroGuardieLadri(radice, new Vector2(-2.6f, 0), new Vector2(0.4f, 9.6f));
-		MuroGuardieLadri(radice, new Vector2(2.6f, 0), new Vector2(0.4f, 9.6f));
-		MuroGuardieLadri(radice, new Vector2(0, -4.6f), new Vector2(5.6f, 0.4f));
-		MuroGuardieLadri(radice, new Vector2(0, 4.6f), new Vector2(5.6f, 0.4f));
+		Bordo(radice, "Muro", new Vector2(-2.6f, 0), new Vector2(0.4f, 9.6f));
+		Bordo(radice, "Muro", new Vector2(2.6f, 0), new Vector2(0.4f, 9.6f));
+		Bordo(radice, "Muro", new Vector2(0, -4.6f), new Vector2(5.6f, 0.4f));
+		Bordo(radice, "Muro", new Vector2(0, 4.6f), new Vector2(5.6f, 0.4f));
 
 		controller.postiSpawnMoneta = new[]
 		{
@@ -62,12 +62,6 @@ public static partial class ScenaGioco
 			OstacoloGuardieLadri(radice, new Vector2(1.2f, -0.8f), layerOstacoli, controller.personaggioRosso.transform)
 		};
 		radice.SetActive(true);
-	}
-
-	/// <summary>A solid box without a body.</summary>
-	static void MuroGuardieLadri(GameObject radice, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, "Muro", centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>A box that stops the runners and the torch's light, and its shadow, which turns to the guard.</summary>

@@ -56,13 +56,6 @@ public static partial class ScenaGioco
 		radice.SetActive(true);
 	}
 
-	static BoxCollider2D Bordo(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		BoxCollider2D bordo = Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>();
-		bordo.size = dimensione;
-		return bordo;
-	}
-
 	static HockeyPaddle Paddle(GameObject radice, ControllerHockey controller, Giocatore giocatore, Vector3 posizione)
 	{
 		GameObject paddle = Oggetto(radice, "Paddle" + giocatore, posizione);

@@ -18,10 +18,10 @@ public static partial class ScenaGioco
 		GameObject radice = Radice(nameof(ControllerRobotArena));
 		Telecamera(radice, 5);
 		Oggetto(radice, "Pavimento", new Vector3(0, 0, 1)).AddComponent<SpriteRenderer>();
-		BordoRobotArena(radice, "BordoSinistro", new Vector2(-3, 0), new Vector2(1, 10.8f));
-		BordoRobotArena(radice, "BordoDestro", new Vector2(3, 0), new Vector2(1, 10.8f));
-		BordoRobotArena(radice, "BordoAlto", new Vector2(0, 4.9f), new Vector2(7, 1));
-		BordoRobotArena(radice, "BordoBasso", new Vector2(0, -4.9f), new Vector2(7, 1));
+		Bordo(radice, "BordoSinistro", new Vector2(-3, 0), new Vector2(1, 10.8f));
+		Bordo(radice, "BordoDestro", new Vector2(3, 0), new Vector2(1, 10.8f));
+		Bordo(radice, "BordoAlto", new Vector2(0, 4.9f), new Vector2(7, 1));
+		Bordo(radice, "BordoBasso", new Vector2(0, -4.9f), new Vector2(7, 1));
 
 		ControllerRobotArena controller = Oggetto(radice, "Controller", Vector3.zero).AddComponent<ControllerRobotArena>();
 		controller.punteggioPerVincere = 3;
@@ -72,11 +72,6 @@ public static partial class ScenaGioco
 		controller.robotRosso = RobotRobotArena(radice, controller, Giocatore.ROSSO, new Vector3(-1.4f, -1));
 		controller.robotBlu = RobotRobotArena(radice, controller, Giocatore.BLU, new Vector3(1.4f, 1));
 		radice.SetActive(true);
-	}
-
-	static void BordoRobotArena(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>A facing of the turrets: their forward that way on the floor, their up toward the camera.</summary>

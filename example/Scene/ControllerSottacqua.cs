@@ -21,10 +21,10 @@ public static partial class ScenaGioco
 		Camera telecamera = Telecamera(radice, 8);
 		telecamera.transform.SetParent(containerCamera.transform, true);
 		Oggetto(containerCamera, "Sfondo", new Vector3(0, 0, 1)).AddComponent<SpriteRenderer>();
-		MuroSottacqua(containerCamera, "MuroCentrale", new Vector2(0, 0), new Vector2(12, 0.4f));
-		MuroSottacqua(containerCamera, "MuroAlto", new Vector2(0, 8.5f), new Vector2(12, 1));
-		MuroSottacqua(containerCamera, "MuroBasso", new Vector2(0, -8.5f), new Vector2(12, 1));
-		MuroSottacqua(containerCamera, "MuroDestro", new Vector2(5, 0), new Vector2(1, 18));
+		Bordo(containerCamera, "MuroCentrale", new Vector2(0, 0), new Vector2(12, 0.4f));
+		Bordo(containerCamera, "MuroAlto", new Vector2(0, 8.5f), new Vector2(12, 1));
+		Bordo(containerCamera, "MuroBasso", new Vector2(0, -8.5f), new Vector2(12, 1));
+		Bordo(containerCamera, "MuroDestro", new Vector2(5, 0), new Vector2(1, 18));
 
 		ControllerSottacqua controller = Oggetto(radice, "Controller", Vector3.zero).AddComponent<ControllerSottacqua>();
 		controller.punteggioPerVincere = 1;
@@ -57,11 +57,6 @@ public static partial class ScenaGioco
 		controller.pesceRosso = PesceSottacquaGiocatore(radice, containerCamera, controller, Giocatore.ROSSO, new Color(1, 0.3f, 0.3f));
 		controller.pesceBlu = PesceSottacquaGiocatore(radice, containerCamera, controller, Giocatore.BLU, new Color(0.3f, 0.5f, 1));
 		radice.SetActive(true);
-	}
-
-	static void MuroSottacqua(GameObject containerCamera, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(containerCamera, nome, centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	static Shaker ShakerSottacqua(GameObject oggetto)

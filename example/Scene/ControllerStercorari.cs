@@ -30,10 +30,10 @@ public static partial class ScenaGioco
 		controller.lineaTraguardoRossa.gameObject.AddComponent<SpriteRenderer>();
 		controller.lineaTraguardoBlu.gameObject.AddComponent<SpriteRenderer>();
 
-		MuroStercorari(radice, new Vector2(-3.1f, 0), new Vector2(0.6f, 14));
-		MuroStercorari(radice, new Vector2(3.1f, 0), new Vector2(0.6f, 14));
-		MuroStercorari(radice, new Vector2(0, -6.5f), new Vector2(7, 0.6f));
-		MuroStercorari(radice, new Vector2(0, 6.5f), new Vector2(7, 0.6f));
+		Bordo(radice, "Muro", new Vector2(-3.1f, 0), new Vector2(0.6f, 14));
+		Bordo(radice, "Muro", new Vector2(3.1f, 0), new Vector2(0.6f, 14));
+		Bordo(radice, "Muro", new Vector2(0, -6.5f), new Vector2(7, 0.6f));
+		Bordo(radice, "Muro", new Vector2(0, 6.5f), new Vector2(7, 0.6f));
 
 		controller.letame = PallinaStercorari(radice, controller);
 		WaypointStercorari(radice, new Vector3(0, -1.5f));
@@ -44,12 +44,6 @@ public static partial class ScenaGioco
 		controller.stercorarioRosso = StercorarioStercorari(radice, canvas, controller, Giocatore.ROSSO);
 		controller.stercorarioBlu = StercorarioStercorari(radice, canvas, controller, Giocatore.BLU);
 		radice.SetActive(true);
-	}
-
-	/// <summary>A solid box without a body.</summary>
-	static void MuroStercorari(GameObject radice, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, "Muro", centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>

@@ -50,6 +50,14 @@ public static partial class ScenaGioco
 		return oggetto;
 	}
 
+	/// <summary>A wall: a solid box without a body, of that size centred there.</summary>
+	static BoxCollider2D Bordo(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
+	{
+		BoxCollider2D bordo = Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>();
+		bordo.size = dimensione;
+		return bordo;
+	}
+
 	static AudioClip Suono(string nome) => AudioClip.Create(nome, 22050, 1, 44100, false);
 
 	/// <summary>
