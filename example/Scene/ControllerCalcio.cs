@@ -161,30 +161,10 @@ public static partial class ScenaGioco
 	{
 		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
 		centro.z = 0;
-		RectTransform area = RettangoloCalcio(canvas.transform, "Joystick" + squadra.giocatore, centro);
-		area.sizeDelta = new Vector2(Screen.width, telecamera.WorldToScreenPoint(new Vector3(0, 0.6f)).y - telecamera.WorldToScreenPoint(new Vector3(0, -0.6f)).y);
-
-		JoystickMobile joystick = area.gameObject.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.tipoJoystick = JoystickMobile.TipoJoystick.Statico;
-		joystick.distanzaMassima = 80;
-		joystick.velocitaLerp = 10;
+		float altezza = telecamera.WorldToScreenPoint(new Vector3(0, 0.6f)).y - telecamera.WorldToScreenPoint(new Vector3(0, -0.6f)).y;
+		JoystickMobile joystick = JoystickSchermo(canvas.gameObject, canvas, "Joystick" + squadra.giocatore, centro, altezza, 80);
 		joystick.velocitaRitorno = 10;
-		joystick.deadzone = 0.1f;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		joystick.triggerJoystick = RettangoloCalcio(area, "Trigger", centro).gameObject;
-		joystick.graficaJoystick = RettangoloCalcio(area, "Grafica", centro).gameObject;
-		joystick.limitatoreDistanzaMassima = RettangoloCalcio(area, "LimitatoreDistanzaMassima", centro);
-		joystick.manopola = RettangoloCalcio(area, "Manopola", centro);
 		joystick.eventoOnKeep.AddListener(squadra.JoystickOnKeep);
 		joystick.eventoOnRelease.AddListener(squadra.JoystickOnRelease);
-	}
-
-	static RectTransform RettangoloCalcio(Transform padre, string nome, Vector3 posizione)
-	{
-		GameObject oggetto = new GameObject(nome, typeof(RectTransform));
-		oggetto.transform.SetParent(padre, false);
-		oggetto.transform.position = posizione;
-		return (RectTransform)oggetto.transform;
 	}
 }
