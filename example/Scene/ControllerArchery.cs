@@ -150,10 +150,6 @@ public static partial class ScenaGioco
 		effetto.SetActive(false);
 		effetto.AddComponent<ParticleSystem>();
 		VFXManager vfx = Oggetto(radice, "VFXManager", Vector3.zero).AddComponent<VFXManager>();
-		vfx.pool = Oggetto(radice, "VFX", Vector3.zero).AddComponent<PoolSystem>();
-		vfx.pool.prefab = effetto;
-		vfx.pool.container = vfx.pool.transform;
-		vfx.pool.numeroOggetti = 2;
-		vfx.pool.canExpand = true;
+		vfx.pool = Pool(radice, "VFX", effetto, 2);
 	}
 }

@@ -115,12 +115,7 @@ public static partial class ScenaGioco
 		script.durataVita = 8;
 		script.durataDaMorto = 4;
 
-		PoolSystem pool = Oggetto(radice, nome + "Pool", Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = insetto;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 6;
-		pool.canExpand = true;
-		return pool;
+		return Pool(radice, nome + "Pool", insetto, 6);
 	}
 
 	/// <summary>

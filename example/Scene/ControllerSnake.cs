@@ -106,12 +106,7 @@ public static partial class ScenaGioco
 		colliderPezzo.radius = 0.5f;
 		colliderPezzo.isTrigger = true;
 		pezzo.SetActive(false);
-		PoolSystem pool = Oggetto(radice, "PoolCorpo" + giocatore, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = pezzo;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 40;
-		pool.canExpand = true;
-		serpente.poolCorpo = pool;
+		serpente.poolCorpo = Pool(radice, "PoolCorpo" + giocatore, pezzo, 40);
 
 		GameObject canvasGiocatore = BootScene.Figlio(canvas, "Canvas" + giocatore);
 		serpente.giocatore = oggetto.AddComponent<GiocatoreSnake>();

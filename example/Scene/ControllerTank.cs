@@ -173,12 +173,7 @@ public static partial class ScenaGioco
 		proiettile.limiteBassoSinistra = limiteBassoSinistra;
 		proiettile.limiteAltoDestra = limiteAltoDestra;
 
-		PoolSystem pool = Oggetto(radice, "Proiettili" + giocatore, Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 6;
-		pool.canExpand = true;
-		return pool;
+		return Pool(radice, "Proiettili" + giocatore, prefab, 6);
 	}
 
 	/// <summary>
