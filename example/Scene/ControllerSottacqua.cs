@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class ScenaGioco
@@ -44,7 +43,7 @@ public static partial class ScenaGioco
 		controller.spawnerBlocchi = new Vector3(18, 0);
 		controller.containerCamera = containerCamera.transform;
 		controller.posizioneBordoSinistro = Oggetto(containerCamera, "BordoSinistro", new Vector3(-4.5f, 0)).transform;
-		controller.shakerCamera = ShakerSottacqua(telecamera.gameObject);
+		controller.shakerCamera = ShakerBombarda(telecamera.gameObject);
 		controller.containerBolle = Oggetto(radice, "Bolle", Vector3.zero).transform;
 		controller.containerBlocchi = Oggetto(radice, "Blocchi", Vector3.zero).transform;
 		controller.listaMovimentoPirana = new Muovi[0];
@@ -57,15 +56,6 @@ public static partial class ScenaGioco
 		controller.pesceRosso = PesceSottacquaGiocatore(radice, containerCamera, controller, Giocatore.ROSSO, new Color(1, 0.3f, 0.3f));
 		controller.pesceBlu = PesceSottacquaGiocatore(radice, containerCamera, controller, Giocatore.BLU, new Color(0.3f, 0.5f, 1));
 		radice.SetActive(true);
-	}
-
-	static Shaker ShakerSottacqua(GameObject oggetto)
-	{
-		Shaker shaker = oggetto.AddComponent<Shaker>();
-		shaker.listaOneShot = new List<OneShotShake>();
-		shaker.modificatoreIntensita = Vector3.one;
-		shaker.curvaMovimento = AnimationCurve.Linear(0, 0, 1, 1);
-		return shaker;
 	}
 
 	/// <summary>
