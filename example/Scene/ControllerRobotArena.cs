@@ -82,15 +82,6 @@ public static partial class ScenaGioco
 		return rotazione;
 	}
 
-	static Transform ParteRobotArena(GameObject padre, string nome, Vector3 posizioneLocale)
-	{
-		GameObject parte = new GameObject(nome);
-		parte.transform.SetParent(padre.transform, false);
-		parte.transform.localPosition = posizioneLocale;
-		parte.AddComponent<SpriteRenderer>();
-		return parte.transform;
-	}
-
 	/// <summary>A spinning blade: its hub and bolt, the blades (a trigger 0.7 round) and their shadows.</summary>
 	static GameObject LamaRobotArena(GameObject prefabs, ControllerRobotArena controller)
 	{
@@ -101,14 +92,14 @@ public static partial class ScenaGioco
 		lama.velocitaInizioRotazione = 1440;
 		lama.velocitaUscitaLame = 2;
 		lama.offsetOmbra = new Vector3(0.1f, -0.1f, 0.1f);
-		lama.ombra = ParteRobotArena(oggetto, "Ombra", Vector3.zero);
-		lama.ombraBullone = ParteRobotArena(oggetto, "OmbraBullone", Vector3.zero);
-		lama.ombraLame = ParteRobotArena(oggetto, "OmbraLame", Vector3.zero);
-		lama.lame = ParteRobotArena(oggetto, "Lame", Vector3.zero);
+		lama.ombra = Parte(oggetto, "Ombra", Vector3.zero);
+		lama.ombraBullone = Parte(oggetto, "OmbraBullone", Vector3.zero);
+		lama.ombraLame = Parte(oggetto, "OmbraLame", Vector3.zero);
+		lama.lame = Parte(oggetto, "Lame", Vector3.zero);
 		CircleCollider2D taglio = lama.lame.gameObject.AddComponent<CircleCollider2D>();
 		taglio.radius = 0.7f;
 		taglio.isTrigger = true;
-		ParteRobotArena(oggetto, "Bullone", Vector3.zero);
+		Parte(oggetto, "Bullone", Vector3.zero);
 		lama.suonoEstrazione = Suono("estrazione");
 		lama.suonoGirata = oggetto.AddComponent<AudioSource>();
 		lama.suonoGirata.clip = Suono("girata");
@@ -122,7 +113,7 @@ public static partial class ScenaGioco
 	static GameObject LaserRobotArena(GameObject prefabs, ControllerRobotArena controller)
 	{
 		GameObject oggetto = Oggetto(prefabs, "TorrettaLaser", Vector3.zero);
-		ParteRobotArena(oggetto, "Torretta", Vector3.zero);
+		Parte(oggetto, "Torretta", Vector3.zero);
 		TorrettaLaser laser = oggetto.AddComponent<TorrettaLaser>();
 		laser.controller = controller;
 		laser.scalaMassimaRaggio = 9.4f;
@@ -137,13 +128,13 @@ public static partial class ScenaGioco
 		laser.raggio.SetParent(oggetto.transform, false);
 		laser.raggio.localScale = new Vector3(1, 1, 0.01f);
 		// The beam's sprite and trigger turned onto the floor: their length (y) along the beam.
-		GameObject fascio = ParteRobotArena(laser.raggio.gameObject, "Fascio", Vector3.zero).gameObject;
+		GameObject fascio = Parte(laser.raggio.gameObject, "Fascio", Vector3.zero).gameObject;
 		fascio.transform.localRotation = Quaternion.Euler(90, 0, 0);
 		BoxCollider2D collider = fascio.AddComponent<BoxCollider2D>();
 		collider.size = new Vector2(0.3f, 1);
 		collider.offset = new Vector2(0, 0.5f);
 		collider.isTrigger = true;
-		laser.pallinaFinale = ParteRobotArena(oggetto, "PallinaFinale", Vector3.zero);
+		laser.pallinaFinale = Parte(oggetto, "PallinaFinale", Vector3.zero);
 		laser.posizioneFinaleRaggio = new GameObject("PosizioneFinaleRaggio").transform;
 		laser.posizioneFinaleRaggio.SetParent(oggetto.transform, false);
 		laser.posizioneFinaleRaggio.localPosition = new Vector3(0, 0, 9.4f);
@@ -173,14 +164,14 @@ public static partial class ScenaGioco
 		ProiettileTorrettaCannone scriptProiettile = proiettile.AddComponent<ProiettileTorrettaCannone>();
 		scriptProiettile.velocita = 6;
 		scriptProiettile.offset = new Vector3(0.1f, -0.1f, 0.1f);
-		scriptProiettile.ombra = ParteRobotArena(proiettile, "Ombra", Vector3.zero);
+		scriptProiettile.ombra = Parte(proiettile, "Ombra", Vector3.zero);
 
 		GameObject oggetto = Oggetto(prefabs, "TorrettaCannone", Vector3.zero);
 		TorrettaCannone cannone = oggetto.AddComponent<TorrettaCannone>();
 		cannone.controller = controller;
 		cannone.sogliaSparo = 1.5f;
-		cannone.mesh = ParteRobotArena(oggetto, "Mesh", Vector3.zero);
-		cannone.sparatore = ParteRobotArena(oggetto, "Sparatore", Vector3.zero).gameObject;
+		cannone.mesh = Parte(oggetto, "Mesh", Vector3.zero);
+		cannone.sparatore = Parte(oggetto, "Sparatore", Vector3.zero).gameObject;
 		cannone.boccaCannone = new GameObject("BoccaCannone").transform;
 		cannone.boccaCannone.SetParent(oggetto.transform, false);
 		cannone.boccaCannone.localPosition = new Vector3(0, 0, 0.4f);
@@ -212,8 +203,8 @@ public static partial class ScenaGioco
 		robot.tempoInvulnerabilita = 1;
 		robot.tempoSpinta = 0.3f;
 		robot.potenzaSpinta = 4;
-		robot.direzione = ParteRobotArena(corpo, "Direzione", Vector3.zero);
-		robot.cingoli = ParteRobotArena(corpo, "Cingoli", Vector3.zero);
+		robot.direzione = Parte(corpo, "Direzione", Vector3.zero);
+		robot.cingoli = Parte(corpo, "Cingoli", Vector3.zero);
 		robot.scriptColore = corpo.AddComponent<PartiDaColorare>();
 		robot.particelleScintille = corpo.AddComponent<ParticleSystem>();
 		robot.suoniRobot = new[] { Suono("robot") };

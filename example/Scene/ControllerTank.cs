@@ -114,25 +114,25 @@ public static partial class ScenaGioco
 		tank.suonoColpito = Suono("colpito");
 
 		Quaternion rotazione = Quaternion.Euler(0, 0, verso > 0 ? 0 : 180);
-		tank.baseCarro = ParteTank(oggetto.transform, "Base", Vector2.zero);
+		tank.baseCarro = Parte(oggetto, "Base", Vector2.zero);
 		tank.baseCarro.rotation = rotazione;
-		tank.sciaSx = ParteTank(tank.baseCarro, "SciaSx", new Vector2(-0.25f, -0.3f)).gameObject.AddComponent<TrailRenderer>();
-		tank.sciaDx = ParteTank(tank.baseCarro, "SciaDx", new Vector2(0.25f, -0.3f)).gameObject.AddComponent<TrailRenderer>();
-		tank.torretta = ParteTank(oggetto.transform, "Torretta", Vector2.zero);
+		tank.sciaSx = Parte(tank.baseCarro.gameObject, "SciaSx", new Vector2(-0.25f, -0.3f)).gameObject.AddComponent<TrailRenderer>();
+		tank.sciaDx = Parte(tank.baseCarro.gameObject, "SciaDx", new Vector2(0.25f, -0.3f)).gameObject.AddComponent<TrailRenderer>();
+		tank.torretta = Parte(oggetto, "Torretta", Vector2.zero);
 		tank.torretta.rotation = rotazione;
-		tank.torrettaMesh = ParteTank(tank.torretta, "TorrettaMesh", Vector2.zero);
-		tank.canna = ParteTank(tank.torretta, "Canna", new Vector2(0, 0.3f));
-		tank.posizioneDaDoveEsconoColpi = ParteTank(tank.torretta, "Bocca", new Vector2(0, 0.55f));
-		tank.direzione = ParteTank(oggetto.transform, "Direzione", Vector2.zero);
-		tank.fumo = ParteTank(oggetto.transform, "Fumo", Vector2.zero).gameObject.AddComponent<ParticleSystem>();
+		tank.torrettaMesh = Parte(tank.torretta.gameObject, "TorrettaMesh", Vector2.zero);
+		tank.canna = Parte(tank.torretta.gameObject, "Canna", new Vector2(0, 0.3f));
+		tank.posizioneDaDoveEsconoColpi = Parte(tank.torretta.gameObject, "Bocca", new Vector2(0, 0.55f));
+		tank.direzione = Parte(oggetto, "Direzione", Vector2.zero);
+		tank.fumo = Parte(oggetto, "Fumo", Vector2.zero).gameObject.AddComponent<ParticleSystem>();
 		tank.motore = oggetto.AddComponent<AudioSource>();
 		tank.motore.clip = Suono("motore");
 		tank.motore.loop = true;
 		tank.motoreSterrato = oggetto.AddComponent<AudioSource>();
 		tank.motoreSterrato.clip = Suono("motoreSterrato");
 		tank.motoreSterrato.loop = true;
-		tank.AreaA = ParteTank(oggetto.transform, "AreaA", Vector2.zero).GetComponent<SpriteRenderer>();
-		tank.AreaB = ParteTank(oggetto.transform, "AreaB", Vector2.zero).GetComponent<SpriteRenderer>();
+		tank.AreaA = Parte(oggetto, "AreaA", Vector2.zero).GetComponent<SpriteRenderer>();
+		tank.AreaB = Parte(oggetto, "AreaB", Vector2.zero).GetComponent<SpriteRenderer>();
 		tank.poolProiettili = ProiettiliTank(radice, giocatore, limiteBassoSinistra, limiteAltoDestra);
 
 		// The player's left is the screen's left for red, its right for blue, who sits across.
@@ -142,16 +142,6 @@ public static partial class ScenaGioco
 		tank.joystickSparo.eventoOnKeep.AddListener(tank.OnKeep);
 		tank.joystickSparo.eventoOnRelease.AddListener(tank.OnRelease);
 		return tank;
-	}
-
-	/// <summary>A part of a tank, with a blank sprite, at that local point of its parent.</summary>
-	static Transform ParteTank(Transform padre, string nome, Vector2 posizioneLocale)
-	{
-		GameObject parte = new GameObject(nome);
-		parte.transform.SetParent(padre, false);
-		parte.transform.localPosition = posizioneLocale;
-		parte.AddComponent<SpriteRenderer>();
-		return parte.transform;
 	}
 
 	/// <summary>
@@ -190,8 +180,8 @@ public static partial class ScenaGioco
 		oggetto.AddComponent<Touchable>();
 		Joystick joystick = oggetto.AddComponent<Joystick>();
 		joystick.giocatore = giocatore;
-		joystick.manopola = ParteTank(oggetto.transform, "Manopola", Vector2.zero);
-		joystick.distanzaMassima = ParteTank(oggetto.transform, "DistanzaMassima", new Vector2(0.45f, 0));
+		joystick.manopola = Parte(oggetto, "Manopola", Vector2.zero);
+		joystick.distanzaMassima = Parte(oggetto, "DistanzaMassima", new Vector2(0.45f, 0));
 		joystick.modificatoreManopola = 1;
 		joystick.tempoRitorno = 0.1f;
 		return joystick;

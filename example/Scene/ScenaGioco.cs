@@ -50,6 +50,16 @@ public static partial class ScenaGioco
 		return oggetto;
 	}
 
+	/// <summary>A part with a blank sprite, at that local point of its parent.</summary>
+	static Transform Parte(GameObject padre, string nome, Vector3 posizioneLocale)
+	{
+		GameObject parte = new GameObject(nome);
+		parte.transform.SetParent(padre.transform, false);
+		parte.transform.localPosition = posizioneLocale;
+		parte.AddComponent<SpriteRenderer>();
+		return parte.transform;
+	}
+
 	/// <summary>A wall: a solid box without a body, of that size centred there.</summary>
 	static BoxCollider2D Bordo(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
 	{
