@@ -114,18 +114,14 @@ public static partial class ScenaGioco
 		for (int i = 0; i < bombarda.listaMerletti.Length; i++)
 			bombarda.listaMerletti[i] = Oggetto(castello, "Merletto" + i, castello.transform.position + new Vector3(i - 2, 0.8f * verso)).AddComponent<SpriteRenderer>();
 		bombarda.spriteMerlettiRotti = new[] { new Sprite { name = "MerlettoRotto" } };
-		bombarda.pedana = Oggetto(castello, "Pedana", castello.transform.position).AddComponent<SpriteRenderer>();
 		bombarda.suonoCannone = Suono("cannone");
 		bombarda.suonoPuff = new[] { Suono("puff") };
 		bombarda.suoniSpada = new[] { Suono("spada1"), Suono("spada2") };
 
 		GameObject cannone = Oggetto(castello, "Cannone", castello.transform.position);
 		cannone.AddComponent<SpriteRenderer>();
-		bombarda.meshCannone = cannone.transform;
 		bombarda.shakerCannone = ShakerBombarda(cannone);
 		bombarda.boccaCannone = Oggetto(cannone, "Bocca", castello.transform.position - new Vector3(0, verso)).transform;
-		bombarda.suonoCaricamento = castello.AddComponent<AudioSource>();
-		bombarda.particellePolverone = Oggetto(castello, "ParticellePolverone", castello.transform.position).AddComponent<ParticleSystem>();
 		bombarda.poolSoldati = Pool(radice, "PoolSoldati" + giocatore, soldato, 6);
 		bombarda.poolPalle = Pool(radice, "PoolPalle" + giocatore, palla, 6);
 		bombarda.poolPolverone = Pool(radice, "PoolPolverone" + giocatore, polverone, 6);

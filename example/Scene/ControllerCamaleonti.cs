@@ -65,7 +65,7 @@ public static partial class ScenaGioco
 		libellula.ombra = Oggetto(oggetto, "Ombra", oggetto.transform.position + new Vector3(0, 0, 0.5f)).transform;
 		libellula.ombra.gameObject.AddComponent<SpriteRenderer>();
 		libellula.transizione = oggetto.AddComponent<Transizione>();
-		libellula.transizione.ENTRATA = libellula.transizione.USCITA = true;
+		libellula.transizione.ENTRATA = true;
 		foreach (Transizione.AnimazioneCompleta animazione in new[] { libellula.transizione.animazioneEntrata, libellula.transizione.animazioneUscita })
 		{
 			animazione.SCALA = true;

@@ -34,8 +34,8 @@ public static partial class ScenaGioco
 
 		controller.granchioRosso = GranchioVolley(radice, Giocatore.ROSSO, controller.posizionePallaNord.position, controller.campoNord);
 		controller.granchioBlu = GranchioVolley(radice, Giocatore.BLU, controller.posizionePallaSud.position, controller.campoSud);
-		controller.touchableRosso = AreaToccoVolley(radice, "ToccoRosso", -2.5f, controller.granchioRosso);
-		controller.touchableBlu = AreaToccoVolley(radice, "ToccoBlu", 2.5f, controller.granchioBlu);
+		AreaToccoVolley(radice, "ToccoRosso", -2.5f, controller.granchioRosso);
+		AreaToccoVolley(radice, "ToccoBlu", 2.5f, controller.granchioBlu);
 
 		// The ball's prefab, outside the scene as a prefab is: under an object that stays off, so that
 		// its copy starts on.
@@ -86,7 +86,6 @@ public static partial class ScenaGioco
 		granchio.velocita = 0.0125f;
 		granchio.velocitaLerp = 10;
 		granchio.sogliaMovimento = 0.5f;
-		granchio.velocitaRotazioneChele = 1;
 		granchio.coloreRosso = Color.red;
 		granchio.coloreBlu = Color.blue;
 		granchio.boxMovimento = campo;

@@ -117,7 +117,6 @@ public static partial class ScenaGioco
 		nota.centro = Oggetto(oggetto, "Centro", Vector3.zero).AddComponent<SpriteRenderer>();
 		nota.correzioneScala = 1;
 		nota.transizione = oggetto.AddComponent<Transizione>();
-		nota.transizione.USCITA = true;
 		nota.transizione.animazioneUscita.SCALA = true;
 		nota.transizione.animazioneUscita.scala.scala = Vector3.zero;
 		nota.transizione.animazioneUscita.scala.parametri.durata = 0.25f;

@@ -40,7 +40,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// A rocket, 0.5 wide and 1.2 long along its nose (its up): a trigger on a body without gravity,
-	/// its sprite, its fire (looping) and its burst of half a second, its hiss and its sounds.
+	/// its fire (looping) and its burst of half a second, its hiss and its sounds.
 	/// </summary>
 	static Razzo RazzoFireworks(GameObject prefab)
 	{
@@ -59,7 +59,6 @@ public static partial class ScenaGioco
 		razzo.myRigid = corpo;
 		razzo.myCollider = collider;
 		razzo.mesh = Oggetto(oggetto, "Mesh", Vector3.zero);
-		razzo.spriteRazzo = razzo.mesh.AddComponent<SpriteRenderer>();
 		razzo.particelleFuoco = Oggetto(oggetto, "Fuoco", new Vector3(0, -0.6f)).AddComponent<ParticleSystem>();
 		ParticleSystem.MainModule fuoco = razzo.particelleFuoco.main;
 		fuoco.loop = true;

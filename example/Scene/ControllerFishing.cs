@@ -184,8 +184,6 @@ public static partial class ScenaGioco
 		medusa.tentacoloSinistraFill = Oggetto(oggetto, "TentacoloSinistraFill", oggetto.transform.position).AddComponent<LineRenderer>();
 		medusa.tentacoloDestraOutline = Oggetto(oggetto, "TentacoloDestraOutline", oggetto.transform.position).AddComponent<LineRenderer>();
 		medusa.tentacoloDestraFill = Oggetto(oggetto, "TentacoloDestraFill", oggetto.transform.position).AddComponent<LineRenderer>();
-		medusa.curvaTentacoloSinistra = new CurvaBezier();
-		medusa.curvaTentacoloDestra = new CurvaBezier();
 		return medusa;
 	}
 }

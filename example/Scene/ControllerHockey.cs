@@ -46,7 +46,6 @@ public static partial class ScenaGioco
 		Puck scriptPuck = puck.AddComponent<Puck>();
 		scriptPuck.controllerLivello = controller;
 		scriptPuck.velocitaSuono = 1;
-		scriptPuck.velocitaVFX = 3;
 		scriptPuck.suono = new[] { Suono("colpo") };
 		scriptPuck.trailRenderer = puck.AddComponent<TrailRenderer>();
 		controller.puck = puck.transform;

@@ -25,11 +25,9 @@ public static partial class ScenaGioco
 		controller.intervalloDifficoltaEasy = new Vector2(0.3f, 0.5f);
 		controller.intervalloDifficoltaMedium = new Vector2(0.5f, 0.75f);
 		controller.intervalloDifficoltaHard = new Vector2(0.75f, 1);
-		controller.velocitaMovimentoTagliaerba = 1;
 		controller.tempoEnergyDrink = 5;
 		controller.tempoInvincibilita = 3;
 		controller.telecamera = telecamera;
-		controller.audioListener = Oggetto(telecamera.gameObject, "AudioListener", telecamera.transform.position).transform;
 		controller.areaClampGiardino = Oggetto(radice, "AreaClampGiardino", Vector3.zero).AddComponent<Box>();
 		controller.areaClampGiardino.tipoBox = Box.TipoBox.Vertici;
 		controller.divisore = Oggetto(radice, "Divisore", Vector3.zero).transform;
@@ -98,7 +96,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// A child of the yard: its body (no gravity, drag 5) and player with the CPU that may drive it,
-	/// its radius's marker (1 across), its sweat, stars, footprints and crown on its head; under it
+	/// its radius's marker (1 across), its sweat and the crown on its head; under it
 	/// the running character (a trigger 0.7 across, its mesh, eyes and head), driven by the joystick
 	/// given.
 	/// </summary>
@@ -121,10 +119,7 @@ public static partial class ScenaGioco
 		bambino.scriptCPU = oggetto.AddComponent<PersonaggioCPU>();
 		bambino.scriptCPU.angoloErroreMassimo = 15;
 		Oggetto(oggetto, "RaggioGiocatore", posizione).transform.localScale = new Vector3(1, 1, 1);
-		bambino.particelleStelline = Oggetto(oggetto, "Stelline", posizione).AddComponent<ParticleSystem>();
 		bambino.particelleSudore = Oggetto(oggetto, "Sudore", posizione).AddComponent<ParticleSystem>();
-		bambino.ormeDx = Oggetto(oggetto, "OrmeDx", posizione).AddComponent<ParticleSystem>();
-		bambino.ormeSx = Oggetto(oggetto, "OrmeSx", posizione).AddComponent<ParticleSystem>();
 		bambino.coronaInTesta = TransizioneKingYard(oggetto, "CoronaInTesta", posizione + new Vector3(0, 0.3f));
 		bambino.suonoColpito = Suono("colpito");
 		bambino.suonoCoronaPresa = Suono("coronaPresa");

@@ -104,8 +104,6 @@ public static partial class ScenaGioco
 		nucleo.radius = 0.3f;
 		nucleo.sharedMaterial = new PhysicsMaterial2D { bounciness = 0.6f };
 		BumperPinball bumper = oggetto.AddComponent<BumperPinball>();
-		bumper.meshBumper = Oggetto(oggetto, "Mesh", oggetto.transform.position).transform;
-		bumper.meshBumper.gameObject.AddComponent<SpriteRenderer>();
 		bumper.potenzaBumper = 4;
 		bumper.pallina = controller.pallina;
 		bumper.suonoBumper = Suono("bumper");

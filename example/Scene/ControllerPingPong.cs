@@ -52,11 +52,9 @@ public static partial class ScenaGioco
 		pallina.bezierManigliaPuntoFinale = Oggetto(radice, "BezierManigliaFine", Vector3.zero).transform;
 		pallina.bezierPuntoFinale = Oggetto(radice, "BezierFine", Vector3.zero).transform;
 		pallina.trailRenderer = oggettoPallina.AddComponent<TrailRenderer>();
-		pallina.spriteInterno = oggettoPallina.AddComponent<SpriteRenderer>();
-		pallina.spriteBordo = Oggetto(oggettoPallina, "Bordo", Vector3.zero).AddComponent<SpriteRenderer>();
 		pallina.suoniPallina = new[] { Suono("pallina") };
 
-		pallina.racchettaSud = controller.racchettaRossa = RacchettaPingPong(radice, controller, pallina, Giocatore.ROSSO, new Vector3(0, -3.8f));
+		pallina.racchettaSud = RacchettaPingPong(radice, controller, pallina, Giocatore.ROSSO, new Vector3(0, -3.8f));
 		pallina.racchettaNord = controller.racchettaBlu = RacchettaPingPong(radice, controller, pallina, Giocatore.BLU, new Vector3(0, 3.8f));
 		radice.SetActive(true);
 	}

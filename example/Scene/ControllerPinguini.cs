@@ -101,7 +101,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// A penguin: a round body 0.3 wide without gravity on ice that slows it (drag 1), on the layer
-	/// Pinguino, its pivot with the body to colour, its shadow, its trail, its sounds of walking and
+	/// Pinguino, its body to colour, its shadow, its trail, its sounds of walking and
 	/// sliding, and its two materials (the slide's bounces off what it meets, the walk's does not).
 	/// </summary>
 	static Pinguino PinguinoPinguini(GameObject radice, ControllerPinguini controller, Giocatore giocatore, Vector3 posizione)
@@ -136,18 +136,14 @@ public static partial class ScenaGioco
 		pinguino.audioScivolata = oggetto.AddComponent<AudioSource>();
 		pinguino.audioCamminata = Oggetto(oggetto, "AudioCamminata", posizione + new Vector3(0.06f, 0.04f)).AddComponent<AudioSource>();
 
-		pinguino.pernoRotazione = Oggetto(oggetto, "PernoRotazione", posizione).transform;
-		pinguino.corpo = Oggetto(pinguino.pernoRotazione.gameObject, "Corpo", posizione).transform;
+		pinguino.corpo = Oggetto(oggetto, "Corpo", posizione).transform;
 		pinguino.partiDaColorare = new[] { pinguino.corpo.gameObject.AddComponent<SpriteRenderer>() };
 		pinguino.ombra = Oggetto(oggetto, "Ombra", posizione).transform;
 		pinguino.ombra.gameObject.AddComponent<SpriteRenderer>();
 		pinguino.pernoScia = Oggetto(oggetto, "PernoScia", posizione).transform;
 		pinguino.scia = pinguino.pernoScia.gameObject.AddComponent<TrailRenderer>();
 
-		pinguino.suoniZampe = new[] { Suono("zampa") };
-		pinguino.suoniRimbalzo = new[] { Suono("rimbalzo") };
 		pinguino.suoniPescePreso = new[] { Suono("pescePreso") };
-		pinguino.suoniSplash = new[] { Suono("splash") };
 		pinguino.suoniCaduta = new[] { Suono("caduta") };
 		pinguino.suoniMangia = new[] { Suono("mangia") };
 		return pinguino;

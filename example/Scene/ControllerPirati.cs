@@ -81,7 +81,6 @@ public static partial class ScenaGioco
 		nave.scafoNave = Oggetto(oggetto, "Scafo", oggetto.transform.position).AddComponent<SpriteRenderer>();
 		nave.scafoNave.color = colore;
 		nave.coloreScafoColpito = Color.white;
-		nave.vincoliMassimoScudo = new Transform[0];
 		nave.ancora = Oggetto(oggetto, "Ancora", new Vector3(0.85f * lato, 0)).transform;
 		nave.scudo = nave.ancora;
 		nave.scudoMesh = Oggetto(nave.ancora.gameObject, "Scudo", nave.ancora.position).transform;
@@ -155,7 +154,6 @@ public static partial class ScenaGioco
 	{
 		Scudo scudo = Oggetto(partita, "Scudo" + nave.name, nave.transform.position).AddComponent<Scudo>();
 		scudo.nave = nave;
-		scudo.puntoDiNonRitornoPalla = Oggetto(scudo.gameObject, "PuntoDiNonRitorno", nave.transform.position).transform;
 		return scudo;
 	}
 }

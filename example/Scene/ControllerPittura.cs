@@ -27,7 +27,6 @@ public static partial class ScenaGioco
 		controller.intervalloDifficoltaMedium = new Vector2(0.4f, 0.7f);
 		controller.intervalloDifficoltaHard = new Vector2(0.7f, 1);
 		controller.durataPartita = 20;
-		controller.percentualePowerUpOgniSecondo = 10;
 		controller.limitiSogliaTempoPowerUp = new Vector2(3, 6);
 		controller.coloreRosso = Color.red;
 		controller.coloreBlu = Color.blue;
@@ -81,7 +80,6 @@ public static partial class ScenaGioco
 		pavimento.transform.localScale = new Vector3(5, 8, 1);
 		MeshRenderer quad = pavimento.AddComponent<MeshRenderer>();
 		quad.material = new Material();
-		controller.quadRenderTexture = pavimento.transform;
 
 		GameObject oggettoTelecamera = Oggetto(radice, "TelecameraPittura", new Vector3(0, 0, -10));
 		Camera telecamera = oggettoTelecamera.AddComponent<Camera>();
@@ -125,7 +123,6 @@ public static partial class ScenaGioco
 		rullo.meshRullo = Oggetto(oggetto, "Mesh", oggetto.transform.position).transform;
 		rullo.meshTextureRullo = Oggetto(rullo.meshRullo.gameObject, "Texture", oggetto.transform.position).AddComponent<MeshRenderer>();
 		rullo.meshTextureRullo.material = new Material();
-		rullo.materialeRulloBase = rullo.meshTextureRullo.material;
 		rullo.spriteRullo = Oggetto(oggetto, "Sprite", oggetto.transform.position).AddComponent<SpriteRenderer>();
 		rullo.particelleVelocita = Oggetto(oggetto, "ParticelleVelocita", oggetto.transform.position).AddComponent<ParticleSystem>();
 		rullo.particelleBomba = Oggetto(oggetto, "ParticelleBomba", oggetto.transform.position).AddComponent<ParticleSystem>();

@@ -33,17 +33,14 @@ public static partial class ScenaGioco
 		controller.sogliaFermo = 0.02f;
 		controller.potenzaMassima = 12;
 		controller.potenzaLancio = 12;
-		controller.velocitaMassimaPerEntrareInBuca = 30;
 		controller.delay = 1;
 		controller.isFermo = true;
 		controller.layerMaskTraiettoria = LayerMask.GetMask("Default", "IgnoraOstacoliLineCast");
 		controller.posizioneBiancaIniziale = Oggetto(radice, "PosizioneBiancaIniziale", new Vector3(0, -4.5f)).transform;
 		controller.containerPalline = Oggetto(radice, "ContainerPalline", new Vector3(0, 4)).transform;
-		controller.indicatorePallaFerma = Oggetto(radice, "IndicatorePallaFerma", new Vector3(0, -9.7f)).transform;
 		controller.pallaDavanti = Oggetto(radice, "PallaDavanti", new Vector3(-5, -9.7f));
 		controller.spritePallaDavanti = controller.pallaDavanti.AddComponent<SpriteRenderer>();
 		controller.pallaDaCambiareDietro = Oggetto(radice, "PallaDaCambiareDietro", new Vector3(-5, -9.7f));
-		controller.spritePallaDaCambiareDietro = controller.pallaDaCambiareDietro.AddComponent<SpriteRenderer>();
 		controller.pallaDaCambiareDietro.SetActive(false);
 		controller.freccia = LineaPool(radice, "Freccia");
 		controller.traiettoria = LineaPool(radice, "Traiettoria");
@@ -79,7 +76,6 @@ public static partial class ScenaGioco
 		scriptBianca.controllerLivello = controller;
 		controller.pallaBianca = bianca.transform;
 		controller.pallaBiancaRigidbody = bianca;
-		controller.pallaBiancaScript = scriptBianca;
 
 		GameObject areaBianca = Oggetto(bianca.gameObject, "TriggerPallaBianca", bianca.position);
 		areaBianca.layer = ignora;
@@ -89,7 +85,6 @@ public static partial class ScenaGioco
 		touchable.eventi.onDrag.AddListener(controller.OnDrag);
 		touchable.eventi.onKeep.AddListener(controller.OnKeep);
 		touchable.eventi.onRelease.AddListener(controller.OnRelease);
-		controller.triggerPallaBianca = areaBianca.transform;
 
 		var palle = new System.Collections.Generic.List<Rigidbody2D>();
 		var palleBlu = new System.Collections.Generic.List<Rigidbody2D>();

@@ -147,7 +147,6 @@ public static partial class ScenaGioco
 		rana.layerMaskInsetti = LayerMask.GetMask("Insetti");
 		rana.distanzaMassimaSalto = 0.6f;
 		rana.velocitaSalto = 0.4f;
-		rana.raggioRana = 0.3f;
 		rana.curvaSalto = AnimationCurve.Linear(0, 0, 1, 1);
 		rana.controller = controller;
 		rana.myCollider = collider;
@@ -161,7 +160,6 @@ public static partial class ScenaGioco
 		rana.splashAcqua.gameObject.SetActive(false);
 		rana.suoni = new[] { Suono("gracidio") };
 		rana.suonoSplash = new[] { Suono("splash") };
-		rana.suoniSlurp = new[] { Suono("slurp") };
 		rana.suonoCapocciata = Suono("capocciata");
 		rana.partiDaColorare = new[] { Oggetto(oggetto, "Corpo", ninfea.position).AddComponent<SpriteRenderer>() };
 		return rana;

@@ -122,8 +122,6 @@ public static partial class ScenaGioco
 		laser.tempoAcceso = 2.5f;
 		laser.curvaAnimazioneEntrataRaggio = AnimationCurve.Linear(0, 0, 1, 1);
 		laser.curvaAnimazioneUscitaRaggio = AnimationCurve.Linear(0, 1, 1, 0);
-		laser.curvaAnimazioneEntrataPallinaFinale = AnimationCurve.Linear(0, 0, 1, 1);
-		laser.curvaAnimazioneUscitaPallinaFinale = AnimationCurve.Linear(0, 1, 1, 0);
 		laser.raggio = new GameObject("Raggio").transform;
 		laser.raggio.SetParent(oggetto.transform, false);
 		laser.raggio.localScale = new Vector3(1, 1, 0.01f);
@@ -205,7 +203,7 @@ public static partial class ScenaGioco
 		robot.potenzaSpinta = 4;
 		robot.direzione = Parte(corpo, "Direzione", Vector3.zero);
 		robot.cingoli = Parte(corpo, "Cingoli", Vector3.zero);
-		robot.scriptColore = corpo.AddComponent<PartiDaColorare>();
+		corpo.AddComponent<PartiDaColorare>();
 		robot.particelleScintille = corpo.AddComponent<ParticleSystem>();
 		robot.suoniRobot = new[] { Suono("robot") };
 		return robot;

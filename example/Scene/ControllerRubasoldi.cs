@@ -65,11 +65,11 @@ public static partial class ScenaGioco
 
 		controller.prefabMoneta = Soldo(radice, controller, "Moneta", 1, false, null);
 		controller.poolMonete = Pool(radice, "Monete", controller.prefabMoneta, 0);
-		controller.prefabBanconota = Soldo(radice, controller, "Banconota", 5, true, strappata);
-		controller.poolBanconote = Pool(radice, "Banconote", controller.prefabBanconota, 0);
+		GameObject prefabBanconota = Soldo(radice, controller, "Banconota", 5, true, strappata);
+		controller.poolBanconote = Pool(radice, "Banconote", prefabBanconota, 0);
 		foreach (float x in new[] { -1.2f, 1.2f })
 		{
-			GameObject banconota = Object.Instantiate(controller.prefabBanconota, new Vector3(x, 0), Quaternion.identity, controller.poolBanconote.transform);
+			GameObject banconota = Object.Instantiate(prefabBanconota, new Vector3(x, 0), Quaternion.identity, controller.poolBanconote.transform);
 			banconota.SetActive(true);
 			controller.moneteInGioco++;
 		}

@@ -70,7 +70,6 @@ public static partial class ScenaGioco
 		controller.scriptCPU = cpu.AddComponent<ShurikenCPU>();
 		controller.scriptCPU.controller = controller;
 		controller.scriptCPU.toccoVirtuale = toccoCPU;
-		controller.scriptCPU.velocitaTocco = 0.2f;
 		controller.controlliGiocatoreCPU = cpu;
 		radice.SetActive(true);
 	}
@@ -127,7 +126,6 @@ public static partial class ScenaGioco
 		shuriken.controller = controller;
 		shuriken.myRigid = corpo;
 		shuriken.scriptTouchable = oggetto.AddComponent<Touchable>();
-		shuriken.suonoClang = Suono("clang");
 		shuriken.suonoPreso = Suono("preso");
 		shuriken.trail = oggetto.AddComponent<TrailRenderer>();
 		shuriken.isRaccolto = true;

@@ -69,7 +69,6 @@ public static partial class ScenaGioco
 		GameObject blocco = Oggetto(prefab, "Blocco", Vector3.zero);
 		BloccoOstacoliSottacqua script = blocco.AddComponent<BloccoOstacoliSottacqua>();
 		script.bolle = new Transform[0];
-		script.suonoBolleScoppiate = new[] { Suono("bolleScoppiate") };
 		foreach (float lato in new[] { 1f, -1f })
 		{
 			CoralloSottacqua(blocco, lato, 0, u - apertura / 2);

@@ -102,10 +102,6 @@ public static partial class ScenaGioco
 		spada.mesh = spriteMesh.transform;
 		spada.spriteRendererLamaIntera = ParteSpade(spada.mesh.gameObject, "LamaIntera", 0.3f * verso);
 		spada.spriteRendererElsa = ParteSpade(spada.mesh.gameObject, "Elsa", -0.6f * verso);
-		spada.spriteMeshOmbra = ParteSpade(oggetto, "Ombra", 0);
-		spada.rotazioneMassimaSinistra = Oggetto(oggetto, "RotazioneMassimaSinistra", Vector3.zero).transform;
-		spada.rotazioneMassimaDestra = Oggetto(oggetto, "RotazioneMassimaDestra", Vector3.zero).transform;
-		spada.triggerSpada = Oggetto(oggetto, "TriggerSpada", Vector3.zero);
 		spada.direzioneDritto = Oggetto(oggetto, "DirezioneDritto", new Vector3(0, verso)).transform;
 
 		GameObject lama = Oggetto(oggetto, "Lama", new Vector3(0, 0.3f * verso));
@@ -118,11 +114,9 @@ public static partial class ScenaGioco
 		spada.containerLamaSpezzata = Oggetto(oggetto, "LamaSpezzata", Vector3.zero);
 		spada.animazioneSpadaRotta = spada.containerLamaSpezzata.AddComponent<Animation>();
 		spada.pezziLamaSpezzata = new GameObject[3];
-		spada.spriteRendererPezziRotti = new SpriteRenderer[3];
 		for (int i = 0; i < 3; i++)
 		{
-			spada.spriteRendererPezziRotti[i] = ParteSpade(spada.containerLamaSpezzata, "Pezzo" + i, (0.4f * i - 0.1f) * verso);
-			spada.pezziLamaSpezzata[i] = spada.spriteRendererPezziRotti[i].gameObject;
+			spada.pezziLamaSpezzata[i] = ParteSpade(spada.containerLamaSpezzata, "Pezzo" + i, (0.4f * i - 0.1f) * verso).gameObject;
 			spada.pezziLamaSpezzata[i].AddComponent<Rigidbody2D>();
 		}
 		spada.containerLamaSpezzata.SetActive(false);

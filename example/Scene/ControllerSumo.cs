@@ -35,7 +35,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A wrestler (a round body with its belly, head and two arms on a pivot, and the arms' up and
+	/// A wrestler (a round body with its head and two arms on a pivot, and the arms' up and
 	/// down marks) and its player's button, a trigger whose Touchable's press calls Avanza.
 	/// </summary>
 	static Sumoka Lottatore(GameObject radice, ControllerSumo controller, Giocatore giocatore, float y)
@@ -54,15 +54,14 @@ public static partial class ScenaGioco
 		sumoka.suonoSpinta = new[] { Suono("spinta") };
 		sumoka.velocitaAnimazione = 10;
 		sumoka.curvaAnimazione = AnimationCurve.Linear(0, 0, 1, 1);
-		sumoka.pivot = Oggetto(corpo, "Pivot", corpo.transform.position).transform;
-		sumoka.pancia = ParteSumoka(sumoka.pivot, "Pancia", 0, 0);
-		sumoka.testa = ParteSumoka(sumoka.pivot, "Testa", 0, 0.3f);
-		sumoka.braccioSX = ParteSumoka(sumoka.pivot, "BraccioSX", -0.5f, 0.2f);
-		sumoka.braccioDX = ParteSumoka(sumoka.pivot, "BraccioDX", 0.5f, 0.2f);
-		sumoka.posizioneBraccioSX_SU = ParteSumoka(sumoka.pivot, "BraccioSX_SU", -0.5f, 0.7f).transform;
-		sumoka.posizioneBraccioSX_GIU = ParteSumoka(sumoka.pivot, "BraccioSX_GIU", -0.5f, 0).transform;
-		sumoka.posizioneBraccioDX_SU = ParteSumoka(sumoka.pivot, "BraccioDX_SU", 0.5f, 0.7f).transform;
-		sumoka.posizioneBraccioDX_GIU = ParteSumoka(sumoka.pivot, "BraccioDX_GIU", 0.5f, 0).transform;
+		Transform pivot = Oggetto(corpo, "Pivot", corpo.transform.position).transform;
+		sumoka.testa = ParteSumoka(pivot, "Testa", 0, 0.3f);
+		sumoka.braccioSX = ParteSumoka(pivot, "BraccioSX", -0.5f, 0.2f);
+		sumoka.braccioDX = ParteSumoka(pivot, "BraccioDX", 0.5f, 0.2f);
+		sumoka.posizioneBraccioSX_SU = ParteSumoka(pivot, "BraccioSX_SU", -0.5f, 0.7f).transform;
+		sumoka.posizioneBraccioSX_GIU = ParteSumoka(pivot, "BraccioSX_GIU", -0.5f, 0).transform;
+		sumoka.posizioneBraccioDX_SU = ParteSumoka(pivot, "BraccioDX_SU", 0.5f, 0.7f).transform;
+		sumoka.posizioneBraccioDX_GIU = ParteSumoka(pivot, "BraccioDX_GIU", 0.5f, 0).transform;
 
 		GameObject pulsante = Oggetto(radice, "Pulsante" + giocatore, new Vector3(0, 4.2f * Mathf.Sign(y)));
 		BoxCollider2D area = pulsante.AddComponent<BoxCollider2D>();

@@ -29,7 +29,6 @@ public static partial class ScenaGioco
 		controller.suoniErrore = new[] { Suono("errore") };
 		controller.suoniPreso = new[] { Suono("preso") };
 		controller.suoniPresoOnigiri = new[] { Suono("presoOnigiri") };
-		controller.suoniChomp = new[] { Suono("chomp") };
 		controller.giocatoreSbagliatoSushi = Suono("giocatoreSbagliato");
 		controller.audioClipPezzoGiusto = Suono("pezzoGiusto");
 		controller.inNota = Suono("inNota");
@@ -48,8 +47,6 @@ public static partial class ScenaGioco
 		rotazione.eventiAnimazione = new EventoAnimazione[0];
 		controller.scriptRotazione = rotazione;
 		controller.cerchioInMezzo = piatto.transform;
-		controller.cerchioInMezzoBordo = Oggetto(piatto, "Bordo", Vector3.zero).transform;
-		controller.cerchioInMezzoBordo.gameObject.AddComponent<SpriteRenderer>();
 		// The slots the pieces are laid from, all at the plate's left, off it: two more than the
 		// pieces, for the harder layouts.
 		controller.posizioniInizialiPezzi = new Transform[controller.numeroPezziInGioco + 2];

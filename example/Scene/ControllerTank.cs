@@ -82,7 +82,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// A player's tank, 0.35 in radius, on a body without gravity: its hull with the tracks' trails,
-	/// its turret (mesh, barrel, muzzle 0.55 ahead), the aim's mark, the smoke, the two engines and the
+	/// its turret (barrel, muzzle 0.55 ahead), the aim's mark, the smoke, the two engines and the
 	/// marks of its areas; its pool of shells; its joysticks, the firing one wired to the tank.
 	/// </summary>
 	static Tank CarroTank(GameObject radice, ControllerTank controller, Giocatore giocatore, Transform limiteBassoSinistra, Transform limiteAltoDestra)
@@ -120,7 +120,6 @@ public static partial class ScenaGioco
 		tank.sciaDx = Parte(tank.baseCarro.gameObject, "SciaDx", new Vector2(0.25f, -0.3f)).gameObject.AddComponent<TrailRenderer>();
 		tank.torretta = Parte(oggetto, "Torretta", Vector2.zero);
 		tank.torretta.rotation = rotazione;
-		tank.torrettaMesh = Parte(tank.torretta.gameObject, "TorrettaMesh", Vector2.zero);
 		tank.canna = Parte(tank.torretta.gameObject, "Canna", new Vector2(0, 0.3f));
 		tank.posizioneDaDoveEsconoColpi = Parte(tank.torretta.gameObject, "Bocca", new Vector2(0, 0.55f));
 		tank.direzione = Parte(oggetto, "Direzione", Vector2.zero);

@@ -50,12 +50,12 @@ public static partial class ScenaGioco
 		area.enabled = false;
 		controller.areaFormaggio = area;
 
-		controller.containerZampe = Oggetto(radice, "Zampe", Vector3.zero);
+		GameObject containerZampe = Oggetto(radice, "Zampe", Vector3.zero);
 		int pericolo = LayerMask.NameToLayer("Pericolo");
 		controller.zampe = new[]
 		{
-			CreaZampaTopolini(controller.containerZampe, -1.5f, 1, 1, pericolo),
-			CreaZampaTopolini(controller.containerZampe, 1.2f, -1, 2, pericolo),
+			CreaZampaTopolini(containerZampe, -1.5f, 1, 1, pericolo),
+			CreaZampaTopolini(containerZampe, 1.2f, -1, 2, pericolo),
 		};
 
 		controller.topoRosso = CreaGiocatoreTopolini(radice, controller, Giocatore.ROSSO, -1);
@@ -110,7 +110,6 @@ public static partial class ScenaGioco
 		zampa.suoniSlap = new[] { Suono("slap") };
 
 		zampa.posizioneFuori = Oggetto(oggetto, "PosizioneFuori", new Vector3(5 * lato, y + 0.4f)).transform;
-		zampa.posizioneLato = Oggetto(oggetto, "PosizioneLato", new Vector3(3 * lato, y + 0.4f)).transform;
 		zampa.posizioneCentrale = Oggetto(oggetto, "PosizioneCentrale", new Vector3(0, y + 0.4f)).transform;
 		zampa.posizioneZampaSu = Oggetto(oggetto, "PosizioneZampaSu", new Vector3(0, y + 0.4f)).transform;
 		zampa.posizioneZampaGiu = Oggetto(oggetto, "PosizioneZampaGiu", new Vector3(0, y)).transform;
@@ -137,8 +136,7 @@ public static partial class ScenaGioco
 		danno.size = new Vector2(6, 1.2f);
 		danno.isTrigger = true;
 
-		zampa.strisce = Oggetto(oggetto, "Strisce", oggetto.transform.position);
-		zampa.entraOutro = zampa.strisce.AddComponent<TimelineZampa>();
+		zampa.entraOutro = Oggetto(oggetto, "Strisce", oggetto.transform.position).AddComponent<TimelineZampa>();
 		zampa.entraOutro.zampaGatto = zampa;
 		zampa.entraOutro.attesa = 1;
 		return zampa;

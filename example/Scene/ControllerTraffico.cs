@@ -107,7 +107,6 @@ public static partial class ScenaGioco
 		macchina.motore = oggetto.AddComponent<AudioSource>();
 		macchina.suonoSplash = Suono("splash");
 		macchina.suonoDanno = Suono("danno");
-		macchina.suonoEsplosione = Suono("esplosione");
 		macchina.suonoImpatto = Suono("impatto");
 		macchina.particelleFumo = Oggetto(oggetto, "Fumo", posizione).AddComponent<ParticleSystem>();
 		macchina.particelleSpruzzo = Oggetto(oggetto, "Spruzzo", posizione).AddComponent<ParticleSystem>();

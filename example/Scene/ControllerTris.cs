@@ -34,7 +34,7 @@ public static partial class ScenaGioco
 		controller.suonoRigaBianca = Suono("rigaBianca");
 		controller.trisTransform = Oggetto(radice, "Griglia", new Vector3(0, 0, 1)).transform;
 		controller.trisTransform.gameObject.AddComponent<SpriteRenderer>();
-		controller.containerSegni = Oggetto(radice, "Segni", Vector3.zero).transform;
+		Transform containerSegni = Oggetto(radice, "Segni", Vector3.zero).transform;
 
 		controller.griglia = new ControllerTris.Cella[9];
 		controller.posizioniGriglia = new Transform[9];
@@ -60,8 +60,8 @@ public static partial class ScenaGioco
 			controller.righeBianche[i] = riga;
 		}
 
-		controller.pool_X = PoolTris(radice, controller.containerSegni, "X");
-		controller.pool_O = PoolTris(radice, controller.containerSegni, "O");
+		controller.pool_X = PoolTris(radice, containerSegni, "X");
+		controller.pool_O = PoolTris(radice, containerSegni, "O");
 		radice.SetActive(true);
 	}
 

@@ -33,7 +33,6 @@ public static partial class ScenaGioco
 		controller.difficolta = 1;
 		controller.intervalloTempo = controller.intervalloTempoFacile;
 		controller.suonoColpito = Suono("colpito");
-		controller.suonoMancato = new[] { Suono("mancato") };
 		controller.suonoTerra = Suono("terra");
 		controller.hp = 3;
 		controller.toccoTerra = LatoWhackAMole(radice, "ToccoTerra", -4.5f);
@@ -80,8 +79,8 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// A hole at that point with its mole of that colour, rising at that speed and sinking at 4:
-	/// the mole's body (its collider 0.5 round on layer 9, where Colpito looks), its bandana and
-	/// eyes, the hole's sound and its three particle systems.
+	/// the mole's body (its collider 0.5 round on layer 9, where Colpito looks), the hole's
+	/// sound and its three particle systems.
 	/// </summary>
 	static BucaTalpa BucaWhackAMole(GameObject radice, ControllerWhackAMole controller, Vector3 posizione, Giocatore colore, float velocitaUscita)
 	{
@@ -98,9 +97,6 @@ public static partial class ScenaGioco
 		mesh.AddComponent<CircleCollider2D>().radius = 0.5f;
 		mesh.AddComponent<SpriteRenderer>();
 		buca.mesh = mesh.transform;
-		buca.bandana = Oggetto(mesh, "Bandana", posizione).AddComponent<SpriteRenderer>();
-		buca.occhioSX = Oggetto(mesh, "OcchioSX", posizione + new Vector3(-0.15f, 0.2f)).transform;
-		buca.occhioDX = Oggetto(mesh, "OcchioDX", posizione + new Vector3(0.15f, 0.2f)).transform;
 		buca.particelle = Oggetto(oggetto, "Particelle", posizione).AddComponent<ParticleSystem>();
 		buca.particelleRitorno = Oggetto(oggetto, "ParticelleRitorno", posizione).AddComponent<ParticleSystem>();
 		buca.particelleColpito = Oggetto(oggetto, "ParticelleColpito", posizione).AddComponent<ParticleSystem>();
