@@ -148,7 +148,7 @@ public static partial class ScenaGioco
 		return oggetto;
 	}
 
-	/// <summary>A part of the fish that wobbles about z, that many degrees at that speed.</summary>
+	/// <summary>A part of the fish that wobbles that many degrees at that speed about its local x axis, the Pendolo's default.</summary>
 	static Pendolo PendoloFishing(GameObject pesce, string nome, float x, float angolo, float velocita)
 	{
 		Pendolo pendolo = Oggetto(pesce, nome, pesce.transform.position + new Vector3(x, 0)).AddComponent<Pendolo>();

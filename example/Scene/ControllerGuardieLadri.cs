@@ -80,7 +80,7 @@ public static partial class ScenaGioco
 		return lookAt;
 	}
 
-	/// <summary>The template of a coin or banknote: a round trigger 0.25 wide, kept off.</summary>
+	/// <summary>The template of a coin or banknote: a round trigger of radius 0.25, kept off.</summary>
 	static GameObject MonetaGuardieLadri(GameObject radice, string nome)
 	{
 		GameObject moneta = Oggetto(radice, nome, Vector3.zero);
@@ -93,7 +93,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A character: a round body 0.3 wide that floats, its body, arms, legs, sleeves and hat; its arm
+	/// A character: a round body of radius 0.3 that floats, its body, arms, legs, sleeves and hat; its arm
 	/// (on the guard's or the thief's shoulder) with the torch and the beam, a trigger 1.4 wide from
 	/// 0.3 to 3.3 ahead of it; the bag of money, the sweat and the trembling sound. Red's faces up,
 	/// blue's down. Red is the guard, blue the thief.

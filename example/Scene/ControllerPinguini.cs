@@ -6,7 +6,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// Penguins, seen from above: the ice from x -2.3 to 2.3 and y -3.5 to 3.5, with the water all
-	/// round it and a round hole of water 0.45 wide in its middle (triggers on the layer Buco); red's
+	/// round it and a round hole of water of radius 0.45 in its middle (triggers on the layer Buco); red's
 	/// penguin at (0, -2.6), blue's at (0, 2.6); four fishing holes, at (-1.4, -2.6), (1.4, 2.6),
 	/// (1.4, -1) and (-1.4, 1), each sending out its sardine a second after it starts; and each
 	/// player's joystick across the bottom (red) or the top (blue) of the screen, on an overlay canvas
@@ -70,7 +70,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A fishing hole there and its sardine inside it, hidden until it comes out: a trigger 0.2 wide
+	/// A fishing hole there and its sardine inside it, hidden until it comes out: a trigger of radius 0.2
 	/// on the layer Pesce Terra, with its splash.
 	/// </summary>
 	static PescePinguni PesceInBucoPinguini(GameObject radice, Vector3 posizione)
@@ -100,7 +100,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A penguin: a round body 0.3 wide without gravity on ice that slows it (drag 1), on the layer
+	/// A penguin: a round body of radius 0.3 without gravity on ice that slows it (drag 1), on the layer
 	/// Pinguino, its body to colour, its shadow, its trail, its sounds of walking and
 	/// sliding, and its two materials (the slide's bounces off what it meets, the walk's does not).
 	/// </summary>

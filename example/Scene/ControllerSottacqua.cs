@@ -143,7 +143,7 @@ public static partial class ScenaGioco
 		return pesce;
 	}
 
-	/// <summary>A part of the fish that wobbles about z, that many degrees.</summary>
+	/// <summary>A part of the fish that wobbles that many degrees about its local x axis, the Pendolo's default.</summary>
 	static Pendolo PendoloSottacqua(GameObject padre, string nome, float x, float angolo)
 	{
 		Pendolo pendolo = Oggetto(padre, nome, padre.transform.position + new Vector3(x, 0)).AddComponent<Pendolo>();

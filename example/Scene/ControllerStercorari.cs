@@ -7,7 +7,7 @@ public static partial class ScenaGioco
 	/// <summary>
 	/// Dung beetles, seen from above: the field between red's finish line at y -4 and blue's at 4,
 	/// walled at its sides (x ±3.1) and far behind each line (y ±6.5); the dung ball in the middle,
-	/// growing from 0.35 to 0.7 wide and from 1 to 3 heavy over 12 units rolled; red's beetle at
+	/// its radius growing from 0.35 to 0.7 and its mass from 1 to 3 over 12 units rolled; red's beetle at
 	/// (0, -2) facing up, blue's at (0, 2) facing down; the CPU's waypoints down the middle to red's
 	/// line, at (0, -1.5) and (0, -3). Each player's joystick covers their half of the screen (red's
 	/// the lower) with its centre in the middle of it, at (0, -2.5) and (0, 2.5). Three points win.
@@ -82,8 +82,8 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A beetle 2 from the middle on its player's side, facing the ball: a round body 0.3 wide that
-	/// floats, a round trigger 0.4 wide that feels the ball, its body and head to turn, its steps'
+	/// A beetle 2 from the middle on its player's side, facing the ball: a round body of radius 0.3 that
+	/// floats, a round trigger of radius 0.4 that feels the ball, its body and head to turn, its steps'
 	/// sound, and its player's joystick.
 	/// </summary>
 	static Stercorario StercorarioStercorari(GameObject radice, GameObject canvas, ControllerStercorari controller, Giocatore giocatore)

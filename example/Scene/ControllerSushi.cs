@@ -7,7 +7,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// Sushi, seen from above: the plate turns clockwise in the middle, carrying its pieces on a
-	/// ring 2.2 wide. The pieces are laid from its left (-2.2, 0), one every 1.6 s, 45 degrees
+	/// ring of radius 2.2. The pieces are laid from its left (-2.2, 0), one every 1.6 s, 45 degrees
 	/// apart. Blue's chopsticks take from the circle at (0, 2.4), where the pieces come first, and
 	/// red's from (0, -2.4); each player's half of the screen pinches their chopsticks.
 	/// </summary>
@@ -99,8 +99,8 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A player's chopsticks beyond the plate on their side, taking from a circle 0.4 wide 2.4 from
-	/// the middle, and their half of the screen (a box, so that it is not in the circle) to pinch.
+	/// A player's chopsticks beyond the plate on their side, taking from a circle of radius 0.4 centred
+	/// 2.4 from the middle, and their half of the screen (a box, so that it is not in the circle) to pinch.
 	/// </summary>
 	static BacchetteSushi BacchetteSushiScena(GameObject radice, ControllerSushi controller, Giocatore giocatore)
 	{

@@ -8,7 +8,7 @@ public static partial class ScenaGioco
 	/// Traffic, seen from above: a road up the screen from x -2 to 2 (its edges; past them, or past
 	/// y -3.6 and 3.6, a car falls) scrolling down at 4 a second, with its right lane at x 1 and its
 	/// left at x -1. Red's car starts in the right lane and blue's in the left, side by side at y 0,
-	/// both heading up the road; a car is round, 0.35 wide, on the layer 10 of the cars, and has 3
+	/// both heading up the road; a car is round, of radius 0.35, on the layer 10 of the cars, and has 3
 	/// lives. Two obstacles (a bus, a car or a truck) wait above the road, one 1 second and one 3.5,
 	/// then come down their lanes at 0.4 to 0.8 of the road's speed. Each player's joystick lies
 	/// across their end of the screen (red's at y -4.3, blue's at 4.3), on an overlay canvas whose

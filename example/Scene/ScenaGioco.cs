@@ -11,6 +11,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static partial class ScenaGioco
 {
+	// Being there, it makes every Registra initializer run before RegistraTutte returns, not at a field's first use.
 	static ScenaGioco()
 	{
 	}
