@@ -67,5 +67,4 @@ public static partial class ScenaGioco
 		beyblade.ombraSpriteRotazione.gameObject.AddComponent<SpriteRenderer>();
 		return beyblade;
 	}
-
 }

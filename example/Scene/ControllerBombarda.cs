@@ -66,7 +66,6 @@ public static partial class ScenaGioco
 		scriptPalla.ombra = Oggetto(palla, "Ombra", Vector3.zero).transform;
 		scriptPalla.ombra.gameObject.AddComponent<SpriteRenderer>();
 		scriptPalla.raggioImpatto = 1.2f;
-		scriptPalla.offsetOmbraIniziale = 0;
 		scriptPalla.offsetOmbraFinale = 1.5f;
 		scriptPalla.layerSoldati = "Soldati";
 		scriptPalla.suonoMassoRotto = Suono("massoRotto");

@@ -23,7 +23,6 @@ public static partial class ScenaGioco
 		controller.intervalloDifficoltaEasy = new Vector2(0.4f, 0.6f);
 		controller.intervalloDifficoltaMedium = new Vector2(0.6f, 0.8f);
 		controller.intervalloDifficoltaHard = new Vector2(0.8f, 0.95f);
-		controller.ritmo = 0;
 		controller.velocitaAumentoRitmo = 1f / 24;
 		controller.coordinataNotaPersa = 3.6f;
 		controller.limitiVelocitaNote = new Vector2(3, 4.5f);

@@ -36,7 +36,6 @@ public static partial class ScenaGioco
 		controller.timeMachine.arrow.tempoFrecciaMappa = TempoFreccia.ScrambioCasuale;
 		controller.timeMachine.arrow.alternanza = true;
 		controller.timeMachine.arrow.tempoFreccia = 1;
-		controller.timeMachine.grandezzaMappa = 0;
 
 		GameObject scena = Oggetto(radice, "Scena", Vector3.zero);
 		controller.scenaAttuale = scena.AddComponent<ScenaPesca>();

@@ -118,7 +118,7 @@ public static partial class ScenaGioco
 		bambino.potenzaDannoTagliaErba = 0.1f;
 		bambino.scriptCPU = oggetto.AddComponent<PersonaggioCPU>();
 		bambino.scriptCPU.angoloErroreMassimo = 15;
-		Oggetto(oggetto, "RaggioGiocatore", posizione).transform.localScale = new Vector3(1, 1, 1);
+		Oggetto(oggetto, "RaggioGiocatore", posizione);
 		bambino.particelleSudore = Oggetto(oggetto, "Sudore", posizione).AddComponent<ParticleSystem>();
 		bambino.coronaInTesta = TransizioneKingYard(oggetto, "CoronaInTesta", posizione + new Vector3(0, 0.3f));
 		bambino.suonoColpito = Suono("colpito");
@@ -173,5 +173,4 @@ public static partial class ScenaGioco
 		trigger.size = dimensione;
 		trigger.isTrigger = true;
 	}
-
 }

@@ -52,7 +52,7 @@ public static partial class ScenaGioco
 		canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f);
 		Canvas canvasUI = canvas.AddComponent<Canvas>();
 
-		controller.pinguinoRosso = PinguinoPinguini(radice, controller, Giocatore.Player, new Vector3(0, -2.6f));
+		controller.pinguinoRosso = PinguinoPinguini(radice, controller, Giocatore.ROSSO, new Vector3(0, -2.6f));
 		controller.pinguinoBlu = PinguinoPinguini(radice, controller, Giocatore.BLU, new Vector3(0, 2.6f));
 		controller.pinguinoRosso.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -4.3f, 1.4f, 0.6f);
 		controller.pinguinoBlu.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 4.3f, 1.4f, 0.6f);
@@ -148,5 +148,4 @@ public static partial class ScenaGioco
 		pinguino.suoniMangia = new[] { Suono("mangia") };
 		return pinguino;
 	}
-
 }

@@ -148,5 +148,4 @@ public static partial class ScenaGioco
 		veicolo.SetActive(false);
 		return veicolo;
 	}
-
 }
