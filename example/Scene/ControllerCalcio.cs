@@ -30,13 +30,13 @@ public static partial class ScenaGioco
 
 		// The walls, open in the middle of each short side, with a post at each side of the gap and
 		// the net behind it.
-		BordoCalcio(radice, "BordoSinistro", new Vector2(-3.3f, 0), new Vector2(1, 12));
-		BordoCalcio(radice, "BordoDestro", new Vector2(3.3f, 0), new Vector2(1, 12));
+		Bordo(radice, "BordoSinistro", new Vector2(-3.3f, 0), new Vector2(1, 12));
+		Bordo(radice, "BordoDestro", new Vector2(3.3f, 0), new Vector2(1, 12));
 		foreach (float y in new[] { -5f, 5f })
 		{
-			BordoCalcio(radice, "Fondo", new Vector2(-2.55f, y), new Vector2(2.5f, 1));
-			BordoCalcio(radice, "Fondo", new Vector2(2.55f, y), new Vector2(2.5f, 1));
-			BordoCalcio(radice, "Rete", new Vector2(0, y + Mathf.Sign(y) * 0.7f), new Vector2(3.4f, 0.4f));
+			Bordo(radice, "Fondo", new Vector2(-2.55f, y), new Vector2(2.5f, 1));
+			Bordo(radice, "Fondo", new Vector2(2.55f, y), new Vector2(2.5f, 1));
+			Bordo(radice, "Rete", new Vector2(0, y + Mathf.Sign(y) * 0.7f), new Vector2(3.4f, 0.4f));
 			foreach (float x in new[] { -1.3f, 1.3f })
 			{
 				GameObject palo = Oggetto(radice, "Palo", new Vector3(x, y - Mathf.Sign(y) * 0.5f));
@@ -78,11 +78,6 @@ public static partial class ScenaGioco
 			SquadraInCampoCalcio(radice, controller, canvas, telecamera, Giocatore.BLU, 1)
 		};
 		radice.SetActive(true);
-	}
-
-	static void BordoCalcio(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>
@@ -166,30 +161,10 @@ public static partial class ScenaGioco
 	{
 		Vector3 centro = telecamera.WorldToScreenPoint(new Vector3(0, y));
 		centro.z = 0;
-		RectTransform area = RettangoloCalcio(canvas.transform, "Joystick" + squadra.giocatore, centro);
-		area.sizeDelta = new Vector2(Screen.width, telecamera.WorldToScreenPoint(new Vector3(0, 0.6f)).y - telecamera.WorldToScreenPoint(new Vector3(0, -0.6f)).y);
-
-		JoystickMobile joystick = area.gameObject.AddComponent<JoystickMobile>();
-		joystick.canvas = canvas;
-		joystick.tipoJoystick = JoystickMobile.TipoJoystick.Statico;
-		joystick.distanzaMassima = 80;
-		joystick.velocitaLerp = 10;
+		float altezza = telecamera.WorldToScreenPoint(new Vector3(0, 0.6f)).y - telecamera.WorldToScreenPoint(new Vector3(0, -0.6f)).y;
+		JoystickMobile joystick = JoystickSchermo(canvas.gameObject, canvas, "Joystick" + squadra.giocatore, centro, altezza, 80);
 		joystick.velocitaRitorno = 10;
-		joystick.deadzone = 0.1f;
-		joystick.curvaSensibilita = AnimationCurve.Linear(0, 1, 1, 1);
-		joystick.triggerJoystick = RettangoloCalcio(area, "Trigger", centro).gameObject;
-		joystick.graficaJoystick = RettangoloCalcio(area, "Grafica", centro).gameObject;
-		joystick.limitatoreDistanzaMassima = RettangoloCalcio(area, "LimitatoreDistanzaMassima", centro);
-		joystick.manopola = RettangoloCalcio(area, "Manopola", centro);
 		joystick.eventoOnKeep.AddListener(squadra.JoystickOnKeep);
 		joystick.eventoOnRelease.AddListener(squadra.JoystickOnRelease);
-	}
-
-	static RectTransform RettangoloCalcio(Transform padre, string nome, Vector3 posizione)
-	{
-		GameObject oggetto = new GameObject(nome, typeof(RectTransform));
-		oggetto.transform.SetParent(padre, false);
-		oggetto.transform.position = posizione;
-		return (RectTransform)oggetto.transform;
 	}
 }

@@ -23,7 +23,6 @@ public static partial class ScenaGioco
 		controller.intervalloDifficoltaEasy = new Vector2(0.4f, 0.6f);
 		controller.intervalloDifficoltaMedium = new Vector2(0.6f, 0.8f);
 		controller.intervalloDifficoltaHard = new Vector2(0.8f, 0.95f);
-		controller.ritmo = 0;
 		controller.velocitaAumentoRitmo = 1f / 24;
 		controller.coordinataNotaPersa = 3.6f;
 		controller.limitiVelocitaNote = new Vector2(3, 4.5f);
@@ -117,7 +116,6 @@ public static partial class ScenaGioco
 		nota.centro = Oggetto(oggetto, "Centro", Vector3.zero).AddComponent<SpriteRenderer>();
 		nota.correzioneScala = 1;
 		nota.transizione = oggetto.AddComponent<Transizione>();
-		nota.transizione.USCITA = true;
 		nota.transizione.animazioneUscita.SCALA = true;
 		nota.transizione.animazioneUscita.scala.scala = Vector3.zero;
 		nota.transizione.animazioneUscita.scala.parametri.durata = 0.25f;

@@ -36,7 +36,6 @@ public static partial class ScenaGioco
 		controller.timeMachine.arrow.tempoFrecciaMappa = TempoFreccia.ScrambioCasuale;
 		controller.timeMachine.arrow.alternanza = true;
 		controller.timeMachine.arrow.tempoFreccia = 1;
-		controller.timeMachine.grandezzaMappa = 0;
 
 		GameObject scena = Oggetto(radice, "Scena", Vector3.zero);
 		controller.scenaAttuale = scena.AddComponent<ScenaPesca>();
@@ -148,7 +147,7 @@ public static partial class ScenaGioco
 		return oggetto;
 	}
 
-	/// <summary>A part of the fish that wobbles about z, that many degrees at that speed.</summary>
+	/// <summary>A part of the fish that wobbles that many degrees at that speed about its local x axis, the Pendolo's default.</summary>
 	static Pendolo PendoloFishing(GameObject pesce, string nome, float x, float angolo, float velocita)
 	{
 		Pendolo pendolo = Oggetto(pesce, nome, pesce.transform.position + new Vector3(x, 0)).AddComponent<Pendolo>();
@@ -184,8 +183,6 @@ public static partial class ScenaGioco
 		medusa.tentacoloSinistraFill = Oggetto(oggetto, "TentacoloSinistraFill", oggetto.transform.position).AddComponent<LineRenderer>();
 		medusa.tentacoloDestraOutline = Oggetto(oggetto, "TentacoloDestraOutline", oggetto.transform.position).AddComponent<LineRenderer>();
 		medusa.tentacoloDestraFill = Oggetto(oggetto, "TentacoloDestraFill", oggetto.transform.position).AddComponent<LineRenderer>();
-		medusa.curvaTentacoloSinistra = new CurvaBezier();
-		medusa.curvaTentacoloDestra = new CurvaBezier();
 		return medusa;
 	}
 }

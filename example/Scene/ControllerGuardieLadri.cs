@@ -38,10 +38,10 @@ public static partial class ScenaGioco
 		suoni.suoni = Enumerable.Range(0, 33).Select(i => Suono("suono" + i)).ToArray();
 		Oggetto(radice, "ControllerQualitaSchermo", Vector3.zero).AddComponent<SKCell.ControllerQualitaSchermo>();
 
-		MuroGuardieLadri(radice, new Vector2(-2.6f, 0), new Vector2(0.4f, 9.6f));
-		MuroGuardieLadri(radice, new Vector2(2.6f, 0), new Vector2(0.4f, 9.6f));
-		MuroGuardieLadri(radice, new Vector2(0, -4.6f), new Vector2(5.6f, 0.4f));
-		MuroGuardieLadri(radice, new Vector2(0, 4.6f), new Vector2(5.6f, 0.4f));
+		Bordo(radice, "Muro", new Vector2(-2.6f, 0), new Vector2(0.4f, 9.6f));
+		Bordo(radice, "Muro", new Vector2(2.6f, 0), new Vector2(0.4f, 9.6f));
+		Bordo(radice, "Muro", new Vector2(0, -4.6f), new Vector2(5.6f, 0.4f));
+		Bordo(radice, "Muro", new Vector2(0, 4.6f), new Vector2(5.6f, 0.4f));
 
 		controller.postiSpawnMoneta = new[]
 		{
@@ -64,12 +64,6 @@ public static partial class ScenaGioco
 		radice.SetActive(true);
 	}
 
-	/// <summary>A solid box without a body.</summary>
-	static void MuroGuardieLadri(GameObject radice, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, "Muro", centro).AddComponent<BoxCollider2D>().size = dimensione;
-	}
-
 	/// <summary>A box that stops the runners and the torch's light, and its shadow, which turns to the guard.</summary>
 	static LookAt OstacoloGuardieLadri(GameObject radice, Vector2 centro, int layer, Transform guardia)
 	{
@@ -86,7 +80,7 @@ public static partial class ScenaGioco
 		return lookAt;
 	}
 
-	/// <summary>The template of a coin or banknote: a round trigger 0.25 wide, kept off.</summary>
+	/// <summary>The template of a coin or banknote: a round trigger of radius 0.25, kept off.</summary>
 	static GameObject MonetaGuardieLadri(GameObject radice, string nome)
 	{
 		GameObject moneta = Oggetto(radice, nome, Vector3.zero);
@@ -99,7 +93,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A character: a round body 0.3 wide that floats, its body, arms, legs, sleeves and hat; its arm
+	/// A character: a round body of radius 0.3 that floats, its body, arms, legs, sleeves and hat; its arm
 	/// (on the guard's or the thief's shoulder) with the torch and the beam, a trigger 1.4 wide from
 	/// 0.3 to 3.3 ahead of it; the bag of money, the sweat and the trembling sound. Red's faces up,
 	/// blue's down. Red is the guard, blue the thief.

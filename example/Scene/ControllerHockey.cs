@@ -46,7 +46,6 @@ public static partial class ScenaGioco
 		Puck scriptPuck = puck.AddComponent<Puck>();
 		scriptPuck.controllerLivello = controller;
 		scriptPuck.velocitaSuono = 1;
-		scriptPuck.velocitaVFX = 3;
 		scriptPuck.suono = new[] { Suono("colpo") };
 		scriptPuck.trailRenderer = puck.AddComponent<TrailRenderer>();
 		controller.puck = puck.transform;
@@ -54,13 +53,6 @@ public static partial class ScenaGioco
 		controller.paddleRosso = Paddle(radice, controller, Giocatore.ROSSO, controller.posizionePaddleRossoIniziale.position);
 		controller.paddleBlu = Paddle(radice, controller, Giocatore.BLU, controller.posizionePaddleBluIniziale.position);
 		radice.SetActive(true);
-	}
-
-	static BoxCollider2D Bordo(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		BoxCollider2D bordo = Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>();
-		bordo.size = dimensione;
-		return bordo;
 	}
 
 	static HockeyPaddle Paddle(GameObject radice, ControllerHockey controller, Giocatore giocatore, Vector3 posizione)

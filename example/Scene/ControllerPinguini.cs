@@ -6,7 +6,7 @@ public static partial class ScenaGioco
 
 	/// <summary>
 	/// Penguins, seen from above: the ice from x -2.3 to 2.3 and y -3.5 to 3.5, with the water all
-	/// round it and a round hole of water 0.45 wide in its middle (triggers on the layer Buco); red's
+	/// round it and a round hole of water of radius 0.45 in its middle (triggers on the layer Buco); red's
 	/// penguin at (0, -2.6), blue's at (0, 2.6); four fishing holes, at (-1.4, -2.6), (1.4, 2.6),
 	/// (1.4, -1) and (-1.4, 1), each sending out its sardine a second after it starts; and each
 	/// player's joystick across the bottom (red) or the top (blue) of the screen, on an overlay canvas
@@ -52,7 +52,7 @@ public static partial class ScenaGioco
 		canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f);
 		Canvas canvasUI = canvas.AddComponent<Canvas>();
 
-		controller.pinguinoRosso = PinguinoPinguini(radice, controller, Giocatore.Player, new Vector3(0, -2.6f));
+		controller.pinguinoRosso = PinguinoPinguini(radice, controller, Giocatore.ROSSO, new Vector3(0, -2.6f));
 		controller.pinguinoBlu = PinguinoPinguini(radice, controller, Giocatore.BLU, new Vector3(0, 2.6f));
 		controller.pinguinoRosso.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.ROSSO, -4.3f, 1.4f, 0.6f);
 		controller.pinguinoBlu.joystick = JoystickSchermo(canvasUI, telecamera, Giocatore.BLU, 4.3f, 1.4f, 0.6f);
@@ -70,7 +70,7 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A fishing hole there and its sardine inside it, hidden until it comes out: a trigger 0.2 wide
+	/// A fishing hole there and its sardine inside it, hidden until it comes out: a trigger of radius 0.2
 	/// on the layer Pesce Terra, with its splash.
 	/// </summary>
 	static PescePinguni PesceInBucoPinguini(GameObject radice, Vector3 posizione)
@@ -100,8 +100,8 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A penguin: a round body 0.3 wide without gravity on ice that slows it (drag 1), on the layer
-	/// Pinguino, its pivot with the body to colour, its shadow, its trail, its sounds of walking and
+	/// A penguin: a round body of radius 0.3 without gravity on ice that slows it (drag 1), on the layer
+	/// Pinguino, its body to colour, its shadow, its trail, its sounds of walking and
 	/// sliding, and its two materials (the slide's bounces off what it meets, the walk's does not).
 	/// </summary>
 	static Pinguino PinguinoPinguini(GameObject radice, ControllerPinguini controller, Giocatore giocatore, Vector3 posizione)
@@ -136,21 +136,16 @@ public static partial class ScenaGioco
 		pinguino.audioScivolata = oggetto.AddComponent<AudioSource>();
 		pinguino.audioCamminata = Oggetto(oggetto, "AudioCamminata", posizione + new Vector3(0.06f, 0.04f)).AddComponent<AudioSource>();
 
-		pinguino.pernoRotazione = Oggetto(oggetto, "PernoRotazione", posizione).transform;
-		pinguino.corpo = Oggetto(pinguino.pernoRotazione.gameObject, "Corpo", posizione).transform;
+		pinguino.corpo = Oggetto(oggetto, "Corpo", posizione).transform;
 		pinguino.partiDaColorare = new[] { pinguino.corpo.gameObject.AddComponent<SpriteRenderer>() };
 		pinguino.ombra = Oggetto(oggetto, "Ombra", posizione).transform;
 		pinguino.ombra.gameObject.AddComponent<SpriteRenderer>();
 		pinguino.pernoScia = Oggetto(oggetto, "PernoScia", posizione).transform;
 		pinguino.scia = pinguino.pernoScia.gameObject.AddComponent<TrailRenderer>();
 
-		pinguino.suoniZampe = new[] { Suono("zampa") };
-		pinguino.suoniRimbalzo = new[] { Suono("rimbalzo") };
 		pinguino.suoniPescePreso = new[] { Suono("pescePreso") };
-		pinguino.suoniSplash = new[] { Suono("splash") };
 		pinguino.suoniCaduta = new[] { Suono("caduta") };
 		pinguino.suoniMangia = new[] { Suono("mangia") };
 		return pinguino;
 	}
-
 }

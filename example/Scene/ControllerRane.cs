@@ -115,12 +115,7 @@ public static partial class ScenaGioco
 		script.durataVita = 8;
 		script.durataDaMorto = 4;
 
-		PoolSystem pool = Oggetto(radice, nome + "Pool", Vector3.zero).AddComponent<PoolSystem>();
-		pool.prefab = insetto;
-		pool.container = pool.transform;
-		pool.numeroOggetti = 6;
-		pool.canExpand = true;
-		return pool;
+		return Pool(radice, nome + "Pool", insetto, 6);
 	}
 
 	/// <summary>
@@ -152,7 +147,6 @@ public static partial class ScenaGioco
 		rana.layerMaskInsetti = LayerMask.GetMask("Insetti");
 		rana.distanzaMassimaSalto = 0.6f;
 		rana.velocitaSalto = 0.4f;
-		rana.raggioRana = 0.3f;
 		rana.curvaSalto = AnimationCurve.Linear(0, 0, 1, 1);
 		rana.controller = controller;
 		rana.myCollider = collider;
@@ -166,7 +160,6 @@ public static partial class ScenaGioco
 		rana.splashAcqua.gameObject.SetActive(false);
 		rana.suoni = new[] { Suono("gracidio") };
 		rana.suonoSplash = new[] { Suono("splash") };
-		rana.suoniSlurp = new[] { Suono("slurp") };
 		rana.suonoCapocciata = Suono("capocciata");
 		rana.partiDaColorare = new[] { Oggetto(oggetto, "Corpo", ninfea.position).AddComponent<SpriteRenderer>() };
 		return rana;

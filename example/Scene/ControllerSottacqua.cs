@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class ScenaGioco
@@ -21,10 +20,10 @@ public static partial class ScenaGioco
 		Camera telecamera = Telecamera(radice, 8);
 		telecamera.transform.SetParent(containerCamera.transform, true);
 		Oggetto(containerCamera, "Sfondo", new Vector3(0, 0, 1)).AddComponent<SpriteRenderer>();
-		MuroSottacqua(containerCamera, "MuroCentrale", new Vector2(0, 0), new Vector2(12, 0.4f));
-		MuroSottacqua(containerCamera, "MuroAlto", new Vector2(0, 8.5f), new Vector2(12, 1));
-		MuroSottacqua(containerCamera, "MuroBasso", new Vector2(0, -8.5f), new Vector2(12, 1));
-		MuroSottacqua(containerCamera, "MuroDestro", new Vector2(5, 0), new Vector2(1, 18));
+		Bordo(containerCamera, "MuroCentrale", new Vector2(0, 0), new Vector2(12, 0.4f));
+		Bordo(containerCamera, "MuroAlto", new Vector2(0, 8.5f), new Vector2(12, 1));
+		Bordo(containerCamera, "MuroBasso", new Vector2(0, -8.5f), new Vector2(12, 1));
+		Bordo(containerCamera, "MuroDestro", new Vector2(5, 0), new Vector2(1, 18));
 
 		ControllerSottacqua controller = Oggetto(radice, "Controller", Vector3.zero).AddComponent<ControllerSottacqua>();
 		controller.punteggioPerVincere = 1;
@@ -44,7 +43,7 @@ public static partial class ScenaGioco
 		controller.spawnerBlocchi = new Vector3(18, 0);
 		controller.containerCamera = containerCamera.transform;
 		controller.posizioneBordoSinistro = Oggetto(containerCamera, "BordoSinistro", new Vector3(-4.5f, 0)).transform;
-		controller.shakerCamera = ShakerSottacqua(telecamera.gameObject);
+		controller.shakerCamera = ShakerBombarda(telecamera.gameObject);
 		controller.containerBolle = Oggetto(radice, "Bolle", Vector3.zero).transform;
 		controller.containerBlocchi = Oggetto(radice, "Blocchi", Vector3.zero).transform;
 		controller.listaMovimentoPirana = new Muovi[0];
@@ -59,20 +58,6 @@ public static partial class ScenaGioco
 		radice.SetActive(true);
 	}
 
-	static void MuroSottacqua(GameObject containerCamera, string nome, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(containerCamera, nome, centro).AddComponent<BoxCollider2D>().size = dimensione;
-	}
-
-	static Shaker ShakerSottacqua(GameObject oggetto)
-	{
-		Shaker shaker = oggetto.AddComponent<Shaker>();
-		shaker.listaOneShot = new List<OneShotShake>();
-		shaker.modificatoreIntensita = Vector3.one;
-		shaker.curvaMovimento = AnimationCurve.Linear(0, 0, 1, 1);
-		return shaker;
-	}
-
 	/// <summary>
 	/// A block's template, off: in each half (u up from the middle, up for blue, down for red) a
 	/// column of coral 0.8 wide 0.6 left of the block's point, open from u - gap/2 to u + gap/2,
@@ -84,7 +69,6 @@ public static partial class ScenaGioco
 		GameObject blocco = Oggetto(prefab, "Blocco", Vector3.zero);
 		BloccoOstacoliSottacqua script = blocco.AddComponent<BloccoOstacoliSottacqua>();
 		script.bolle = new Transform[0];
-		script.suonoBolleScoppiate = new[] { Suono("bolleScoppiate") };
 		foreach (float lato in new[] { 1f, -1f })
 		{
 			CoralloSottacqua(blocco, lato, 0, u - apertura / 2);
@@ -159,7 +143,7 @@ public static partial class ScenaGioco
 		return pesce;
 	}
 
-	/// <summary>A part of the fish that wobbles about z, that many degrees.</summary>
+	/// <summary>A part of the fish that wobbles that many degrees about its local x axis, the Pendolo's default.</summary>
 	static Pendolo PendoloSottacqua(GameObject padre, string nome, float x, float angolo)
 	{
 		Pendolo pendolo = Oggetto(padre, nome, padre.transform.position + new Vector3(x, 0)).AddComponent<Pendolo>();

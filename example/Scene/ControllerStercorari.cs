@@ -7,7 +7,7 @@ public static partial class ScenaGioco
 	/// <summary>
 	/// Dung beetles, seen from above: the field between red's finish line at y -4 and blue's at 4,
 	/// walled at its sides (x ±3.1) and far behind each line (y ±6.5); the dung ball in the middle,
-	/// growing from 0.35 to 0.7 wide and from 1 to 3 heavy over 12 units rolled; red's beetle at
+	/// its radius growing from 0.35 to 0.7 and its mass from 1 to 3 over 12 units rolled; red's beetle at
 	/// (0, -2) facing up, blue's at (0, 2) facing down; the CPU's waypoints down the middle to red's
 	/// line, at (0, -1.5) and (0, -3). Each player's joystick covers their half of the screen (red's
 	/// the lower) with its centre in the middle of it, at (0, -2.5) and (0, 2.5). Three points win.
@@ -30,10 +30,10 @@ public static partial class ScenaGioco
 		controller.lineaTraguardoRossa.gameObject.AddComponent<SpriteRenderer>();
 		controller.lineaTraguardoBlu.gameObject.AddComponent<SpriteRenderer>();
 
-		MuroStercorari(radice, new Vector2(-3.1f, 0), new Vector2(0.6f, 14));
-		MuroStercorari(radice, new Vector2(3.1f, 0), new Vector2(0.6f, 14));
-		MuroStercorari(radice, new Vector2(0, -6.5f), new Vector2(7, 0.6f));
-		MuroStercorari(radice, new Vector2(0, 6.5f), new Vector2(7, 0.6f));
+		Bordo(radice, "Muro", new Vector2(-3.1f, 0), new Vector2(0.6f, 14));
+		Bordo(radice, "Muro", new Vector2(3.1f, 0), new Vector2(0.6f, 14));
+		Bordo(radice, "Muro", new Vector2(0, -6.5f), new Vector2(7, 0.6f));
+		Bordo(radice, "Muro", new Vector2(0, 6.5f), new Vector2(7, 0.6f));
 
 		controller.letame = PallinaStercorari(radice, controller);
 		WaypointStercorari(radice, new Vector3(0, -1.5f));
@@ -44,12 +44,6 @@ public static partial class ScenaGioco
 		controller.stercorarioRosso = StercorarioStercorari(radice, canvas, controller, Giocatore.ROSSO);
 		controller.stercorarioBlu = StercorarioStercorari(radice, canvas, controller, Giocatore.BLU);
 		radice.SetActive(true);
-	}
-
-	/// <summary>A solid box without a body.</summary>
-	static void MuroStercorari(GameObject radice, Vector2 centro, Vector2 dimensione)
-	{
-		Oggetto(radice, "Muro", centro).AddComponent<BoxCollider2D>().size = dimensione;
 	}
 
 	/// <summary>
@@ -88,8 +82,8 @@ public static partial class ScenaGioco
 	}
 
 	/// <summary>
-	/// A beetle 2 from the middle on its player's side, facing the ball: a round body 0.3 wide that
-	/// floats, a round trigger 0.4 wide that feels the ball, its body and head to turn, its steps'
+	/// A beetle 2 from the middle on its player's side, facing the ball: a round body of radius 0.3 that
+	/// floats, a round trigger of radius 0.4 that feels the ball, its body and head to turn, its steps'
 	/// sound, and its player's joystick.
 	/// </summary>
 	static Stercorario StercorarioStercorari(GameObject radice, GameObject canvas, ControllerStercorari controller, Giocatore giocatore)

@@ -11,6 +11,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static partial class ScenaGioco
 {
+	// Being there, it makes every Registra initializer run before RegistraTutte returns, not at a field's first use.
 	static ScenaGioco()
 	{
 	}
@@ -48,6 +49,24 @@ public static partial class ScenaGioco
 		oggetto.transform.SetParent(padre.transform, false);
 		oggetto.transform.position = posizione;
 		return oggetto;
+	}
+
+	/// <summary>A part with a blank sprite, at that local point of its parent.</summary>
+	static Transform Parte(GameObject padre, string nome, Vector3 posizioneLocale)
+	{
+		GameObject parte = new GameObject(nome);
+		parte.transform.SetParent(padre.transform, false);
+		parte.transform.localPosition = posizioneLocale;
+		parte.AddComponent<SpriteRenderer>();
+		return parte.transform;
+	}
+
+	/// <summary>A wall: a solid box without a body, of that size centred there.</summary>
+	static BoxCollider2D Bordo(GameObject radice, string nome, Vector2 centro, Vector2 dimensione)
+	{
+		BoxCollider2D bordo = Oggetto(radice, nome, centro).AddComponent<BoxCollider2D>();
+		bordo.size = dimensione;
+		return bordo;
 	}
 
 	static AudioClip Suono(string nome) => AudioClip.Create(nome, 22050, 1, 44100, false);
