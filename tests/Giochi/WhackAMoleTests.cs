@@ -4,10 +4,14 @@ using Xunit;
 
 public class WhackAMoleTests : GiocoTest
 {
-    /// <summary>Frames until a hole of red's half (the lower one) is as asked, within 15 seconds.</summary>
+    /// <summary>
+    /// Frames until a hole of red's half (the lower one) is as asked, within 60 seconds: a mole
+    /// rises every 1 to 3 seconds at a random hole of the six, so in 15 a red one now and then
+    /// came up only on blue's half.
+    /// </summary>
     static BucaTalpa Aspetta(ControllerWhackAMole whack, Predicate<BucaTalpa> condizione)
     {
-        for (int i = 0; i < 150; i++)
+        for (int i = 0; i < 600; i++)
         {
             BucaTalpa buca = Array.Find(whack.buche, b => b.transform.position.y < 0 && condizione(b));
             if (buca != null)
