@@ -38,18 +38,18 @@ public class AstronaviTests : GiocoTest
         Assert.InRange(stella.x, astronavi.limiteBassoSx.position.x, astronavi.limiteAltoDx.position.x);
         Assert.InRange(stella.y, astronavi.limiteBassoSx.position.y, astronavi.limiteAltoDx.position.y);
 
-        // Each flight takes one star (a star that comes on red's ship gives red its point too).
+        // Each flight takes one star; no next star comes meanwhile, so none comes on red's ship.
+        float sogliaStella = astronavi.sogliaStella;
+        astronavi.sogliaStella = 1000;
         VolaAllaStella(astronavi, 8);
-        Assert.InRange(astronavi.punteggioRosso, 1, 2);
-        Assert.Equal(astronavi.punteggioRosso, controller.vittorieRosse);
+        Assert.Equal(1, astronavi.punteggioRosso);
+        Assert.Equal(1, controller.vittorieRosse);
         Engine.Run(1);
         Assert.False(astronavi.stella.activeSelf, "the star taken went");
 
-        if (!astronavi.vinto)
-        {
-            Engine.Run(astronavi.sogliaStella);
-            VolaAllaStella(astronavi, 8);
-        }
+        astronavi.sogliaStella = sogliaStella;
+        Engine.Run(sogliaStella);
+        VolaAllaStella(astronavi, 8);
         Assert.Equal(2, astronavi.punteggioRosso);
         Assert.True(astronavi.vinto);
         Engine.Run(1);
