@@ -116,14 +116,14 @@ public static partial class ScenaGioco
 		scriptFreccia.distanza = 9;
 		scriptFreccia.curvaSparo = AnimationCurve.Linear(0, 0, 1, 1);
 		scriptFreccia.punta = Oggetto(freccia, "Punta", new Vector3(0.3f, 0)).transform;
-		arco.poolFrecce = PoolArcheryScena(radice, "Frecce" + giocatore, freccia, 3);
+		arco.poolFrecce = Pool<PoolArrowsArchery>(radice, "Frecce" + giocatore, freccia, 3);
 
 		GameObject frecciaFaretra = Oggetto(radice, "FrecciaFaretra" + giocatore, Vector3.zero);
 		frecciaFaretra.SetActive(false);
 		frecciaFaretra.AddComponent<SpriteRenderer>();
 		frecciaFaretra.AddComponent<FrecciaArchery>().owner = arco;
 		arco.frecciaFaretraPrefab = frecciaFaretra;
-		arco.poolFrecceFaretra = PoolArcheryScena(radice, "FaretraPool" + giocatore, frecciaFaretra, 0);
+		arco.poolFrecceFaretra = Pool<PoolArrowsArchery>(radice, "FaretraPool" + giocatore, frecciaFaretra, 0);
 		arco.poolFrecceFaretra.callbackInizializzazione.AddListener(arco.PoolInizializzato);
 
 		// The arrow nocked at the start, in the pool's container, where the arrows fly.
@@ -131,16 +131,6 @@ public static partial class ScenaGioco
 		primaFreccia.SetActive(true);
 		arco.frecciaIncoccata = primaFreccia.GetComponent<FrecciaArchery>();
 		return arco;
-	}
-
-	static PoolArrowsArchery PoolArcheryScena(GameObject radice, string nome, GameObject prefab, int numeroOggetti)
-	{
-		PoolArrowsArchery pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolArrowsArchery>();
-		pool.prefab = prefab;
-		pool.container = pool.transform;
-		pool.numeroOggetti = numeroOggetti;
-		pool.canExpand = true;
-		return pool;
 	}
 
 	/// <summary>The effects' manager, its pool holding the touch's effect.</summary>

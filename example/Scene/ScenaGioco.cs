@@ -103,10 +103,12 @@ public static partial class ScenaGioco
 		return JoystickSchermo(canvas.gameObject, canvas, "Joystick" + giocatore, centro, altezza * pixelPerUnita, portata * pixelPerUnita);
 	}
 
+	static PoolSystem Pool(GameObject radice, string nome, GameObject prefab, int numeroOggetti) => Pool<PoolSystem>(radice, nome, prefab, numeroOggetti);
+
 	/// <summary>A pool with its own object as container, filled with copies of the template.</summary>
-	static PoolSystem Pool(GameObject radice, string nome, GameObject prefab, int numeroOggetti)
+	static T Pool<T>(GameObject radice, string nome, GameObject prefab, int numeroOggetti) where T : PoolSystem
 	{
-		PoolSystem pool = Oggetto(radice, nome, Vector3.zero).AddComponent<PoolSystem>();
+		T pool = Oggetto(radice, nome, Vector3.zero).AddComponent<T>();
 		pool.prefab = prefab;
 		pool.container = pool.transform;
 		pool.numeroOggetti = numeroOggetti;
