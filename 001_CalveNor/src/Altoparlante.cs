@@ -79,10 +79,10 @@ public class Altoparlante : MonoBehaviour
                 continue;
             }
 
-            // A note shrunk below 0.1 on X triggers a pulse centred at the origin.
+            // A note shrunk below 0.1 on X triggers a pulse centred on this speaker's centre object.
             if (notaScript.transform.localScale.x < 0.1f)
             {
-                controller.scriptPulsazioni.centro = Vector3.zero;
+                controller.scriptPulsazioni.centro = centro.transform.position;
                 controller.scriptPulsazioni.avvio = true;
             }
 
