@@ -99,11 +99,12 @@ public partial class ArcoArchery : MonoBehaviour
 
     public void SvuotaFaretra()
     {
-        // Children are disabled before the pool is shrunk to zero. listaFrecceFaretra is not
-        // cleared here, so it can keep references to those arrows.
+        // Children are disabled before the pool is shrunk to zero, and listaFrecceFaretra is
+        // cleared so it keeps no references to those arrows.
         foreach (Transform child in poolFrecceFaretra.transform)
             child.gameObject.SetActive(false);
         poolFrecceFaretra.ResizePool(0);
+        listaFrecceFaretra.Clear();
     }
 
     public void RiempiFaretra(Action callback = null)
@@ -386,8 +387,8 @@ public partial class ArcoArchery : MonoBehaviour
     }
 
     /// <summary>
-    /// Requires a nocked arrow and a non-empty quiver list. The top quiver arrow is handed back to
-    /// its pool and removed from the list, so each shot uses up one.
+    /// Requires a nocked arrow. The top quiver arrow, if any, is handed back to its pool and removed
+    /// from the list, so each shot uses up one.
     /// </summary>
     public void LanciaFreccia()
     {
@@ -418,8 +419,11 @@ public partial class ArcoArchery : MonoBehaviour
         frecciaIncoccata.Deattivata();
         frecciaIncoccata = null;
 
-        (poolFrecceFaretra as PoolArrowsArchery).RiordinaFreccia(listaFrecceFaretra[listaFrecceFaretra.Count - 1].GetComponent<FrecciaArchery>());
-        listaFrecceFaretra.RemoveAt(listaFrecceFaretra.Count - 1);
+        if (listaFrecceFaretra.Count > 0)
+        {
+            (poolFrecceFaretra as PoolArrowsArchery).RiordinaFreccia(listaFrecceFaretra[listaFrecceFaretra.Count - 1].GetComponent<FrecciaArchery>());
+            listaFrecceFaretra.RemoveAt(listaFrecceFaretra.Count - 1);
+        }
     }
 
     public void SpawnaFreccia()
