@@ -34,7 +34,7 @@ public class AspectRatioScala : MonoBehaviour
 
     public void Scala()
     {
-        if (attivo == false)
+        if (attivo == false || telecamera == null)
         {
             return;
         }
@@ -91,7 +91,7 @@ public class AspectRatioScala : MonoBehaviour
     {
         if (telecamera == null)
         {
-            Scala();
+            return;
         }
 
         if (telecamera.orthographic == false)
