@@ -157,19 +157,10 @@ public class AudioManager : Singleton<AudioManager>
             //Metto il canale sempre in play per aggirare il mobile quando muto
             if (channel < 0)
             {
+                // Picks the first idle or muted channel, or channel 0 if all are busy.
                 for (int i = 0; i < canali.Length; i++)
                 {
-                    if (canali[i].isPlaying == false)
-                    {
-                        canali[i].volume = 0;
-                        canali[i].Play();
-                    }
-                }
-
-                // Picks the first idle channel, or channel 0 if all are busy.
-                for (int i = 0; i < canali.Length; i++)
-                {
-                    if (canali[i].isPlaying == false)
+                    if (canali[i].isPlaying == false || canali[i].volume == 0)
                     {
                         canaleDaUsare = i;
 
@@ -179,6 +170,15 @@ public class AudioManager : Singleton<AudioManager>
                     if (i == canali.Length - 1)
                     {
                         canaleDaUsare = 0;
+                    }
+                }
+
+                for (int i = 0; i < canali.Length; i++)
+                {
+                    if (i != canaleDaUsare && canali[i].isPlaying == false)
+                    {
+                        canali[i].volume = 0;
+                        canali[i].Play();
                     }
                 }
             }
@@ -217,7 +217,7 @@ public class AudioManager : Singleton<AudioManager>
 
                 foreach (AudioSource a in canali)
                 {
-                    if (a.isPlaying == true)
+                    if (a.isPlaying == true && a.volume > 0)
                     {
                         listaCanaliPlaying.Add(a);
                     }
