@@ -58,7 +58,7 @@ public partial class BacchetteSushi : MonoBehaviour
         else
         {
             if (controller.cpu)
-                coloreEtichetta = controller.cpuVerdeScuro; CPU = true;
+            { coloreEtichetta = controller.cpuVerdeScuro; CPU = true; }
         }
 
         etichettaColorataSX.color = coloreEtichetta;
@@ -132,7 +132,15 @@ public partial class BacchetteSushi : MonoBehaviour
                 {
                     InterfacciaPezzi interfaccia = GetInterfacciaPezzi(sushiPreso);
                     if (interfaccia == null)
-                    { Debug.LogError("Manca l'interfaccia"); isPizzicando = false; PizzicoCPU(); }
+                    {
+                        Debug.LogError("Manca l'interfaccia"); isPizzicando = false;
+                        if (CPU) PizzicoCPU();
+                        else
+                        {
+                            bacchettaDestra.DOLocalMove(posizioneInizialeBacchettaDestra, velocitaRitorno).SetLink(gameObject).SetEase(Ease.OutCubic);
+                            bacchettaSinistra.DOLocalMove(posizioneInizialeBacchettaSinistra, velocitaRitorno).SetLink(gameObject).SetEase(Ease.OutCubic);
+                        }
+                    }
                     else
                     {
                         bacchettaDestra.DOLocalMove(posizioneInizialeBacchettaDestra, velocitaRitorno).SetLink(gameObject).SetEase(Ease.OutCubic);
