@@ -48,7 +48,7 @@ public class BraccioPinball : MonoBehaviour
 		this.alzato = false;
 		if (this.flip)
 		{
-			this.vincolo.useMotor = false;
+			this.vincolo.useMotor = true;
 			return;
 		}
 		JointMotor2D motor = this.vincolo.motor;
