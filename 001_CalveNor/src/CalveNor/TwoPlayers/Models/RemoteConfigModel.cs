@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Threading.Tasks;
 using UnityEngine;
 using CalveNor.TwoPlayers.Models;
 using CalveNor.TwoPlayers.Singleton;
@@ -57,7 +58,7 @@ namespace CalveNor.TwoPlayers.Models {
             // Initialization waits on defaults being set; if the last fetch succeeded the stored
             // config is used, otherwise a fresh fetch is forced.
             firebaseRemoteConfig.SetDefaultsAsync(defaultValues)
-                .ContinueWith(task => firebaseRemoteConfig.EnsureInitializedAsync())
+                .ContinueWith(task => firebaseRemoteConfig.EnsureInitializedAsync()).Unwrap()
                 .ContinueWithOnMainThread(task => {
                     if (firebaseRemoteConfig.Info.LastFetchStatus == Firebase.RemoteConfig.LastFetchStatus.Success) {
                         OnReady();
