@@ -59,6 +59,8 @@ public partial class CameraDrawTexture : MonoBehaviour
 	[ReadOnly] 
 	public bool inizializzato = false;					//Verifica lo stato relativo all'inizializzazione della texture.
 
+	private bool renderTextureCameraCreata = false;		//TRUE se renderTextureCamera è stata creata a runtime da questo script.
+
 	[SerializeField]
 	[ButtonInspector("MetodoPerUsareButtonInspector")]
 	private bool inspector_bottone_20;
@@ -167,7 +169,13 @@ public partial class CameraDrawTexture : MonoBehaviour
 
 
 			//CREA RENDER TEXTURE CON IL SETTAGGIO
+			if (renderTextureCameraCreata && renderTextureCamera != null)
+			{
+				renderTextureCamera.Release ();
+				Destroy (renderTextureCamera);
+			}
 			renderTextureCamera = new RenderTexture(dimensioneX, dimensioneY, 0, formatoRenderTexture);	//DIMENSIONI UCCOZE VAN BENE PER FARE DITO MEDIO A TUTTE LE PROBLEMATICHE CHE STO AFFRONTANDO
+			renderTextureCameraCreata = true;
 			renderTextureCamera.filterMode = modalitaFiltro;		//Risviluppo a nuovo il filtro dei colori dei pixels
 
 			//DIMENSIONE LATO MAGGIORE IN BASE DIMENSIONE COMPLESSIVA
@@ -192,6 +200,7 @@ public partial class CameraDrawTexture : MonoBehaviour
 			}
 
 			//Se ha una render texture assegnata allora la ricalco come suoi parametri
+			renderTextureCameraCreata = renderTextureCameraCreata && telecameraCheDisegna.targetTexture == renderTextureCamera;
 			renderTextureCamera = telecameraCheDisegna.targetTexture;
 
 
@@ -208,6 +217,12 @@ public partial class CameraDrawTexture : MonoBehaviour
 		}
 
 		#region [CREAZIONE TEXTURE BUFFER DI OUTPUT]
+		if (renderTextureOutput != null)
+		{
+			renderTextureOutput.Release ();
+			Destroy (renderTextureOutput);
+		}
+
 		//CONTROLLA SE DOBBIAMO SETTARE IL DOUBLE BUFFER
 		if (doubleBufferedOutput == true)
 		{
@@ -235,6 +250,9 @@ public partial class CameraDrawTexture : MonoBehaviour
 
 		if (altezzaTextureControllo < 1)
 			altezzaTextureControllo = 1;
+
+		if (textureControlloColore != null)
+			Destroy (textureControlloColore);
 
 		textureControlloColore = new Texture2D (larghezzaTextureControllo, altezzaTextureControllo);
 		#endregion
@@ -523,6 +541,24 @@ public partial class CameraDrawTexture : MonoBehaviour
 	private void OnDestroy() 
 	{
 		//Prima di morire
+		if (renderTextureCameraCreata && renderTextureCamera != null)
+		{
+			renderTextureCamera.Release ();
+			Destroy (renderTextureCamera);
+		}
+
+		if (renderTextureOutput != null)
+		{
+			renderTextureOutput.Release ();
+			Destroy (renderTextureOutput);
+		}
+
+		if (textureControlloColore != null)
+			Destroy (textureControlloColore);
+
+		if (tela != null)
+			Destroy (tela);
+
 		renderTextureCamera = null;		//Rilascia il riferimento alla render texture della telecamera
 	}
 

@@ -15,5 +15,8 @@ namespace UnityEngine
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height);
 
         public static void ReleaseTemporary(RenderTexture temp) { }
+
+        /// <summary>Frees the texture's memory on the graphics card; there is no card here, so nothing changes.</summary>
+        public void Release() { }
     }
 }
