@@ -57,7 +57,7 @@ public class CannaBamboo :MonoBehaviour {
 			sotto.transform.parent.GetComponent<AudioSource>().PlayOneShot(suonoTaglio, 0.2f);
 			// The object survives until the cut particles finish, since destroying it would remove
 			// them too.
-			while (particella.particleCount > 0)
+			while (particella.IsAlive())
 				yield return null;
 			Destroy(gameObject);
 		}

@@ -49,6 +49,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>True while it plays or any particle it gave off is alive.</summary>
+        public bool IsAlive() => isPlaying || particleCount > 0;
+
         float EmissionEnd => loop ? Time.time : Math.Min(Time.time, startedAt + duration);
 
         /// <summary>Starts giving off particles from the start of its duration; a system that is playing goes on.</summary>
