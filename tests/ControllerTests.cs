@@ -110,6 +110,10 @@ public class ControllerTests : EngineTest
         Engine.Step();
         Assert.True(controller.CPU);
         Assert.Equal(1, PlayerPrefs.GetInt("GiocoControCPU"));
+
+        controller.GiocoPlayerVSPlayer();
+        Engine.Step();
+        Assert.False(controller.CPU);
     }
 
     [Fact]

@@ -353,6 +353,7 @@ public partial class Controller : Singleton<Controller>
 						{"cpu_level", 0}
 				});
 				
+				this.CPU = false;
 				PlayerPrefs.SetInt("GiocoControCPU", 0);
 				// The last game played is read from PlayerPrefs, defaulting to 1 cast to Gioco, so
 				// the giocoSelezionato set earlier is replaced.
