@@ -92,7 +92,10 @@ public class ControllerGuardieLadri : ControllerLivello {
         // The random value picks the n-th free spot, counting skipped spots, not a direct index.
         var postoJolly = randomizzatorePosizione.NuovoValore();
 
-        postiSpawnMonetaOccupati[postoJolly] = false;
+        // A spot is taken while an active coin or banknote stands on it.
+        for (var i = 0; i < postiSpawnMoneta.Length; i++)
+            postiSpawnMonetaOccupati[i] = poolMonete.Posizioni.Exists(m => m.position == postiSpawnMoneta[i].position) ||
+                                          poolBanconote.Posizioni.Exists(m => m.position == postiSpawnMoneta[i].position);
         if (monetaDaEscludere != null) {
             for (var i = 0; i < postiSpawnMoneta.Length; i++) {
                 if (postiSpawnMoneta[i] == monetaDaEscludere) {
@@ -103,20 +106,19 @@ public class ControllerGuardieLadri : ControllerLivello {
         }
 
         // Each position, free or taken, consumes one step of postoJolly until it reaches zero,
-        // then the first free spot from there is taken.
-        for (var i = 0; i < postiSpawnMoneta.Length; i++) {
+        // then the first free spot from there, wrapping round to the first, is taken.
+        for (var i = 0; i < 2 * postiSpawnMoneta.Length; i++) {
             if (postoJolly == 0) {
-                if (!postiSpawnMonetaOccupati[i]) {
-                    postiSpawnMonetaOccupati[i] = true;
-                    return postiSpawnMoneta[i];
+                if (!postiSpawnMonetaOccupati[i % postiSpawnMoneta.Length]) {
+                    postiSpawnMonetaOccupati[i % postiSpawnMoneta.Length] = true;
+                    return postiSpawnMoneta[i % postiSpawnMoneta.Length];
                 }
             } else {
                 postoJolly--;
             }
         }
 
-        // Fallback when no free spot is found after the count: the last spawn point, even if
-        // occupied.
+        // Fallback when every spot is taken: the last spawn point.
         return postiSpawnMoneta[postiSpawnMoneta.Length - 1];
     }
     
