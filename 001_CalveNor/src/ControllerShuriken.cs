@@ -174,14 +174,17 @@ public class ControllerShuriken : ControllerLivello
         // Example: a 1000 px wide screen leaves 950 px usable; a 475 px drag gives 0.5*2-1 = 0.
         float valoreY = ((tocco.Delta.y / (Screen.height - (Screen.height * 0.05f))) * 2f) - 1f;
 
-        float wPerdenti = tocco.Delta.x + shuriken.myRigid.position.x;
+        float wPerdenti = tocco.Delta.x;
         float wLimite = ((Screen.width - (Screen.width * 0.05f))) - 10f;
 
         float limiteY = Screen.height - (Screen.height * 0.05f);
 
-        // X clamps on delta plus the shuriken body X, while Y clamps on the delta alone.
+        // X and Y both clamp on the delta alone, in both directions.
         if (wPerdenti >= wLimite)
             valoreX = 1f;
+
+        if (wPerdenti <= -wLimite)
+            valoreX = -1f;
 
         if (tocco.Delta.y >= limiteY)
             valoreY = 1f;
