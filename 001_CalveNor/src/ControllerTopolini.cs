@@ -171,7 +171,7 @@ public class ControllerTopolini : ControllerLivello
                 timerFormaggio = -70;
             }
 
-            ScriptUI.instance.cambiaSliderFormaggio(1 - ((timerFormaggio - 10) * -1 / 60f));
+            ScriptUI.instance.cambiaSliderFormaggio(1 - ((timerFormaggio + 10) * -1 / 60f));
             timerFormaggio += 1 * Time.deltaTime;
         }
 
