@@ -102,14 +102,18 @@ public class ControllerTraffico : ControllerLivello
     private void Update()
     {
         strada.transform.Translate(-Vector3.up * velocitaCorsa * Time.deltaTime);
+        if (strada.transform.localPosition.y < -sogliaResetStrada)
+        {
+            strada.transform.localPosition += Vector3.up * sogliaResetStrada;
+        }
         foreach (MacchininaTraffico macchina in macchinine)
         {
             // Translate works in local space. Each object's speed is a multiple of the road speed;
             // a value of 1 moves it with the road.
             macchina.transform.Translate(-Vector3.up * velocitaCorsa * Time.deltaTime * macchina.velocitaOggetto);
             // The threshold is negative, so an object resets once it is more than
-            // sogliaResetStrada below the local origin.
-            if (macchina.transform.localPosition.y < -sogliaResetStrada)
+            // sogliaResetOstacoli below the local origin.
+            if (macchina.transform.localPosition.y < -sogliaResetOstacoli)
             {
                 macchina.Reset();
             }

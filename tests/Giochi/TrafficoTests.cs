@@ -25,6 +25,10 @@ public class TrafficoTests : GiocoTest
         Assert.Equal((1, 0), (gioco.punteggioRosso, gioco.punteggioBlu));
         Assert.True(gioco.vinto);
         Assert.Equal(1, controller.vittorieRosse);
+
+        // The road scrolls under the cars and comes round again, never leaving the screen.
+        Engine.Run(3);
+        Assert.InRange(gioco.strada.localPosition.y, -gioco.sogliaResetStrada, 0);
     }
 
     [Fact]
