@@ -109,16 +109,16 @@ public class Corda : MonoBehaviour
 		Vector3 dirNormalizzata = (puntoFinale.position - puntoIniziale.position).normalized;	//Direzione normalizzata dopo che è stato ruotato il nostro empty...
 		
 
-		// Points beyond the curve's keyframe count keep their old positions. Curves with more keys
-		// than risoluzione index past positionCount.
+		// Every point is placed by sampling the curve at risoluzione evenly spaced times.
 		lineRenderer.positionCount = risoluzione;												//Istanzia nuovi punti risolutori della corda
 
 
 		//FASE 3: ANDATEVENE
-		for (int i = 0; i < curvaAmpiezza.length; i++)
+		for (int i = 0; i < risoluzione; i++)
 		{
 			//Recupera il keyframe della curva in IESIMA PRESENZA relativo allla precisa distanza copiata da posizione punto iniziale (default) ad ogni ciclo+1 + offsettato alla distanza disegnata di una dato andamento proprio della curva
-			Keyframe keyAttuale = curvaAmpiezza.keys [i];					//Key frame al tempo T della curva animazione ampiezza interna
+			float tempoCampione = risoluzione > 1 ? (float)i / (float)(risoluzione - 1) : 0.0f;
+			Keyframe keyAttuale = new Keyframe (tempoCampione, curvaAmpiezza.Evaluate (tempoCampione));	//Key frame al tempo T della curva animazione ampiezza interna
 
 			// For example, a key at time 0.5 with resolution 10 and frequency 10 places the point
 			// 50 units along the direction.
