@@ -138,6 +138,12 @@ public class ReteTests : EngineTest
         controller = Avvia();
         Assert.True(controller.crossPromotion.interfaccia.activeSelf);
         Assert.Equal("GiocoB", controller.crossPromotion.giocoDaPubblicizzare.nomeCompleto);
+        foreach (string gioco in new[] { "GiocoA", "GiocoB" })
+        {
+            Engine.Reset();
+            controller = Avvia();
+            Assert.Equal(gioco, controller.crossPromotion.giocoDaPubblicizzare.nomeCompleto);
+        }
     }
 
     [Fact]

@@ -45,8 +45,8 @@ public class CrossPromotion : MonoBehaviour
 
 		int giocoNumero = PlayerPrefs.GetInt("giocoNumeroMoreGames", 0);
 
-		// The stored index is wrapped to 0 only when read. The saved value keeps growing, so every
-		// launch past the end shows the first game. An empty list fails on the indexing below.
+		// The stored index is wrapped to 0 when read, and the wrapped value is what gets advanced
+		// and saved below. An empty list fails on the indexing below.
 		if (giocoNumero >= listaGiochi.Length ) {
 			giocoNumero = 0;	//LOOP
 		}
@@ -67,8 +67,7 @@ public class CrossPromotion : MonoBehaviour
 
 		// The index advances even when the panel stays hidden, so skipped launches also rotate the
 		// game.
-		int giocoRef = PlayerPrefs.GetInt("giocoNumeroMoreGames", 0);
-		PlayerPrefs.SetInt("giocoNumeroMoreGames", giocoRef + 1);
+		PlayerPrefs.SetInt("giocoNumeroMoreGames", giocoNumero + 1);
 	}
 
 
