@@ -17,19 +17,21 @@ public static class CurvaAnimazione
     #region Funzionalità
     public static AnimationCurve Lineare()
     {
-        Keyframe[] keyframes = new Keyframe[1];
+        Keyframe[] keyframes = new Keyframe[2];
         // The Keyframe arguments are time, value, inTangent and outTangent. Setting outTangent
         // again repeats the value already given.
         keyframes[0] = new Keyframe(0, 0, 1, 1);
         keyframes[0].outTangent = 1;
+        keyframes[1] = new Keyframe(1, 1, 1, 1);
         return new AnimationCurve(keyframes);
     }
     
     public static AnimationCurve LineareInversa()
     {
-        Keyframe[] keyframes = new Keyframe[1];
-        keyframes[0] = new Keyframe(1, 0, -1, -1);
+        Keyframe[] keyframes = new Keyframe[2];
+        keyframes[0] = new Keyframe(0, 1, -1, -1);
         keyframes[0].outTangent = -1;
+        keyframes[1] = new Keyframe(1, 0, -1, -1);
         return new AnimationCurve(keyframes);
     }
     
