@@ -104,7 +104,7 @@ public partial class CurvaBezier
     /// </summary>
     public void Disegna(int risoluzione = 30, Color? colore = null)
     {
-        CurvaBezier curva = this;
+        CurvaBezier curva = (CurvaBezier)MemberwiseClone();
         if(colore != null)
         {
             curva.puntoIniziale.z = -10;
@@ -119,7 +119,7 @@ public partial class CurvaBezier
         Vector3[] posizioni = new Vector3[risoluzione];
         for(int i = 0; i < risoluzione; i++)
         {
-            posizioni[i] = GetPosizione(Convert.ToSingle(i) / Convert.ToSingle(risoluzione - 1));
+            posizioni[i] = curva.GetPosizione(Convert.ToSingle(i) / Convert.ToSingle(risoluzione - 1));
         }
         GameObject linea = new GameObject();
         // The line object sits at z = -10, and useWorldSpace is false, so the points are offset by
