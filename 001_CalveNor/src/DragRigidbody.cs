@@ -129,6 +129,8 @@ public class DragRigidbody : MonoBehaviour
 
         Collider2D[] hits2D = Physics2D.OverlapCircleAll(MVector.ScreenPointToPointInTrasform(telecamera, tocco.posizioneCorrente), distanzaRaggio, layerMask);
 
+        Array.Sort(hits3D, (a, b) => a.distance.CompareTo(b.distance));
+
         Debug.Log(hits3D.Length);
 
         for (int i = 0; i < hits3D.Length; i++)
