@@ -235,6 +235,10 @@ public partial class Draggable : MonoBehaviour
             rotazioneTelecamera = telecameraTransform.rotation;
             posizioneTelecamera = telecameraTransform.position;
         }
+        else
+        {
+            telecameraTransform = telecamera ? telecamera.transform : Camera.main.transform;
+        }
     }
     public Vincolo CreaVincolo(Tocco tocco)
     {
@@ -250,7 +254,7 @@ public partial class Draggable : MonoBehaviour
             // The plane contains the object's position and has a normal perpendicular to both the
             // camera-to-object direction and that direction crossed with camera up, so it faces
             // the camera while staying upright. It reads telecameraTransform, which Start sets
-            // only in CameraPlane mode; in TriggerCollider mode it is unset here.
+            // in both modes.
             vincolo.pianoOrthographic = new Plane(Vector3.Cross(myTransform.position - telecameraTransform.position, Vector3.Cross((myTransform.position - telecameraTransform.position), telecameraTransform.up)), myTransform.position);
             // Falls back to the 2D body when there is no 3D Rigidbody; with neither body this
             // dereferences null before the TriggerCollider check in OnPress can throw its message.
@@ -624,8 +628,8 @@ public partial class Draggable : MonoBehaviour
                     {
                         if (opzioniDistanzaMassima.distanzaMassimaVincolo < Vector3.Distance(vincolo.anchor, vincolo.posizione))
                         {
-                            Vector3 direzione = ((opzioniDistanzaMassima.distanzaMassimaVincolo * (Vector3.Distance(vincolo.anchor, vincolo.posizione))) * (vincolo.anchor - vincolo.posizione)) + vincolo.anchor;
-                            vincolo.posizione = new Vector3(vincolo.anchor.x + direzione.x, vincolo.anchor.y + direzione.y);
+                            Vector3 direzione = opzioniDistanzaMassima.distanzaMassimaVincolo * (vincolo.posizione - vincolo.anchor).normalized;
+                            vincolo.posizione = new Vector3(vincolo.anchor.x + direzione.x, vincolo.anchor.y + direzione.y, vincolo.anchor.z + direzione.z);
                         }
                     }
 
@@ -638,14 +642,14 @@ public partial class Draggable : MonoBehaviour
                             float distanza = Vector3.Distance(new Vector3(vincolo.anchor.x, vincolo.anchor.y, 0), new Vector3(vincolo.posizione.x, vincolo.posizione.y, 0));
                             if (opzioniDistanzaMassima.distanzaMassimaVincolo < distanza)
                             {
-                                Vector3 direzione = ((opzioniDistanzaMassima.distanzaMassimaVincolo * (distanza)) * (vincolo.anchor - vincolo.posizione)) + vincolo.anchor;
+                                Vector3 direzione = (opzioniDistanzaMassima.distanzaMassimaVincolo / distanza) * (vincolo.posizione - vincolo.anchor);
                                 vincolo.posizione = new Vector3(vincolo.anchor.x + direzione.x, vincolo.anchor.y + direzione.y, vincolo.anchor.z + direzione.z);
                             }
                         } else
                         {
                             if (opzioniDistanzaMassima.distanzaMassimaVincolo < Vector3.Distance(vincolo.anchor, vincolo.posizione))
                             {
-                                Vector3 direzione = (opzioniDistanzaMassima.distanzaMassimaVincolo * (Vector3.Distance(vincolo.anchor, vincolo.posizione))) * (vincolo.anchor - vincolo.posizione) + vincolo.anchor;
+                                Vector3 direzione = opzioniDistanzaMassima.distanzaMassimaVincolo * (vincolo.posizione - vincolo.anchor).normalized;
                                 vincolo.posizione = new Vector3(vincolo.anchor.x + direzione.x, vincolo.anchor.y + direzione.y, vincolo.anchor.z + direzione.z);
 
                             }
