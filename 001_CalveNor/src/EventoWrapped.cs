@@ -18,11 +18,11 @@ using PlayerPrefs = UnityEngine.PlayerPrefs;
 public class EventoWrapped
 {
     [SerializeField]
-    public UnityEngine.Events.UnityEvent evento;
+    public UnityEngine.Events.UnityEvent evento = new UnityEngine.Events.UnityEvent();
 
     private int runtimeListenerCount;
 
-    public int GetPersistentEventCount()
+    public virtual int GetPersistentEventCount()
     {
         return evento.GetPersistentEventCount();
     }
@@ -65,9 +65,15 @@ public class EventoWrapped<T>: EventoWrapped
     [SerializeField]
     public new UnityEngine.Events.UnityEvent<T> evento;
 
+    public override int GetPersistentEventCount()
+    {
+        return evento.GetPersistentEventCount();
+    }
+
     public void Invoke(T parametro)
     {
         evento.Invoke(parametro);
+        base.Invoke();
     }
 
     /// <summary>
@@ -76,5 +82,6 @@ public class EventoWrapped<T>: EventoWrapped
     public void ExecuteEvent(T parametro)
     {
         evento?.Invoke(parametro);
+        base.Invoke();
     }
 }
