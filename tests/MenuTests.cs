@@ -96,6 +96,23 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
+    public void AGameWithoutLevelsOpensItsDetailScreenWithoutTheDifficultySelector()
+    {
+        Avvia();
+        var dettaglio = (MenuGiocoSelezionato)menu.menuGiocoSelezionato;
+        foreach (int gioco in new[] { 1, 5 })
+        {
+            dettaglio.CaricaMenu(BootScene.Giochi[gioco]);
+            menu.ImpostaMenuAperto(dettaglio);
+            dettaglio.Entra();
+            Engine.Run(1);
+            if (gioco == 1)
+                Indietro();
+        }
+        Assert.Equal(new MenuInterfaccia[] { dettaglio }, Aperti());
+    }
+
+    [Fact]
     public void TheSliderChoosesTheDifficultyAndALockedOneCannotBePlayed()
     {
         Avvia();

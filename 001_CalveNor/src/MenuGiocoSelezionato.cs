@@ -296,6 +296,7 @@ public class MenuGiocoSelezionato : MenuInterfaccia
             // hidden.
             GlobalData.instance.statoTutorialVisto = true;
             pulsanteTutorial.SetActive(false);
+            menuSelettoreDifficolta.gameObject.SetActive(false);
 		}
 
         // Runs only on the first load, when the transition flag is still false: the flag is set
