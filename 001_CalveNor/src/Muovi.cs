@@ -218,7 +218,7 @@ public class Muovi : MonoBehaviour
 		}
 
 		if (IsMovimentoTransform()) {
-			if (posizioneInizialeVettore == posizioneFinaleVettore)
+			if (posizioneInizialeVettore == posizioneFinaleVettore && posizioneIniziale == null && posizioneFinale == null)
 				yield return false;
 			else {
 				// In Transform mode the endpoints become the given transforms' world positions,
@@ -236,6 +236,12 @@ public class Muovi : MonoBehaviour
 		}
 
 		tempo = velocita;
+		// A play after a finished one starts again from the beginning of the cycle.
+		if (animazioneOneShotConclusa) {
+			t = 0.0f;
+			valoreParametro = 0;
+		}
+		animazioneOneShotConclusa = false;
 
 		// Event states are cleared only when a play starts from the beginning of the cycle.
 		if (t == 0.0f)
