@@ -36,7 +36,7 @@ public class OmbraDeformabile : MonoBehaviour
     {
         if (target == null)
         {
-            gameObject.SetActive(false);
+            ombraMesh.enabled = false;
             return;
         }
         else
