@@ -255,7 +255,7 @@ public class Pinguino : MonoBehaviour
 		// The threshold is drawn between a quarter of the bound and the bound; at sensitivity 50
 		// that is 0.156 to 0.625 s.
 		sogliaAzioneCPU = Random.Range( minimo * 0.25f, minimo );
-		timerAzioneCPU = 0.0f;
+		timerAzioneCPU = sogliaAzioneCPU;
 	}
 	
 	void LateUpdate()
@@ -297,9 +297,9 @@ public class Pinguino : MonoBehaviour
 			else if ( Vector2.Dot( myRigid.velocity.normalized, Vector2.up ) <= -0.5f && joystick.rigidJoystick.anchoredPosition.y == -125f )
 			{
 				// Mirror of the upward case: the stick is pinned at y = -125 and the motion points
-				// down; fully downward gives -125 - 255 = -380, and the clamp only stops values
-				// above -125.
-				float anchorY = -125 - 255f * Vector2.Dot( myRigid.velocity.normalized, Vector2.down );
+				// down; fully downward gives -125 + 255 = 130, and the clamp only stops values
+				// below -125.
+				float anchorY = -125 + 255f * Vector2.Dot( myRigid.velocity.normalized, Vector2.down );
 				joystick.rigidJoystick.anchoredPosition = new Vector2( 0f, anchorY < -125 ? -125 : anchorY );
 			}
 			else if ( Vector2.Dot( myRigid.velocity.normalized, Vector2.right ) >= 0.5f && joystick.rigidJoystick.anchoredPosition.x == 125f )
@@ -311,7 +311,7 @@ public class Pinguino : MonoBehaviour
 			}
 			else if ( Vector2.Dot( myRigid.velocity.normalized, Vector2.right ) <= -0.5f && joystick.rigidJoystick.anchoredPosition.x == -125f )
 			{
-				float anchorX = -125 - 255f * Vector2.Dot( myRigid.velocity.normalized, Vector2.left );
+				float anchorX = -125 + 255f * Vector2.Dot( myRigid.velocity.normalized, Vector2.left );
 				joystick.rigidJoystick.anchoredPosition = new Vector2( anchorX < -125 ? -125 : anchorX, 0f );
 			}
 		}
@@ -566,6 +566,7 @@ public class Pinguino : MonoBehaviour
 		else
 		{
 			isCadendo = true;
+			bool eraScivolata = IsModalitaScivolata();
 			audioScivolata.Stop();
 			
 			// Animazione
@@ -583,8 +584,8 @@ public class Pinguino : MonoBehaviour
 			// Handler cose
 			if ( IsModalitaScivolata() )
 			{
-				// A slide fall switches the state to walking right away, so the later scivolata
-				// checks in this coroutine see walking.
+				// A slide fall switches the state to walking right away; the later checks in this
+				// coroutine use the state saved at the start of the fall.
 				SetStato( Stato.Camminata );
 				myCollider.enabled = false;
 				scia.emitting = false;
@@ -606,7 +607,7 @@ public class Pinguino : MonoBehaviour
 			
 			// Handler cose
 			animator.SetBool( "IsFalling", false );
-			if ( IsModalitaScivolata() )
+			if ( eraScivolata )
 			{
 				// Without a CPU controller the whole scene is reloaded; with one, only the map is
 				// reset.
@@ -633,7 +634,7 @@ public class Pinguino : MonoBehaviour
 			}
 			
 			// Handler cose
-			if ( IsModalitaScivolata() )
+			if ( eraScivolata )
 			{
 				scia.Clear();
 				isCadendo = false;
