@@ -40,6 +40,7 @@ public class Rana : MonoBehaviour {
     private bool isMorto;
     [ReadOnly]public bool subisciCollisione;
     private float timerAttesa, sogliaAttesa;
+    private bool saltoInCorso;
     
     // Start is called before the first frame update
     void Start(){
@@ -77,9 +78,10 @@ public class Rana : MonoBehaviour {
     }
         
     public void Salta(){
-        if(GameManager.gameOver || isJumping || (!cpu&&GameManager.turno!=giocatore.ordinalIngioco)){
+        if(GameManager.gameOver || isJumping || saltoInCorso || (!cpu&&GameManager.turno!=giocatore.ordinalIngioco)){
             return;
         }
+        saltoInCorso=true;
         StartCoroutine(SaltaCoroutine());
     }
 
@@ -177,12 +179,12 @@ public class Rana : MonoBehaviour {
                 // decides whether any pad is near enough to jump to.
                 Collider2D[] co=Physics2D.OverlapCircleAll(posizioneBocca.position,6f,layerMaskNinfee);
                 if(co.Length==0){
-                    // No pad in range: every nearby body other than the frog's own is made Dynamic
+                    // No pad in range: every nearby pad body other than the frog's own is made Dynamic
                     // before the vertical leap, so the water can push the pads.
                     Collider2D[] c=Physics2D.OverlapCircleAll(posizioneBocca.position,GameManager.raggioBocca);
                     
                     foreach(Collider2D cc in c){
-                        if(cc.attachedRigidbody != null && cc.attachedRigidbody != myCollider.attachedRigidbody){
+                        if(cc.attachedRigidbody != null && cc.attachedRigidbody != myCollider.attachedRigidbody && cc.attachedRigidbody.GetComponent<Ninfea>() != null){
                             cc.attachedRigidbody.bodyType= RigidbodyType2D.Dynamic;
                         }
                     }
@@ -193,10 +195,13 @@ public class Rana : MonoBehaviour {
                         //ogni volta che una ninfea si sposta toglie le forze riguardanti tale ninfea
                         foreach(Collider2D cc in c){
                             if(cc.attachedRigidbody != null && cc.attachedRigidbody != myCollider.attachedRigidbody){
-                                // Assumes every other rigidbody in mouth range carries a Ninfea;
+                                // Only rigidbodies carrying a Ninfea are handled;
                                 // the Guid created above lets each pad clear the forces tied to
                                 // this one leap.
-                                cc.attachedRigidbody.GetComponent<Ninfea>().ControllaForzeAzzerabili(id);
+                                Ninfea ninfea = cc.attachedRigidbody.GetComponent<Ninfea>();
+                                if(ninfea != null){
+                                    ninfea.ControllaForzeAzzerabili(id);
+                                }
                             }
                         }
                         GetComponent<AudioSource>().PlayOneShot(suonoCapocciata,7f);
@@ -221,6 +226,7 @@ public class Rana : MonoBehaviour {
                 GameManager.Instance.AssegnaPuntiDaSalto(giocatore.ordinalIngioco, punteggio);
             }            
             GetComponent<AudioSource>().PlayOneShot(suonoSplash[UnityEngine.Random.Range(0, suonoSplash.Length)],1.5f);
+            saltoInCorso=false;
     }
     void Muori(){
         isMorto=true;
