@@ -106,6 +106,7 @@ public class RompiMesh : MonoBehaviour
             {
                 foreach (Rigidbody pezzoRigidbody in pezziRigidbody)
                 {
+                    if (pezzoRigidbody == null) continue;
                     pezzoRigidbody.velocity = new Vector3(0f, 2.1f, 0f);
                 }
             }
@@ -137,9 +138,10 @@ public class RompiMesh : MonoBehaviour
 
         foreach (Rigidbody pezzoRigidbody in pezziRigidbody)
         {
-            // Force is ten times the impulse size; the centre passed in is scaled to a hundredth,
+            if (pezzoRigidbody == null) continue;
+            // Force is ten times the impulse size; the centre passed in is the first contact point,
             // with an upward modifier of 5.
-            pezzoRigidbody.AddExplosionForce(collisione.impulse.modulo() * 10f, centroCollisione * 0.01f, massimaDistanza, 5f);
+            pezzoRigidbody.AddExplosionForce(collisione.impulse.modulo() * 10f, centroCollisione, massimaDistanza, 5f);
         }
     }
 
