@@ -84,7 +84,7 @@ public partial class Rotazione: MonoBehaviour {
 	private float deltaTime;
 	private float valoreParametro;
 	private float oldPercentualeProgresso;
-	private bool animazioneOneShotConclusa;
+	private bool animazioneOneShotConclusa = true;
 
 	private float timerPausaTraAnimazioni;
 
@@ -178,7 +178,7 @@ public partial class Rotazione: MonoBehaviour {
 	{
 		if (isPlaying)
 		{
-			if(timeIndipendent == false)
+			if(timeIndipendent == false && animazioneOneShotConclusa)
 				timeIndipendent = HasPauseAttivo() == false;
 
 			inspector_bottone_PlayOneShot = HasPauseAttivo() == false;
@@ -259,8 +259,8 @@ public partial class Rotazione: MonoBehaviour {
 						for(int i = 0; i < eventiAnimazione.Length; i++)
 						{
 							// The event is reset whenever the current keyframe falls outside its
-							// open range between attivoDall and finoA.
-							if(!(currentKeyframe > eventiAnimazione[i].attivoDall && currentKeyframe < eventiAnimazione[i].finoA))
+							// range from attivoDall (included) up to finoA (excluded).
+							if(!(currentKeyframe >= eventiAnimazione[i].attivoDall && currentKeyframe < eventiAnimazione[i].finoA))
 							{
 								//rimozione dell'evento attuale
 								eventiAnimazione[i].Resetta();
@@ -282,13 +282,13 @@ public partial class Rotazione: MonoBehaviour {
 					}
 
 					// For curves, progress is raw tempo and is not clamped, so the end test below
-					// only passes when tempo lands close to 1.
+					// passes on the frame tempo reaches 1.
 					percentualeProgresso = tempo;
 				}
 			}
 
 			//calcolo conclusione
-			if(Mathf.Approximately(percentualeProgresso, 1f))
+			if(oldPercentualeProgresso < 1f && percentualeProgresso >= 1f)
 			{
 				animazioneOneShotConclusa = true;
 
