@@ -161,6 +161,27 @@ public class ScacchiTests : GiocoTest
     }
 
     [Fact]
+    public void TheKingCastlesNeitherPastAPieceNorThroughCheckAndBlueCastlesBesideItsOwnRook()
+    {
+        ControllerScacchi scacchi = Gioca<ControllerScacchi>();
+        Disponi(scacchi, (4, 0, PezzoScacchi.TipoPezzo.Re, Giocatore.Rosso), (0, 0, PezzoScacchi.TipoPezzo.Torre, Giocatore.Rosso),
+            (1, 0, PezzoScacchi.TipoPezzo.Cavallo, Giocatore.Rosso), (7, 0, PezzoScacchi.TipoPezzo.Torre, Giocatore.Rosso), (4, 7, PezzoScacchi.TipoPezzo.Re, Giocatore.Blu));
+        Tocca(4, 0);
+        Assert.Contains((6, 0), Evidenziate(scacchi));
+        Assert.DoesNotContain((2, 0), Evidenziate(scacchi));
+        Tocca(4, 0);
+
+        // A blue rook on the square the king passes bars red's castling; blue's own rook does not bar blue's.
+        Disponi(scacchi, (4, 0, PezzoScacchi.TipoPezzo.Re, Giocatore.Rosso), (7, 0, PezzoScacchi.TipoPezzo.Torre, Giocatore.Rosso),
+            (4, 7, PezzoScacchi.TipoPezzo.Re, Giocatore.Blu), (7, 7, PezzoScacchi.TipoPezzo.Torre, Giocatore.Blu), (5, 5, PezzoScacchi.TipoPezzo.Torre, Giocatore.Blu));
+        Tocca(4, 0);
+        Assert.DoesNotContain((6, 0), Evidenziate(scacchi));
+        Tocca(4, 1);
+        Tocca(4, 7);
+        Assert.Contains((6, 7), Evidenziate(scacchi));
+    }
+
+    [Fact]
     public void TheKingCastlesAPawnTakesEnPassantAndAPawnOnTheLastRowBecomesAQueen()
     {
         ControllerScacchi scacchi = Gioca<ControllerScacchi>();

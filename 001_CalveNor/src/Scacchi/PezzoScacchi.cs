@@ -352,18 +352,16 @@ namespace Scacchi {
                                 if(p.pezzoSopra != null) {
                                     if(p.pezzoSopra.tipoPezzo == TipoPezzo.Torre) {
                                         if(p.pezzoSopra.maiMosso == false) {
-                                            for(int i = 0; i < System.Enum.GetValues(typeof(Giocatore)).Length; i++) {
-                                                // per ogni giocatore lo testiamo
-                                                Giocatore temp = (Giocatore)(i + 1);
-                                                if(!controller.IsCasellaSottoAttacco(casella, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella2, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella1, temp)) {
-                                                    // è possibile muoversi nella casella1 se è libera e non è a portata di attacco da nessuno.
-                                                    casella1.arrocco = true;
-                                                    casella1.torreArrocco = p.pezzoSopra;
-                                                    casella1.casellaDoveLaTorreDeveAndareDopoArrocco = casella2;
-                                                    caselleRe.Add(casella1);
-                                                }
+                                            // Only the opponent's pieces can attack the squares.
+                                            Giocatore temp = giocatore.Inverso();
+                                            if(!controller.IsCasellaSottoAttacco(casella, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella2, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella1, temp)) {
+                                                // è possibile muoversi nella casella1 se è libera e non è a portata di attacco da nessuno.
+                                                casella1.arrocco = true;
+                                                casella1.torreArrocco = p.pezzoSopra;
+                                                casella1.casellaDoveLaTorreDeveAndareDopoArrocco = casella2;
+                                                caselleRe.Add(casella1);
                                             }
                                         }
                                     }
@@ -386,28 +384,26 @@ namespace Scacchi {
                         // at x=0.
                         var torre = casella1Regina.coordinate - new Vector2Int(2, 0);
                         // la casella + i due spazi laterali
-                        if(casella2Regina.pezzoSopra == null) {
+                        if(casella2Regina.pezzoSopra == null && casella1Regina.pezzoSopra == null && controller.TrovaCasella(torre + new Vector2Int(1, 0))?.pezzoSopra == null) {
                             // controllo se la torre è a posto.
                             var p = controller.TrovaCasella(torre);
                             if(p != null) {
                                 if(p.pezzoSopra != null) {
                                     if(p.pezzoSopra.tipoPezzo == TipoPezzo.Torre) {
                                         if(p.pezzoSopra.maiMosso == false) {
-                                            for(int i = 0; i < System.Enum.GetValues(typeof(Giocatore)).Length; i++) {
-                                                // per ogni giocatore lo testiamo
-                                                Giocatore temp = (Giocatore)(i + 1);
-                                                if(!controller.IsCasellaSottoAttacco(casella, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella2, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella1, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella1Regina, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella2Regina, temp) &&
-                                                    !controller.IsCasellaSottoAttacco(casella3Regina, temp)) {
-                                                    // è possibile muoversi nella casella1 se è libera e non è a portata di attacco da nessuno.
-                                                    casella1Regina.arrocco = true;
-                                                    casella1Regina.torreArrocco = p.pezzoSopra;
-                                                    casella1Regina.casellaDoveLaTorreDeveAndareDopoArrocco = casella2Regina;
-                                                    caselleRe.Add(casella1Regina);
-                                                }
+                                            // Only the opponent's pieces can attack the squares.
+                                            Giocatore temp = giocatore.Inverso();
+                                            if(!controller.IsCasellaSottoAttacco(casella, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella2, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella1, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella1Regina, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella2Regina, temp) &&
+                                                !controller.IsCasellaSottoAttacco(casella3Regina, temp)) {
+                                                // è possibile muoversi nella casella1 se è libera e non è a portata di attacco da nessuno.
+                                                casella1Regina.arrocco = true;
+                                                casella1Regina.torreArrocco = p.pezzoSopra;
+                                                casella1Regina.casellaDoveLaTorreDeveAndareDopoArrocco = casella2Regina;
+                                                caselleRe.Add(casella1Regina);
                                             }
                                         }
                                     }
