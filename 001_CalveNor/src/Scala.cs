@@ -164,10 +164,10 @@ public class Scala : MonoBehaviour
                         float.IsNaN(valCurvaTmp.z) ? trans.localScale.z : valCurvaTmp.z);
                 }
 
-                // Progress is measured against the time of the last key without offsetAnimazione.
-                // Example: last key at 2 and tempoPausa 1 gives 0.5. A last key at time 0 gives
+                // Progress is measured against the time of the last key with offsetAnimazione applied.
+                // Example: last key at 2 and currentKeyframe 1 gives 0.5. A last key at time 0 gives
                 // Infinity or NaN, which OnValidate reports.
-                percentualeProgresso = tempoPausa / curva.keys[curva.keys.Length - 1].time;
+                percentualeProgresso = currentKeyframe / curva.keys[curva.keys.Length - 1].time;
 
                 // Enters when the sampled keyframe went backwards, meaning a cycle wrapped, or
                 // when the run has reached its end.
@@ -258,8 +258,8 @@ public class Scala : MonoBehaviour
     }
 
     /// <summary>
-    /// This method is also Unity's editor Reset message. Outside play mode trans is not yet
-    /// assigned, so the relative branch of CalcolaScalaFinale cannot read it.
+    /// This method is also Unity's editor Reset message. Outside play mode scalaIniziale is not yet
+    /// captured, so the relative branch of CalcolaScalaFinale uses its default value.
     /// </summary>
     void Reset()
     {
@@ -295,9 +295,9 @@ public class Scala : MonoBehaviour
 
     public void CalcolaScalaFinale()
     {
-        // In relative mode the target is scalaFinale added to the current scale. Example: a scale
+        // In relative mode the target is scalaFinale added to the scale captured in Start. Example: a scale
         // of (1,1,1) with scalaFinale (0.5,0,0) gives (1.5,1,1).
-        scalaFinaleCalcolata = (tipoScala == TipoScala.Assoluta ? scalaFinale : (scalaFinale + trans.localScale));
+        scalaFinaleCalcolata = (tipoScala == TipoScala.Assoluta ? scalaFinale : (scalaFinale + scalaIniziale));
     }
 }
 
