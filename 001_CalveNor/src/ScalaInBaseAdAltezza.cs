@@ -45,17 +45,23 @@ public class ScalaInBaseAdAltezza : MonoBehaviour
     {
         myTransform = transform;
         
-        AggiungiElemento();
+        if (intervalli.Count == 0)
+            AggiungiElemento();
     }
 
     void LateUpdate()
     {
         coordinataAttuale = PrendiCoordinata();
 
-        // Uses the last interval with A < B, or failing that the last one with A > B. The current
-        // coordinate is not used to choose it. With no valid interval the index stays -1 and the
-        // list access throws.
-        int indice = intervalli.FindLastIndex(el => el.coordinataA < el.coordinataB);
+        // Uses the first interval containing the current coordinate; otherwise the last interval
+        // with A < B, or failing that the last one with A > B. With no valid interval the index
+        // stays -1 and the list access throws.
+        int indice = intervalli.FindIndex(el => el.coordinataA != el.coordinataB
+            && coordinataAttuale >= Mathf.Min(el.coordinataA, el.coordinataB)
+            && coordinataAttuale <= Mathf.Max(el.coordinataA, el.coordinataB));
+
+        if(indice == -1)
+            indice = intervalli.FindLastIndex(el => el.coordinataA < el.coordinataB);
         
         if(indice == -1)
             indice = intervalli.FindLastIndex(el => el.coordinataA > el.coordinataB);
