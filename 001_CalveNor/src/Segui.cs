@@ -105,8 +105,8 @@ public class Segui : MonoBehaviour
             deltaVector.y = (Mathf.Sign(deltaVector.y) == target.forward.y) ? deltaVector.y : 0;
             deltaVector.z = (Mathf.Sign(deltaVector.z) == target.forward.z) ? deltaVector.z : 0;
 
-            // The shadow moves from its own position by 20% of the kept difference on each frame.
-            offset = myTrans.position + deltaVector * 0.2f;
+            // The shadow is placed on the hit point below the target.
+            offset = hit.point;
 
         }
         else
