@@ -106,7 +106,7 @@ public class Shuriken : MonoBehaviour
         ombra.GetComponent<SpriteRenderer>().color = alfaColor;
 
         // Lerp dell'altezza ombra
-        ombra.transform.position = new Vector3(this.ombraNormale.transform.position.x, Mathf.Lerp(-this.elevazioneOmbra, this.elevazioneOmbra, lerpSpriteOmbra) * this.effetto, ombra.transform.position.z);
+        ombra.transform.position = new Vector3(this.ombraNormale.transform.position.x, this.transform.position.y + Mathf.Lerp(-this.elevazioneOmbra, this.elevazioneOmbra, lerpSpriteOmbra) * this.effetto, ombra.transform.position.z);
 
         // Lerp del Color del trail
         var alfaColore = Color.Lerp(Color.white, new Color(0, 0, 0, 0), lerpSprite);
@@ -118,7 +118,7 @@ public class Shuriken : MonoBehaviour
         this.trail.widthMultiplier = Mathf.Lerp(0.0f, 10f, this.lerpSprite);
 
         // Lerp dell'altezza dello sprite
-        this.sprite.position = new Vector3(this.sprite.position.x, Mathf.Lerp(-10, 10, lerpSprite), this.sprite.position.z);
+        this.sprite.position = new Vector3(this.sprite.position.x, this.transform.position.y + Mathf.Lerp(-10, 10, lerpSprite), this.sprite.position.z);
 
         if (this.transform.localScale.x == 0)
             this.sprite.localScale = new Vector3(1f, 1f, 1f);
