@@ -193,7 +193,7 @@ public partial class Spada : MonoBehaviour
 
         // Relative turn that brings z to +90 for player 2 and to -90 for player 1. For player 2 at
         // z = 30 the turn is 60 degrees.
-        rotation.z = idealRotation.z > 0 ? 90f - mesh.rotation.eulerAngles.z : Mathf.Abs(-mesh.rotation.eulerAngles.z)-90f;
+        rotation.z = idealRotation.z > 0 ? 90f - mesh.rotation.eulerAngles.z : -90f - mesh.rotation.eulerAngles.z;
         mesh.DOKill();
         mesh.DORotate(rotation, 0.2f).SetRelative().OnComplete(Sfoderato);
     }
