@@ -100,7 +100,7 @@ public class SquashStretch : MonoBehaviour
         scalaIniziale = trans.localScale;
         posizioneOldFrame = trans.position;
 
-        posizioneLocaleIniziale = trans.parent == null ? Vector3.zero : trans.localPosition;
+        posizioneLocaleIniziale = trans.localPosition;
 
         // Captured once at start, before the per-frame Lerp below rewrites stretch.
         scalaMassima = stretch;
@@ -179,7 +179,7 @@ public class SquashStretch : MonoBehaviour
                 trans.localScale = scalaStretch * modificatore;
             }
 
-            if (!mantieniPivotAllaBase)
+            if (mantieniPivotAllaBase)
             {
                 trans.localPosition = posizioneLocaleIniziale;
             }
