@@ -54,15 +54,15 @@ public class SuonoVariaConVelocita : MonoBehaviour
         {
             audioSource.volume = Mathf.Lerp(audioSource.volume, volumeMinimo / 3, deltaTime);
             // After a still frame the pitch jumps straight to the minimum instead of easing.
-            if (fermo) audioSource.pitch = pitchMinimo;
-            else audioSource.pitch = Mathf.Lerp(audioSource.pitch, pitchMinimo, deltaTime);
+            if (pitch && fermo) audioSource.pitch = pitchMinimo;
+            else if (pitch) audioSource.pitch = Mathf.Lerp(audioSource.pitch, pitchMinimo, deltaTime);
             fermo = true;
 
         }
         else if (posizione.sqrMagnitude >= deltaPosizionePerVariazioneMassima) //massimo
         {
             audioSource.volume = Mathf.Lerp(audioSource.volume, volumeMassimo, deltaTime);
-            audioSource.pitch = Mathf.Lerp(audioSource.pitch, pitchMassimo, deltaTime);
+            if (pitch) audioSource.pitch = Mathf.Lerp(audioSource.pitch, pitchMassimo, deltaTime);
             fermo = false;
 
         }
@@ -71,7 +71,7 @@ public class SuonoVariaConVelocita : MonoBehaviour
             // Between the bounds volume and pitch follow squared displacement linearly; halfway to
             // the threshold gives the midpoint of min and max.
             audioSource.volume = Mathf.Lerp(audioSource.volume, Mathf.Lerp(volumeMinimo, volumeMassimo, (posizione.sqrMagnitude - 0) / (deltaPosizionePerVariazioneMassima - 0)), deltaTime);
-            audioSource.pitch = Mathf.Lerp(audioSource.pitch, Mathf.Lerp(pitchMinimo, pitchMassimo, (posizione.sqrMagnitude - 0) / (deltaPosizionePerVariazioneMassima - 0)), deltaTime);
+            if (pitch) audioSource.pitch = Mathf.Lerp(audioSource.pitch, Mathf.Lerp(pitchMinimo, pitchMassimo, (posizione.sqrMagnitude - 0) / (deltaPosizionePerVariazioneMassima - 0)), deltaTime);
             fermo = false;
 
         }
