@@ -108,6 +108,14 @@ public class ReteTests : EngineTest
         Engine.Run(0.6f);
         Assert.True(valuta.finestraValutazione.activeSelf);
 
+        // No closes the prompt, and it does not come back, not even at the next launch.
+        valuta.ValutaNo();
+        Engine.Run(0.6f);
+        Assert.False(valuta.finestraValutazione.activeSelf);
+        Engine.Reset();
+        valuta = Avvia().GetComponentInChildren<ValutaApp>();
+        Assert.False(valuta.finestraValutazione.activeSelf);
+
         valuta.ValutaYes();
         valuta.SpedisciMail();
         Assert.Equal(new[] { "market://details?id=com.example.duegiocatori", "mailto:support@example.com?subject=Feedback&body=Hi,%20I%20would%20like%20to%20say:" }, Engine.OpenedUrls);

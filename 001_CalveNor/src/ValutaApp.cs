@@ -38,6 +38,7 @@ public class ValutaApp : Singleton<ValutaApp>
 	LTDescr promptInAttesa;
 
 	internal bool shouldShow =>
+			PlayerPrefs.GetInt("rateGame_DontShow", 0) == 0 &&
 			accensioni >= accensioniNecessarie &&
 			new System.DateTime(dataPrimoAccesso) < System.DateTime.Now.Subtract(new TimeSpan(giorniNecessari, 0, 0, 0));
 
@@ -104,7 +105,7 @@ public class ValutaApp : Singleton<ValutaApp>
 	public void ValutaNo()
 	{
 		AmmazzaBozze();
-		MostraPrompt();
+		CancellaSalvataggio();
 	}
 
 	public void ValutaDopo()
