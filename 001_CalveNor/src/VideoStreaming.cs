@@ -58,7 +58,7 @@ public class VideoStreaming : MonoBehaviour
     #region MetodiVersioneFunzione
     public void Play(System.Action callback = null)
     {
-        StopCoroutine(PlayVideo());
+        if (coroutinePlay != null) StopCoroutine(coroutinePlay);
         StopCoroutine(PlayVideo(callback));
         coroutinePlay=StartCoroutine(PlayVideo(callback));
 
@@ -80,6 +80,7 @@ public class VideoStreaming : MonoBehaviour
     System.DateTime timeout = System.DateTime.Now.AddSeconds(timeOutRichiestaConnessione);
 
     yield return new WaitUntil(()=>(videoPlayer.isPlaying || (System.DateTime.Now>timeout)));
+    if (!videoPlayer.isPlaying) yield break;
 
 
     yield return new WaitForEndOfFrame();
