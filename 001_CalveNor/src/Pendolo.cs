@@ -55,6 +55,8 @@ public partial class Pendolo : MonoBehaviour
 
 	private bool animazioneOneShotConclusa;
 
+	private Coroutine coroutinePlayOneShot;
+
 	/// <summary>
 	/// Appends a default entry to the event array; a null array fails here when it is copied into
 	/// the list.
@@ -219,16 +221,14 @@ public partial class Pendolo : MonoBehaviour
 
 	private void BottonePlayOneShot()
 	{
-		// StopCoroutine is given a new enumerator, not the running one, so a running coroutine is
-		// not stopped by this call.
-		base.StopCoroutine(this.PlayOneShotCoroutine());
-		base.StartCoroutine(this.PlayOneShotCoroutine());
+		if (this.coroutinePlayOneShot != null) base.StopCoroutine(this.coroutinePlayOneShot);
+		this.coroutinePlayOneShot = base.StartCoroutine(this.PlayOneShotCoroutine());
 	}
 
 	public void PlayOneShot()
 	{
-		base.StopCoroutine(this.PlayOneShotCoroutine());
-		base.StartCoroutine(this.PlayOneShotCoroutine());
+		if (this.coroutinePlayOneShot != null) base.StopCoroutine(this.coroutinePlayOneShot);
+		this.coroutinePlayOneShot = base.StartCoroutine(this.PlayOneShotCoroutine());
 	}
 
 	private IEnumerator PlayOneShotCoroutine()
