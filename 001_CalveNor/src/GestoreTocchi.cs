@@ -132,7 +132,7 @@ public class GestoreTocchi : MonoBehaviour
 			if (touchable != null)
 				return touchable;
 		}
-		foreach (RaycastHit hit in Physics.RaycastAll(tocco.raggio))
+		foreach (RaycastHit hit in Physics.RaycastAll(tocco.raggio).OrderBy(h => h.distance))
 		{
 			Touchable touchable = hit.collider.GetComponentInParent<Touchable>();
 			if (touchable != null)
