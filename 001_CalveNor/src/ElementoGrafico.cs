@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.Playables;
 using UnityEngine.Purchasing;
-using PlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>
 /// Elemeto che raccoglie insieme parti grafiche di un oggetto

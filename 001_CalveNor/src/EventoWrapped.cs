@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.Playables;
 using UnityEngine.Purchasing;
-using PlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>
 /// Wraps a UnityEvent so listeners added from code are counted apart from those set in the

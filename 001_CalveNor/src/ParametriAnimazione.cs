@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.Playables;
 using UnityEngine.Purchasing;
-using PlayerPrefs = UnityEngine.PlayerPrefs;
 
 /// <summary>
 /// Animation timing: a wait before the start, then the run time shaped by the curve.
