@@ -117,7 +117,7 @@ public class Corda : MonoBehaviour
 		for (int i = 0; i < risoluzione; i++)
 		{
 			//Recupera il keyframe della curva in IESIMA PRESENZA relativo allla precisa distanza copiata da posizione punto iniziale (default) ad ogni ciclo+1 + offsettato alla distanza disegnata di una dato andamento proprio della curva
-			float tempoCampione = risoluzione > 1 ? (float)i / (float)(risoluzione - 1) : 0.0f;
+			float tempoCampione = risoluzione > 1 ? (float)i / (risoluzione - 1) : 0.0f;
 			Keyframe keyAttuale = new Keyframe (tempoCampione, curvaAmpiezza.Evaluate (tempoCampione));	//Key frame al tempo T della curva animazione ampiezza interna
 
 			// For example, a key at time 0.5 with resolution 10 and frequency 10 places the point
@@ -163,8 +163,8 @@ public class Corda : MonoBehaviour
 				telecamera.LookAt (direzioneCordaTransform);
 
 				//NEL TARGET ATTUALE, APPLICA UN SLIGHT MODIFY MODULO INIZIALE SOMMANDO O SOTTRAENDO ALPHA
-				Vector3 dirVwTeleNomart = (direzioneCordaTransform.position - telecamera.position).normalized;												 			//Ottiene la normalizzo il vettore direzione tra la posizione del situazione e di quella della telecamera
-				offsetFinale = dirVwTeleNomart * moduloPerOffset;																										//Setto ogni frame il vettore offset
+				Vector3 direzioneTelecameraNormalizzata = (direzioneCordaTransform.position - telecamera.position).normalized;												 			//Ottiene la normalizzo il vettore direzione tra la posizione del situazione e di quella della telecamera
+				offsetFinale = direzioneTelecameraNormalizzata * moduloPerOffset;																										//Setto ogni frame il vettore offset
 				
 				//Come con puntoIniziale, anche per quello finale va bene Lerp
 				//SMOOTH DEL MODULO DELL'DISTANZA PER COPIA DEL PERSONAGGIO, ora se la taglia del personaggio è minore la corda dovrà adeguarsi di conseguenza, per permettere di essere legata sino in fondo

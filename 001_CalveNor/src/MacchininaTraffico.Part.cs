@@ -130,7 +130,7 @@ public partial class MacchininaTraffico
 	}
 
 	/// <summary>The part of the car an impact shakes: the lower one, which a fall spins too.</summary>
-	private Transform switchmesha_()
+	private Transform MeshScossa()
 	{
 		return this.rotazioneMeshGiu;
 	}

@@ -267,8 +267,8 @@ public partial class MacchininaTraffico : MonoBehaviour
 		MacchininaTraffico macchinina;
 		if (collisione.collider.TryGetComponent<MacchininaTraffico>(out macchinina) && !macchinina.invincibile)
 		{
-			Vector2 a = Vector2.Lerp(this.myRigid.position, macchinina.myRigid.position, 0.5f);
-			Vector2 b = ((!primoOstacolo) ? this.myRigid.position : macchinina.myRigid.position);
+			Vector2 puntoMedio = Vector2.Lerp(this.myRigid.position, macchinina.myRigid.position, 0.5f);
+			Vector2 posizioneSpinta = ((!primoOstacolo) ? this.myRigid.position : macchinina.myRigid.position);
 			if (primoOstacolo)
 			{
 				macchinina.direzione = -this.modificatoreDirezione;
@@ -277,38 +277,38 @@ public partial class MacchininaTraffico : MonoBehaviour
 			{
 				this.direzione = -this.modificatoreDirezione;
 			}
-			Vector2 vector = Vector2.Lerp(a, b, 0.5f) + -this.modificatoreDirezione * 1f;
-			float num = UnityEngine.Vector2.Distance(vector, this.myRigid.position);
-			float num2 = UnityEngine.Vector2.Distance(vector, macchinina.myRigid.position);
+			Vector2 posizioneOstacolo = Vector2.Lerp(puntoMedio, posizioneSpinta, 0.5f) + -this.modificatoreDirezione * 1f;
+			float distanzaQuesta = UnityEngine.Vector2.Distance(posizioneOstacolo, this.myRigid.position);
+			float distanzaAltra = UnityEngine.Vector2.Distance(posizioneOstacolo, macchinina.myRigid.position);
 			// With a single obstacle the strength grows with distance (potenzaRimbalzo * 100 * d);
 			// otherwise it shrinks with it (potenzaRimbalzo * 100 / d). A distance of zero in the
 			// second case divides by zero. The value is negative either way, so the
 			// tempoImbizzarrito set from it starts at or below zero.
-			float num3 = ((!primoOstacolo) ? (-this.potenzaRimbalzo * 100f / num2) : (-macchinina.potenzaRimbalzo * 100f * num2));
-			this.tempoImbizzarrito = num3 * 0.75f;
-			macchinina.tempoImbizzarrito = num3 * 0.75f;
+			float forzaImbizzarrimento = ((!primoOstacolo) ? (-this.potenzaRimbalzo * 100f / distanzaAltra) : (-macchinina.potenzaRimbalzo * 100f * distanzaAltra));
+			this.tempoImbizzarrito = forzaImbizzarrimento * 0.75f;
+			macchinina.tempoImbizzarrito = forzaImbizzarrimento * 0.75f;
 			this.Blocca();
 			macchinina.Blocca();
 			float perc = 0f;
 			while (perc < 1f)
 			{
-				vector = Vector2.Lerp(a, b, 0.5f) + -this.modificatoreDirezione * 1f;
-				this.controller.PosizionaOstacolo(vector);
+				posizioneOstacolo = Vector2.Lerp(puntoMedio, posizioneSpinta, 0.5f) + -this.modificatoreDirezione * 1f;
+				this.controller.PosizionaOstacolo(posizioneOstacolo);
 				if (!primoOstacolo)
 				{
-					this.direzione = Vector2.Lerp(this.direzione, this.myRigid.position - vector, Time.deltaTime * num3 * this.velocitaLerpSterzo);
+					this.direzione = Vector2.Lerp(this.direzione, this.myRigid.position - posizioneOstacolo, Time.deltaTime * forzaImbizzarrimento * this.velocitaLerpSterzo);
 				}
 				else
 				{
-					macchinina.direzione = Vector2.Lerp(macchinina.direzione, macchinina.myRigid.position - vector, Time.deltaTime * num3 * macchinina.velocitaLerpSterzo);
+					macchinina.direzione = Vector2.Lerp(macchinina.direzione, macchinina.myRigid.position - posizioneOstacolo, Time.deltaTime * forzaImbizzarrimento * macchinina.velocitaLerpSterzo);
 				}
-				this.myRigid.position = Vector2.MoveTowards(this.myRigid.position, vector, this.velocitaMovimento * Time.deltaTime);
-				macchinina.myRigid.position = Vector2.MoveTowards(macchinina.myRigid.position, vector, macchinina.velocitaMovimento * Time.deltaTime);
-				this.switchmesha_().localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(-30f, 30f));
-				macchinina.switchmesha_().localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(-30f, 30f));
-				vector = Vector2.Lerp(a, b, 0.5f) + -this.modificatoreDirezione * 1f;
-				float num4 = UnityEngine.Vector2.Distance(vector, this.myRigid.position);
-				float num5 = UnityEngine.Vector2.Distance(vector, macchinina.myRigid.position);
+				this.myRigid.position = Vector2.MoveTowards(this.myRigid.position, posizioneOstacolo, this.velocitaMovimento * Time.deltaTime);
+				macchinina.myRigid.position = Vector2.MoveTowards(macchinina.myRigid.position, posizioneOstacolo, macchinina.velocitaMovimento * Time.deltaTime);
+				this.MeshScossa().localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(-30f, 30f));
+				macchinina.MeshScossa().localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(-30f, 30f));
+				posizioneOstacolo = Vector2.Lerp(puntoMedio, posizioneSpinta, 0.5f) + -this.modificatoreDirezione * 1f;
+				float distanzaQuestaOra = UnityEngine.Vector2.Distance(posizioneOstacolo, this.myRigid.position);
+				float distanzaAltraOra = UnityEngine.Vector2.Distance(posizioneOstacolo, macchinina.myRigid.position);
 				this.mesh.right = this.direzione;
 				macchinina.mesh.right = macchinina.direzione;
 				// Both cars get CadutaOStessaPossibilita, the one nearer the impact point with 1
@@ -316,12 +316,12 @@ public partial class MacchininaTraffico : MonoBehaviour
 				// of the impact, not once.
 				if (primoOstacolo)
 				{
-					if (num5 < num)
+					if (distanzaAltraOra < distanzaQuesta)
 					{
 						macchinina.CadutaOStessaPossibilita(1);
 						this.CadutaOStessaPossibilita(0);
 					}
-					else if (num5 > num)
+					else if (distanzaAltraOra > distanzaQuesta)
 					{
 						macchinina.CadutaOStessaPossibilita(0);
 						this.CadutaOStessaPossibilita(1);
@@ -341,12 +341,12 @@ public partial class MacchininaTraffico : MonoBehaviour
 						Debug.Log("return");
 					}
 				}
-				else if (num4 < num5)
+				else if (distanzaQuestaOra < distanzaAltraOra)
 				{
 					this.CadutaOStessaPossibilita(1);
 					macchinina.CadutaOStessaPossibilita(0);
 				}
-				else if (num4 > num5)
+				else if (distanzaQuestaOra > distanzaAltraOra)
 				{
 					this.CadutaOStessaPossibilita(0);
 					macchinina.CadutaOStessaPossibilita(1);

@@ -89,9 +89,9 @@ public class Muovi : MonoBehaviour
 		for (int i = 0; i < eventiAnimazione.Length; i++) {
 			int e = i;
 
-			InvokeAttachment array = eventiAnimazione[e].eventoRisultante.gameObject.GetComponent<InvokeAttachment>();
-			if (array == null)
-				array = eventiAnimazione[e].eventoRisultante.gameObject.AddComponent<InvokeAttachment>();
+			InvokeAttachment allegato = eventiAnimazione[e].eventoRisultante.gameObject.GetComponent<InvokeAttachment>();
+			if (allegato == null)
+				allegato = eventiAnimazione[e].eventoRisultante.gameObject.AddComponent<InvokeAttachment>();
 		}
 	}
 
