@@ -128,7 +128,7 @@ public class ControllerSpade : ControllerLivello
         {
             if(giocatore.id == 1)
             {
-                GameObject GSpada1 = Instantiate(prefabSpadaRossa, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject GSpada1 = Instantiate(prefabSpadaRossa, Vector3.zero, Quaternion.identity);
                 GSpada1.transform.SetParent(containerSpade.transform);
                 GSpada1.transform.localPosition = new Vector3(0f, -5f, 0f);
 
@@ -144,7 +144,7 @@ public class ControllerSpade : ControllerLivello
             }
             else
             {
-                GameObject GSpada2 = Instantiate(prefabSpadaBlu, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject GSpada2 = Instantiate(prefabSpadaBlu, Vector3.zero, Quaternion.identity);
                 GSpada2.transform.SetParent(containerSpade.transform);
                 GSpada2.transform.localPosition = new Vector3(0f, 5f, 0f);
 
@@ -164,7 +164,7 @@ public class ControllerSpade : ControllerLivello
             scriptCPU.ResetSoglia();
             if(giocatore.id == 1)
             {
-                GameObject GSpada1 = Instantiate(prefabSpadaRossa, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject GSpada1 = Instantiate(prefabSpadaRossa, Vector3.zero, Quaternion.identity);
                 GSpada1.transform.SetParent(containerSpade.transform);
                 GSpada1.transform.localPosition = new Vector3(0f, -5f, 0f);
 
@@ -176,7 +176,7 @@ public class ControllerSpade : ControllerLivello
             }
             else
             {
-                GameObject GSpada2 = Instantiate(prefabSpadaBlu, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject GSpada2 = Instantiate(prefabSpadaBlu, Vector3.zero, Quaternion.identity);
                 GSpada2.transform.SetParent(containerSpade.transform);
                 GSpada2.transform.localPosition = new Vector3(0f, 5f, 0f);
 

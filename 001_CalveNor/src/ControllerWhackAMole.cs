@@ -131,7 +131,7 @@ public class ControllerWhackAMole : ControllerLivello {
 
 	/// <summary>The centre of a hole in the world, where Colpito looks for a tap.</summary>
 	private Vector3 CentroBuca(BucaTalpa talpa) {
-		return this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / (float) Screen.height, -0.1f + talpa.transform.localPosition.y / (float) Screen.height));
+		return this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / Screen.height, -0.1f + talpa.transform.localPosition.y / Screen.height));
 	}
 
 	public void Colpisci(Tocco tocco) {
@@ -191,7 +191,7 @@ public class ControllerWhackAMole : ControllerLivello {
 	public void OnDrawGizmos() {
 		Gizmos.color = Color.red;
         foreach (BucaTalpa talpa in buche) {
-			Gizmos.DrawWireSphere(this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / (float) Screen.height, -0.1f + talpa.transform.localPosition.y / (float) Screen.height)), raggioBuca / 10.0f);
+			Gizmos.DrawWireSphere(this.transform.TransformPoint(new Vector2(talpa.transform.localPosition.x / Screen.height, -0.1f + talpa.transform.localPosition.y / Screen.height)), raggioBuca / 10.0f);
 		}
 	}
 }

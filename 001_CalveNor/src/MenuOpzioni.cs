@@ -16,7 +16,7 @@ public class MenuOpzioni : MenuInterfaccia
     /// </summary>
     public void ImpostaSlider()
     {
-        sliderVolume.value = (float)Ficheros.LeggiFileInt(Ficheros.PathFileSpeciale(Ficheros.DoveControllerSeldeNo.PrendiVolume));
+        sliderVolume.value = Ficheros.LeggiFileInt(Ficheros.PathFileSpeciale(Ficheros.DoveControllerSeldeNo.PrendiVolume));
         sliderFPSmassimi.value = Ficheros.LeggiFileInt(Ficheros.PathFileSpeciale(Ficheros.DoveControllerSeldeNo.PrendiFPS));
         sliderRisoluzione.value = Ficheros.LeggiFileInt(Ficheros.PathFileSpeciale(Ficheros.DoveControllerSeldeNo.PrendiRisoluzione));
     }

@@ -353,7 +353,7 @@ public class Tank : MonoBehaviour
 	public void Colpito()
 	{
 		this.vita = Mathf.Max(0, this.vita - 1);
-		float salute = this.vitaIniziale > 0 ? (float)this.vita / (float)this.vitaIniziale : 0f;
+		float salute = this.vitaIniziale > 0 ? (float)this.vita / this.vitaIniziale : 0f;
 		this.moduloMainFumo.startColor = Color.Lerp(this.coloreFumoNero, this.coloreFumoBianco, salute);
 		this.moduloEmissioneFumo.rateOverTime = (1f - salute) * 20f;
 		GameManager.instance.audioManager.SuonaEffetto(this.suonoColpito, 1f, 0.1f);

@@ -65,10 +65,10 @@ public class VFXManager : Singleton<VFXManager>
 			main.startLifetimeMultiplier *= dimensione;
 			// Setting the sorting order on every child renderer keeps the whole effect drawn at
 			// the same 2D layer.
-			Component[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
-				((Renderer)componentsInChildren[i]).sortingOrder = orderLayer;
+				componentsInChildren[i].sortingOrder = orderLayer;
 			}
 			return;
 		}
@@ -80,10 +80,10 @@ public class VFXManager : Singleton<VFXManager>
 			component2.GetComponent<ParticleSystemRenderer>().sharedMaterial.color = this.coloreNero;
 			main2.startSizeMultiplier *= dimensione;
 			main2.startLifetimeMultiplier *= dimensione;
-			Component[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
 			for (int j = 0; j < componentsInChildren2.Length; j++)
 			{
-				((Renderer)componentsInChildren2[j]).sortingOrder = orderLayer;
+				componentsInChildren2[j].sortingOrder = orderLayer;
 			}
 			return;
 		}
@@ -107,10 +107,10 @@ public class VFXManager : Singleton<VFXManager>
 			component.GetComponent<ParticleSystemRenderer>().sharedMaterial.color = Color.red;
 			main.startSizeMultiplier *= dimensione;
 			main.startLifetimeMultiplier *= dimensione;
-			Component[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
-				((Renderer)componentsInChildren[i]).sortingOrder = orderLayer;
+				componentsInChildren[i].sortingOrder = orderLayer;
 			}
 			return;
 		}
@@ -122,10 +122,10 @@ public class VFXManager : Singleton<VFXManager>
 			component2.GetComponent<ParticleSystemRenderer>().sharedMaterial.color = this.coloreNero;
 			main2.startSizeMultiplier *= dimensione;
 			main2.startLifetimeMultiplier *= dimensione;
-			Component[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
 			for (int j = 0; j < componentsInChildren2.Length; j++)
 			{
-				((Renderer)componentsInChildren2[j]).sortingOrder = orderLayer;
+				componentsInChildren2[j].sortingOrder = orderLayer;
 			}
 			return;
 		}
@@ -151,10 +151,10 @@ public class VFXManager : Singleton<VFXManager>
 			component.GetComponent<ParticleSystemRenderer>().sharedMaterial.color = Color.red;
 			main.startSizeMultiplier *= dimensione;
 			main.startLifetimeMultiplier *= dimensione;
-			Component[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren = component.GetComponentsInChildren<Renderer>();
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
-				((Renderer)componentsInChildren[i]).sortingOrder = orderLayer;
+				componentsInChildren[i].sortingOrder = orderLayer;
 			}
 			return;
 		}
@@ -166,10 +166,10 @@ public class VFXManager : Singleton<VFXManager>
 			component2.GetComponent<ParticleSystemRenderer>().sharedMaterial.color = colore;
 			main2.startSizeMultiplier *= dimensione;
 			main2.startLifetimeMultiplier *= dimensione;
-			Component[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
+			Renderer[] componentsInChildren2 = component2.GetComponentsInChildren<Renderer>();
 			for (int j = 0; j < componentsInChildren2.Length; j++)
 			{
-				((Renderer)componentsInChildren2[j]).sortingOrder = orderLayer;
+				componentsInChildren2[j].sortingOrder = orderLayer;
 			}
 			return;
 		}
