@@ -104,19 +104,19 @@ public class Macchinina : MonoBehaviour
 		{
 			this.myRigid.velocity = Vector2.ClampMagnitude(this.myRigid.velocity, this.velocitaMassima);
 		}
-		float num;
-		// num is the heading's distance from 0 degrees; for example, 350 degrees gives 10.
+		float scartoAngolo;
+		// scartoAngolo is the heading's distance from 0 degrees; for example, 350 degrees gives 10.
 		if (angoloZ < 45f)
 		{
-			num = angoloZ;
+			scartoAngolo = angoloZ;
 		}
 		else
 		{
-			num = 360f - angoloZ;
+			scartoAngolo = 360f - angoloZ;
 		}
 		// The target engine volume rises with tilt and joystick strength. The dirt-track sound
 		// fades as the engine sound grows.
-		this.motore.volume = Mathf.Lerp(this.motore.volume, (num / this.modificatoreVolumeMotore + 20f) * (this.joystick.axis.mod * 5f) / 100f, this.lerpVolumeMotore);
+		this.motore.volume = Mathf.Lerp(this.motore.volume, (scartoAngolo / this.modificatoreVolumeMotore + 20f) * (this.joystick.axis.mod * 5f) / 100f, this.lerpVolumeMotore);
 		this.motoreSterrato.volume = Mathf.Lerp(this.motoreSterrato.volume, (1f - this.motore.volume) * 0.25f, this.lerpVolumeMotore);
 	}
 

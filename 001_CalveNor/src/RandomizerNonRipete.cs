@@ -123,16 +123,16 @@ public class RandomizerNonRipete
 	/// </summary>
 	private void ControllaSeTuttiEstratti()
 	{
-		bool flag = false;
+		bool restaDaEstrarre = false;
 		for (int i = 0; i < this.lunghezzaArray; i++)
 		{
 			if (!this.listaNumeriEstratti[i])
 			{
-				flag = true;
+				restaDaEstrarre = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!restaDaEstrarre)
 		{
 			this.ResettaNumeriEstratti();
 			this.haEstrattoTuttiAlmenoUnaVolta = true;

@@ -181,21 +181,21 @@ public class Snake : MonoBehaviour {
         // Dividing by .3 places the piece about 3.3 units behind the head along its up axis.
         pezzo.transform.position = myTransform.position-myTransform.up/ .3f;
         listaPezziAggiunti.Add(pezzo);
-        AudioSource livello;
+        AudioSource sorgente;
         // Scene build index 7 uses audio source 9, every other scene uses source 16.
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 7) {
-            livello = giocatore.audioManager.suoni[9];
+            sorgente = giocatore.audioManager.suoni[9];
         }
         else {
-            livello = giocatore.audioManager.suoni[16];
+            sorgente = giocatore.audioManager.suoni[16];
         }
-        livello.clip = suonoPuff;
-        livello.pitch = 1f;
+        sorgente.clip = suonoPuff;
+        sorgente.pitch = 1f;
         // The clip is played at normal pitch and then restarted at a random pitch between 0.9 and
         // 1.1, so the second Play replaces the first.
-        livello.Play();
-        livello.pitch = Random.Range(.9f, 1.1f);
-        livello.Play();
+        sorgente.Play();
+        sorgente.pitch = Random.Range(.9f, 1.1f);
+        sorgente.Play();
     }
     #endregion
 
@@ -207,16 +207,16 @@ public class Snake : MonoBehaviour {
         colluso = true;
 
         int rand = Random.Range(0, 2);
-        AudioSource livello;
+        AudioSource sorgente;
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 7) {
-            livello = giocatore.audioManager.suoni[9];
+            sorgente = giocatore.audioManager.suoni[9];
         }
         else {
-            livello = giocatore.audioManager.suoni[16];
+            sorgente = giocatore.audioManager.suoni[16];
         }
-        livello.clip = rand == 0 ? suonoHiss : suonoHissLow;
-        livello.pitch = Random.Range(.9f, 1.1f);
-        livello.Play();
+        sorgente.clip = rand == 0 ? suonoHiss : suonoHissLow;
+        sorgente.pitch = Random.Range(.9f, 1.1f);
+        sorgente.Play();
 
         controllerLivello.SconfittaSnake(this);
     }
