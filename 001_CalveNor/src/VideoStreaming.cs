@@ -59,7 +59,6 @@ public class VideoStreaming : MonoBehaviour
     public void Play(System.Action callback = null)
     {
         if (coroutinePlay != null) StopCoroutine(coroutinePlay);
-        StopCoroutine(PlayVideo(callback));
         coroutinePlay=StartCoroutine(PlayVideo(callback));
 
     }
