@@ -157,9 +157,12 @@ public class ControllerCrabbyVolley : ControllerLivello
 
 				void OnTransizioneOnda(float valore)
 				{
-					// Cleanup waits until the wave reaches 0.2 of its progress, not its start.
+					// Cleanup waits until the wave reaches 0.2 of its progress, not its start, and
+					// runs once: the wave reports its progress every frame.
 					if(valore >= 0.2f)
 					{
+						onda.onTransition -= OnTransizioneOnda;
+
 						//cancelliamo tutto
 						if(curvaTraiettoria != null)
 						{
