@@ -140,9 +140,9 @@ public class ControllerCrabbyVolley : ControllerLivello
     #endregion
 	public void Rimbalza(Vector3 posizioneRimbalzo, Giocatore giocatoreCheHaColpito)
 	{
-		// From the third counted bounce on, a touch is a fault: the wave plays and, once it
-		// completes, a point is scored and positions reset.
-		if(rimbalzi >= 2)
+		// From the third counted bounce on, a touch by the other player is a fault: the wave plays
+		// and, once it reaches 0.2 of its progress, a point is scored and positions reset.
+		if(rimbalzi >= 2 && scriptPalla.ultimoGiocatoreCheHaColpito != giocatoreCheHaColpito)
 		{
 			// Handlers are hooked only when Completed(true) reports true, so a fault during a
 			// running wave adds no second set.

@@ -82,4 +82,22 @@ public class CrabbyVolleyTests : GiocoTest
         Assert.Equal((0, 1), (volley.punteggioRosso, volley.punteggioBlu));
         Assert.Equal(Servizio(volley, volley.posizionePallaSud, Vector3.up), volley.palla.transform.position);
     }
+
+    [Fact]
+    public void AThirdTouchByTheOtherSideIsAFaultThatGivesOnePointARepeatTouchIsIgnored()
+    {
+        ControllerCrabbyVolley volley = Gioca<ControllerCrabbyVolley>();
+        GameObject onda = new GameObject("Onda");
+        onda.AddComponent<SpriteRenderer>();
+        volley.onda = onda.AddComponent<Transizione>();
+        volley.onda.animazioneEntrata = new Transizione.AnimazioneCompleta { OPACITA = true, opacita = new Transizione.AnimazioneOpacita { parametri = new ParametriAnimazione { durata = 0.5f } } };
+
+        // Blue, red, red again (ignored), then blue: the fault is blue's, the point red's, once.
+        volley.Rimbalza(Vector3.zero, Giocatore.BLU);
+        volley.Rimbalza(Vector3.zero, Giocatore.ROSSO);
+        volley.Rimbalza(Vector3.zero, Giocatore.ROSSO);
+        volley.Rimbalza(Vector3.zero, Giocatore.BLU);
+        Engine.Run(1);
+        Assert.Equal((1, 0), (volley.punteggioRosso, volley.punteggioBlu));
+    }
 }
