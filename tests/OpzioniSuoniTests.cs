@@ -31,18 +31,19 @@ public class OpzioniSuoniTests : EngineTest
         controller.controllerMenu.ApriMenuOpzioni();
         opzioni.sliderRisoluzione.value = 0.75f;
         opzioni.sliderFPSmassimi.value = 30;
+        opzioni.sliderVolume.value = 0.2f;
         OpzioniManager.Instance.SetVolumeMusica(0.4f);
         OpzioniManager.Instance.SetVolumeSFX(0.6f);
         Assert.Equal(30, Application.targetFrameRate);
-        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.Equal(0.2f, AudioListener.volume);
 
         Engine.Reset();
         Avvia();
         OpzioniManager gestore = OpzioniManager.Instance;
         Assert.Equal(0.75f, gestore.opzioniGrafiche.renderScale);
         Assert.Equal(30, Application.targetFrameRate);
-        Assert.Equal((0.4f, 0.6f), (gestore.opzioniAudio.volumeMusica, gestore.opzioniAudio.volumeSFX));
-        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.Equal((0.2f, 0.4f, 0.6f), (gestore.opzioniAudio.volume, gestore.opzioniAudio.volumeMusica, gestore.opzioniAudio.volumeSFX));
+        Assert.Equal(0.2f, AudioListener.volume);
     }
 
     [Fact]

@@ -8,7 +8,8 @@ using UnityEngine.Events;
 public class OpzioniAudio:Opzioni
 {
     /// <summary>
-    /// All three volumes are written to AudioListener.volume by OpzioniManager.
+    /// volume is the master volume, written to AudioListener.volume by OpzioniManager; the music and
+    /// effects volumes are kept and saved with it and leave the master as it is.
     /// </summary>
     [Range(0f, 1f)]
     public float volume = 0.5f;

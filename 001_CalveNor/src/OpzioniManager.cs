@@ -66,15 +66,12 @@ public class OpzioniManager : Singleton<OpzioniManager>
     public void SetVolumeMusica(float volume)
     {
         opzioniAudio.volumeMusica = volume;
-        // This sets the global listener volume, same as SetVolumeGlobale.
-        AudioListener.volume = volume;
         SalvaOpzione("volumeMusica", volume);
     }
 
     public void SetVolumeSFX(float volume)
     {
         opzioniAudio.volumeSFX = volume;
-        AudioListener.volume = volume;
         SalvaOpzione("volumeSFX", volume);
     }
 
@@ -95,8 +92,6 @@ public class OpzioniManager : Singleton<OpzioniManager>
 
         SetFpsMassimi(opzioniGrafiche.fpsMassimi);
 
-        // Order matters: each volume setter overwrites AudioListener.volume, so the last call,
-        // SFX, decides the value heard.
         SetVolumeGlobale(opzioniAudio.volume);
         SetVolumeMusica(opzioniAudio.volumeMusica);
         SetVolumeSFX(opzioniAudio.volumeSFX);
