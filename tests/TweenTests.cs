@@ -58,6 +58,8 @@ public class TweenTests : EngineTest
         catena.Concatena(LorrariaTween.Muovi(pezzo, new Vector3(1, 2, 0), 0.5f));
         var pulsante = new GameObject("Pulsante");
         LorrariaTween.Punch(pulsante, new Vector3(0.5f, 0.5f, 0.5f), 0.5f);
+        var saltatore = new GameObject("Saltatore");
+        LorrariaTween.Salta(saltatore, new Vector3(0, 0, 10), 0.5f);
         var pausato = new GameObject("Pausato");
         LorrariaTween.Scala(pausato, 3f, 1);
         var cancellato = new GameObject("Cancellato");
@@ -69,6 +71,7 @@ public class TweenTests : EngineTest
         Engine.Run(0.5f);
         Assert.Equal(new Vector3(1, 0, 0), pezzo.transform.position);
         Assert.Equal(1.5f, pulsante.transform.localScale.x, 3);
+        Assert.Equal(new Vector3(0, 0.2f, 3), saltatore.transform.position);
         Assert.False(chiamato);
         LorrariaTween.Pausa(pausato);
         LorrariaTween.Cancella(cancellato);
@@ -77,6 +80,7 @@ public class TweenTests : EngineTest
         Engine.Run(0.5f);
         Assert.Equal(new Vector3(1, 2, 0), pezzo.transform.position);
         Assert.Equal(Vector3.one, pulsante.transform.localScale);
+        Assert.Equal(Vector3.zero, saltatore.transform.position);
         Assert.Equal(scalaPausata, pausato.transform.localScale.x);
         Assert.True(chiamato);
 

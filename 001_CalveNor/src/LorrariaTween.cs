@@ -987,9 +987,8 @@ public class LorrariaTween : SingletonIstanziabile<LorrariaTween>
 
 				tween = Muovi (gameObject , posizioneIniziale + direzioneSalto , tempo);
 				tween.Nome ("Salta tween su '"+gameObject.name+"'");
-				// The second leg goes to start minus the offset, for example (0, -0.2, -3), which
-				// is on the opposite side of the starting point.
-				tween.Concatena (Muovi (gameObject , posizioneIniziale - direzioneSalto , tempo));
+				// The second leg comes back to the starting point.
+				tween.Concatena (Muovi (gameObject , posizioneIniziale , tempo));
 				Ruota (gameObject , new Vector3 (0f , 360f , 0f) , tempo * 2f);
 				// The local rotation is reset to identity when the tween completes.
 				tween.InvocaAlCompletamento (()=>gameObject.transform.localRotation = Quaternion.identity);
