@@ -171,7 +171,7 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
   }
 
   private void CancellaTocco() {
-    OnPointerUp(null);
+    if(isPremuto) OnPointerUp(null);
   }
 
   private void OnDisable() {
