@@ -160,7 +160,7 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
     direzione = Vector2.zero;
     direzioneRaw = Vector2.zero;
     
-    if(IsStatico()) PosizionaManopolaAnchored(Vector2.zero);
+    if(IsStatico()) PosizionaManopolaAnchored(Vector2.zero, 1000f);
     
     // Eventi
     if(isInDeadzone)
