@@ -282,8 +282,8 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
   private void PosizionaManopolaAnchored(Vector2 posizioneAnchored, float lerpAlternativo = -1f) {
     if(manopola == null) return;
 
-    direzione     = posizioneAnchored;
-    direzioneRaw  = posizioneAnchored;
+    direzione     = distanzaMassimaWorld > 0 ? posizioneAnchored / distanzaMassimaWorld : Vector2.zero;
+    direzioneRaw  = direzione;
 
     // Raw
     float velocita = isPremuto ? 1000f : velocitaLerp;
@@ -340,8 +340,8 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
     interactable = IsInteractable();
   }
 
-  public void SetDirezione(Vector3 direzione)                                     => PosizionaManopolaAnchored(direzione);
-  public void SetDirezione(Vector2 direzione)                                     => PosizionaManopolaAnchored(direzione);
+  public void SetDirezione(Vector3 direzione)                                     => PosizionaManopolaAnchored(direzione * distanzaMassimaWorld);
+  public void SetDirezione(Vector2 direzione)                                     => PosizionaManopolaAnchored(direzione * distanzaMassimaWorld);
   public void SetDirezioneRaw(Vector3 direzioneRaw)                               => PosizionaManopolaPointer(direzioneRaw);
   public void SetDirezioneRaw(Vector2 direzioneRaw)                               => PosizionaManopolaPointer(direzioneRaw);
 
