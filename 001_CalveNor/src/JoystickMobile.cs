@@ -215,7 +215,7 @@ public partial class JoystickMobile : MonoBehaviour,IPointerDownHandler, IPointe
         ApplicaCurvaSensibilita();
         ApplicaDeadzone();
 
-        direzioneJoystick = CalcolaDirezione();
+        direzioneJoystick = direzione;
 
         PosizionaManopolaAnchored(direzioneJoystick * distanzaMassimaWorld, tipoJoystick == TipoJoystick.Dinamico ? velocitaLerp : 1f);
 
