@@ -218,16 +218,24 @@ public class ToccoTests : EngineTest
         Assert.Equal(2, direzioni.Count);
         Alza(0);
         Assert.False(joystick.isPremuto);
+        Assert.Equal(Vector2.zero, joystick.manopola.anchoredPosition);
 
         joystick.muoviDaTastiera = true;
+        joystick.curvaSensibilita = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(10, 0.5f));
         Input.SetKey(KeyCode.RightArrow, true);
         Engine.Step();
         Engine.Step();
         Assert.True(joystick.isPremuto);
-        Assert.True(direzioni.Last().x > 0);
+        Assert.Equal(0.5f, direzioni.Last().x, 3);
         Input.SetKey(KeyCode.RightArrow, false);
         Engine.Step();
         Assert.False(joystick.isPremuto);
+
+        int eventi = direzioni.Count;
+        joystick.DisattivaInterazione();
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(eventi, direzioni.Count);
     }
 
     [Fact]
