@@ -97,4 +97,21 @@ public class AnimazioniTests : EngineTest
         Assert.Equal(1f, rotante.percentualeProgresso);
         Assert.Equal((2, 1), (rotazione, pendolo));
     }
+
+    [Fact]
+    public void ASquashPlayedOnceStopsAtTheEndOfItsCurve()
+    {
+        SquashStretch squash = new GameObject("Squash").AddComponent<SquashStretch>();
+        squash.stretch = 0.5f;
+        squash.modificatore = 1;
+        squash.asse = Asse.y;
+        squash.curva = AnimationCurve.Linear(0, 0, 1, 1);
+        squash.eventiAnimazione = new EventoAnimazione[0];
+        Engine.Step();
+
+        squash.PlayOneShot();
+        Engine.Run(1.5f);
+        Assert.False(squash.isPlaying);
+        Assert.Equal(1.5f, squash.transform.localScale.y, 0.01f);
+    }
 }

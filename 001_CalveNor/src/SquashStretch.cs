@@ -244,8 +244,7 @@ public class SquashStretch : MonoBehaviour
     }
 
     /// <summary>
-    /// Restarts from progress 0 with no pause and sets isPlaying, so the animation then repeats
-    /// until SetIsPlaying(false).
+    /// Restarts from progress 0 with no pause: one pass, or repeated passes while isPlaying is set.
     /// </summary>
     public void PlayOneShot()
     {
@@ -253,7 +252,6 @@ public class SquashStretch : MonoBehaviour
         timerPausaTraAnimazioni = 0;
 
         animazioneOneShotConclusa = false;
-        isPlaying = true;
     }
 
 
