@@ -45,5 +45,12 @@ public class InseguitoriTests : EngineTest
         Assert.Equal(new Vector3(3, -1, 0), ombra.transform.position);
         Assert.Equal(0.5f, ombra.transform.localScale.x, 3);
         Assert.Equal(new Vector3(3, -1, 0), deformabile.ombra.position);
+
+        // Turned off the axes and moved on along its facing, the ball is led by as much as one
+        // facing along z would be.
+        palla.rotation = Quaternion.Euler(0, 30, 0);
+        palla.position += palla.forward * 3;
+        Engine.Step();
+        Assert.True(Vector3.Distance(palla.position + palla.forward * 3, segui.transform.position) < 0.01f);
     }
 }

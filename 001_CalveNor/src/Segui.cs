@@ -99,11 +99,11 @@ public class Segui : MonoBehaviour
 
             Vector3 deltaVector = target.position - offset;
 
-            // A component is kept only when its sign, which is ±1, equals the target's forward
-            // component exactly. This is true only for a forward that lies along an axis.
-            deltaVector.x = (Mathf.Sign(deltaVector.x) == target.forward.x) ? deltaVector.x : 0;
-            deltaVector.y = (Mathf.Sign(deltaVector.y) == target.forward.y) ? deltaVector.y : 0;
-            deltaVector.z = (Mathf.Sign(deltaVector.z) == target.forward.z) ? deltaVector.z : 0;
+            // A component is kept only when it points the way the target's forward does on that
+            // axis.
+            deltaVector.x = (Mathf.Sign(deltaVector.x) * target.forward.x > 0) ? deltaVector.x : 0;
+            deltaVector.y = (Mathf.Sign(deltaVector.y) * target.forward.y > 0) ? deltaVector.y : 0;
+            deltaVector.z = (Mathf.Sign(deltaVector.z) * target.forward.z > 0) ? deltaVector.z : 0;
 
             // The shadow is placed on the hit point below the target.
             offset = hit.point;
@@ -115,9 +115,9 @@ public class Segui : MonoBehaviour
 
             Vector3 deltaVector = target.position - offset;
 
-            deltaVector.x = (Mathf.Sign(deltaVector.x) == target.forward.x) ? deltaVector.x : 0;
-            deltaVector.y = (Mathf.Sign(deltaVector.y) == target.forward.y) ? deltaVector.y : 0;
-            deltaVector.z = (Mathf.Sign(deltaVector.z) == target.forward.z) ? deltaVector.z : 0;
+            deltaVector.x = (Mathf.Sign(deltaVector.x) * target.forward.x > 0) ? deltaVector.x : 0;
+            deltaVector.y = (Mathf.Sign(deltaVector.y) * target.forward.y > 0) ? deltaVector.y : 0;
+            deltaVector.z = (Mathf.Sign(deltaVector.z) * target.forward.z > 0) ? deltaVector.z : 0;
 
             // Follow mode aims at the target plus the kept difference. localOffset is applied in
             // this object's local space while it was captured in world space.
