@@ -92,10 +92,11 @@ public class Medusa : MonoBehaviour
         // Killing the previous move first keeps only one movement tween on the transform.
         tweenMovimento?.Kill();
 
-        // The keys array is a copy, so these writes do not change the curve; it also needs at
-        // least three keys or this throws.
-        curvaAnimazioneSpinta.keys[1].value = 1 - 1 / 3f;
-        curvaAnimazioneSpinta.keys[2].value = 1 - 2 / 3f;
+        // The keys array is a copy, so it is set back on the curve; it needs at least three keys.
+        Keyframe[] chiavi = curvaAnimazioneSpinta.keys;
+        chiavi[1].value = 1 - 1 / 3f;
+        chiavi[2].value = 1 - 2 / 3f;
+        curvaAnimazioneSpinta.keys = chiavi;
         Vector3 posizioneLocalePesce = this.transform.position;
         Vector3 UltimaDirezione = direzione == Direzione.Sinistra ? Vector3.left : Vector3.right;
         // The target uses the previous potenzaSpinta, which is drawn again just after; a push of

@@ -93,6 +93,12 @@ public class FishingTests : GiocoTest
         Pesce pesce = PesceSullAmo(fishing, fishing.cannaRossa);
         Assert.False(pesce.alPuntoDiFuga);
         Assert.Equal(0, pesce.pescatori);
+
+        // Its first push, a second after it came, sets its curve's middle keys to two thirds and a third.
+        Engine.Run(1);
+        Keyframe[] chiavi = fishing.medusa.curvaAnimazioneSpinta.keys;
+        Assert.Equal(2 / 3f, chiavi[1].value, 3);
+        Assert.Equal(1 / 3f, chiavi[2].value, 3);
     }
 
     [Fact]
