@@ -53,4 +53,21 @@ public class InseguitoriTests : EngineTest
         Engine.Step();
         Assert.True(Vector3.Distance(palla.position + palla.forward * 3, segui.transform.position) < 0.01f);
     }
+
+    [Fact]
+    public void TheCpuHeadsForItsTargetInAYardAwayFromTheOrigin()
+    {
+        Transform giardino = new GameObject("Giardino").transform;
+        giardino.position = new Vector3(10, 0, 0);
+        PersonaggioCPU cpu = Su<PersonaggioCPU>("CPU", new Vector3(10, 0, 0));
+        cpu.gameObject.AddComponent<GiocatoreKingYard>();
+        cpu.transform.SetParent(giardino, true);
+        Transform corona = new GameObject("Corona").transform;
+        corona.SetParent(giardino, false);
+        corona.localPosition = new Vector3(0, 5, 0);
+        cpu.targetChase = cpu.targetRunaway = corona;
+        cpu.angoloErroreMassimo = 15;
+
+        Assert.True(Vector2.Distance(Vector2.up, cpu.Aggiorna()) < 0.01f);
+    }
 }

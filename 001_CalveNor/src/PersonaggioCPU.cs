@@ -90,7 +90,7 @@ public class PersonaggioCPU : MonoBehaviour
         Vector2 targetMigliore = Vector2.zero;
 
         // guardo se ci sono rocce fastidiose davanti
-        Ray ray = new Ray(transform.localPosition, transform.right.normalized);
+        Ray ray = new Ray(transform.position, transform.right.normalized);
         // The ray is cast before the target is chosen, and its length scales with screen size
         // through MoltiplicaGrandezzaSchermo.
         RaycastHit2D[] hits = Physics2D.RaycastAll(ray.origin, ray.direction, 37.34f.MoltiplicaGrandezzaSchermo());
@@ -98,7 +98,7 @@ public class PersonaggioCPU : MonoBehaviour
         // trova quale target ha la distanza minore dall'agente
         switch (stato) {
             case Stato.Chase:
-                if (Vector2.Distance(transform.localPosition, posizioneChase) > Vector2.Distance(transform.localPosition, posizioneRunaway))
+                if (Vector2.Distance(transform.position, posizioneChase) > Vector2.Distance(transform.position, posizioneRunaway))
                 {
                     targetMigliore = posizioneRunaway;
                     stato = Stato.Runaway;
@@ -108,7 +108,7 @@ public class PersonaggioCPU : MonoBehaviour
                 break;
 
             case Stato.Runaway:
-                if (Vector2.Distance(transform.localPosition, posizioneChase) < Vector2.Distance(transform.localPosition, posizioneRunaway))
+                if (Vector2.Distance(transform.position, posizioneChase) < Vector2.Distance(transform.position, posizioneRunaway))
                 {
                     targetMigliore = posizioneChase;
                     stato = Stato.Chase;
@@ -123,13 +123,13 @@ public class PersonaggioCPU : MonoBehaviour
         }
 
         // verso il target, dalla posizione dell'agente
-        direzioneObiettivo = (targetMigliore - (Vector2)transform.localPosition).normalized;
+        direzioneObiettivo = (targetMigliore - (Vector2)transform.position).normalized;
 
         // direzione per evitare erba bagnata nei pressi
         Vector2 SfuggiErbaBagnata = Vector2.zero;
 
         // guardo se vede erba bagnata
-        if(GetComponent<GiocatoreKingYard>().isRallentato && Physics2D.Raycast(transform.localPosition, direzioneObiettivo, 2).collider != null && Physics2D.Raycast(transform.localPosition, direzioneObiettivo, 2).collider.tag == "Erba")
+        if(GetComponent<GiocatoreKingYard>().isRallentato && Physics2D.Raycast(transform.position, direzioneObiettivo, 2).collider != null && Physics2D.Raycast(transform.position, direzioneObiettivo, 2).collider.tag == "Erba")
         {
             // ruota di 90° col target più lontano
             SfuggiErbaBagnata = RotateBy(direzioneObiettivo.normalized, 90 * (posizioneChase.y > posizioneRunaway.y ? 1 : -1));
@@ -234,11 +234,11 @@ public class PersonaggioCPU : MonoBehaviour
         {
             Vector2 direzione = TrovaPercorso(risoluzioneDirezioniRaycast, true);
             Gizmos.color = Color.blue;
-            Gizmos.DrawRay(transform.localPosition, (transform.position - (Vector3)posizioneChase).normalized * -2.5f.MoltiplicaGrandezzaSchermo());
+            Gizmos.DrawRay(transform.position, (transform.position - (Vector3)posizioneChase).normalized * -2.5f.MoltiplicaGrandezzaSchermo());
             Gizmos.color = Color.red;
-            Gizmos.DrawRay(transform.localPosition, (transform.position - (Vector3)posizioneRunaway).normalized * -2.5f.MoltiplicaGrandezzaSchermo());
+            Gizmos.DrawRay(transform.position, (transform.position - (Vector3)posizioneRunaway).normalized * -2.5f.MoltiplicaGrandezzaSchermo());
             Gizmos.color = Color.white;
-            Gizmos.DrawRay(transform.localPosition, (stato != Stato.Runaway ? direzione : -direzione) * 3);
+            Gizmos.DrawRay(transform.position, (stato != Stato.Runaway ? direzione : -direzione) * 3);
         }
     }
 
