@@ -89,5 +89,12 @@ public class PoolAreeTests : EngineTest
         {
             Assert.True(box.IsPositionInside(box.Random()));
         }
+
+        var vertici = new GameObject("Vertici").AddComponent<Box>();
+        vertici.tipoBox = Box.TipoBox.Vertici;
+        vertici.verticeAngoloUno = new Vector3(1, 3, 0);
+        vertici.verticeAngoloDue = new Vector3(-1, -3, 0);
+        vertici.Aggiorna();
+        Assert.True(vertici.IsPositionInside(new Vector3(0.5f, -2, 0)));
     }
 }

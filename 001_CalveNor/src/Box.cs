@@ -142,6 +142,12 @@ public class Box : MonoBehaviour
 			this.verticeAngoloDue = this.verticeTransformUno.position + this.verticeTransformDue.localScale * 0.5f;
 			break;
 		case Box.TipoBox.Vertici:
+			// With no transforms assigned the corners entered in the inspector are kept, and only
+			// ordered below.
+			if (this.verticeTransformUno == null || this.verticeTransformDue == null)
+			{
+				break;
+			}
 			this.verticeAngoloUno = new Vector3(Mathf.Min(this.verticeTransformUno.position.x, this.verticeTransformDue.position.x), Mathf.Min(this.verticeTransformUno.position.y, this.verticeTransformDue.position.y), Mathf.Min(this.verticeTransformUno.position.z, this.verticeTransformDue.position.z));
 			this.verticeAngoloDue = new Vector3(Mathf.Max(this.verticeTransformUno.position.x, this.verticeTransformDue.position.x), Mathf.Max(this.verticeTransformUno.position.y, this.verticeTransformDue.position.y), Mathf.Max(this.verticeTransformUno.position.z, this.verticeTransformDue.position.z));
 			break;
