@@ -79,6 +79,7 @@ public class PoolAreeTests : EngineTest
         box.yMinima = -1;
         box.yMassima = 1;
         box.Aggiorna();
+        Assert.Equal(new Vector3(4, 2, 0), box.GetDimensioni());
 
         Assert.True(box.IsPositionInside(new Vector3(1.5f, -0.5f, 0)));
         Assert.False(box.IsPositionInside(new Vector3(2.5f, 0, 0)));
@@ -95,6 +96,10 @@ public class PoolAreeTests : EngineTest
         vertici.verticeAngoloUno = new Vector3(1, 3, 0);
         vertici.verticeAngoloDue = new Vector3(-1, -3, 0);
         vertici.Aggiorna();
+        Assert.True(vertici.IsPositionInside(new Vector3(0.5f, -2, 0)));
+        vertici.verticeAngoloUno = new Vector3(1, -3, 0);
+        vertici.verticeAngoloDue = new Vector3(-1, 3, 0);
+        Assert.Equal(new Vector3(2, 6, 0), vertici.GetDimensioni());
         Assert.True(vertici.IsPositionInside(new Vector3(0.5f, -2, 0)));
     }
 }

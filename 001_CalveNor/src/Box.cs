@@ -91,16 +91,16 @@ public class Box : MonoBehaviour
 	}
 
 	/// <summary>
-	/// If any extent is not positive the two corners are swapped in place; this mutates the box and
-	/// only orders it when all axes are inverted together.
+	/// If any extent is not positive the corners are ordered in place, axis by axis, so the first
+	/// holds each smaller component; a flat axis is left as it is.
 	/// </summary>
 	public Vector3 GetDimensioni()
 	{
 		if (this.width <= 0f || this.height <= 0f || this.depth <= 0f)
 		{
-			Vector3 result = this.verticeAngoloUno;
-			this.verticeAngoloUno = this.verticeAngoloDue;
-			this.verticeAngoloDue = result;
+			Vector3 result = Vector3.Min(this.verticeAngoloUno, this.verticeAngoloDue);
+			this.verticeAngoloDue = Vector3.Max(this.verticeAngoloUno, this.verticeAngoloDue);
+			this.verticeAngoloUno = result;
 		}
 		return (this.verticeAngoloUno - this.verticeAngoloDue).Absolute();
 	}
