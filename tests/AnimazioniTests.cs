@@ -60,6 +60,10 @@ public class AnimazioniTests : EngineTest
         Assert.Equal(new Vector3(2, 2, 2), scalaAnimata.transform.localScale);
         Assert.False(scalaAnimata.isPlaying);
         Assert.Equal(1, scala);
+
+        AnimationCurve smooth = CurvaAnimazione.TipoCurva(TipoCurvaAnimazione.Smooth);
+        Assert.Equal((1f, 1f), (smooth.KeyframeCycle(), smooth.Evaluate(1)));
+        Assert.Equal(0.75f, smooth.Evaluate(0.5f), 3);
     }
 
     [Fact]

@@ -38,10 +38,10 @@ public static class CurvaAnimazione
     public static AnimationCurve Smooth()
     {
         Keyframe[] keyframes = new Keyframe[2];
-        // Slope 2 at the start flattens to 0 at time 0.5, so this curve ends at time 0.5, not 1.
+        // Slope 2 at the start flattens to 0 at time 1, easing out into 1.
         keyframes[0] = new Keyframe(0, 0, 0, 2);
         keyframes[0].outTangent = 2;
-        keyframes[1] = new Keyframe(0.5f, 0.5f, 0, 0);
+        keyframes[1] = new Keyframe(1, 1, 0, 0);
         keyframes[1].inTangent = 0;
         keyframes[1].outTangent = 0;
         return new AnimationCurve(keyframes);
