@@ -202,9 +202,9 @@ public class Corda : MonoBehaviour
 			//E' soprattutto un metodo decolonizzatoer, ma in quanto l'andamento rispetto alla X viene calcolato dalla curva animazione
 			Vector3 posizioneValidaFinale = Vector3.Lerp
 			(
-				lineRenderer.GetPosition (i),					//Posizione del punto iniziale, (Frame precedente utilizzato per il lerp effetto elett)
+				lineRenderer.GetPosition (i),					//Posizione precedente del punto
 				direzioneCordaTransform.position, 				//Posizione Target (e.g. Modulata dall'angolo della telecamera ortografica estranea)
-				(float)(i) / (float)(risoluzione)				//Lerp Value, stando fra [0,1] per avviarsi al completezza (ciclo1) completezza del ciclo
+				1.0f											//Lerp Value: every vertex, the first too, reaches its computed position in a single build
 			);
 			
 			#region [SetPositions]
