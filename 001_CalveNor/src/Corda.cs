@@ -104,6 +104,8 @@ public class Corda : MonoBehaviour
 		}
 
 		//FASE 2: SETTA GIRO CORDA IN BASE A DISTANZA TRA PUNTI, AZIONE ANTECEDMENTE PER POI RETROCEDERE AL SENTIERO PROPRIO MODULARE DELL GRAFICO ANIMATIONCURVE
+		// The helper walks from the start point, not from where the previous build left it.
+		direzioneCordaTransform.position = puntoIniziale.position;
 		direzioneCordaTransform.LookAt (puntoFinale);											//ROZUZGE TUTTO L'EMPTY IN BASE PUNTI
 
 		Vector3 dirNormalizzata = (puntoFinale.position - puntoIniziale.position).normalized;	//Direzione normalizzata dopo che è stato ruotato il nostro empty...
