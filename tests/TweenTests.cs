@@ -129,6 +129,9 @@ public class TweenTests : EngineTest
         corda.curvaAmpiezza = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.25f, 1), new Keyframe(0.5f, 1), new Keyframe(0.75f, 1), new Keyframe(1, 1));
         PremiBottone(corda);
         Assert.Equal(10, corda.lineRenderer.positionCount);
+        Assert.True(Vector3.Distance(new Vector3(1, 1, 0), corda.lineRenderer.GetPosition(0)) < 0.001f);
+        PremiBottone(corda);
+        Assert.True(Vector3.Distance(new Vector3(1, 1, 0), corda.lineRenderer.GetPosition(0)) < 0.001f);
         for (int i = 1; i < 4; i++)
             Assert.True(corda.lineRenderer.GetPosition(i).y * corda.lineRenderer.GetPosition(i + 1).y < 0);
     }
