@@ -464,7 +464,8 @@ public class ControllerPool : ControllerLivello
                     continue;
 
                 Vector3 vector1=new Vector3 (direzione.x,direzione.y,0);
-                Vector3 vector2=new Vector3 (direzioneInBuca.x,direzioneInBuca.y,0);
+                // From the ball to the pocket, so a straight shot gives 0 degrees.
+                Vector3 vector2=new Vector3 (-direzioneInBuca.x,-direzioneInBuca.y,0);
 
                 float angoloTMP= Vector3.Angle(vector1,vector2);
 

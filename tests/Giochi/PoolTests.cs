@@ -86,4 +86,24 @@ public class PoolTests : GiocoTest
         Engine.Run(9);
         Assert.Equal(2, pool.numeroTiri);
     }
+
+    [Fact]
+    public void TheCpuPlaysTheBlueBallInLineWithItsPocketOverANearerOneOffIt()
+    {
+        ControllerPool pool = Gioca<ControllerPool>(Difficolta.Hard);
+        Rigidbody2D inLinea = pool.listaPalleBlu[0], fuori = pool.listaPalleBlu[1];
+        foreach (Rigidbody2D palla in pool.listaPalle.Where(p => p != inLinea && p != fuori))
+            palla.gameObject.SetActive(false);
+        // The white in the middle, a blue ball 3 from it on its line to the top right pocket, and a nearer
+        // one to its left, which a shot would send away from that pocket.
+        Vector2 bianca = Vector2.zero, versoBuca = ((Vector2)pool.sceltaBuca.position - bianca).normalized;
+        pool.pallaBiancaRigidbody.position = bianca;
+        inLinea.position = bianca + versoBuca * 3;
+        fuori.position = new Vector2(-2.5f, 0);
+        Engine.Step();
+
+        pool.TiroCPU();
+        Engine.Step();
+        Assert.True(Vector2.Angle(pool.pallaBiancaRigidbody.velocity, versoBuca) < 1, "the white goes for the ball in line");
+    }
 }
