@@ -231,7 +231,9 @@ public class Bombarda : MonoBehaviour {
         if (cpu)
             return;
 
-        Spara();
+        // Any release on the screen reaches every cannon; only the one pressed fires.
+        if (premuto)
+            Spara();
 
         giocatore.cannoneMoscio.enabled = true;
     }

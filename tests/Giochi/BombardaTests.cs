@@ -32,6 +32,19 @@ public class BombardaTests : GiocoTest
         Assert.False(nemico.gameObject.activeSelf);
         Assert.Equal((0, 0), (bombarda.punteggioRosso, bombarda.punteggioBlu));
         Assert.False(bombarda.vinto);
+
+        // A click on blue's half of the screen leaves red's cannon with no shot waiting: red's next
+        // press, held, fires nothing until its release.
+        Input.SetMousePosition(new Vector2(Screen.width * 0.75f, Screen.height * 0.75f));
+        Input.SetMouseButton(0, true);
+        Engine.Run(0.1f);
+        Input.SetMouseButton(0, false);
+        Engine.Run(0.1f);
+        Dito(1, mira.x, mira.y);
+        Engine.Run(1);
+        Assert.Empty(rosso.poolPalle.pezziInGioco);
+        Alza(1);
+        Assert.Single(rosso.poolPalle.pezziInGioco);
     }
 
     [Fact]
