@@ -87,7 +87,7 @@ namespace UnityEngine
         /// <summary>A physics stand-in hooks its step here; it runs after each FixedUpdate.</summary>
         public static event Action<float> FixedStep;
 
-        /// <summary>Destroys every object and starts time again, as a new launch of the program would.</summary>
+        /// <summary>Destroys every object and starts time and the random numbers again, as a new launch of the program would.</summary>
         public static void Reset()
         {
             foreach (GameObject go in gameObjects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
@@ -103,6 +103,7 @@ namespace UnityEngine
             LogLines.Clear();
             QuitRequested = false;
             Time.Reset();
+            Random.Reset();
             Resetting?.Invoke();
         }
 

@@ -3,7 +3,10 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random generator = new System.Random();
+        static System.Random generator = new System.Random();
+
+        /// <summary>Engine.Reset draws again from a fixed seed, so that a launch in a test plays the same each run.</summary>
+        internal static void Reset() => generator = new System.Random(0);
 
         public static float value => (float)generator.NextDouble();
 
