@@ -224,10 +224,11 @@ public class ControllerPool : ControllerLivello
         // The white down is the shooter's foul, given to the other player.
         Fallo(turno == Giocatore.Arancia ? Giocatore.Blu : Giocatore.Arancia);
 
-        // Waits the same 0.25 s as the pocket slide, so the ball is moved back only after it has
-        // been hidden.
+        // Waits the same 0.25 s as the pocket slide, then ends that slide, whose last step or
+        // completion would otherwise move the ball back into the pocket or hide it after this.
         LeanTween.delayedCall(0.25f, delegate ()
         {
+             pallaBiancaRigidbody.transform.DOKill();
              pallaBiancaRigidbody.transform.position = posizioneBiancaIniziale.position;
              // Restores the scale, which the pocket animation may have changed.
              pallaBiancaRigidbody.transform.DOScale(new Vector3(1.13f,1.13f,1.13f), 0.25f);

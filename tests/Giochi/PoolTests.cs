@@ -26,6 +26,8 @@ public class PoolTests : GiocoTest
     [Fact]
     public void RedPotsARedBallAndKeepsTheTurnPottingTheWhiteIsAFoulAndAMissPassesTheTurn()
     {
+        // LeanTween's calls run before DOTween's tweens in a frame, an order that the engine leaves open.
+        LeanTween.delayedCall(0, delegate { });
         ControllerPool pool = Gioca<ControllerPool>();
         Rigidbody2D rossa = pool.listaPalle.First(p => p.GetComponent<PallaBilliardo>().tipo == TipoPallaBiliardo.Rossa);
         InLinea(pool, rossa);
@@ -46,6 +48,7 @@ public class PoolTests : GiocoTest
         Assert.True(rossa.gameObject.activeSelf);
         Assert.Equal((0, 0), (pool.punteggioRosso, pool.punteggioBlu));
         Assert.Equal(pool.posizioneBiancaIniziale.position, pool.pallaBianca.position);
+        Assert.True(pool.pallaBianca.gameObject.activeSelf, "the white is back on the table");
 
         // Aimed off the middle of the left cushion, blue's shot has next to no power and pots nothing.
         Tiro(pool, new Vector2(-1, 0), 2);
