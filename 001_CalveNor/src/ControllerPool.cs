@@ -367,7 +367,7 @@ public class ControllerPool : ControllerLivello
         {
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Rossa == palla.GetComponent<PallaBilliardo>().tipo && palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(false);
@@ -379,7 +379,7 @@ public class ControllerPool : ControllerLivello
         {
             foreach (var palla in listaPalle)
             {
-                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo)
+                if (TipoPallaBiliardo.Blu == palla.GetComponent<PallaBilliardo>().tipo && palla.gameObject.activeSelf)
                 {
                     palla.transform.DOMove(containerPalline.transform.position, 0.4f);
                     palla.gameObject.SetActive(false);

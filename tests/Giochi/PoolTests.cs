@@ -58,6 +58,16 @@ public class PoolTests : GiocoTest
     }
 
     [Fact]
+    public void EachPointDuringAShotTakesAnotherBallOfItsColourOffTheTable()
+    {
+        ControllerPool pool = Gioca<ControllerPool>();
+        pool.isAzioneFinita = false;
+        pool.Punto(Giocatore.Blu);
+        pool.Punto(Giocatore.Blu);
+        Assert.Equal(2, pool.listaPalle.Count(p => p.GetComponent<PallaBilliardo>().tipo == TipoPallaBiliardo.Blu && !p.gameObject.activeSelf));
+    }
+
+    [Fact]
     public void RedPottingTheBlackWithAllHisBallsDownWinsTheGame()
     {
         ControllerPool pool = Gioca<ControllerPool>();
